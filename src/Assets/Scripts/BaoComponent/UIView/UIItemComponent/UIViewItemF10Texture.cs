@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class UIViewItemF10Texture : UIItemBase
+{
+
+    public UITexture Texture;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIViewItemMinLine : UIItemBase 
+{
+    public UISprite LineSprite;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class UIScrollRefreshView : MonoBehaviour {
+    public UIScrollView UIScroll;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UIFixedSizeContainer : UILayoutContainer
+{
+    public override void UpdateLayout()
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace E
+{
+    public class UICtrlItemGroup : UICtrlViewItemBase<UIViewItemGroup>
+    {
+       
+        
+    }
+}

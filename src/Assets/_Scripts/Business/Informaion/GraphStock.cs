@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace E
+{
+    public class GraphStock : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using E;
+
+public class UIViewItemInformationArticle : UIItemBase
+{
+    public UILabel ContentLabel;
+    public UITexture ContentTexture;
+
+    public UICtrlItemInformationArticle uictrl;
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace E
+{
+    public class PK_CS_ThreeDaysTopdownRanking : BaseHttpRequest
+    {
+        public int dzpid;
+        public PK_CS_ThreeDaysTopdownRanking()
+        {
+            action = "getThreeDaysTopdownRanking";
+        }
+
+        public override string Encode()
+        {
+            return "dzpid=" + dzpid;
+        }
+    }
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+public class UIViewDebug : UIViewBase
+{
+    public UILabel label;
+}

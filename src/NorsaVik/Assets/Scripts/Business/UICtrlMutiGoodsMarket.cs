@@ -1,0 +1,16 @@
+using UnityEngine;
+using E;
+
+namespace E
+{
+    [UICtrlBase]
+    public class UICtrlMutiGoodsMarket : UICtrlViewRelateBase<UIViewMutiGoodsMarket>
+    {
+
+
+        public UICtrlMutiGoodsMarket()
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class UIViewBarSquarePanel : UIViewBase
+{
+    public E.UICtrlBarSquarePanel uictrl;
+
+    public UIScrollView ScrollView;
+
+    public Transform ItemRoot;
+}

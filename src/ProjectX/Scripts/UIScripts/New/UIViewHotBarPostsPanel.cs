@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class UIViewHotBarPostsPanel : UIViewBase {
+
+    public E.UICtrlHotBarPostsPanel uictrl;
+
+    public UIScrollView ScrollView;
+
+    public Transform ItemRoot;
+
+}

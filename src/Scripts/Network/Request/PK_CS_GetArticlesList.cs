@@ -1,0 +1,26 @@
+using UnityEngine;
+
+namespace E
+{
+	public class PK_CS_GetArticlesList:BaseHttpRequest
+	{
+		public int dzpid;
+		public int articleclassify;
+		public int count;
+		public int articleid;
+		public PK_CS_GetArticlesList ()
+		{
+			action = "getArticlesByDzp";
+		}
+		
+		public override void Encode ()
+		{
+			AddFormDic ("dzpid", dzpid.ToString ());
+			AddFormDic ("articleclassify", articleclassify.ToString ());
+			AddFormDic ("count", count.ToString ());
+			AddFormDic ("articleid", articleid.ToString ());
+			AddFormDic ("w", "true");
+		}
+		
+	}
+}

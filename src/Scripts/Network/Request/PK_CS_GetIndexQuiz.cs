@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace E
+{
+	public class PK_CS_GetIndexQuiz:BaseHttpRequest
+	{
+		public int id;
+		public int num;
+
+		public PK_CS_GetIndexQuiz ()
+		{
+			action = "egetbettinginfolist";
+		}
+		
+		
+	}
+}

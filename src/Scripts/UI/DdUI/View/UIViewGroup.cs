@@ -1,0 +1,7 @@
+using UnityEngine;
+
+
+public class UIViewGroup : UIViewBase
+{
+    public Transform GroupRoot;   
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIViewItemCalendar : UIItemBase
+{
+    public UILabel time;
+}

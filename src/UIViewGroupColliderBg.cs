@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIViewGroupColliderBg : UIViewBase
+{
+	public UISprite ColliderBg;
+}

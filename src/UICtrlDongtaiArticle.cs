@@ -655,7 +655,7 @@ namespace E
                             }
 
                             _cachedView.linkName.text = _data.mainLinkName;
-                            LimitHeight(_cachedView.linkName);
+                            LimitHeight(_cachedView.linkName, 0);
 
                             _cachedView.LinkSprite.spriteName = CommonTools.GetSmallLinkSpriteNameByLinkType(_data.mainLinkType);
                         }
@@ -670,7 +670,7 @@ namespace E
 
                             _cachedView.LinkTrans.gameObject.SetActive(true);
                             _cachedView.linkName.text = _data.linkName;
-                            LimitHeight(_cachedView.linkName);
+                            LimitHeight(_cachedView.linkName, 0);
 
                             _cachedView.Linkbg.color = UIConstDefine.GreyGroundColor;
 

@@ -14,7 +14,8 @@ namespace E
     public class BaseUICtrlItem
     {
         protected int _uiType = UIConstDefine.UIPANEL_HALL_LEVEL_CHILD;
-        protected UIViewBase _uiView;
+        protected UIItemBase _uiView;
+        protected bool _isInit;
         /// <summary>
         /// 游戏中对象的名称
         /// </summary>
@@ -50,13 +51,26 @@ namespace E
             _uiTrans.localScale = Vector3.one;
             _uiTrans.name = className;
             _name = className;
-            _uiView = go.GetComponent<UIViewBase>();
+            _uiView = go.GetComponent<UIItemBase>();
             if (_uiView == null)
             {
-                Debug.LogError(string.Format("UI Prefab:{0} has no component of UiViewBase", className));
+                Debug.LogError(string.Format("UI Prefab:{0} has no component of UIItemBase", className));
                 return false;
             }
+            _isInit = true;
             return true;
+        }
+
+        public virtual void Update()
+        {
+        }
+
+        /// <summary>
+        /// 限定高度,与界面的LimitHeight相同
+        /// </summary>
+        public virtual void LimitHeight(UILabel label, int height = 0)
+        {
+            new UICtrlBase().LimitHeight(label, height);
         }
 
         public virtual void AddDepth(int depthOffset)

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using CnoUnity;
 using UnityEngine;
 using LitJson;
-using Pk;
 namespace E
 {
     public class HttpNetworkManager : HttpNetworkManagerBase

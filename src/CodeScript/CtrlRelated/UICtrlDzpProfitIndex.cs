@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 using LitJson;
 
 namespace E
@@ -216,7 +215,7 @@ namespace E
         {
             if (AppManager.Instance.ProfitData.Result == 1)
             {
-                AppManager.Instance.ProfitData.SendGetProfitGoodsInfoOfDzpRequest(EProfitResquestType.DzpProfitList, dzpId);
+                AppManager.Instance.ProfitData.SendGetProfitGoodsInfoOfDzpRequest(EProfitResquestType.DzpProfitList, dzpId, 0);
                 deletegoods = false;
             }
         }

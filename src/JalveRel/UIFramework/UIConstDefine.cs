@@ -50,6 +50,10 @@ public class UIConstDefine
     /// 组5渲染层
     /// </summary>
     public const int Group5Layer = 5;
+    /// <summary>
+    /// 大厅子界面的UI类型(与 UICtrlBase 默认的 _uiType 相同, 不小于50时分组取界面的 DefaultGroupId)
+    /// </summary>
+    public const int UIPANEL_HALL_LEVEL_CHILD = 51;
 
 
     /// <summary>

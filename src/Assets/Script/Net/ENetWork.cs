@@ -1,6 +1,5 @@
 using UnityEngine;
 using E;
-using Utilities;
 
 namespace E
 {

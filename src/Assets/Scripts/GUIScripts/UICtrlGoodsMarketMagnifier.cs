@@ -580,7 +580,7 @@ namespace E
             {
                 AppManager.Instance.MarketData.GetMinData(Goodsid, EMinDataType.Now);
             }
-            AppManager.Instance.MarketData.SendGetGoodsMarketInfo(Goodsid.ToString());
+            AppManager.Instance.MarketData.SendGetGoodsMarketInfo(new string[] { Goodsid.ToString() });
             if (_goodsinfo != null)
             {
                 DzpConfig dzpConfig = AppConfig.Instance.GetDzpConfigByDzpId(_goodsinfo.Dzp);

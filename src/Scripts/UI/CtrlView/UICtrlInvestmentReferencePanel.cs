@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ntreev.Library.Commands;
-using JALROTIAFrame.User;
-using JALROTIAFrame.Data;
 using UnityEngine;
 
 namespace E

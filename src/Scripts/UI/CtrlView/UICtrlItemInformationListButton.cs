@@ -1,6 +1,4 @@
 using UnityEngine;
-using Ntreev.Library.Commands;
-using Ntreev.Library.Psd;
 
 namespace E
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Ntreev.Library.Commands;
-using Ntreev.Library.Psd;
 
 namespace E
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System;
-using JALROTIAFrame.Data;
-using Ntreev.Library.Commands;
-using Ntreev.Library.Psd;
 
 namespace E
 {

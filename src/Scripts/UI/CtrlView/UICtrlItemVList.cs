@@ -1,8 +1,5 @@
 using UnityEngine;
 using System;
-using Ntreev.Library.Commands;
-using Ntreev.Library.Psd;
-using JALROTIAFrame.Data;
 
 namespace E
 {

@@ -111,7 +111,7 @@ namespace E
                 UICtrlDzpProfitIndex.Instance.DzpName = _data.dzpname;
                 UICtrlDzpProfitIndex.Instance.TotalValue = _data.value;
                 UICtrlDzpProfitIndex.Instance.UpdateProfitGoodsInfoByDzp();
-                AppManager.Instance.ProfitData.SendGetProfitGoodsInfoOfDzpRequest(EProfitResquestType.DzpProfitList, _data.dzpid);
+                AppManager.Instance.ProfitData.SendGetProfitGoodsInfoOfDzpRequest(EProfitResquestType.DzpProfitList, _data.dzpid, 0);
             }
         }
     }

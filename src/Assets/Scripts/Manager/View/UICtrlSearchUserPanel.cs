@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Net;
 using System;
 
 namespace E

@@ -7,8 +7,9 @@ using UnityEngine;
 namespace E
 {
     [UIAttribute("UIPrefab/HBDH_TansChuang_Yulebar", EUILayerID.Top, false)]
-    public class UIViewItemADTips : UIViewBase
+    public class UIViewItemADTips : UIItemBase
     {
+        public UICtrlItemADTips uictrl;
         public UISprite background;
         public Transform count;
     }

@@ -12,6 +12,7 @@ namespace E
         public UILabel time;
         public UILabel content;
         public UILabel changNum;
+        public UICtrlItemCoinDetailList uictrl;
 
     }
 }

@@ -10,9 +10,9 @@ namespace E
             action = "getThreeDaysTopdownRanking";
         }
 
-        public override string Encode()
+        public override void Encode()
         {
-            return "dzpid=" + dzpid;
+            AddFormDic("dzpid", dzpid.ToString());
         }
     }
 }

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using E;
 using UnityEngine;
-using Core;
 using LitJson;
-using Msg.Social;
 
 namespace E
 {

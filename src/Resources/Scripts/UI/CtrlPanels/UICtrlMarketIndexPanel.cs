@@ -75,7 +75,7 @@ namespace E
             AddListener<string>("OnIndexFangwenRankIngUpdate", OnFangwenRankIngUpdate);//更新访问热度排名
             AddListener("OnUpdateNewInformationArticleList", OnUpdateInformationArticleList);//更新新闻公告列表
             AddListener("OnUserNotice", OnMynewTips); //关于我的提示;
-            AddListener<string>("UpdateMyTeldadorActivityTitle", UpdateActivityTitle);//更新活动title
+            AddListener<string>("UpdateMyEpinahongActivityTitle", UpdateActivityTitle);//更新活动title
             AddListener("UpdateIndexQuizInfo", UpdateIndexQuizInfo);
             AddListener("UpdateDataCollectionPanel", OnDataCollectionItemUpdate);//更新资料荟萃展示
         }
@@ -155,7 +155,7 @@ namespace E
             HttpNetworkManager.Instance.SendGetNewDongtaiListRequest(EDongtaiType.V, 6);
             yield return new WaitForSeconds(0.2f);
             //新闻
-            HttpNetworkManager.Instance.SendGetNewArticleListRequest(0, 1);
+            HttpNetworkManager.Instance.SendGetNewArticleListRequest(0, 1, InformationData.ARTICLE_NUM);
             yield return new WaitForSeconds(0.2f);
             //新票
             HttpNetworkManager.Instance.SendGetNewGoodsInfoRequest();
@@ -170,7 +170,7 @@ namespace E
             AppManager.Instance.MarketData.SendRankList(0, "5_6_8");
             yield return new WaitForSeconds(0.1f);
             //活动标题
-            HttpNetworkManager.Instance.SendGetDallanorActivity();
+            HttpNetworkManager.Instance.SendGetDallanorActivity(1);
             yield return new WaitForSeconds(0.2f);
             //益问益答预测
             AppManager.Instance.MarketData.SendGetIndexQuizInfo();
@@ -866,7 +866,7 @@ namespace E
         private void OnStrikeRateRankIngUpdate(string chengjiao)
         {
             if (!_isInit) return;
-            List<ERankInfo> list = AppManager.Instance.MarketData.GetRankList(chengjiao);
+            List<ERankInfo> list = AppManager.Instance.MarketData.GetRankList(chengjiao, 0);
             _strikeRankPool.SetActive(false);
             for (int i = 0; i < 3; i++)
             {
@@ -888,7 +888,7 @@ namespace E
         private void OnTaolunRankIngUpdate(string taolun)
         {
             if (!_isInit) return;
-            List<ERankInfo> list = AppManager.Instance.MarketData.GetRankList(taolun);
+            List<ERankInfo> list = AppManager.Instance.MarketData.GetRankList(taolun, 0);
             _taolunRankPool.SetActive(false);
             for (int i = 0; i < 3; i++)
             {
@@ -912,7 +912,7 @@ namespace E
         private void OnFangwenRankIngUpdate(string fangwen)
         {
             if (!_isInit) return;
-            List<ERankInfo> list = AppManager.Instance.MarketData.GetRankList(fangwen);
+            List<ERankInfo> list = AppManager.Instance.MarketData.GetRankList(fangwen, 0);
             _fangwenRankPool.SetActive(false);
             for (int i = 0; i < 3; i++)
             {

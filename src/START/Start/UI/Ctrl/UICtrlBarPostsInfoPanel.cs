@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
-using TORMEVELGame;
-using StorySystem;
 using UnityEngine;
-using GameMessageDefine;
-using TORMEVELGame.Network.Proto;
 
 namespace E
 {

@@ -539,7 +539,7 @@ public class GUIManager : MonoBehaviour {
             return true;
         }
 
-        if (target.UICloseType == UICloseType.HIDE)
+        if (target.UICloseType == EUICloseType.HIDE)
         {
             return target.Close(ignoreAnim);
         }

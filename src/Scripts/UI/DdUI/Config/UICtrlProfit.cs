@@ -292,7 +292,7 @@ namespace E
         //持倉按鈕
         public void OnClickCangpin()
         {
-            StatisticsManager.Instance.SendNewStatistics(CommonEnum.ENewStatisticsType.SelfMy);
+            StatisticsManager.Instance.SendNewStatistics(ENewStatisticsType.SelfMy);
             UICtrlSelfOption.Instance.OnTitleBgShow();
             UICtrlSelfOption.Instance.OnCangpingButtonClick();
         }

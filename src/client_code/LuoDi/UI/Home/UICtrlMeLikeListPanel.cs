@@ -1,4 +1,3 @@
-using ENet;
 using System.Collections.Generic;
 using UnityEngine;
 namespace E

@@ -1,6 +1,5 @@
 namespace E
 {
-    using PureMVC.Patterns;
     using System;
     using System.Collections.Generic;
     using UnityEngine;
@@ -744,7 +743,7 @@ namespace E
             {
                 return;
             }
-            if (MarketManager.Instance.CurPanel != default(ECurPanel))
+            if (MarketManager.Instance.CurPanel != default(EMarketPanel))
             {
                 this.UpdateGoodsOptionState();
             }

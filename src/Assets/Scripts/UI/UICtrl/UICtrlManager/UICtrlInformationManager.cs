@@ -83,6 +83,13 @@ namespace E
             }
         }
 
+        /// <summary>
+        /// 当前资讯列表的交易所标签和类型
+        /// </summary>
+        public int CurMainTag { get; set; }
+
+        public EInformationType CurType { get; set; }
+
         public EInformationPanel CurPanel
         {
             get

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using HGUI;
 using UnityEngine;
 
 namespace E

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CommonLibrary;
 using UnityEngine;
 
 namespace E

@@ -1,5 +1,4 @@
 using E;
-using Pitaya;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

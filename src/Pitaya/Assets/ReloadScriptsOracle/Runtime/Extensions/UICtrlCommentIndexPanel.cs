@@ -1,6 +1,4 @@
 using UnityEngine;
-using Pitaya.ScrollView.Drag;
-using Pitaya.ScrollView.Paging;
 using E;
 
 namespace E

@@ -191,7 +191,7 @@ namespace E
 
             for (int i = 0; i < _points.Count - 1; i++)
             {
-                UICtrlItemMinLine item = _item.GetItem(i, itemRoot, new Vector3(i * pointInterval));
+                UICtrlItemMinLine item = _item.GetItem(i, itemRoot, new Vector3(i * pointInterval, 0));
 
                 item.Width = LineWidth;
                 item.From = _points[i];
@@ -200,7 +200,7 @@ namespace E
                 item.UpdateItem(ELineColor.Blue);
                 item.UITrans.gameObject.SetActive(true);
 
-                UICtrlItemMinCountLine countItem = _Counttem.GetItem(i, countItemRoot, new Vector3((((int)4 - (int)type) * 30 + i) * pointInterval));
+                UICtrlItemMinCountLine countItem = _Counttem.GetItem(i, countItemRoot, new Vector3((((int)4 - (int)type) * 30 + i) * pointInterval, 0));
 
                 countItem.Width = LineWidth;
                 countItem.FiveMindealctrl = this;
@@ -222,7 +222,7 @@ namespace E
             {
                 for (int i = 0; i < _meanPoints.Count - 1; i++)
                 {
-                    UICtrlItemMinLine item = _meanItem.GetItem(i, itemRoot, new Vector3(i * pointInterval));
+                    UICtrlItemMinLine item = _meanItem.GetItem(i, itemRoot, new Vector3(i * pointInterval, 0));
 
                     item.Width = LineWidth;
                     item.From = _meanPoints[i];

@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
-using PureMVC.Patterns;
-using PureMVC.Interfaces;
 using UnityEngine;
 
 namespace E

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using GameMessageDefine;
-using ProtoBuf;
 
 namespace E
 {

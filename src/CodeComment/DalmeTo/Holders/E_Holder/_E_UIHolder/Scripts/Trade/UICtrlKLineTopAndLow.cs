@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PureMVC.Interfaces;
-using PureMVC.Patterns;
 using UnityEngine;
 
 namespace E

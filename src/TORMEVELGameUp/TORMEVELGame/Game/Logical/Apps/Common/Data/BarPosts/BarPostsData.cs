@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using GameMessageDefine;
-using TORMEVELGame;
-using TORMEVELGame.Logical.Core;
 
 namespace E
 {

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class UIViewAddPreWarming : UIViewBase
+{
+    public E.UICtrlAddPreWarning uictrl;
+    public UILabel GoodsNameLabel;
+    public UILabel PriceLabel;
+    public UILabel TopOrDownLabel;
+    public UIInput UpPriceInput;
+    public UIInput DownPriceInput;
+    public UIInput UpRateInput;
+    public UIInput DownRateInput;
+    public EasyImageButton ProgramCheckBox;
+    public EasyImageButton MessageCheckBox;
+
+    public void SaveButtonClickHandler()
+    {
+        uictrl.SaveButtonClickHandler();
+    }
+
+    public void OnReturnClickHandler()
+    {
+        uictrl.OnReturnClickHandler();
+    }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class UIViewRegister : UIViewBase
+{
+    public E.UICtrlRegister uiCtrl;
+
+    public UIInput PhoneNoInput;
+    public UIInput UsernameInput;
+    public UIInput PasswordInput;
+    public UIInput CodeInput;
+    public EasyImageButton CodeButton;
+
+    public void OnSendSNSMsgHandler()
+    {
+        uiCtrl.OnSendSNSMsgHandler();
+    }
+
+    public void OnSubmit()
+    {
+        uiCtrl.OnSubmit();
+    }
+
+    public void OnReturnHandler()
+    {
+        uiCtrl.OnReturnHandler();
+    }
+}

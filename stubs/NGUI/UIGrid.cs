@@ -1,0 +1,99 @@
+// Stand-in for NGUI's UIGrid: lays out its children in cells of cellWidth x cellHeight, maxPerLine to a line.
+// Like NGUI's grid it repositions when it starts or is enabled and then switches itself off.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIGrid : UIWidgetContainer
+{
+    public enum Arrangement
+    {
+        Horizontal,
+        Vertical,
+    }
+
+    public enum Sorting
+    {
+        None,
+        Alphabetic,
+        Horizontal,
+        Vertical,
+    }
+
+    public Arrangement arrangement = Arrangement.Horizontal;
+    public Sorting sorting = Sorting.None;
+    public int maxPerLine = 0;
+    public float cellWidth = 200f;
+    public float cellHeight = 200f;
+    public bool hideInactive = true;
+
+    [System.NonSerialized] bool mReposition = false;
+
+    public bool repositionNow
+    {
+        get { return mReposition; }
+        set
+        {
+            if (!value) return;
+            mReposition = true;
+            enabled = true;
+        }
+    }
+
+    /// <summary>The children that take a cell, in layout order.</summary>
+    public List<Transform> GetChildList()
+    {
+        List<Transform> list = new List<Transform>();
+        Transform t = transform;
+        for (int i = 0; i < t.childCount; ++i)
+        {
+            Transform child = t.GetChild(i);
+            if (!hideInactive || child.gameObject.activeSelf) list.Add(child);
+        }
+        if (sorting == Sorting.Alphabetic)
+        {
+            list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
+        }
+        else if (sorting == Sorting.Horizontal)
+        {
+            list.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
+        }
+        else if (sorting == Sorting.Vertical)
+        {
+            list.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
+        }
+        return list;
+    }
+
+    public void Reposition()
+    {
+        mReposition = false;
+        List<Transform> list = GetChildList();
+        int x = 0;
+        int y = 0;
+        foreach (Transform t in list)
+        {
+            float z = t.localPosition.z;
+            t.localPosition = arrangement == Arrangement.Horizontal
+                ? new Vector3(cellWidth * x, -cellHeight * y, z)
+                : new Vector3(cellWidth * y, -cellHeight * x, z);
+
+            if (++x >= maxPerLine && maxPerLine > 0)
+            {
+                x = 0;
+                ++y;
+            }
+        }
+    }
+
+    void Start()
+    {
+        Reposition();
+        enabled = false;
+    }
+
+    void Update()
+    {
+        Reposition();
+        enabled = false;
+    }
+}

@@ -1,0 +1,26 @@
+// Stand-in for FingerGestures' gesture classes: the recognized gestures the host hands to the app (tap, long press, pinch).
+public abstract class Gesture
+{
+}
+
+public abstract class DiscreteGesture : Gesture
+{
+}
+
+public abstract class ContinuousGesture : Gesture
+{
+}
+
+public class TapGesture : DiscreteGesture
+{
+}
+
+public class LongPressGesture : DiscreteGesture
+{
+}
+
+public class PinchGesture : ContinuousGesture
+{
+    // Change of the distance between the two fingers since the last update, in pixels (positive when spreading).
+    public float Delta;
+}

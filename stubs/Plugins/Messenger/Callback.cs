@@ -1,0 +1,5 @@
+// Stand-in for the Advanced C# Messenger's Callback delegates: the handler shapes a Messenger event can carry.
+public delegate void Callback();
+public delegate void Callback<T>(T arg1);
+public delegate void Callback<T, U>(T arg1, U arg2);
+public delegate void Callback<T, U, V>(T arg1, U arg2, V arg3);

@@ -1,10 +1,12 @@
-// Stand-in for Unity's UnityEngine.Resources: prefabs read from src/Resources/<path>.prefab (component type names, then "Field = N" lines),
+// Stand-in for Unity's UnityEngine.Resources: prefabs read from src/Resources/<path>.prefab (component type names, then "Field = N" lines
+// and "Field: Type, Type" lines for components that a field's child object carries besides the field's own type),
 // built once into a template object outside the scene; image paths give a placeholder Texture2D.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Loader;
 
 namespace UnityEngine
 {
@@ -48,7 +50,7 @@ namespace UnityEngine
             }
             List<string> starts = new List<string>();
             starts.Add(AppContext.BaseDirectory);
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (Assembly a in AppAssemblies())
             {
                 if (a.GetName().Name == "E" && !string.IsNullOrEmpty(a.Location))
                     starts.Add(Path.GetDirectoryName(a.Location));
@@ -156,15 +158,30 @@ namespace UnityEngine
 
         // ---- prefabs ----
 
+        // The assemblies of the running app: those of the load context the engine itself is loaded in.
+        static IEnumerable<Assembly> AppAssemblies()
+        {
+            AssemblyLoadContext context = AssemblyLoadContext.GetLoadContext(typeof(Object).Assembly);
+            return context != null ? context.Assemblies : AppDomain.CurrentDomain.GetAssemblies();
+        }
+
         static GameObject BuildPrefab(string path, string file)
         {
             List<string> typeNames = new List<string>();
             Dictionary<string, int> counts = new Dictionary<string, int>();
+            Dictionary<string, string[]> childComponents = new Dictionary<string, string[]>();
             foreach (string raw in File.ReadAllLines(file))
             {
                 string line = raw.Trim();
                 if (line.Length == 0 || line.StartsWith("#", StringComparison.Ordinal) || line.StartsWith("//", StringComparison.Ordinal))
                     continue;
+                int colon = line.IndexOf(':');
+                if (colon > 0)
+                {
+                    // "Field: Type, Type": components the field's child object carries as well
+                    childComponents[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    continue;
+                }
                 int eq = line.IndexOf('=');
                 if (eq > 0)
                 {
@@ -196,7 +213,7 @@ namespace UnityEngine
                 foreach (Component c in go.m_Components.ToArray())
                 {
                     if (!(c is Transform) && !IsStandIn(c.GetType()))
-                        FillFields(go, c, counts);
+                        FillFields(go, c, counts, childComponents, path);
                 }
                 return go;
             }
@@ -218,7 +235,7 @@ namespace UnityEngine
             return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && t != typeof(Behaviour) && t != typeof(MonoBehaviour);
         }
 
-        static void FillFields(GameObject root, Component c, Dictionary<string, int> counts)
+        static void FillFields(GameObject root, Component c, Dictionary<string, int> counts, Dictionary<string, string[]> childComponents, string path)
         {
             foreach (FieldInfo f in Engine.SerializedFields(c.GetType()))
             {
@@ -228,10 +245,12 @@ namespace UnityEngine
                 object current = f.GetValue(c);
                 int n;
                 counts.TryGetValue(f.Name, out n);
+                string[] extra;
+                childComponents.TryGetValue(f.Name, out extra);
                 if (IsObjectField(ft))
                 {
                     if (current as Object == null)
-                        f.SetValue(c, MakeChild(root, f.Name, ft));
+                        f.SetValue(c, MakeChild(root, f.Name, ft, extra, path));
                 }
                 else if (ft.IsArray && ft.GetArrayRank() == 1 && IsObjectField(ft.GetElementType()))
                 {
@@ -240,7 +259,7 @@ namespace UnityEngine
                     {
                         Array arr = Array.CreateInstance(ft.GetElementType(), n);
                         for (int i = 0; i < n; i++)
-                            arr.SetValue(MakeChild(root, f.Name + i, ft.GetElementType()), i);
+                            arr.SetValue(MakeChild(root, f.Name + i, ft.GetElementType(), extra, path), i);
                         f.SetValue(c, arr);
                     }
                 }
@@ -255,22 +274,30 @@ namespace UnityEngine
                     if (list.Count == 0)
                     {
                         for (int i = 0; i < n; i++)
-                            list.Add(MakeChild(root, f.Name + i, ft.GetGenericArguments()[0]));
+                            list.Add(MakeChild(root, f.Name + i, ft.GetGenericArguments()[0], extra, path));
                     }
                 }
             }
         }
 
-        static Object MakeChild(GameObject root, string name, Type type)
+        static Object MakeChild(GameObject root, string name, Type type, string[] extra, string path)
         {
             GameObject child = new GameObject(name);
             child.layer = root.layer;
             child.transform.SetParent(root.transform, false);
+            foreach (string typeName in extra ?? new string[0])
+            {
+                Type t = FindComponentType(typeName.Trim());
+                if (t == null)
+                    Debug.LogError("Prefab " + path + ": unknown component type " + typeName.Trim());
+                else if (child.GetComponent(t) == null)
+                    child.AddComponent(t);
+            }
             if (type == typeof(GameObject))
                 return child;
             if (type == typeof(Transform) || type == typeof(Component))
                 return child.transform;
-            return child.AddComponent(type);
+            return child.GetComponent(type) ?? child.AddComponent(type);
         }
 
         static Type FindComponentType(string name)
@@ -279,7 +306,7 @@ namespace UnityEngine
             if (s_Types.TryGetValue(name, out found))
                 return found;
             Type bySimpleName = null;
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (Assembly a in AppAssemblies())
             {
                 Type[] types;
                 try

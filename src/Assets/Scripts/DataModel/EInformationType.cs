@@ -5,6 +5,7 @@ namespace E
     /// </summary>
     public enum EInformationType
     {
-        Announcement,
+        // 行情首页以 articleclassify=1 请求公告 (UICtrlMarketIndexPanel)
+        Announcement = 1,
     }
 }

@@ -329,7 +329,13 @@ namespace StandIn
             bool more;
             List<Article> page = Page(Data.DataCollection.OrderBy(a => a.MinutesAgo).ThenByDescending(a => a.Id), a => a.Id, r.Int("id"), r.Int("num", 15), out more);
             JsonObject msg = Msg(124);
-            msg["list"] = Items(page, a => ArticleItem(r, a, a.Notice));
+            // a data collection row shows its url as its picture (UICtrlItemDataCollection)
+            msg["list"] = Items(page, a =>
+            {
+                JsonObject item = ArticleItem(r, a, a.Notice);
+                item["url"] = r.Url(a.Image);
+                return item;
+            });
             msg["hasMore"] = more;
             return msg;
         }

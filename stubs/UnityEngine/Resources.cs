@@ -1,5 +1,5 @@
-// Stand-in for Unity's UnityEngine.Resources: prefabs read from src/Resources/<path>.prefab (component type names, then "Field = N" lines
-// and "Field: Type, Type" lines for components that a field's child object carries besides the field's own type),
+// Stand-in for Unity's UnityEngine.Resources: prefabs read from src/Resources/<path>.prefab (component type names, "Field = N" lines
+// and "Field: Type, Type" lines, see PrefabSpec),
 // built once into a template object outside the scene; image paths give a placeholder Texture2D.
 using System;
 using System.Collections;
@@ -165,41 +165,50 @@ namespace UnityEngine
             return context != null ? context.Assemblies : AppDomain.CurrentDomain.GetAssemblies();
         }
 
+        // What a prefab file says: the root's component types (a type listed twice is added twice), "Field = N" counts for
+        // array and list fields, and "Field: Type, Type" for components a field's child carries besides the field's own type.
+        // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
+        // the field's child object a child of its own named Name (in file order), for code that walks the children.
+        sealed class PrefabSpec
+        {
+            public string Path;
+            public readonly List<string> TypeNames = new List<string>();
+            public readonly Dictionary<string, int> Counts = new Dictionary<string, int>();
+            public readonly Dictionary<string, string[]> ChildComponents = new Dictionary<string, string[]>();
+            public readonly List<KeyValuePair<string, string[]>> SubChildren = new List<KeyValuePair<string, string[]>>();
+        }
+
+        const int MaxPrefabDepth = 4;
+
         static GameObject BuildPrefab(string path, string file)
         {
-            List<string> typeNames = new List<string>();
-            Dictionary<string, int> counts = new Dictionary<string, int>();
-            Dictionary<string, string[]> childComponents = new Dictionary<string, string[]>();
+            PrefabSpec spec = new PrefabSpec { Path = path };
             foreach (string raw in File.ReadAllLines(file))
             {
                 string line = raw.Trim();
                 if (line.Length == 0 || line.StartsWith("#", StringComparison.Ordinal) || line.StartsWith("//", StringComparison.Ordinal))
                     continue;
                 int colon = line.IndexOf(':');
-                if (colon > 0)
-                {
-                    // "Field: Type, Type": components the field's child object carries as well
-                    childComponents[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                    continue;
-                }
                 int eq = line.IndexOf('=');
-                if (eq > 0)
-                {
-                    int n;
-                    if (int.TryParse(line.Substring(eq + 1).Trim(), out n))
-                        counts[line.Substring(0, eq).Trim()] = n;
-                    else
-                        Debug.LogError("Prefab " + path + ": bad line '" + line + "'");
-                    continue;
-                }
-                typeNames.Add(line);
+                int n;
+                if (colon > 0 && line.IndexOf('/') > 0 && line.IndexOf('/') < colon)
+                    spec.SubChildren.Add(new KeyValuePair<string, string[]>(line.Substring(0, colon).Trim(), line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)));
+                else if (colon > 0)
+                    spec.ChildComponents[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                else if (eq > 0 && int.TryParse(line.Substring(eq + 1).Trim(), out n))
+                    spec.Counts[line.Substring(0, eq).Trim()] = n;
+                else if (eq > 0)
+                    Debug.LogError("Prefab " + path + ": bad line '" + line + "'");
+                else
+                    spec.TypeNames.Add(line);
             }
 
             Engine.TemplateDepth++;
             try
             {
                 GameObject go = new GameObject(Path.GetFileName(path));
-                foreach (string typeName in typeNames)
+                Dictionary<Type, int> added = new Dictionary<Type, int>();
+                foreach (string typeName in spec.TypeNames)
                 {
                     Type t = FindComponentType(typeName);
                     if (t == null)
@@ -207,13 +216,16 @@ namespace UnityEngine
                         Debug.LogError("Prefab " + path + ": unknown component type " + typeName);
                         continue;
                     }
-                    if (go.GetComponent(t) == null || go.GetComponent(t).GetType() != t)
+                    int have;
+                    added.TryGetValue(t, out have);
+                    added[t] = have + 1;
+                    if (go.GetComponents(t).Length <= have)
                         go.AddComponent(t);
                 }
                 foreach (Component c in go.m_Components.ToArray())
                 {
                     if (!(c is Transform) && !IsStandIn(c.GetType()))
-                        FillFields(go, c, counts, childComponents, path);
+                        FillFields(go, c, string.Empty, spec, 0);
                 }
                 return go;
             }
@@ -235,7 +247,9 @@ namespace UnityEngine
             return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && t != typeof(Behaviour) && t != typeof(MonoBehaviour);
         }
 
-        static void FillFields(GameObject root, Component c, Dictionary<string, int> counts, Dictionary<string, string[]> childComponents, string path)
+        // Gives each null object field of an app component a child of owner (arrays and lists: N children under a holder
+        // named after the field), as the prefab's own children would be; components on those children are filled in turn.
+        static void FillFields(GameObject owner, Component c, string prefix, PrefabSpec spec, int depth)
         {
             foreach (FieldInfo f in Engine.SerializedFields(c.GetType()))
             {
@@ -243,23 +257,25 @@ namespace UnityEngine
                     continue;
                 Type ft = f.FieldType;
                 object current = f.GetValue(c);
+                string key = prefix + f.Name;
                 int n;
-                counts.TryGetValue(f.Name, out n);
-                string[] extra;
-                childComponents.TryGetValue(f.Name, out extra);
+                spec.Counts.TryGetValue(key, out n);
                 if (IsObjectField(ft))
                 {
+                    // an app component that the object or one above it carries is that one, as the prefab wires it
+                    Component above = IsStandIn(ft) || !typeof(Component).IsAssignableFrom(ft) ? null : Above(owner, ft);
                     if (current as Object == null)
-                        f.SetValue(c, MakeChild(root, f.Name, ft, extra, path));
+                        f.SetValue(c, above != null ? above : MakeChild(owner, f.Name, ft, key, spec, depth));
                 }
                 else if (ft.IsArray && ft.GetArrayRank() == 1 && IsObjectField(ft.GetElementType()))
                 {
                     Array existing = current as Array;
                     if (existing == null || existing.Length == 0)
                     {
+                        GameObject holder = MakeHolder(owner, f.Name);
                         Array arr = Array.CreateInstance(ft.GetElementType(), n);
                         for (int i = 0; i < n; i++)
-                            arr.SetValue(MakeChild(root, f.Name + i, ft.GetElementType(), extra, path), i);
+                            arr.SetValue(MakeChild(holder, f.Name + i, ft.GetElementType(), key, spec, depth), i);
                         f.SetValue(c, arr);
                     }
                 }
@@ -273,31 +289,70 @@ namespace UnityEngine
                     }
                     if (list.Count == 0)
                     {
+                        GameObject holder = MakeHolder(owner, f.Name);
                         for (int i = 0; i < n; i++)
-                            list.Add(MakeChild(root, f.Name + i, ft.GetGenericArguments()[0], extra, path));
+                            list.Add(MakeChild(holder, f.Name + i, ft.GetGenericArguments()[0], key, spec, depth));
                     }
                 }
             }
         }
 
-        static Object MakeChild(GameObject root, string name, Type type, string[] extra, string path)
+        static void AddComponents(GameObject go, string[] typeNames, PrefabSpec spec)
         {
-            GameObject child = new GameObject(name);
-            child.layer = root.layer;
-            child.transform.SetParent(root.transform, false);
-            foreach (string typeName in extra ?? new string[0])
+            foreach (string typeName in typeNames ?? new string[0])
             {
                 Type t = FindComponentType(typeName.Trim());
                 if (t == null)
-                    Debug.LogError("Prefab " + path + ": unknown component type " + typeName.Trim());
-                else if (child.GetComponent(t) == null)
-                    child.AddComponent(t);
+                    Debug.LogError("Prefab " + spec.Path + ": unknown component type " + typeName.Trim());
+                else if (go.GetComponent(t) == null)
+                    go.AddComponent(t);
             }
-            if (type == typeof(GameObject))
-                return child;
+        }
+
+        static Component Above(GameObject owner, Type type)
+        {
+            for (Transform t = owner.transform; t != null; t = t.parent)
+            {
+                Component found = t.gameObject.GetComponent(type);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        static GameObject MakeHolder(GameObject owner, string name)
+        {
+            GameObject holder = new GameObject(name);
+            holder.layer = owner.layer;
+            holder.transform.SetParent(owner.transform, false);
+            return holder;
+        }
+
+        static Object MakeChild(GameObject owner, string name, Type type, string key, PrefabSpec spec, int depth)
+        {
+            GameObject child = MakeHolder(owner, name);
+            string[] extra;
+            spec.ChildComponents.TryGetValue(key, out extra);
+            AddComponents(child, extra, spec);
+            foreach (KeyValuePair<string, string[]> sub in spec.SubChildren)
+            {
+                if (sub.Key.StartsWith(key + "/", StringComparison.Ordinal))
+                    AddComponents(MakeHolder(child, sub.Key.Substring(key.Length + 1)), sub.Value, spec);
+            }
+            Object result = child;
             if (type == typeof(Transform) || type == typeof(Component))
-                return child.transform;
-            return child.GetComponent(type) ?? child.AddComponent(type);
+                result = child.transform;
+            else if (type != typeof(GameObject))
+                result = child.GetComponent(type) ?? child.AddComponent(type);
+            if (depth < MaxPrefabDepth)
+            {
+                foreach (Component c in child.m_Components.ToArray())
+                {
+                    if (!(c is Transform) && !IsStandIn(c.GetType()))
+                        FillFields(child, c, key + ".", spec, depth + 1);
+                }
+            }
+            return result;
         }
 
         static Type FindComponentType(string name)

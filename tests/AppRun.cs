@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using Player;
+using StandIn;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace E.Tests
+{
+    /// <summary>
+    /// The server stand-in on a free port and the app started against it as the Player starts it, with a fresh data folder.
+    /// </summary>
+    public sealed class AppRun : IDisposable
+    {
+        public StandInServer Server { get; }
+        public IsolatedApp App { get; }
+
+        public AppRun()
+        {
+            Server = new StandInServer();
+            Server.Start(0);
+            string data = Path.Combine(Path.GetTempPath(), "e-tests-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("E_SERVER", Server.BaseUrl);
+            Environment.SetEnvironmentVariable("E_DATA", data);
+            App = new IsolatedApp();
+        }
+
+        public string Run(string command)
+        {
+            return App.Execute(command);
+        }
+
+        public void Dispose()
+        {
+            Server.Dispose();
+        }
+    }
+}

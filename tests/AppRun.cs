@@ -16,9 +16,13 @@ namespace E.Tests
         public StandInServer Server { get; }
         public IsolatedApp App { get; }
 
-        public AppRun()
+        public AppRun(Action<ServerData> prepare = null)
         {
             Server = new StandInServer();
+            if (prepare != null)
+            {
+                prepare(Server.Data);
+            }
             Server.Start(0);
             string data = Path.Combine(Path.GetTempPath(), "e-tests-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("E_SERVER", Server.BaseUrl);

@@ -25,6 +25,24 @@ namespace E.Tests
                 Goods goods = run.Server.Data.Goods.Single(g => g.Name == row.Groups[1].Value);
                 Assert.Equal(run.Server.Data.ExchangeById(goods.DzpId).Name, row.Groups[2].Value);
                 Assert.Equal(goods.Recent.ToString(), row.Groups[3].Value);
+                Assert.DoesNotContain("UIViewUpdateAppTips", screen);
+            }
+        }
+
+        [Fact]
+        public void StartOfAnOlderVersionOffersTheUpdate()
+        {
+            using (AppRun run = new AppRun(data =>
+            {
+                data.App.Version = "1.1.0";
+                data.App.UpdateText = "新版本: 行情刷新更快";
+                data.App.DownloadPath = "/download/e.apk";
+            }))
+            {
+                string screen = run.Run("show");
+
+                Assert.Contains("UIViewUpdateAppTips#1", screen);
+                Assert.Contains("\"新版本: 行情刷新更快\"", screen);
             }
         }
     }

@@ -1,5 +1,5 @@
-// Starts the app as the Player does, in an assembly load context of its own, so that each start has fresh statics
-// (engine, managers, singletons) as a new process of the Unity player would. Tests drive it through Execute.
+// Stand-in for a fresh start of the Unity player, for tests: the app runs in an assembly load context of its own, so that
+// each start has fresh statics (engine, managers, singletons) as a new player process would. Tests drive it through Execute.
 using System;
 using System.IO;
 using System.Reflection;

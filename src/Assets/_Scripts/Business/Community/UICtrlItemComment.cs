@@ -5,12 +5,25 @@ namespace E
     /// </summary>
     public class UICtrlItemComment : UICtrlSubItemComment
     {
-        /// <summary>
-        /// 是否是列表中的第一条,在设置Data前赋值
-        /// </summary>
-        public bool isTheFirst;
+        private bool _isTheFirst;
 
         private EComment _comment;
+
+        /// <summary>
+        /// 是否是列表中的第一条,在设置Data前后赋值都可以
+        /// </summary>
+        public bool isTheFirst
+        {
+            get { return _isTheFirst; }
+            set
+            {
+                _isTheFirst = value;
+                if (_comment != null)
+                {
+                    IsTheFirst = value;
+                }
+            }
+        }
 
         public new EComment Data
         {
@@ -21,13 +34,9 @@ namespace E
                 base.Data = value;
                 if (_comment != null)
                 {
-                    IsTheFirst = isTheFirst;
+                    IsTheFirst = _isTheFirst;
                 }
             }
-        }
-
-        public UICtrlItemComment()
-        {
         }
     }
 }

@@ -19,6 +19,7 @@ namespace E
         public void OnSureDelete()
         {
             UICtrlGoodsMarketMagnifier.Instance.OnSureUncollectClickHandler();
+            CloseTips();
         }
 
         public void OnNoDeleteOrCancel()

@@ -36,11 +36,6 @@ public static class NGUIMath
         return from + (to - from) * f;
     }
 
-    public static Bounds CalculateRelativeWidgetBounds(Transform trans)
-    {
-        return CalculateRelativeWidgetBounds(trans, trans, false);
-    }
-
     public static Bounds CalculateRelativeWidgetBounds(Transform relativeTo, Transform content)
     {
         return CalculateRelativeWidgetBounds(relativeTo, content, false);

@@ -6,8 +6,6 @@ public class SpringPanel : MonoBehaviour
 {
     public delegate void OnFinished();
 
-    public static SpringPanel current;
-
     public Vector3 target = Vector3.zero;
     public float strength = 10f;
     [System.NonSerialized] public OnFinished onFinished;
@@ -43,9 +41,7 @@ public class SpringPanel : MonoBehaviour
 
         if (arrived && onFinished != null)
         {
-            current = this;
             onFinished();
-            current = null;
         }
     }
 

@@ -8,7 +8,6 @@ public class UIButton : UIButtonColor
     public static UIButton current;
 
     public List<EventDelegate> onClick = new List<EventDelegate>();
-    public string disabledSprite;
 
     [SerializeField] string mNormalSprite;
 
@@ -68,8 +67,7 @@ public class UIButton : UIButtonColor
         if (sp != null && mNormalSprite == null) mNormalSprite = sp.spriteName;
         base.SetState(st, instant);
         if (sp == null) return;
-        if (st == State.Disabled && !string.IsNullOrEmpty(disabledSprite)) sp.spriteName = disabledSprite;
-        else if (st != State.Disabled && mNormalSprite != null) sp.spriteName = mNormalSprite;
+        if (st != State.Disabled && mNormalSprite != null) sp.spriteName = mNormalSprite;
     }
 
     protected virtual void OnClick()

@@ -26,19 +26,6 @@ public class UIGrid : UIWidgetContainer
     public float cellHeight = 200f;
     public bool hideInactive = true;
 
-    [System.NonSerialized] bool mReposition = false;
-
-    public bool repositionNow
-    {
-        get { return mReposition; }
-        set
-        {
-            if (!value) return;
-            mReposition = true;
-            enabled = true;
-        }
-    }
-
     /// <summary>The children that take a cell, in layout order.</summary>
     public List<Transform> GetChildList()
     {
@@ -66,7 +53,6 @@ public class UIGrid : UIWidgetContainer
 
     public void Reposition()
     {
-        mReposition = false;
         List<Transform> list = GetChildList();
         int x = 0;
         int y = 0;

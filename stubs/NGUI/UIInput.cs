@@ -8,7 +8,6 @@ public class UIInput : MonoBehaviour
     public static UIInput current;
 
     public UILabel label;
-    public int characterLimit = 0;
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
@@ -27,27 +26,10 @@ public class UIInput : MonoBehaviour
         {
             Init();
             if (value == null) value = "";
-            if (characterLimit > 0 && value.Length > characterLimit) value = value.Substring(0, characterLimit);
             if (mValue == value) return;
             mValue = value;
             UpdateLabel();
             ExecuteOnChange();
-        }
-    }
-
-    /// <summary>The text the label shows while the input is empty (taken from the label at start).</summary>
-    public string defaultText
-    {
-        get
-        {
-            Init();
-            return mDefaultText;
-        }
-        set
-        {
-            Init();
-            mDefaultText = value ?? "";
-            UpdateLabel();
         }
     }
 

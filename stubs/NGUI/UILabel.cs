@@ -58,17 +58,6 @@ public class UILabel : UIWidget
         }
     }
 
-    public bool supportEncoding
-    {
-        get { return mEncoding; }
-        set
-        {
-            if (mEncoding == value) return;
-            mEncoding = value;
-            ProcessText();
-        }
-    }
-
     /// <summary>The text as it is shown: wrapped to the width and, when clamped, cut to the height.</summary>
     public string processedText
     {

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIPopupList: a list of items with the chosen value; setting a new value runs onChange with UIPopupList.current set.
+// Stand-in for NGUI's UIPopupList: keeps the chosen value; setting a new value runs onChange with UIPopupList.current set.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -6,7 +6,6 @@ public class UIPopupList : UIWidgetContainer
 {
     public static UIPopupList current;
 
-    public List<string> items = new List<string>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     [SerializeField] string mSelectedItem;

@@ -15,7 +15,6 @@ public class UIScrollView : MonoBehaviour
         Horizontal,
         Vertical,
         Unrestricted,
-        Custom,
     }
 
     public Movement movement = Movement.Horizontal;

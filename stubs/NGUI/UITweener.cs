@@ -50,12 +50,6 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp01(value); }
-    }
-
     protected virtual void Start()
     {
         Update();
@@ -119,16 +113,6 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    public void SetOnFinished(EventDelegate.Callback del)
-    {
-        EventDelegate.Set(onFinished, del);
-    }
-
-    public void AddOnFinished(EventDelegate.Callback del)
-    {
-        EventDelegate.Add(onFinished, del);
-    }
-
     /// <summary>Applies the tween at the given point (0 = from, 1 = to) after easing.</summary>
     public void Sample(float factor, bool isFinished)
     {
@@ -183,13 +167,6 @@ public abstract class UITweener : MonoBehaviour
             enabled = true;
             mStarted = false;
         }
-        Sample(mFactor, false);
-    }
-
-    public void ResetToBeginning()
-    {
-        mStarted = false;
-        mFactor = amountPerDelta < 0f ? 1f : 0f;
         Sample(mFactor, false);
     }
 

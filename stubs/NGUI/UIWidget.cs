@@ -33,8 +33,6 @@ public class UIWidget : UIRect
     public AspectRatioSource keepAspectRatio = AspectRatioSource.Free;
     public float aspectRatio = 1f;
 
-    [System.NonSerialized] UIPanel mPanel;
-
     public Color color
     {
         get { return mColor; }
@@ -120,15 +118,6 @@ public class UIWidget : UIRect
         set { if (mMat != null) mMat.shader = value; }
     }
 
-    public UIPanel panel
-    {
-        get
-        {
-            if (mPanel == null) mPanel = NGUITools.FindInParents<UIPanel>(gameObject);
-            return mPanel;
-        }
-    }
-
     /// <summary>Corners of the rectangle in the widget's local space: bottom-left, top-left, top-right, bottom-right.</summary>
     public virtual Vector3[] localCorners
     {
@@ -185,11 +174,6 @@ public class UIWidget : UIRect
     /// <summary>Called after the width or height changed.</summary>
     protected virtual void OnResize() { }
 
-    public Bounds CalculateBounds()
-    {
-        return CalculateBounds(null);
-    }
-
     public Bounds CalculateBounds(Transform relativeParent)
     {
         Vector3[] c = localCorners;
@@ -223,6 +207,5 @@ public class UIWidget : UIRect
 
     public void ParentHasChanged()
     {
-        mPanel = null;
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.AndroidJavaObject and AndroidJavaClass: plain, fields set on them are kept and returned.
+// Stand-in for Unity's UnityEngine.AndroidJavaObject and AndroidJavaClass: plain, calls do nothing; an object field read from them is made once and kept.
 using System;
 using System.Collections.Generic;
 
@@ -10,33 +10,10 @@ namespace UnityEngine
 
         public AndroidJavaObject(string className, params object[] args)
         {
-            this.className = className;
         }
-
-        internal string className { get; private set; }
-
-        internal string lastCalledMethod { get; private set; }
 
         public void Call(string methodName, params object[] args)
         {
-            lastCalledMethod = methodName;
-        }
-
-        public ReturnType Call<ReturnType>(string methodName, params object[] args)
-        {
-            lastCalledMethod = methodName;
-            return Make<ReturnType>(methodName);
-        }
-
-        public void CallStatic(string methodName, params object[] args)
-        {
-            lastCalledMethod = methodName;
-        }
-
-        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
-        {
-            lastCalledMethod = methodName;
-            return Make<ReturnType>(methodName);
         }
 
         public FieldType Get<FieldType>(string fieldName)
@@ -47,19 +24,9 @@ namespace UnityEngine
             return Make<FieldType>(fieldName);
         }
 
-        public void Set<FieldType>(string fieldName, FieldType val)
-        {
-            m_Fields[fieldName] = val;
-        }
-
         public FieldType GetStatic<FieldType>(string fieldName)
         {
             return Get<FieldType>(fieldName);
-        }
-
-        public void SetStatic<FieldType>(string fieldName, FieldType val)
-        {
-            Set(fieldName, val);
         }
 
         T Make<T>(string name)

@@ -1,6 +1,5 @@
 // Stand-in for Unity's UnityEngine.AnimationCurve and Keyframe: keys kept in time order, evaluated linearly between them.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -10,22 +9,10 @@ namespace UnityEngine
         {
             this.time = time;
             this.value = value;
-            inTangent = 0f;
-            outTangent = 0f;
-        }
-
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        {
-            this.time = time;
-            this.value = value;
-            this.inTangent = inTangent;
-            this.outTangent = outTangent;
         }
 
         public float time { get; set; }
         public float value { get; set; }
-        public float inTangent { get; set; }
-        public float outTangent { get; set; }
     }
 
     [Serializable]
@@ -39,44 +26,9 @@ namespace UnityEngine
             Sort();
         }
 
-        public AnimationCurve()
-        {
-            m_Keys = new Keyframe[0];
-        }
-
-        public Keyframe[] keys
-        {
-            get { return (Keyframe[])m_Keys.Clone(); }
-            set { m_Keys = value == null ? new Keyframe[0] : (Keyframe[])value.Clone(); Sort(); }
-        }
-
-        public int length
-        {
-            get { return m_Keys.Length; }
-        }
-
-        public Keyframe this[int index]
-        {
-            get { return m_Keys[index]; }
-        }
-
         void Sort()
         {
             Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time));
-        }
-
-        public int AddKey(float time, float value)
-        {
-            return AddKey(new Keyframe(time, value));
-        }
-
-        public int AddKey(Keyframe key)
-        {
-            List<Keyframe> list = new List<Keyframe>(m_Keys);
-            list.Add(key);
-            m_Keys = list.ToArray();
-            Sort();
-            return Array.IndexOf(m_Keys, key);
         }
 
         public float Evaluate(float time)
@@ -96,21 +48,6 @@ namespace UnityEngine
                 }
             }
             return m_Keys[m_Keys.Length - 1].value;
-        }
-
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
-        }
-
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
-        }
-
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, value), new Keyframe(timeEnd, value));
         }
     }
 }

@@ -74,11 +74,6 @@ namespace UnityEngine
             }
         }
 
-        internal static int RootIndex(Transform t)
-        {
-            return s_Roots.IndexOf(t.m_GameObject);
-        }
-
         internal static IEnumerable<GameObject> AllSceneObjects(bool includeInactive)
         {
             List<GameObject> result = new List<GameObject>();
@@ -215,7 +210,6 @@ namespace UnityEngine
                 parent.m_Children.Add(t);
             else if (!go.m_IsTemplate)
                 s_Roots.Add(go);
-            t.hasChanged = true;
         }
 
         // ---- components and activation ----
@@ -229,15 +223,10 @@ namespace UnityEngine
                 Debug.LogError("AddComponent asking for invalid type " + (type == null ? "null" : type.FullName));
                 return null;
             }
-            if (type.IsDefined(typeof(DisallowMultipleComponent), true) && go.GetComponent(type) != null)
-                return null;
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type r in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                {
-                    if (r != null && go.GetComponent(r) == null)
-                        AddComponent(go, r);
-                }
+                if (req.m_Type0 != null && go.GetComponent(req.m_Type0) == null)
+                    AddComponent(go, req.m_Type0);
             }
             Component c = CreateComponent(type);
             if (c == null)
@@ -606,32 +595,6 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + name + " has no receiver!");
         }
 
-        internal static void SendMessageUpwards(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
-        {
-            bool received = false;
-            for (Transform t = CanReceive(go) ? go.m_Transform : null; t != null; t = t.m_Parent)
-                received |= SendToObject(t.m_GameObject, name, value, hasValue);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + name + " has no receiver!");
-        }
-
-        internal static void BroadcastMessage(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
-        {
-            bool received = false;
-            if (CanReceive(go))
-            {
-                List<GameObject> tree = new List<GameObject>();
-                CollectObjects(go, false, tree);
-                foreach (GameObject g in tree)
-                {
-                    if (CanReceive(g))
-                        received |= SendToObject(g, name, value, hasValue);
-                }
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + name + " has no receiver!");
-        }
-
         // ---- coroutines ----
 
         internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
@@ -645,7 +608,6 @@ namespace UnityEngine
             }
             Coroutine co = new Coroutine();
             co.m_Owner = mb;
-            co.m_Routine = routine;
             co.m_MethodName = methodName;
             co.m_Stack.Push(routine);
             s_Coroutines.Add(co);
@@ -807,16 +769,6 @@ namespace UnityEngine
             }
         }
 
-        internal static bool IsInvoking(MonoBehaviour mb, string methodName)
-        {
-            foreach (InvokeEntry e in s_Invokes)
-            {
-                if (!e.Cancelled && (object)e.Owner == mb && (methodName == null || e.Method == methodName))
-                    return true;
-            }
-            return false;
-        }
-
         static void RunInvokes()
         {
             foreach (InvokeEntry e in s_Invokes.ToArray())
@@ -923,11 +875,9 @@ namespace UnityEngine
             PlayerPrefs.ResetCache();
             Resources.ResetCache();
             WWW.ResetTracking();
-            Application.s_LastOpenedURL = null;
             Screen.s_Orientation = ScreenOrientation.Portrait;
             Event.current = null;
             RenderTexture.active = null;
-            Camera.current = null;
         }
 
         // ---- instantiate ----
@@ -987,8 +937,6 @@ namespace UnityEngine
             GameObject go = new GameObject(src.name, false);
             go.m_ActiveSelf = src.m_ActiveSelf;
             go.layer = src.layer;
-            go.tag = src.tag;
-            go.isStatic = src.isStatic;
             Transform st = src.m_Transform;
             Transform t = go.m_Transform;
             if (parent != null)

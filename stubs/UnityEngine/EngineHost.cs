@@ -35,12 +35,6 @@ namespace UnityEngine
             get { return Engine.Roots; }
         }
 
-        // The URL last given to Application.OpenURL, or null.
-        public static string LastOpenedURL
-        {
-            get { return Application.s_LastOpenedURL; }
-        }
-
         // Destroys every scene object and resets time, input, player prefs cache, loaded prefabs and request tracking.
         public static void Reset()
         {

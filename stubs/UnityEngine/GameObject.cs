@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.GameObject: components, active state, tag/layer, lookups and messages.
+// Stand-in for Unity's UnityEngine.GameObject: components, active state, layer, lookups and messages.
 using System;
 using System.Collections.Generic;
 
@@ -10,7 +10,6 @@ namespace UnityEngine
         internal Transform m_Transform;
         internal bool m_ActiveSelf = true;
         internal bool m_IsTemplate;
-        string m_Tag = "Untagged";
 
         public GameObject() : this("New Game Object")
         {
@@ -19,15 +18,6 @@ namespace UnityEngine
         public GameObject(string name)
         {
             Engine.InitGameObject(this, name, Engine.TemplateDepth > 0);
-        }
-
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            if (components != null)
-            {
-                foreach (Type t in components)
-                    AddComponent(t);
-            }
         }
 
         internal GameObject(string name, bool template)
@@ -46,19 +36,6 @@ namespace UnityEngine
         }
 
         public int layer { get; set; }
-
-        public bool isStatic { get; set; }
-
-        public string tag
-        {
-            get { return m_Tag; }
-            set { m_Tag = value; }
-        }
-
-        public bool CompareTag(string tag)
-        {
-            return m_Tag == tag;
-        }
 
         public bool activeSelf
         {
@@ -111,16 +88,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in m_Components)
-            {
-                if (c.GetType().Name == type || c.GetType().FullName == type)
-                    return c;
-            }
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> list = new List<T>();
@@ -149,31 +116,11 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            return GetComponentInChildren<T>(false);
-        }
-
         public T GetComponentInChildren<T>(bool includeInactive)
         {
             foreach (T t in Engine.ComponentsInChildren<T>(this, includeInactive))
                 return t;
             return default(T);
-        }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            return GetComponentInChildren(type, false);
-        }
-
-        public Component GetComponentInChildren(Type type, bool includeInactive)
-        {
-            foreach (Component c in Engine.ComponentsInChildren<Component>(this, includeInactive))
-            {
-                if (type.IsInstanceOfType(c))
-                    return c;
-            }
-            return null;
         }
 
         public T[] GetComponentsInChildren<T>()
@@ -186,73 +133,11 @@ namespace UnityEngine
             return new List<T>(Engine.ComponentsInChildren<T>(this, includeInactive)).ToArray();
         }
 
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
-            results.Clear();
-            results.AddRange(Engine.ComponentsInChildren<T>(this, includeInactive));
-        }
-
-        public void GetComponentsInChildren<T>(List<T> results)
-        {
-            GetComponentsInChildren(false, results);
-        }
-
-        public Component[] GetComponentsInChildren(Type type)
-        {
-            return GetComponentsInChildren(type, false);
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-        {
-            List<Component> list = new List<Component>();
-            foreach (Component c in Engine.ComponentsInChildren<Component>(this, includeInactive))
-            {
-                if (type.IsInstanceOfType(c))
-                    list.Add(c);
-            }
-            return list.ToArray();
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return GetComponentInParent<T>(false);
-        }
-
         public T GetComponentInParent<T>(bool includeInactive)
         {
             foreach (T t in Engine.ComponentsInParent<T>(this, includeInactive))
                 return t;
             return default(T);
-        }
-
-        public Component GetComponentInParent(Type type)
-        {
-            foreach (Component c in Engine.ComponentsInParent<Component>(this, false))
-            {
-                if (type.IsInstanceOfType(c))
-                    return c;
-            }
-            return null;
-        }
-
-        public T[] GetComponentsInParent<T>()
-        {
-            return GetComponentsInParent<T>(false);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            return new List<T>(Engine.ComponentsInParent<T>(this, includeInactive)).ToArray();
-        }
-
-        public void SendMessage(string methodName)
-        {
-            Engine.SendMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            Engine.SendMessage(this, methodName, value, true, SendMessageOptions.RequireReceiver);
         }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
@@ -265,75 +150,9 @@ namespace UnityEngine
             Engine.SendMessage(this, methodName, null, false, options);
         }
 
-        public void SendMessageUpwards(string methodName)
-        {
-            Engine.SendMessageUpwards(this, methodName, null, false, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessageUpwards(string methodName, object value)
-        {
-            Engine.SendMessageUpwards(this, methodName, value, true, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-        {
-            Engine.SendMessageUpwards(this, methodName, value, true, options);
-        }
-
-        public void SendMessageUpwards(string methodName, SendMessageOptions options)
-        {
-            Engine.SendMessageUpwards(this, methodName, null, false, options);
-        }
-
-        public void BroadcastMessage(string methodName)
-        {
-            Engine.BroadcastMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter)
-        {
-            Engine.BroadcastMessage(this, methodName, parameter, true, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            Engine.BroadcastMessage(this, methodName, parameter, true, options);
-        }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            Engine.BroadcastMessage(this, methodName, null, false, options);
-        }
-
         public static GameObject Find(string name)
         {
             return Engine.FindGameObject(name);
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in Engine.AllSceneObjects(false))
-            {
-                if (go.m_Tag == tag)
-                    return go;
-            }
-            return null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject go in Engine.AllSceneObjects(false))
-            {
-                if (go.m_Tag == tag)
-                    list.Add(go);
-            }
-            return list.ToArray();
         }
     }
 }

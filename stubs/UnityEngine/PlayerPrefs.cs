@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.PlayerPrefs: int/float/string settings kept in a file in Application.persistentDataPath, written on every change.
+// Stand-in for Unity's UnityEngine.PlayerPrefs: int/string settings kept in a file in Application.persistentDataPath, written on every change.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -87,23 +87,6 @@ namespace UnityEngine
             return GetInt(key, 0);
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            Set(key, "float", value.ToString("R", CultureInfo.InvariantCulture));
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            string v = Get(key, "float");
-            float result;
-            return v != null && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
-        }
-
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
-        }
-
         public static void SetString(string key, string value)
         {
             Set(key, "string", value ?? string.Empty);
@@ -119,21 +102,10 @@ namespace UnityEngine
             return GetString(key, string.Empty);
         }
 
-        public static bool HasKey(string key)
-        {
-            return key != null && Values.ContainsKey(key);
-        }
-
         public static void DeleteKey(string key)
         {
             if (key != null && Values.Remove(key))
                 Write();
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Write();
         }
 
         public static void Save()

@@ -152,10 +152,6 @@ namespace UnityEngine
             return new AsyncOperation();
         }
 
-        public static void UnloadAsset(Object assetToUnload)
-        {
-        }
-
         // ---- prefabs ----
 
         // The assemblies of the running app: those of the load context the engine itself is loaded in.

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
@@ -23,7 +22,6 @@ namespace UnityEngine
         volatile bool m_Done;
         byte[] m_Bytes = new byte[0];
         string m_Error;
-        Dictionary<string, string> m_ResponseHeaders = new Dictionary<string, string>();
         Texture2D m_Texture;
 
         public WWW(string url)
@@ -36,18 +34,6 @@ namespace UnityEngine
         {
             m_Url = url;
             Begin(form == null ? new byte[0] : form.data, form == null ? null : form.headers);
-        }
-
-        public WWW(string url, byte[] postData)
-        {
-            m_Url = url;
-            Begin(postData, null);
-        }
-
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
-        {
-            m_Url = url;
-            Begin(postData, headers);
         }
 
         internal static int InFlightCount
@@ -115,13 +101,6 @@ namespace UnityEngine
                         using (HttpResponseMessage response = await s_Client.SendAsync(request, m_Cancel.Token))
                         {
                             m_Bytes = await response.Content.ReadAsByteArrayAsync(m_Cancel.Token);
-                            Dictionary<string, string> rh = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                            rh["STATUS"] = "HTTP/1.1 " + (int)response.StatusCode + " " + response.ReasonPhrase;
-                            foreach (KeyValuePair<string, IEnumerable<string>> h in response.Headers)
-                                rh[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-                            foreach (KeyValuePair<string, IEnumerable<string>> h in response.Content.Headers)
-                                rh[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-                            m_ResponseHeaders = rh;
                             if (!response.IsSuccessStatusCode)
                                 m_Error = (int)response.StatusCode + " " + response.ReasonPhrase;
                         }
@@ -143,29 +122,9 @@ namespace UnityEngine
             }
         }
 
-        public string url
-        {
-            get { return m_Url; }
-        }
-
         public bool isDone
         {
             get { return m_Done; }
-        }
-
-        public float progress
-        {
-            get { return m_Done ? 1f : 0f; }
-        }
-
-        public float uploadProgress
-        {
-            get { return m_Done ? 1f : 0f; }
-        }
-
-        public int bytesDownloaded
-        {
-            get { return m_Done ? m_Bytes.Length : 0; }
         }
 
         public string error
@@ -189,11 +148,6 @@ namespace UnityEngine
             }
         }
 
-        public Dictionary<string, string> responseHeaders
-        {
-            get { return m_Done ? m_ResponseHeaders : new Dictionary<string, string>(); }
-        }
-
         public Texture2D texture
         {
             get
@@ -205,11 +159,6 @@ namespace UnityEngine
                 }
                 return m_Texture;
             }
-        }
-
-        public Texture2D textureNonReadable
-        {
-            get { return texture; }
         }
 
         public void LoadImageIntoTexture(Texture2D tex)
@@ -230,26 +179,6 @@ namespace UnityEngine
                     s_InFlight.Remove(this);
             }
         }
-
-        public static string EscapeURL(string s)
-        {
-            return s == null ? null : WebUtility.UrlEncode(s);
-        }
-
-        public static string EscapeURL(string s, Encoding e)
-        {
-            return EscapeURL(s);
-        }
-
-        public static string UnEscapeURL(string s)
-        {
-            return s == null ? null : WebUtility.UrlDecode(s);
-        }
-
-        public static string UnEscapeURL(string s, Encoding e)
-        {
-            return UnEscapeURL(s);
-        }
     }
 
     public sealed partial class WWWForm
@@ -265,16 +194,6 @@ namespace UnityEngine
         public void AddField(string fieldName, string value)
         {
             m_Fields.Add(new KeyValuePair<string, string>(fieldName ?? string.Empty, value ?? string.Empty));
-        }
-
-        public void AddField(string fieldName, string value, Encoding e)
-        {
-            AddField(fieldName, value);
-        }
-
-        public void AddField(string fieldName, int i)
-        {
-            AddField(fieldName, i.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         public Dictionary<string, string> headers

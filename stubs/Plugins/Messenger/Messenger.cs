@@ -49,11 +49,6 @@ internal static class MessengerInternal
         }
     }
 
-    public static void Cleanup()
-    {
-        eventTable.Clear();
-    }
-
     // The handlers of the given shape registered under the event, in the order they were added.
     // Taken as a copy, so a handler may add or remove listeners while the event is being delivered.
     public static List<T> GetHandlers<T>(string eventType) where T : class
@@ -77,12 +72,6 @@ internal static class MessengerInternal
 
 public static class Messenger
 {
-    // Drops every listener of every event (as on a level load), so a fresh start begins with none.
-    public static void Cleanup()
-    {
-        MessengerInternal.Cleanup();
-    }
-
     public static void AddListener(string eventType, Callback handler, Type owner = null)
     {
         MessengerInternal.AddListener(eventType, handler, owner);

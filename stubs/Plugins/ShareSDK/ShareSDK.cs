@@ -1,4 +1,4 @@
-// Stand-in for ShareSDK for Unity: keeps the share sheet the app opens; the result handler runs when the host reports how the share ended.
+// Stand-in for ShareSDK for Unity: keeps the share sheet the app opens.
 using System.Collections;
 using UnityEngine;
 
@@ -8,8 +8,6 @@ namespace cn.sharesdk.unity3d
 
     public class ShareSDK : MonoBehaviour
     {
-        private static ShareResultEvent _pendingHandler;
-
         // The object named for native callbacks, whether the SDK was opened, and the share sheet last shown (platform and content).
         public static string callbackObjectName { get; private set; }
 
@@ -33,19 +31,6 @@ namespace cn.sharesdk.unity3d
         {
             shownPlatform = type;
             shownContent = content;
-            _pendingHandler = resultHandler;
-        }
-
-        // The native side's answer for the share sheet last shown: closes it and passes the result to its handler.
-        public static void FinishShare(ResponseState state, PlatformType type, Hashtable shareInfo, Hashtable error)
-        {
-            ShareResultEvent handler = _pendingHandler;
-            _pendingHandler = null;
-            shownContent = null;
-            if (handler != null)
-            {
-                handler(state, type, shareInfo, error, true);
-            }
         }
     }
 }

@@ -14,7 +14,7 @@ namespace E.Tests
     public sealed class AppRun : IDisposable
     {
         public StandInServer Server { get; }
-        public IsolatedApp App { get; }
+        public IsolatedApp App { get; private set; }
 
         public AppRun(Action<ServerData> prepare = null)
         {
@@ -33,6 +33,22 @@ namespace E.Tests
         public string Run(string command)
         {
             return App.Execute(command);
+        }
+
+        /// <summary>Logs in as a user does: the 我的 tab, phone and password into the login view, its login handler.</summary>
+        public string Login(string phone, string password)
+        {
+            Run("tap UIViewMainTag.OnMyClickHandler");
+            Run("type UIViewLogin.PhoneNoInput " + phone);
+            Run("type UIViewLogin.PasswordInput " + password);
+            Run("tap UIViewLogin.OnSubmit");
+            return Run("show");
+        }
+
+        /// <summary>Starts the app once more on the same data folder and server, as the next start of the player.</summary>
+        public void Restart()
+        {
+            App = new IsolatedApp();
         }
 
         public void Dispose()

@@ -59,6 +59,10 @@ namespace StandIn
                 ["hotque"] = HotQuestions,
                 ["addstatistic"] = Statistic,
                 ["statisticsData"] = Statistic,
+                ["getGoodsMarketInfoById"] = GoodsMarketInfoById,
+                ["sa"] = Search,
+                ["gudr"] = ProfitOverview,
+                ["uud"] = ProfitTrades,
             };
         }
 

@@ -1,5 +1,5 @@
-// Stand-in for Unity's UnityEngine.Resources: prefabs read from src/Resources/<path>.prefab (component type names, "Field = N" lines
-// and "Field: Type, Type" lines, see PrefabSpec),
+// Stand-in for Unity's UnityEngine.Resources: prefabs read from src/Resources/<path>.prefab (component type names, "Field = N" and
+// "Field = Name" lines and "Field: Type, Type" lines, see PrefabSpec),
 // built once into a template object outside the scene; image paths give a placeholder Texture2D.
 using System;
 using System.Collections;
@@ -162,7 +162,8 @@ namespace UnityEngine
         }
 
         // What a prefab file says: the root's component types (a type listed twice is added twice), "Field = N" counts for
-        // array and list fields, and "Field: Type, Type" for components a field's child carries besides the field's own type.
+        // array and list fields, "Field = Name" the name of a field's child object where the code reads it (else the field's
+        // name), and "Field: Type, Type" for components a field's child carries besides the field's own type.
         // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
         // the field's child object a child of its own named Name (in file order), for code that walks the children.
         sealed class PrefabSpec
@@ -170,6 +171,7 @@ namespace UnityEngine
             public string Path;
             public readonly List<string> TypeNames = new List<string>();
             public readonly Dictionary<string, int> Counts = new Dictionary<string, int>();
+            public readonly Dictionary<string, string> Names = new Dictionary<string, string>();
             public readonly Dictionary<string, string[]> ChildComponents = new Dictionary<string, string[]>();
             public readonly List<KeyValuePair<string, string[]>> SubChildren = new List<KeyValuePair<string, string[]>>();
         }
@@ -194,7 +196,7 @@ namespace UnityEngine
                 else if (eq > 0 && int.TryParse(line.Substring(eq + 1).Trim(), out n))
                     spec.Counts[line.Substring(0, eq).Trim()] = n;
                 else if (eq > 0)
-                    Debug.LogError("Prefab " + path + ": bad line '" + line + "'");
+                    spec.Names[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
                 else
                     spec.TypeNames.Add(line);
             }
@@ -326,7 +328,8 @@ namespace UnityEngine
 
         static Object MakeChild(GameObject owner, string name, Type type, string key, PrefabSpec spec, int depth)
         {
-            GameObject child = MakeHolder(owner, name);
+            string given;
+            GameObject child = MakeHolder(owner, spec.Names.TryGetValue(key, out given) ? given : name);
             string[] extra;
             spec.ChildComponents.TryGetValue(key, out extra);
             AddComponents(child, extra, spec);

@@ -59,6 +59,16 @@ namespace StandIn
                 ["hotque"] = HotQuestions,
                 ["addstatistic"] = Statistic,
                 ["statisticsData"] = Statistic,
+                ["monp"] = MyCoin,
+                ["usersi"] = SignIn,
+                ["gmg"] = ShopGoodsList,
+                ["moneyinfo"] = CoinHistory,
+                ["eexgood"] = Exchange,
+                ["eexlist"] = ExchangeHistory,
+                ["getadresslist"] = Addresses,
+                ["setdefault"] = SetDefaultAddress,
+                ["deleteadress"] = DeleteAddress,
+                ["addorupdateadress"] = SaveAddress,
             };
         }
 

@@ -7,7 +7,7 @@ using System.Text.Json.Serialization;
 
 namespace StandIn
 {
-    public class ServerData
+    public partial class ServerData
     {
         public AppSettings App { get; set; } = new AppSettings();
         public List<Exchange> Exchanges { get; set; } = new List<Exchange>();
@@ -324,7 +324,12 @@ namespace StandIn
         public string Tips { get; set; }
         public int Price { get; set; }
         public string Image { get; set; }
+        /// <summary>The big picture of the goods page, and the grid's picture once it is sold out.</summary>
+        public string DetailImage { get; set; } = string.Empty;
+        public string SoldOutImage { get; set; } = string.Empty;
         public int Stock { get; set; }
+        /// <summary>Taken off the shop (已下架).</summary>
+        public bool Down { get; set; }
     }
 
     public class Statistic

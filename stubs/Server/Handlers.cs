@@ -59,6 +59,9 @@ namespace StandIn
                 ["hotque"] = HotQuestions,
                 ["addstatistic"] = Statistic,
                 ["statisticsData"] = Statistic,
+                ["sa"] = Search,
+                ["aoc"] = FollowUser,
+                ["attbarorcancle"] = FollowBar,
             };
         }
 

@@ -7,7 +7,7 @@ using System.Text.Json.Serialization;
 
 namespace StandIn
 {
-    public class ServerData
+    public partial class ServerData
     {
         public AppSettings App { get; set; } = new AppSettings();
         public List<Exchange> Exchanges { get; set; } = new List<Exchange>();
@@ -214,6 +214,8 @@ namespace StandIn
         public int Id { get; set; }
         public int UserId { get; set; }
         public int DzpId { get; set; }
+        /// <summary>The bar the post is in, 0 for none.</summary>
+        public int BarId { get; set; }
         /// <summary>EContentType of the post.</summary>
         public int Type { get; set; }
         public string Title { get; set; }

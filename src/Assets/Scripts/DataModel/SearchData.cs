@@ -63,6 +63,9 @@ namespace E
         public void UpdateSearchList(PK_SC_Search msg)
         {
             SearchedText = msg.searchedText;
+            // 会员与吧登记到各自的数据,关注/取消关注的回包据此刷新搜索行
+            msg.searchUserList = AppManager.Instance.OtherUserData.UpdateUserInfo(msg.searchUserList);
+            msg.searchBarList = AppManager.Instance.BarPosysData.UpdateBarInfo(msg.searchBarList);
             switch (msg.type)
             {
                 case SearchType.SearchAll:

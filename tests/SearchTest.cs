@@ -1,0 +1,285 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using StandIn;
+using Xunit;
+
+namespace E.Tests
+{
+    public class SearchTest
+    {
+        const int Announcement = 1;
+
+        /// <summary>The lines of one open view in a show, up to the next view.</summary>
+        static string View(string screen, string view)
+        {
+            Match m = Regex.Match(screen, "^" + Regex.Escape(view) + "\n((?:  .*\n?)*)", RegexOptions.Multiline);
+            return m.Success ? m.Groups[1].Value : null;
+        }
+
+        /// <summary>The texts of one label of every open view of a type, in order.</summary>
+        static List<string> Labels(string screen, string view, string label)
+        {
+            return Regex.Matches(screen, "^" + view + "#\\d+\n(?:  .*\n)*?  " + label + " UILabel \"(.*)\"", RegexOptions.Multiline)
+                .Select(m => m.Groups[1].Value).ToList();
+        }
+
+        static string Search(AppRun run, string keyword)
+        {
+            run.Run("type UIViewSearchPanel.searchInput " + keyword);
+            run.Run("tap UIViewSearchPanel.OnSearchTextChange");
+            return run.Run("show");
+        }
+
+        static string ForumSearch(AppRun run, string keyword)
+        {
+            run.Run("tap UIViewMainTag.OnMessageClickHandler");
+            run.Run("tap UIViewDynamicButton.OnClickDynamicButton");
+            run.Run("tap UIViewVelleNoPostBarManager.OnClickBarSearch");
+            return Search(run, keyword);
+        }
+
+        static void AddArticles(ServerData data, string title, int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                data.Articles.Add(new Article { Id = 9000 + i, Notice = 11, Classify = Announcement, Title = title + i, Description = string.Empty, MinutesAgo = 50000 + i });
+            }
+        }
+
+        [Fact]
+        public void HomeSearchShowsGoodsUsersAndAnnouncementsAndOpensThem()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMarketIndexPanel.OnSearchClickHandler");
+                string screen = Search(run, "小");
+
+                ServerData data = run.Server.Data;
+                Assert.Equal(data.Goods.Where(g => g.Name.Contains("小")).OrderBy(g => g.Id).Take(4).Select(g => g.Name), Labels(screen, "UIViewSearchGoodsItem", "TitleLabel"));
+                Assert.Equal(data.Users.Where(u => u.Name.Contains("小")).Select(u => u.Name), Labels(screen, "UIViewSearchUserItem", "userName"));
+                Assert.Equal(data.Articles.Where(a => a.Classify == Announcement && a.Title.Contains("小")).OrderBy(a => a.MinutesAgo).Select(a => a.Title),
+                    Labels(screen, "UIViewSearchArticleItem", "TitleLabel"));
+                Assert.Contains("  dongtaiTop Transform", View(screen, "UIViewSearchPanel#1"));
+
+                run.Run("tap UIViewSearchGoodsItem#1");
+                Assert.Contains("UIViewGoodsMarket#1", run.Run("show"));
+                run.Run("tap UIViewSearchUserItem#1");
+                Assert.Contains("UIViewOtherUserInfo#1", run.Run("show"));
+                run.Run("tap UIViewSearchArticleItem#1");
+                Assert.Contains("TitleLabel UILabel \"最新公告\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+
+                run.Run("tap UIViewSearchPanel.OnReturnClickHandler");
+                run.Run("wait 2");
+                run.Run("tap UIViewMarketIndexPanel.OnSearchClickHandler");
+                screen = run.Run("show");
+                Assert.Contains("searchInput UIInput \"\"", View(screen, "UIViewSearchPanel#1"));
+                Assert.DoesNotContain("UIViewSearchGoodsItem", screen);
+            }
+        }
+
+        [Fact]
+        public void SpacesAreIgnoredAndNoMatchShowsEveryNonePlaceholder()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMarketIndexPanel.OnSearchClickHandler");
+                string screen = Search(run, "小 马");
+                Assert.Equal(new[] { run.Server.Data.Users.Single(u => u.Name.Contains("小马")).Name }, Labels(screen, "UIViewSearchUserItem", "userName"));
+                Assert.Empty(Labels(screen, "UIViewSearchGoodsItem", "TitleLabel"));
+                Assert.Contains("noneGoods GameObject", View(screen, "UIViewSearchPanel#1"));
+
+                screen = Search(run, "无此藏品");
+                string panel = View(screen, "UIViewSearchPanel#1");
+                Assert.Contains("noneGoods GameObject", panel);
+                Assert.Contains("noneUser GameObject", panel);
+                Assert.Contains("noneArticle GameObject", panel);
+                Assert.DoesNotContain("moreGoods", panel);
+                Assert.DoesNotContain("UIViewSearchUserItem", screen);
+                Assert.DoesNotContain("UIViewSearchArticleItem", screen);
+
+                run.Run("tap UIViewSearchPanel.goodsTop");
+                Assert.DoesNotContain("UIViewSearchMoreGoodsPanel", run.Run("show"));
+                run.Run("tap UIViewSearchPanel.dongtaiTop");
+                screen = run.Run("show");
+                Assert.Contains("noneLabel GameObject", View(screen, "UIViewSearchDongtaiPanel#1"));
+                Assert.DoesNotContain("UIViewItemDongtaiList", screen);
+            }
+        }
+
+        [Fact]
+        public void MoreGoodsPagesThroughEveryMatch()
+        {
+            using (AppRun run = new AppRun(data =>
+            {
+                for (int i = 0; i < 18; i++)
+                {
+                    data.Goods.Add(new Goods { Id = 900 + i, DzpId = 1, Name = "测试藏品" + i, Code = "T" + i, YdClose = 10, Recent = 10 + i });
+                }
+            }))
+            {
+                run.Run("tap UIViewMarketIndexPanel.OnSearchClickHandler");
+                Search(run, "测试藏品");
+                run.Run("tap UIViewSearchPanel.goodsTop");
+                string more = run.Run("show");
+                more = more.Substring(more.IndexOf("UIViewSearchMoreGoodsPanel#1"));
+                List<Goods> goods = run.Server.Data.Goods.Where(g => g.Name.StartsWith("测试藏品")).OrderBy(g => g.Id).ToList();
+                Assert.Equal(goods.Take(15).Select(g => g.Name), Labels(more, "UIViewSearchGoodsItem", "TitleLabel").Take(15));
+                Assert.Equal(goods[1].Code, Labels(more, "UIViewSearchGoodsItem", "DealpriceLabel")[1]);
+                Assert.Equal(goods[1].Recent.ToString(), Labels(more, "UIViewSearchGoodsItem", "CurPriceLabel")[1]);
+                Assert.Equal(System.Math.Round((goods[1].Recent - goods[1].YdClose) / goods[1].YdClose * 100, 2) + "%", Labels(more, "UIViewSearchGoodsItem", "UpDownLabel")[1]);
+
+                run.Run("drag UIViewSearchMoreGoodsPanel.ScrollView up");
+                more = run.Run("show");
+                more = more.Substring(more.IndexOf("UIViewSearchMoreGoodsPanel#1"), more.IndexOf("UIViewSearchPanel#1") - more.IndexOf("UIViewSearchMoreGoodsPanel#1"));
+                Assert.Equal(goods.Select(g => g.Name), Labels(more, "UIViewSearchGoodsItem", "TitleLabel"));
+
+                run.Run("tap UIViewSearchGoodsItem#3");
+                Assert.Contains("UIViewGoodsMarket#1", run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void MoreUsersFollowFlipsAfterTheServerAnswers()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Login("13800000001", "123456");
+                run.Run("tap UIViewMainTag.OnHangqingClickHandler");
+                run.Run("tap UIViewMarketIndexPanel.OnSearchClickHandler");
+                Search(run, "邮");
+                run.Run("tap UIViewSearchPanel.userTop");
+                string screen = run.Run("show");
+
+                User me = run.Server.Data.UserByPhone("13800000001");
+                List<User> users = run.Server.Data.Users.Where(u => u.Name.Contains("邮")).OrderBy(u => u.Id).ToList();
+                Assert.Equal(users.Select(u => u.Name), Labels(screen, "UIViewUserInfoItem", "userName"));
+                int n = users.FindIndex(u => me.Follows.Contains(u.Id)) + 1;
+                User followed = users[n - 1];
+                string row = View(screen, "UIViewUserInfoItem#" + n);
+                Assert.Contains("quxiaoGuanzhu GameObject", row);
+                Assert.Contains("[fea001ff]" + followed.RegisterDays + "[717171FF]天", row);
+
+                run.Run("tap UIViewUserInfoItem#" + n + ".OnCancelGuanzhuClickHandler");
+                Assert.Contains("  guanzhu GameObject", View(run.Run("show"), "UIViewUserInfoItem#" + n));
+                Assert.DoesNotContain(followed.Id, me.Follows);
+                run.Run("tap UIViewUserInfoItem#" + n + ".OnGuanzhuClickHandler");
+                Assert.Contains("quxiaoGuanzhu GameObject", View(run.Run("show"), "UIViewUserInfoItem#" + n));
+                Assert.Contains(followed.Id, me.Follows);
+
+                run.Run("tap UIViewUserInfoItem#" + n);
+                Assert.Contains("UIViewOtherUserInfo#1", run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void FollowingWhileLoggedOutAsksToLogIn()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMarketIndexPanel.OnSearchClickHandler");
+                Search(run, "小马");
+                run.Run("tap UIViewSearchPanel.userTop");
+                run.Run("tap UIViewUserInfoItem#1.OnGuanzhuClickHandler");
+                string screen = run.Run("show");
+                Assert.Contains("TipsLabel UILabel \"您还没有登录,请先登录\"", screen);
+                Assert.Contains("  guanzhu GameObject", View(screen, "UIViewUserInfoItem#1"));
+                User target = run.Server.Data.Users.Single(u => u.Name.Contains("小马"));
+                Assert.DoesNotContain(run.Server.Data.Users, u => u.Follows.Contains(target.Id));
+
+                run.Run("tap UIViewSearchUserPanel.OnReturnClickHandler");
+                run.Run("tap UIViewSearchPanel.OnReturnClickHandler");
+                run.Run("wait 2");
+                ForumSearch(run, "福娃");
+                Bar bar = run.Server.Data.Bars.Single(b => b.Name.Contains("福娃"));
+                run.Run("tap UIViewItemBarPosts#1.OnGuanzhuClickHandler");
+                screen = run.Run("show");
+                Assert.Contains("TipsLabel UILabel \"您还没有登录,请先登录\"", screen);
+                Assert.Contains("  GuanzhuGo GameObject", View(screen, "UIViewItemBarPosts#1"));
+                Assert.Empty(bar.Followers);
+            }
+        }
+
+        [Fact]
+        public void MoreAnnouncementsFifteenAPageThenTheNext()
+        {
+            using (AppRun run = new AppRun(data => AddArticles(data, "测试公告", 20)))
+            {
+                run.Run("tap UIViewMarketIndexPanel.OnSearchClickHandler");
+                Search(run, "测试公告");
+                run.Run("tap UIViewSearchPanel.articleTop");
+                string screen = run.Run("show");
+                string more = screen.Substring(screen.IndexOf("UIViewMoreArticlePanel#1"));
+                Assert.Contains("topName UILabel \"更多公告\"", more);
+                List<string> titles = run.Server.Data.Articles.Where(a => a.Title.StartsWith("测试公告")).OrderBy(a => a.MinutesAgo).Select(a => a.Title).ToList();
+                Assert.Equal(titles.Take(15), Labels(more, "UIViewSearchArticleItem", "TitleLabel"));
+
+                run.Run("drag UIViewMoreArticlePanel.ScrollView up");
+                screen = run.Run("show");
+                Assert.Equal(titles, Labels(screen.Substring(screen.IndexOf("UIViewMoreArticlePanel#1")), "UIViewSearchArticleItem", "TitleLabel"));
+
+                run.Run("tap UIViewSearchArticleItem#5");
+                Assert.Contains("UIViewInformationArticle#1", run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void PostsEntryListsTheMatchingPosts()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMarketIndexPanel.OnSearchClickHandler");
+                Search(run, "福娃");
+                run.Run("tap UIViewSearchPanel.dongtaiTop");
+                string screen = run.Run("show");
+
+                Post post = run.Server.Data.Posts.Single(p => p.Title.Contains("福娃") || p.Content.Contains("福娃"));
+                string panel = View(screen, "UIViewSearchDongtaiPanel#1");
+                Assert.DoesNotContain("noneLabel", panel);
+                string row = View(screen, "UIViewItemDongtaiList#1");
+                Assert.Contains("NameLabel UILabel \"" + run.Server.Data.UserById(post.UserId).Name + "\"", row);
+                Assert.Contains("CommentLabel UILabel \"" + post.Comments + "\"", row);
+                Assert.Null(View(screen, "UIViewItemDongtaiList#2"));
+            }
+        }
+
+        [Fact]
+        public void ForumSearchShowsPostsUsersAndBarsWithTheirMoreLists()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Login("13800000001", "123456");
+                string screen = ForumSearch(run, "新");
+
+                ServerData data = run.Server.Data;
+                Bar bar = data.Bars.Single(b => b.Name.Contains("新"));
+                Post post = data.Posts.Single(p => p.BarId != 0 && (p.Title.Contains("新") || p.Content.Contains("新")));
+                Assert.Equal(new[] { bar.Name }, Labels(screen, "UIViewItemBarPosts", "NameLabel"));
+                Assert.Equal(new[] { post.Title }, Labels(screen, "UIViewSearchArticleItem", "TitleLabel"));
+                Assert.Equal(data.Users.Where(u => u.Name.Contains("新")).Select(u => u.Name), Labels(screen, "UIViewSearchUserItem", "userName"));
+                Assert.DoesNotContain("UIViewSearchGoodsItem", screen);
+
+                run.Run("tap UIViewSearchPanel.OnSearchTiezi");
+                screen = run.Run("show");
+                Assert.Contains("topName UILabel \"更多帖子\"", View(screen, "UIViewMoreArticlePanel#1"));
+                Assert.Equal(new[] { post.Title, post.Title }, Labels(screen, "UIViewSearchArticleItem", "TitleLabel"));
+                run.Run("tap UIViewSearchArticleItem#2");
+                Assert.Contains("ContentLabel UILabel \"" + post.Title + "\"", View(run.Run("show"), "UIViewDongtaiArticle#1"));
+
+                run.Run("tap UIViewSearchPanel.OnSearchBar");
+                screen = run.Run("show");
+                Assert.Contains("UIViewMoreBarPostsPanel#1", screen);
+                Assert.Contains("NoGuanzhuGo GameObject", View(screen, "UIViewItemBarPosts#2"));
+                run.Run("tap UIViewItemBarPosts#2.OnNoGuanzhuClickHandler");
+                Assert.DoesNotContain("NoGuanzhuGo", View(run.Run("show"), "UIViewItemBarPosts#2"));
+                Assert.DoesNotContain(data.UserByPhone("13800000001").Id, bar.Followers);
+                run.Run("tap UIViewItemBarPosts#2.OnGuanzhuClickHandler");
+                Assert.Contains("NoGuanzhuGo GameObject", View(run.Run("show"), "UIViewItemBarPosts#2"));
+                Assert.Contains(data.UserByPhone("13800000001").Id, bar.Followers);
+
+                run.Run("tap UIViewItemBarPosts#2.OnClickHandler");
+                Assert.Contains("UIViewBarPostsInfoPanel#1", run.Run("show"));
+            }
+        }
+    }
+}

@@ -69,6 +69,9 @@ namespace StandIn
                 ["setdefault"] = SetDefaultAddress,
                 ["deleteadress"] = DeleteAddress,
                 ["addorupdateadress"] = SaveAddress,
+                ["sa"] = Search,
+                ["aoc"] = FollowUser,
+                ["attbarorcancle"] = FollowBar,
             };
         }
 

@@ -214,6 +214,8 @@ namespace StandIn
         public int Id { get; set; }
         public int UserId { get; set; }
         public int DzpId { get; set; }
+        /// <summary>The bar the post is in, 0 for none.</summary>
+        public int BarId { get; set; }
         /// <summary>EContentType of the post.</summary>
         public int Type { get; set; }
         public string Title { get; set; }

@@ -60,9 +60,21 @@ namespace StandIn
                 ["addstatistic"] = Statistic,
                 ["statisticsData"] = Statistic,
                 ["getGoodsMarketInfoById"] = GoodsMarketInfoById,
-                ["sa"] = Search,
                 ["gudr"] = ProfitOverview,
                 ["uud"] = ProfitTrades,
+                ["monp"] = MyCoin,
+                ["usersi"] = SignIn,
+                ["gmg"] = ShopGoodsList,
+                ["moneyinfo"] = CoinHistory,
+                ["eexgood"] = Exchange,
+                ["eexlist"] = ExchangeHistory,
+                ["getadresslist"] = Addresses,
+                ["setdefault"] = SetDefaultAddress,
+                ["deleteadress"] = DeleteAddress,
+                ["addorupdateadress"] = SaveAddress,
+                ["sa"] = Search,
+                ["aoc"] = FollowUser,
+                ["attbarorcancle"] = FollowBar,
             };
         }
 

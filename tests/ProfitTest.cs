@@ -280,6 +280,38 @@ namespace E.Tests
             }
         }
 
+        [Fact]
+        public void AnotherUsersProfitAndSelfSelectAreTheirs()
+        {
+            using (AppRun run = LoggedIn())
+            {
+                ServerData data = run.Server.Data;
+                User other = data.Users.Where(u => u.Popular).OrderBy(u => u.Id).ElementAt(1);
+                run.Run("tap UIViewMainTag.OnHangqingClickHandler");
+                run.Run("tap UIViewMarketIndexPanel.StampsPopularList[1]");
+                run.Run("tap UIViewOtherUserInfo.OnClickProfit");
+                List<KeyValuePair<Goods, int>> held = Held(data, other.Id);
+                string screen = From(run.Run("show"), "UIViewOtherUserProfit");
+                Assert.Equal(other.Name, Texts(screen, "userName")[0]);
+                Assert.Equal(Math.Truncate(held.Sum(h => h.Value * h.Key.Recent)).ToString(), Texts(screen, "intValue")[0]);
+                Assert.Equal(held.Select(h => h.Key.Name), Texts(screen, "GoodsName"));
+                run.Run("tap UIViewItemDzpProfit#1");
+                run.Run("tap UIViewItemGoodsProfit#1");
+                screen = run.Run("show");
+                Assert.DoesNotContain("UIViewDzpProfitIndex", screen);
+                Assert.DoesNotContain("UIViewGoodsProfitIndex", screen);
+
+                run.Run("tap UIViewOtherUserProfit.OnClickReturn");
+                run.Run("tap UIViewOtherUserInfo.OnOpenUserSelfOptionClickHandler");
+                List<Goods> options = other.Options.Select(data.GoodsById).ToList();
+                screen = From(run.Run("show"), "UIViewUserSelfOption");
+                Assert.Equal(options.Select(g => g.Name), Texts(screen, "TitleLabel"));
+                Assert.Equal(options.Select(g => g.Recent.ToString()), Texts(screen, "CurPriceLabel"));
+                run.Run("tap UIViewItemSelfOption#1");
+                Assert.Equal(options[0].Name, Texts(From(run.Run("show"), "UIViewGoodsMarket"), "NameLabel")[0]);
+            }
+        }
+
         /// <summary>Types into the trade page's fields, taps OK and returns the tip it shows (left open).</summary>
         static string Tip(AppRun run, params string[] fields)
         {

@@ -1,10 +1,23 @@
-// Stand-in for the app server's account actions: following other users.
+// Stand-in for the app server's account actions: another user's info, following other users.
 using System.Text.Json.Nodes;
 
 namespace StandIn
 {
     public sealed partial class StandInServer
     {
+        /// <summary>gum: user ui as the requesting user sees them (portal 49).</summary>
+        JsonNode GetUserInfo(Request r)
+        {
+            User user = Data.UserById(r.Int("ui"));
+            if (user == null)
+            {
+                return Common(ResultCode.OperateFailed);
+            }
+            JsonObject msg = Msg(49);
+            msg["userinfo"] = UserItem(r, user);
+            return msg;
+        }
+
         /// <summary>aoc 1 follows user ui, 2 unfollows, for the logged-in user.</summary>
         JsonNode FollowUser(Request r)
         {

@@ -62,6 +62,7 @@ namespace StandIn
                 ["getGoodsMarketInfoById"] = GoodsMarketInfoById,
                 ["gudr"] = ProfitOverview,
                 ["uud"] = ProfitTrades,
+                ["gum"] = GetUserInfo,
                 ["monp"] = MyCoin,
                 ["usersi"] = SignIn,
                 ["gmg"] = ShopGoodsList,

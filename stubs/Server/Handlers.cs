@@ -59,6 +59,25 @@ namespace StandIn
                 ["hotque"] = HotQuestions,
                 ["addstatistic"] = Statistic,
                 ["statisticsData"] = Statistic,
+                ["getAllGoodsMarketInfoByDzp"] = AllGoodsByDzp,
+                ["getGoodsMarketInfoById"] = GoodsMarketInfoById,
+                ["getDayMindeals"] = MinuteData,
+                ["gad"] = KDaily,
+                ["getWeekData"] = KWeek,
+                ["getMonthData"] = KMonth,
+                ["getThreeLevelInfo"] = ThreeLevel,
+                ["getDealCountInfo"] = DealList,
+                ["dealbig"] = BigDeals,
+                ["disprice"] = PricePoints,
+                ["getoutin"] = MovementCapital,
+                ["egetinfo"] = MarketMentCapital,
+                ["sprit"] = StubSprites,
+                ["ggf10a"] = F10Info,
+                ["ggsa"] = GoodsAnnouncements,
+                ["addordeleteoptional"] = ChangeSelfOption,
+                ["addorupdateEarlyWaring"] = AddWarning,
+                ["cancelEarlyWaring"] = DeleteWarning,
+                ["cdo"] = ChangeDzpOrder,
             };
         }
 
@@ -218,7 +237,7 @@ namespace StandIn
             JsonObject msg = Msg(7);
             msg["goods"] = Items(Data.Exchanges.OrderBy(e => e.Order)
                 .Select(e => Data.GoodsById(e.IndexGoodsId))
-                .Where(g => g != null), GoodsItem);
+                .Where(g => g != null), TickedGoodsItem);
             return msg;
         }
 

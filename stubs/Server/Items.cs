@@ -143,6 +143,7 @@ namespace StandIn
         JsonObject GoodsItem(Goods g)
         {
             Exchange exchange = Data.ExchangeById(g.DzpId);
+            GoodsSprite sprite = g.Sprites.FirstOrDefault();
             return new JsonObject
             {
                 ["goodsId"] = g.Id,
@@ -154,19 +155,19 @@ namespace StandIn
                 ["topprice"] = g.Top,
                 ["bottomprice"] = g.Bottom,
                 ["openingprice"] = g.Open,
-                ["dealprice"] = AveragePrice(g),
+                ["dealprice"] = Turnover(g),
                 ["dealcount"] = g.DealCount,
                 ["topdown"] = Round2(g.Recent - g.YdClose),
                 ["type"] = g.Type,
-                ["totalprice"] = Turnover(g),
+                ["totalprice"] = Round2(g.Recent * g.Stock),
                 ["openOrclose"] = exchange != null && exchange.Open ? 1 : 0,
                 ["publishprice"] = g.PublishPrice,
                 ["nowprice"] = g.Recent,
                 ["stock"] = g.Stock,
-                ["sprittime"] = string.Empty,
-                ["spritcolor"] = string.Empty,
-                ["sprittype"] = string.Empty,
-                ["showtime"] = 0,
+                ["sprittime"] = sprite == null ? string.Empty : SpriteTime(sprite),
+                ["spritcolor"] = sprite?.Color ?? string.Empty,
+                ["sprittype"] = sprite?.Info ?? string.Empty,
+                ["showtime"] = sprite == null ? 0 : 1,
             };
         }
 
@@ -485,9 +486,9 @@ namespace StandIn
                 };
                 reply.Add(dav);
             }
-            JsonObject options = Msg(5);
-            options["goods"] = Items(u.Options.Select(Data.GoodsById).Where(g => g != null), GoodsItem);
-            reply.Add(options);
+            reply.Add(SelfOptionList(u));
+            reply.Add(WarningList(u));
+            reply.Add(DzpOrderMessage(u.DzpOrder));
             reply.Add(NoticeCounters(u));
             return reply;
         }

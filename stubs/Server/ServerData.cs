@@ -7,7 +7,7 @@ using System.Text.Json.Serialization;
 
 namespace StandIn
 {
-    public class ServerData
+    public partial class ServerData
     {
         public AppSettings App { get; set; } = new AppSettings();
         public List<Exchange> Exchanges { get; set; } = new List<Exchange>();
@@ -105,7 +105,7 @@ namespace StandIn
     }
 
     /// <summary>A traded item and its quote of the day.</summary>
-    public class Goods
+    public partial class Goods
     {
         public int Id { get; set; }
         public int DzpId { get; set; }
@@ -130,7 +130,7 @@ namespace StandIn
         public int CommentHot { get; set; }
     }
 
-    public class User
+    public partial class User
     {
         public int Id { get; set; }
         public string Phone { get; set; }

@@ -164,7 +164,8 @@ namespace UnityEngine
         // What a prefab file says: the root's component types (a type listed twice is added twice), "Field = N" counts for
         // array and list fields, and "Field: Type, Type" for components a field's child carries besides the field's own type.
         // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
-        // the field's child object a child of its own named Name (in file order), for code that walks the children.
+        // the field's child object a child of its own named Name (in file order), for code that walks the children; "/Name: Type"
+        // gives the root such a child, before the fields' children.
         sealed class PrefabSpec
         {
             public string Path;
@@ -187,7 +188,7 @@ namespace UnityEngine
                 int colon = line.IndexOf(':');
                 int eq = line.IndexOf('=');
                 int n;
-                if (colon > 0 && line.IndexOf('/') > 0 && line.IndexOf('/') < colon)
+                if (colon > 0 && line.IndexOf('/') >= 0 && line.IndexOf('/') < colon)
                     spec.SubChildren.Add(new KeyValuePair<string, string[]>(line.Substring(0, colon).Trim(), line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)));
                 else if (colon > 0)
                     spec.ChildComponents[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
@@ -217,6 +218,11 @@ namespace UnityEngine
                     added[t] = have + 1;
                     if (go.GetComponents(t).Length <= have)
                         go.AddComponent(t);
+                }
+                foreach (KeyValuePair<string, string[]> sub in spec.SubChildren)
+                {
+                    if (sub.Key.StartsWith("/", StringComparison.Ordinal))
+                        AddComponents(MakeHolder(go, sub.Key.Substring(1)), sub.Value, spec);
                 }
                 foreach (Component c in go.m_Components.ToArray())
                 {

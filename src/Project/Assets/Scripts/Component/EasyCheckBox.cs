@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 复选框,GUITools按文字重新计算它的碰撞盒
+/// 复选框,点击切换选中,GUITools按文字重新计算它的碰撞盒
 /// </summary>
 public class EasyCheckBox : MonoBehaviour
 {
@@ -9,6 +9,11 @@ public class EasyCheckBox : MonoBehaviour
     /// 碰撞盒已按文字重新计算过
     /// </summary>
     public bool ColliderInit;
+
+    /// <summary>
+    /// 是否选中
+    /// </summary>
+    public bool IsSelect;
 
     private Transform _cachedTransform;
 
@@ -22,5 +27,10 @@ public class EasyCheckBox : MonoBehaviour
             }
             return _cachedTransform;
         }
+    }
+
+    void OnClick()
+    {
+        IsSelect = !IsSelect;
     }
 }

@@ -221,6 +221,16 @@ public class UIViewGoodsMarket : UIViewBase
         uictrl.OnClickMovementCapital();
     }
 
+    public void OnClickMagnifier()
+    {
+        uictrl.OnClickMagnifier();
+    }
+
+    public void OnAnnouncemetMoreHandler()
+    {
+        uictrl.OnAnnouncemetMoreHandler();
+    }
+
     public void OnReturnEvent()
     {
         uictrl.OnReturnEvent();

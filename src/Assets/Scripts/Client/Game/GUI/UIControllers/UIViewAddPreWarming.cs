@@ -10,8 +10,8 @@ public class UIViewAddPreWarming : UIViewBase
     public UIInput DownPriceInput;
     public UIInput UpRateInput;
     public UIInput DownRateInput;
-    public EasyImageButton ProgramCheckBox;
-    public EasyImageButton MessageCheckBox;
+    public EasyCheckBox ProgramCheckBox;
+    public EasyCheckBox MessageCheckBox;
 
     public void SaveButtonClickHandler()
     {

@@ -1,0 +1,187 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using StandIn;
+using Xunit;
+
+namespace E.Tests
+{
+    public class MarketTest
+    {
+        /// <summary>行情 → 行情: the quotation board.</summary>
+        static void OpenBoard(AppRun run)
+        {
+            run.Run("tap UIViewMainTag.OnHangqingClickHandler");
+            run.Run("tap UIViewMarketIndexPanel.OnQuotationClickHandler");
+        }
+
+        /// <summary>The board, the first exchange's card, the goods of its row (from 1).</summary>
+        static Goods OpenGoods(AppRun run, int row)
+        {
+            OpenBoard(run);
+            run.Run("tap UIViewItemCangpin#1");
+            run.Run("tap UIViewItemGoodsInfo#" + row);
+            string name = Label(run.Run("show"), "UIViewGoodsMarket#1", "NameLabel");
+            return run.Server.Data.Goods.Single(g => g.Name == name);
+        }
+
+        /// <summary>The text of a view's label in a show.</summary>
+        static string Label(string screen, string view, string field)
+        {
+            Match m = Regex.Match(screen, Regex.Escape(view) + "\n(  .*\n)*?  " + Regex.Escape(field) + " UI\\w+ \"(.*)\"");
+            Assert.True(m.Success, view + "." + field + " in\n" + screen);
+            return m.Groups[2].Value;
+        }
+
+        static int Count(string screen, string view)
+        {
+            return Regex.Matches(screen, "^" + view + "#", RegexOptions.Multiline).Count;
+        }
+
+        [Fact]
+        public void BoardShowsEveryExchangeIndexAndItsQuoteMovesBetweenRefreshes()
+        {
+            using (AppRun run = new AppRun())
+            {
+                OpenBoard(run);
+                string screen = run.Run("show");
+                Exchange first = run.Server.Data.Exchanges.OrderBy(e => e.Order).First();
+                Goods index = run.Server.Data.GoodsById(first.IndexGoodsId);
+                Assert.Equal(first.Name, Label(screen, "UIViewItemCangpin#1", "TitleLabel"));
+                Assert.Equal(((float)index.Recent).ToString(), Label(screen, "UIViewItemCangpin#1", "CurPriceLabel"));
+                Assert.Equal("交易中", Label(screen, "UIViewItemCangpin#1", "StateLabel"));
+                Exchange closed = run.Server.Data.Exchanges.First(e => !e.Open);
+                Assert.Contains("TitleLabel UILabel \"" + closed.Name + "\"\n  DealpriceLabel UILabel \"成交额:", screen);
+
+                string before = Label(screen, "UIViewItemCangpin#1", "CurPriceLabel");
+                run.Run("wait 4");
+                string after = Label(run.Run("show"), "UIViewItemCangpin#1", "CurPriceLabel");
+                Assert.NotEqual(before, after);
+                Assert.Equal(((float)index.Recent).ToString(), after);
+            }
+        }
+
+        [Fact]
+        public void EditedBoardOrderIsStoredForTheUserAndFollowedByTheBoard()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Login("13800000001", "123456");
+                OpenBoard(run);
+                run.Run("tap UIViewNewOneMarketIndexPanel.OnClickEditButton");
+                Exchange last = run.Server.Data.Exchanges.OrderBy(e => e.Order).Last();
+                run.Run("tap UIViewItemCangpin#6.OnClickStickButton");
+                run.Run("tap UIViewItemCangpin#4");
+                Assert.DoesNotContain("UIViewGoodsInfo#1", run.Run("show"));
+
+                run.Run("tap UIViewDzpEditPanel.OnClickCompleteButton");
+                User user = run.Server.Data.UserByPhone("13800000001");
+                Assert.Equal(last.Id, user.DzpOrder[0].DzpId);
+                Assert.Equal(last.Name, Label(run.Run("show"), "UIViewItemCangpin#1", "TitleLabel"));
+            }
+        }
+
+        [Fact]
+        public void ExchangeGoodsSortByPriceAndCycleTheMetric()
+        {
+            using (AppRun run = new AppRun())
+            {
+                OpenBoard(run);
+                run.Run("tap UIViewItemCangpin#1");
+                run.Run("tap UIViewGoodsInfo.OnNowPriceClickHandler");
+                string screen = run.Run("show");
+                int dzp = run.Server.Data.Exchanges.OrderBy(e => e.Order).First().Id;
+                Goods cheapest = run.Server.Data.Goods.Where(g => g.DzpId == dzp).OrderBy(g => g.Recent).First();
+                Assert.Equal(cheapest.Name, Label(screen, "UIViewItemGoodsInfo#1", "NameLabel"));
+                Assert.Equal(((float)cheapest.Recent).ToString(), Label(screen, "UIViewItemGoodsInfo#1", "RecentPriceLabel"));
+
+                run.Run("tap UIViewItemGoodsInfo#1.OnItemClickHandler");
+                screen = run.Run("show");
+                Assert.Equal("涨跌", Label(screen, "UIViewGoodsInfo#1", "GoodsInfoTypeLabel"));
+                Assert.Equal(System.Math.Round(cheapest.Recent - cheapest.YdClose, 2).ToString(), Label(screen, "UIViewItemGoodsInfo#1", "TopdownLabel"));
+            }
+        }
+
+        [Fact]
+        public void GoodsPageShowsTheQuoteAndDrawsMinuteAndKLines()
+        {
+            using (AppRun run = new AppRun())
+            {
+                Goods goods = OpenGoods(run, 2);
+                string screen = run.Run("show");
+                Assert.Equal(((float)goods.Recent).ToString(), Label(screen, "UIViewGoodsMarket#1", "RecentPriceLabel"));
+                Assert.Equal(((float)goods.YdClose).ToString(), Label(screen, "UIViewGoodsMarket#1", "YsPriceLabel"));
+                Assert.Equal(goods.DealCount.ToString(), Label(screen, "UIViewGoodsMarket#1", "DealCountLabel"));
+                Assert.Equal(goods.Sprites[0].Info, Label(screen, "UIViewItemGoodsInfo#2", "spriteInfo"));
+                int minutes = Count(screen, "UIViewItemMinCountLine");
+                Assert.True(minutes > 1);
+
+                run.Run("tap UIViewGoodsMarket.OnDailyDataClickHandler");
+                screen = run.Run("show");
+                Assert.Equal(60, Count(screen, "UIViewItemKLine"));
+                run.Run("tap UIViewGoodsMarket.OnFiveMinDataClickHandler");
+                Assert.Equal(5 * minutes, Count(run.Run("show"), "UIViewItemMinCountLine"));
+            }
+        }
+
+        [Fact]
+        public void SelfSelectNeedsLoginThenAddsAndAfterConfirmRemoves()
+        {
+            using (AppRun run = new AppRun())
+            {
+                Goods goods = OpenGoods(run, 3);
+                run.Run("tap UIViewGoodsMarket.OnCollectClickHandler");
+                Assert.Equal("您还没有登录,请先登录", Label(run.Run("show"), "UIViewCommonTips#1", "TipsLabel"));
+
+                run.Run("tap UIViewCommonTips.OnSureClick");
+                run.Login("13800000001", "123456");
+                Assert.Equal(goods, OpenGoods(run, 3));
+                run.Run("tap UIViewGoodsMarket.OnCollectClickHandler");
+                User user = run.Server.Data.UserByPhone("13800000001");
+                Assert.Contains(goods.Id, user.Options);
+                Assert.Contains("  UncollectButton UIButton", run.Run("show"));
+
+                run.Run("tap UIViewGoodsMarket.OnUncollectClickHandler");
+                Assert.Equal("确定删除自选吗？", Label(run.Run("show"), "UIViewCommonTips#1", "TipsLabel"));
+                run.Run("tap UIViewCommonTips.OnSureClick");
+                Assert.DoesNotContain(goods.Id, user.Options);
+                Assert.Contains("  CollectButton UIButton", run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void PriceAlertChecksItsInputThenIsStoredAndListedUnderMine()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Login("13800000001", "123456");
+                Goods goods = OpenGoods(run, 3);
+                run.Run("tap UIViewGoodsMarket.OnPreWarningClickHandler");
+                run.Run("tap UIViewAddPreWarming.SaveButtonClickHandler");
+                Assert.Equal("请选择预警类型", Label(run.Run("show"), "UIViewCommonTips#1", "TipsLabel"));
+                run.Run("tap UIViewAddPreWarming.ProgramCheckBox");
+                run.Run("tap UIViewAddPreWarming.SaveButtonClickHandler");
+                Assert.Equal("请设置至少一种预警值", Label(run.Run("show"), "UIViewCommonTips#1", "TipsLabel"));
+                run.Run("type UIViewAddPreWarming.UpPriceInput 1");
+                run.Run("tap UIViewAddPreWarming.SaveButtonClickHandler");
+                Assert.StartsWith("上涨到价格应该大于现价：", Label(run.Run("show"), "UIViewCommonTips#1", "TipsLabel"));
+
+                run.Run("type UIViewAddPreWarming.UpPriceInput 1000");
+                run.Run("type UIViewAddPreWarming.DownRateInput -9");
+                run.Run("tap UIViewAddPreWarming.SaveButtonClickHandler");
+                Warning warning = run.Server.Data.Warnings.Single(w => w.UserId == 1001 && w.GoodsId == goods.Id);
+                Assert.Equal(1000, warning.TopPrice);
+                Assert.Equal(-9, warning.DownRate);
+                Assert.Equal(1, warning.Type);
+
+                run.Run("tap UIViewAddPreWarming.OnReturnClickHandler");
+                run.Run("tap UIViewMainTag.OnMyClickHandler");
+                run.Run("tap UIViewUserInfo.OnPreWarningHandler");
+                int mine = run.Server.Data.Warnings.Count(w => w.UserId == 1001);
+                Assert.Equal(goods.Name, Label(run.Run("show"), "UIViewItemPreWarning#" + mine, "GoodsNameLabel"));
+                run.Run("tap UIViewItemPreWarning#" + mine + ".OnDeleteClickHandler");
+                Assert.DoesNotContain(run.Server.Data.Warnings, w => w.Id == warning.Id);
+                Assert.Equal(mine - 1, Count(run.Run("show"), "UIViewItemPreWarning"));
+            }
+        }
+    }
+}

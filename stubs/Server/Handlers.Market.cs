@@ -44,7 +44,7 @@ namespace StandIn
         }
 
         /// <summary>A bar of a trading day, days before today (0 = today's quote).</summary>
-        sealed class Bar
+        sealed class DayBar
         {
             public DateTime Day;
             public double Open, High, Low, Close, PrevClose;
@@ -52,19 +52,19 @@ namespace StandIn
         }
 
         /// <summary>Daily bars, today first: today from the quote, earlier closes walked back from yesterday's close.</summary>
-        List<Bar> DailyBars(Goods g, int count)
+        List<DayBar> DailyBars(Goods g, int count)
         {
-            List<Bar> bars = new List<Bar>();
+            List<DayBar> bars = new List<DayBar>();
             double close = g.YdClose;
             DateTime day = Now.Date;
-            bars.Add(new Bar { Day = day, Open = g.Open, High = g.Top, Low = g.Bottom, Close = g.Recent, PrevClose = g.YdClose, Amount = g.DealCount });
+            bars.Add(new DayBar { Day = day, Open = g.Open, High = g.Top, Low = g.Bottom, Close = g.Recent, PrevClose = g.YdClose, Amount = g.DealCount });
             for (int k = 1; k < count; k++)
             {
                 day = PreviousTradingDay(day);
                 int move = Steps[(k + g.Id) % Steps.Length];
                 double prev = Round2(close / (1 + move / 100.0));
                 double open = Round2(prev * (1 + Steps[(k + g.Id + 5) % Steps.Length] / 1000.0));
-                bars.Add(new Bar
+                bars.Add(new DayBar
                 {
                     Day = day,
                     Open = open,
@@ -90,13 +90,13 @@ namespace StandIn
         }
 
         /// <summary>Bars of size days each (a week 5, a month 20), newest first.</summary>
-        List<Bar> JoinBars(List<Bar> daily, int size)
+        List<DayBar> JoinBars(List<DayBar> daily, int size)
         {
-            List<Bar> joined = new List<Bar>();
+            List<DayBar> joined = new List<DayBar>();
             for (int start = 0; start + size <= daily.Count; start += size)
             {
-                List<Bar> part = daily.GetRange(start, size);
-                joined.Add(new Bar
+                List<DayBar> part = daily.GetRange(start, size);
+                joined.Add(new DayBar
                 {
                     Day = part[part.Count - 1].Day,
                     Open = part[part.Count - 1].Open,
@@ -111,7 +111,7 @@ namespace StandIn
         }
 
         /// <summary>The minute line of a day's bar: from its open to its close, every point within the day's high and low.</summary>
-        List<JsonObject> MinutePoints(Goods g, Bar bar)
+        List<JsonObject> MinutePoints(Goods g, DayBar bar)
         {
             List<JsonObject> points = new List<JsonObject>();
             double sum = 0;
@@ -209,7 +209,7 @@ namespace StandIn
                 return new JsonArray();
             }
             int type = Math.Clamp(r.Int("minType"), 0, 4);
-            Bar bar = DailyBars(g, type + 1)[type];
+            DayBar bar = DailyBars(g, type + 1)[type];
             JsonObject msg = Msg(8);
             msg["num"] = DayPoints;
             msg["ydclosingprice"] = bar.PrevClose;
@@ -241,11 +241,11 @@ namespace StandIn
             {
                 return new JsonArray();
             }
-            List<Bar> bars = size == 1 ? DailyBars(g, count) : JoinBars(DailyBars(g, size * count), size);
+            List<DayBar> bars = size == 1 ? DailyBars(g, count) : JoinBars(DailyBars(g, size * count), size);
             bars.Reverse();
-            Func<Bar, int, double> average = (b, n) =>
+            Func<DayBar, int, double> average = (b, n) =>
             {
-                List<Bar> last = bars.Take(bars.IndexOf(b) + 1).Reverse().Take(n).ToList();
+                List<DayBar> last = bars.Take(bars.IndexOf(b) + 1).Reverse().Take(n).ToList();
                 return Round2(last.Average(o => o.Close));
             };
             JsonObject msg = Msg(2);
@@ -389,7 +389,7 @@ namespace StandIn
         {
             Goods g = AskedGoods(r, "gid");
             JsonObject msg = Msg(108);
-            msg["list"] = Items(g == null ? new List<Bar>() : DailyBars(g, 5), b =>
+            msg["list"] = Items(g == null ? new List<DayBar>() : DailyBars(g, 5), b =>
             {
                 double[] f = Flows(MinutePoints(g, b));
                 double all = Math.Max(1, f.Sum());

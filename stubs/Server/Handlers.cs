@@ -78,6 +78,19 @@ namespace StandIn
                 ["addorupdateEarlyWaring"] = AddWarning,
                 ["cancelEarlyWaring"] = DeleteWarning,
                 ["cdo"] = ChangeDzpOrder,
+                ["monp"] = MyCoin,
+                ["usersi"] = SignIn,
+                ["gmg"] = ShopGoodsList,
+                ["moneyinfo"] = CoinHistory,
+                ["eexgood"] = Exchange,
+                ["eexlist"] = ExchangeHistory,
+                ["getadresslist"] = Addresses,
+                ["setdefault"] = SetDefaultAddress,
+                ["deleteadress"] = DeleteAddress,
+                ["addorupdateadress"] = SaveAddress,
+                ["sa"] = Search,
+                ["aoc"] = FollowUser,
+                ["attbarorcancle"] = FollowBar,
             };
         }
 

@@ -183,5 +183,118 @@ namespace E.Tests
                 Assert.Equal(mine - 1, Count(run.Run("show"), "UIViewItemPreWarning"));
             }
         }
+
+        [Fact]
+        public void LandscapeChartShowsTheSameGoodsAndBackReturnsToPortrait()
+        {
+            using (AppRun run = new AppRun())
+            {
+                Goods goods = OpenGoods(run, 2);
+                run.Run("tap UIViewGoodsMarket.OnClickMagnifier");
+                string screen = run.Run("show");
+                Assert.DoesNotContain("UIViewGoodsMarket#1", screen);
+                Assert.Equal(goods.Name, Label(screen, "UIViewGoodsMarketMagnifier#1", "NameLabel"));
+                Assert.Equal(((float)goods.Recent).ToString(), Label(screen, "UIViewGoodsMarketMagnifier#1", "RecentPriceLabel"));
+                run.Run("tap UIViewGoodsMarketMagnifier.OnReturnMagnifier");
+                Assert.Equal(goods.Name, Label(run.Run("show"), "UIViewGoodsMarket#1", "NameLabel"));
+            }
+        }
+
+        [Fact]
+        public void DealRowsShowTodaysDealsNewestFirst()
+        {
+            using (AppRun run = new AppRun())
+            {
+                OpenGoods(run, 2);
+                string screen = run.Run("show");
+                Assert.Equal(Count(screen, "UIViewItemMinCountLine") + 1, Count(screen, "UIViewItemDetailData"));
+                string first = Label(screen, "UIViewItemDetailData#1", "time");
+                string second = Label(screen, "UIViewItemDetailData#2", "time");
+                Assert.True(string.CompareOrdinal(first, second) > 0, first + " " + second);
+            }
+        }
+
+        [Fact]
+        public void F10RowsAndImagesAndTheAnnouncementsOfTheGoods()
+        {
+            using (AppRun run = new AppRun())
+            {
+                Goods goods = OpenGoods(run, 2);
+                run.Run("tap UIViewGoodsMarket.OnF10SceneClickHandler");
+                string screen = run.Run("show");
+                string key = goods.F10.Para.Keys.First();
+                Assert.Equal(key, Label(screen, "UIViewItemF10#1", "TitleLabel"));
+                Assert.Equal(goods.F10.Para[key], Label(screen, "UIViewItemF10#1", "TitleLabel1"));
+                Assert.Contains(run.Server.BaseUrl + goods.F10.Images[0], screen);
+
+                run.Run("tap UIViewGoodsMarket.OnAnnouncementSecneClickHandler");
+                screen = run.Run("show");
+                foreach (int id in goods.Announcements)
+                {
+                    Assert.Contains("TitleLabel UILabel \"" + run.Server.Data.Articles.Single(a => a.Id == id).Title + "\"", screen);
+                }
+            }
+        }
+
+        [Fact]
+        public void BigTradesPassTheThresholdAndSortByVolume()
+        {
+            using (AppRun run = new AppRun())
+            {
+                Goods goods = OpenGoods(run, 2);
+                run.Run("tap UIViewGoodsMarket.OnClickLargeSingleButton");
+                run.Run("tap UIViewLargeSinglePanel.OnClickCountSort");
+                string screen = run.Run("show");
+                Assert.Equal(goods.Name, Label(screen, "UIViewLargeSinglePanel#1", "title"));
+                Assert.Equal("成交量≥50", Label(screen, "UIViewLargeSinglePanel#1", "ShowListTitle"));
+                int first = int.Parse(Label(screen, "UIViewItemLargeSingleList#1", "countLabel"));
+                int second = int.Parse(Label(screen, "UIViewItemLargeSingleList#2", "countLabel"));
+                Assert.True(first >= second && second >= 50, first + " " + second);
+            }
+        }
+
+        [Fact]
+        public void FundFlowShowsFiveDaysOfMainAndRetailMoney()
+        {
+            using (AppRun run = new AppRun())
+            {
+                Goods goods = OpenGoods(run, 2);
+                run.Run("tap UIViewGoodsMarket.OnClickMovementCapital");
+                string screen = run.Run("show");
+                Assert.Equal(goods.Name, Label(screen, "UIViewMovementOfcapitallPanel#1", "title"));
+                Assert.Matches("^[0-9.]+%$", Label(screen, "UIViewMovementOfcapitallPanel#1", "maininfllowlabel"));
+                Assert.Equal(run.Server.Now.ToString("yyyy-MM-dd"), Label(screen, "UIViewMovementOfcapitallPanel#1", "time3"));
+            }
+        }
+
+        [Fact]
+        public void PriceDistributionStarsTheBusiestPrice()
+        {
+            using (AppRun run = new AppRun())
+            {
+                OpenGoods(run, 2);
+                run.Run("tap UIViewGoodsMarket.OnClickPricePointsButton");
+                string screen = run.Run("show");
+                MatchCollection rows = Regex.Matches(screen, "priceLabel UILabel \"(.*)\"\n  countLabel UILabel \"(\\d+)\"");
+                int busiest = rows.Max(m => int.Parse(m.Groups[2].Value));
+                Assert.True(rows.Count > 1);
+                Assert.All(rows, m => Assert.Equal(int.Parse(m.Groups[2].Value) == busiest, m.Groups[1].Value.EndsWith("★")));
+            }
+        }
+
+        [Fact]
+        public void StubSpriteRowsOfTheGoods()
+        {
+            using (AppRun run = new AppRun())
+            {
+                Goods goods = OpenGoods(run, 2);
+                run.Run("tap UIViewGoodsMarket.OnClickStubSprite");
+                string screen = run.Run("show");
+                GoodsSprite sprite = goods.Sprites[0];
+                Assert.Equal(run.Server.Now.AddDays(-sprite.DaysAgo).ToString("yyyy-MM-dd") + " " + sprite.Time, Label(screen, "UIViewItemStubSprite#1", "date"));
+                Assert.Equal(sprite.Color + sprite.Info, Label(screen, "UIViewItemStubSprite#1", "info"));
+                Assert.Equal(goods.Sprites.Count, Count(screen, "UIViewItemStubSprite"));
+            }
+        }
     }
 }

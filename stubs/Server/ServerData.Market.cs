@@ -41,7 +41,7 @@ namespace StandIn
         public string Time { get; set; }
         public string Type { get; set; }
         public string Info { get; set; }
-        /// <summary>"#rrggbb".</summary>
+        /// <summary>An NGUI colour tag "[rrggbb]": the rows put it before the text, the goods list reads the digits.</summary>
         public string Color { get; set; }
     }
 

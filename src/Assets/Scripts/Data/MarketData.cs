@@ -1593,6 +1593,7 @@ namespace E
 
         public void SendGetNewDetailDataList(int goodsid, Action action = null)
         {
+            HttpNetworkManager.Instance.SendGetDetailDataInfoRequest(goodsid, 0, 50, action);
         }
 
         public void SendGetMoreDetailDataList(int goodsid, Action action = null)

@@ -165,7 +165,8 @@ namespace UnityEngine
         // array and list fields, "Field = Name" the name of a field's child object where the code reads it (else the field's
         // name), and "Field: Type, Type" for components a field's child carries besides the field's own type.
         // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
-        // the field's child object a child of its own named Name (in file order), for code that walks the children.
+        // the field's child object a child of its own named Name (in file order), for code that walks the children; "/Name: Type"
+        // gives the root such a child, before the fields' children.
         sealed class PrefabSpec
         {
             public string Path;
@@ -189,7 +190,7 @@ namespace UnityEngine
                 int colon = line.IndexOf(':');
                 int eq = line.IndexOf('=');
                 int n;
-                if (colon > 0 && line.IndexOf('/') > 0 && line.IndexOf('/') < colon)
+                if (colon > 0 && line.IndexOf('/') >= 0 && line.IndexOf('/') < colon)
                     spec.SubChildren.Add(new KeyValuePair<string, string[]>(line.Substring(0, colon).Trim(), line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)));
                 else if (colon > 0)
                     spec.ChildComponents[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
@@ -219,6 +220,11 @@ namespace UnityEngine
                     added[t] = have + 1;
                     if (go.GetComponents(t).Length <= have)
                         go.AddComponent(t);
+                }
+                foreach (KeyValuePair<string, string[]> sub in spec.SubChildren)
+                {
+                    if (sub.Key.StartsWith("/", StringComparison.Ordinal))
+                        AddComponents(MakeHolder(go, sub.Key.Substring(1)), sub.Value, spec);
                 }
                 foreach (Component c in go.m_Components.ToArray())
                 {

@@ -94,6 +94,7 @@ namespace StandIn
                 ["sa"] = Search,
                 ["aoc"] = FollowUser,
                 ["attbarorcancle"] = FollowBar,
+                ["um"] = Memos,
             };
         }
 

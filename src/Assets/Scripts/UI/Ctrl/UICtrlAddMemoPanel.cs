@@ -95,7 +95,7 @@ namespace E
         public void UpdateMemo()
         {
             ClearInputValue();
-            if (UICtrlGetMyMemoPanel.Instance.MemoType == MemoPanelType.Add)
+            if (UICtrlGetMyMemoPanel.Instance.MemoType == MemoPanelType.AddMemo)
             {
                 _cachedView.topName.text = "添加备忘";
                 _cachedView.memoconcentInput.label.color = new Color(0.7058824F, 0.7058824F, 0.7058824F);
@@ -145,7 +145,7 @@ namespace E
                 }
                 else
                 {
-                    if (UICtrlGetMyMemoPanel.Instance.MemoType == MemoPanelType.Add)
+                    if (UICtrlGetMyMemoPanel.Instance.MemoType == MemoPanelType.AddMemo)
                     {
                         AppManager.Instance.UserData.SendOneMemoRequest(EMemoRequestType.Memo_Add, 0, _cachedView.titleInput.value, _cachedView.memoconcentInput.value);
                     }

@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using StandIn;
+using Xunit;
+
+namespace E.Tests
+{
+    /// <summary>我的: memos, messages and related-to-me, favorites, my posts, posts I liked and tips.</summary>
+    public class MineTest
+    {
+        /// <summary>The texts of one label of every open view of a type, in order.</summary>
+        static List<string> Labels(string screen, string view, string label)
+        {
+            return Regex.Matches(screen, "^" + view + "#\\d+\n(?:  .*\n)*?  " + label + " UILabel \"(.*)\"", RegexOptions.Multiline)
+                .Select(m => m.Groups[1].Value).ToList();
+        }
+
+        /// <summary>Logs in as the user of the phone and taps the handler of my page.</summary>
+        static AppRun Open(string phone, string handler, out User user, System.Action<ServerData> prepare = null)
+        {
+            AppRun run = new AppRun(prepare);
+            user = run.Server.Data.UserByPhone(phone);
+            run.Login(user.Phone, user.Password);
+            run.Run("tap UIViewUserInfo." + handler);
+            return run;
+        }
+
+        static List<string> MemoContents(ServerData data, User user)
+        {
+            return data.Memos.Where(m => m.UserId == user.Id).OrderBy(m => m.MinutesAgo).Select(m => m.Content).ToList();
+        }
+
+        [Fact]
+        public void MemosAreListedAddedEditedAndDeleted()
+        {
+            User user;
+            using (AppRun run = Open("13800000001", "OnMemoClickHandler", out user))
+            {
+                ServerData data = run.Server.Data;
+                Assert.Equal(MemoContents(data, user), Labels(run.Run("show"), "UIViewItemMyMemoList", "contentLabel"));
+
+                run.Run("tap UIViewGetMyMemoPanel.OnAddMemoClickHandler");
+                Assert.Contains("topName UILabel \"添加备忘\"", run.Run("show"));
+                run.Run("type UIViewAddMemoPanel.titleInput 买票");
+                run.Run("type UIViewAddMemoPanel.memoconcentInput 明天买两版猴票");
+                run.Run("tap UIViewAddMemoPanel.OnLoadAddClickHandler");
+                Assert.Contains("TipsLabel UILabel \"保存成功\"", run.Run("show"));
+                run.Run("wait 2");
+                string screen = run.Run("show");
+                Assert.Equal("明天买两版猴票", Labels(screen, "UIViewItemMyMemoList", "contentLabel")[0]);
+                Assert.Equal("买票", Labels(screen, "UIViewItemMyMemoList", "title")[0]);
+                Assert.Equal(MemoContents(data, user), Labels(screen, "UIViewItemMyMemoList", "contentLabel"));
+
+                run.Run("tap UIViewItemMyMemoList#2.OnClickHandler");
+                Assert.Contains("memoconcentInput UIInput \"" + MemoContents(data, user)[1] + "\"", run.Run("show"));
+                run.Run("type UIViewAddMemoPanel.memoconcentInput 改过的备忘");
+                run.Run("tap UIViewAddMemoPanel.OnLoadAddClickHandler");
+                Assert.Contains("TipsLabel UILabel \"修改成功\"", run.Run("show"));
+                run.Run("wait 2");
+                Assert.Equal("改过的备忘", Labels(run.Run("show"), "UIViewItemMyMemoList", "contentLabel")[1]);
+
+                List<string> before = MemoContents(data, user);
+                run.Run("tap UIViewItemMyMemoList#1.OnClickDeleteHandler");
+                screen = run.Run("show");
+                Assert.Contains("TipsLabel UILabel \"删除成功\"", screen);
+                Assert.Equal(before.Skip(1), Labels(screen, "UIViewItemMyMemoList", "contentLabel"));
+                Assert.Equal(before.Skip(1), MemoContents(data, user));
+            }
+        }
+
+        [Fact]
+        public void EmptyMemoIsRefusedAndAUserWithoutMemosSeesNoMemoAndMoreLoadsOlderOnes()
+        {
+            User user;
+            using (AppRun run = Open("13800000007", "OnMemoClickHandler", out user))
+            {
+                Assert.Contains("  NOMemoSprite Transform", run.Run("show"));
+                run.Run("tap UIViewGetMyMemoPanel.OnAddMemoClickHandler");
+                run.Run("type UIViewAddMemoPanel.titleInput 只有标题");
+                run.Run("tap UIViewAddMemoPanel.OnLoadAddClickHandler");
+                Assert.Contains("TipsLabel UILabel \"备忘信息不能为空。\"", run.Run("show"));
+                Assert.Empty(MemoContents(run.Server.Data, user));
+            }
+            using (AppRun run = Open("13800000007", "OnMemoClickHandler", out user,
+                data => data.Memos.AddRange(Enumerable.Range(1, 12).Select(i => new Memo { Id = 100 + i, UserId = 1007, Content = "备忘" + i, MinutesAgo = i * 60 }))))
+            {
+                List<string> all = MemoContents(run.Server.Data, user);
+                Assert.Equal(all.Take(10), Labels(run.Run("show"), "UIViewItemMyMemoList", "contentLabel"));
+                run.Run("drag UIViewGetMyMemoPanel.ScrollView up");
+                Assert.Equal(all, Labels(run.Run("show"), "UIViewItemMyMemoList", "contentLabel"));
+            }
+        }
+    }
+}

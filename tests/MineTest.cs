@@ -91,5 +91,73 @@ namespace E.Tests
                 Assert.Equal(all, Labels(run.Run("show"), "UIViewItemMyMemoList", "contentLabel"));
             }
         }
+    
+        static List<string> MessageContents(ServerData data, User user, int category)
+        {
+            return data.NewsMessages.Where(m => m.Category == category && (m.UserId == 0 || m.UserId == user.Id))
+                .OrderBy(m => m.MinutesAgo).Select(m => m.Content).ToList();
+        }
+
+        /// <summary>The widgets of the n-th (from 1) open view of a type, up to the next view.</summary>
+        static string Row(string screen, string view, int n)
+        {
+            Match m = Regex.Match(screen, "^" + view + "#" + n + "\n((?:  .*\n?)*)", RegexOptions.Multiline);
+            return m.Success ? m.Groups[1].Value : null;
+        }
+
+        [Fact]
+        public void SystemMessagesShowCategoriesTheirMessagesAndOpenWhatTheyName()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                User user = data.Users.First(u => data.NewsMessages.Any(m => m.UserId == u.Id && !m.ReadBy.Contains(u.Id)));
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewMainTag.OnHangqingClickHandler");
+                run.Run("tap UIViewMarketIndexPanel.OnClickMyNewsButton");
+                string screen = run.Run("show");
+                List<NewsCategory> categories = data.NewsCategories.OrderBy(c => c.Order).ToList();
+                Assert.Equal(categories.Select(c => c.Title), Labels(screen, "UIViewItemMyNews", "TitleLabel"));
+                Assert.Equal(categories.Select(c => MessageContents(data, user, c.Id)[0]), Labels(screen, "UIViewItemMyNews", "CommentLabel"));
+                int unread = categories.FindIndex(c => data.NewsMessages.Any(m => m.Category == c.Id && m.UserId == user.Id && !m.ReadBy.Contains(user.Id)));
+                Assert.Contains("  tips UIViewMainTagTishi", Row(screen, "UIViewItemMyNews", unread + 1));
+
+                run.Run("tap UIViewItemMyNews#" + (unread + 1));
+                screen = run.Run("show");
+                Assert.Contains("titleName UILabel \"" + categories[unread].Title + "\"", screen);
+                Assert.Equal(MessageContents(data, user, categories[unread].Id), Labels(screen, "UIViewItemMyMessageList", "ContentLabel"));
+                NewsMessage goods = data.NewsMessages.First(m => m.Category == categories[unread].Id && m.Type == (int)EMyMessageType.Goods);
+                run.Run("tap UIViewItemMyMessageList#1.OnClickLookHander");
+                Assert.Contains("UIViewGoodsMarket#1", run.Run("show"));
+                Assert.Contains(data.GoodsById(goods.Parameter).Name, run.Run("show"));
+                run.Run("tap UIViewGoodsMarket.OnReturnEvent");
+                run.Run("tap UIViewGetMyMessagepanel.OnReturnHandler");
+                Assert.DoesNotContain("  tips UIViewMainTagTishi", Row(run.Run("show"), "UIViewItemMyNews", unread + 1));
+
+                NewsMessage web = data.NewsMessages.First(m => m.Type == (int)EMyMessageType.other && m.Url.Length > 0);
+                run.Run("tap UIViewItemMyNews#" + (categories.FindIndex(c => c.Id == web.Category) + 1));
+                run.Run("tap UIViewItemMyMessageList#" + (MessageContents(data, user, web.Category).IndexOf(web.Content) + 1) + ".OnClickLookHander");
+                Assert.Contains("UIViewUniWebView#1", run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void PullingAMessageListLoadsOlderMessages()
+        {
+            using (AppRun run = new AppRun(data => data.NewsMessages.AddRange(Enumerable.Range(1, 12).Select(i =>
+                new NewsMessage { Id = 100 + i, Category = 1, Content = "通知" + i, MinutesAgo = 100000 + i }))))
+            {
+                ServerData data = run.Server.Data;
+                User user = data.Users[0];
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewMainTag.OnHangqingClickHandler");
+                run.Run("tap UIViewMarketIndexPanel.OnClickMyNewsButton");
+                run.Run("tap UIViewItemMyNews#" + (data.NewsCategories.OrderBy(c => c.Order).ToList().FindIndex(c => c.Id == 1) + 1));
+                List<string> all = MessageContents(data, user, 1);
+                Assert.Equal(all.Take(10), Labels(run.Run("show"), "UIViewItemMyMessageList", "ContentLabel"));
+                run.Run("drag UIViewGetMyMessagepanel.ScrollView down");
+                Assert.Equal(all, Labels(run.Run("show"), "UIViewItemMyMessageList", "ContentLabel"));
+            }
+        }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the app server's actions of 我的: the memos.
+// Stand-in for the app server's actions of 我的: the memos, the system messages.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -73,6 +73,71 @@ namespace StandIn
             });
             msg["t"] = type;
             msg["m"] = more;
+            return msg;
+        }
+    
+        /// <summary>The system messages of a category that the user gets, newest first.</summary>
+        List<NewsMessage> MessagesOf(User user, int category)
+        {
+            return Data.NewsMessages.Where(m => m.Category == category && (m.UserId == 0 || m.UserId == user.Id))
+                .OrderBy(m => m.MinutesAgo).ThenByDescending(m => m.Id).ToList();
+        }
+
+        /// <summary>gi: the message categories, each with its newest message and the number the user has not seen.</summary>
+        JsonNode NewsCategories(Request r)
+        {
+            if (r.User == null)
+            {
+                return Common(ResultCode.Unlogin);
+            }
+            JsonObject msg = Msg(127);
+            msg["lri"] = Items(Data.NewsCategories.OrderBy(c => c.Order), c =>
+            {
+                List<NewsMessage> messages = MessagesOf(r.User, c.Id);
+                NewsMessage newest = messages.FirstOrDefault();
+                return new JsonObject
+                {
+                    ["id"] = c.Id,
+                    ["title"] = c.Title,
+                    ["image"] = r.Url(c.Image),
+                    ["description"] = newest?.Content ?? string.Empty,
+                    ["pubdate"] = newest == null ? string.Empty : Stamp(Ago(newest.MinutesAgo)),
+                    ["num"] = messages.Count(m => !m.ReadBy.Contains(r.User.Id)),
+                };
+            });
+            return msg;
+        }
+
+        /// <summary>
+        /// gif: num messages of category type, newest first, older than message id (0: from the newest); the user has now
+        /// seen them, and the 我的消息 count goes down.
+        /// </summary>
+        JsonNode NewsMessages(Request r)
+        {
+            if (r.User == null)
+            {
+                return Common(ResultCode.Unlogin);
+            }
+            bool more;
+            List<NewsMessage> page = Page(MessagesOf(r.User, r.Int("type")), m => m.Id, r.Int("id"), r.Int("num", 10), out more);
+            foreach (NewsMessage m in page.Where(m => !m.ReadBy.Contains(r.User.Id)))
+            {
+                m.ReadBy.Add(r.User.Id);
+                r.User.Counters.News = Math.Max(0, r.User.Counters.News - 1);
+            }
+            JsonObject msg = Msg(58);
+            msg["list"] = Items(page, m => new JsonObject
+            {
+                ["id"] = m.Id,
+                ["type"] = m.Type,
+                ["title"] = m.Title,
+                ["content"] = m.Content,
+                ["time"] = Millis(m.MinutesAgo),
+                ["parameter"] = m.Parameter,
+                // the app puts http:// before it
+                ["url"] = m.Url.Length == 0 ? string.Empty : new Uri(r.Host).Authority + m.Url,
+            });
+            msg["hasmore"] = more;
             return msg;
         }
     }

@@ -95,6 +95,8 @@ namespace StandIn
                 ["aoc"] = FollowUser,
                 ["attbarorcancle"] = FollowBar,
                 ["um"] = Memos,
+                ["gi"] = NewsCategories,
+                ["gif"] = NewsMessages,
             };
         }
 

@@ -22,7 +22,7 @@ namespace Player
             sessionType.GetMethod("Start").Invoke(_session, null);
         }
 
-        /// <summary>Runs one Player command (show, tap, type, submit, drag, back, wait) and returns what it prints.</summary>
+        /// <summary>Runs one Player command (show, tap, link, type, submit, drag, press, release, pinch, swipe, page, back, wait) and returns what it prints.</summary>
         public string Execute(string line)
         {
             return (string)_execute.Invoke(_session, new object[] { line });

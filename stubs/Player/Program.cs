@@ -1,5 +1,6 @@
 // Stand-in for the Unity player: loads the start scene (one object carrying E.AppManager), then takes one command a line
-// from stdin (show, tap, type, submit, drag, back, wait, quit; lines starting with # are ignored) and prints what it shows.
+// from stdin (show, tap, link, type, submit, drag, press, release, pinch, swipe, page, back, wait, quit; lines starting with #
+// are ignored) and prints what it shows.
 using System;
 
 namespace Player

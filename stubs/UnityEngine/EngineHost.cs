@@ -35,6 +35,24 @@ namespace UnityEngine
             get { return Engine.Roots; }
         }
 
+        // The URL last given to Application.OpenURL (the browser), or null.
+        public static string LastOpenedURL
+        {
+            get { return Application.s_LastOpenedURL; }
+        }
+
+        // Puts one finger down at a screen point (Input.touches, Input.mousePosition) until Lift.
+        public static void TouchDown(Vector2 screenPosition)
+        {
+            Input.s_Touch = new Touch { position = screenPosition };
+            Input.s_Touching = true;
+        }
+
+        public static void Lift()
+        {
+            Input.s_Touching = false;
+        }
+
         // Destroys every scene object and resets time, input, player prefs cache, loaded prefabs and request tracking.
         public static void Reset()
         {

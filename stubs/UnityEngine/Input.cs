@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Input, Touch and Event: no pointer or touch input; the Escape key is down for the one frame after the host presses back.
+// Stand-in for Unity's UnityEngine.Input, Touch and Event: one finger the host puts down and lifts (also the mouse position); the Escape key is down for the one frame after the host presses back.
 using System;
 
 namespace UnityEngine
@@ -7,6 +7,8 @@ namespace UnityEngine
     {
         internal static bool s_BackPending;
         internal static bool s_BackDown;
+        internal static bool s_Touching;
+        internal static Touch s_Touch;
 
         internal static void BeginFrame()
         {
@@ -23,15 +25,18 @@ namespace UnityEngine
         {
             s_BackPending = false;
             s_BackDown = false;
+            s_Touching = false;
         }
 
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        public static Vector3 mousePosition { get { return s_Touching ? (Vector3)s_Touch.position : Vector3.zero; } }
         public static Vector3 acceleration { get { return Vector3.zero; } }
-        public static int touchCount { get { return 0; } }
-        public static Touch[] touches { get { return new Touch[0]; } }
+        public static int touchCount { get { return s_Touching ? 1 : 0; } }
+        public static Touch[] touches { get { return s_Touching ? new[] { s_Touch } : new Touch[0]; } }
 
         public static Touch GetTouch(int index)
         {
+            if (index < touchCount)
+                return s_Touch;
             throw new ArgumentOutOfRangeException(nameof(index), "Index out of bounds.");
         }
 

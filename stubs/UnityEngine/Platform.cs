@@ -6,6 +6,8 @@ namespace UnityEngine
 {
     public sealed partial class Application
     {
+        internal static string s_LastOpenedURL;
+
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 
         public static string persistentDataPath
@@ -23,6 +25,7 @@ namespace UnityEngine
 
         public static void OpenURL(string url)
         {
+            s_LastOpenedURL = url;
             Debug.Log("OpenURL: " + url);
         }
     }

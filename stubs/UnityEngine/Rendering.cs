@@ -302,6 +302,15 @@ namespace UnityEngine
         {
             return ViewportToWorldPoint(ScreenToViewportPoint(position));
         }
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            float hh = HalfHeightAt(local.z);
+            Vector3 viewport = hh == 0f ? new Vector3(0.5f, 0.5f, local.z) : new Vector3(local.x / (hh * aspect) * 0.5f + 0.5f, local.y / hh * 0.5f + 0.5f, local.z);
+            Rect r = pixelRect;
+            return new Vector3(viewport.x * r.width + r.x, viewport.y * r.height + r.y, viewport.z);
+        }
     }
 
     public sealed partial class GL

@@ -3,4 +3,11 @@ using UnityEngine;
 
 public class FingerGestures : MonoBehaviour
 {
+    public enum SwipeDirection
+    {
+        Right = 1,
+        Left = 2,
+        Up = 4,
+        Down = 8
+    }
 }

@@ -1,4 +1,4 @@
-// Stand-in for FingerGestures' gesture classes: the recognized gestures the host hands to the app (tap, long press, pinch).
+// Stand-in for FingerGestures' gesture classes: the recognized gestures the host hands to the app (tap, long press, pinch, swipe).
 public abstract class Gesture
 {
 }
@@ -23,4 +23,9 @@ public class PinchGesture : ContinuousGesture
 {
     // Change of the distance between the two fingers since the last update, in pixels (positive when spreading).
     public float Delta;
+}
+
+public class SwipeGesture : DiscreteGesture
+{
+    public FingerGestures.SwipeDirection Direction;
 }

@@ -95,6 +95,7 @@ namespace E
             gameObject.AddComponent<JobScheduler>();
             gameObject.AddComponent<ShareManager>();
             SwipeRecognizer = gameObject.AddComponent<SwipeRecognizer>();
+            gameObject.AddComponent<GestureManager>();
             gameObject.AddComponent<GUIManager>();
         }
 

@@ -59,6 +59,7 @@ namespace StandIn
                 ["hotque"] = HotQuestions,
                 ["addstatistic"] = Statistic,
                 ["statisticsData"] = Statistic,
+                ["addComment"] = AddComment,
             };
         }
 

@@ -309,7 +309,7 @@ namespace StandIn
                 ["publishtime"] = Millis(p.MinutesAgo),
                 ["pointNum"] = p.Likes + p.LikedBy.Count,
                 ["ispoint"] = r.User != null && p.LikedBy.Contains(r.User.Id) ? 1 : 0,
-                ["commentNum"] = p.Comments,
+                ["commentNum"] = p.Comments + Data.CommentsOn(p.Type, p.Id).Count,
                 ["readNum"] = p.Reads,
                 ["click"] = 0,
                 ["newimage"] = r.Url(author.Avatar),

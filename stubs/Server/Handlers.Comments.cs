@@ -1,0 +1,65 @@
+// Stand-in for the app server's comment actions: a logged-in user's comment is stored against the content it was sent for.
+using System;
+using System.Linq;
+using System.Text.Json.Nodes;
+
+namespace StandIn
+{
+    public sealed partial class StandInServer
+    {
+        /// <summary>EContentType.Comment: the content type of a comment answering a comment.</summary>
+        const int CommentType = 3;
+
+        /// <summary>Stores the comment (content type + id, user, now) and answers it as PK_SC_AddComment.</summary>
+        JsonNode AddComment(Request r)
+        {
+            if (r.User == null)
+            {
+                return Common(ResultCode.Unlogin);
+            }
+            Comment comment = new Comment
+            {
+                Id = Data.Comments.Select(c => c.Id).DefaultIfEmpty(0).Max() + 1,
+                Type = r.Int("type"),
+                OrderId = r.Int("orderid"),
+                UserId = r.User.Id,
+                Content = Uri.UnescapeDataString(r.Str("content")),
+                ReplyTo = r.Int("md"),
+                Interlocution = r.Bool("answer"),
+            };
+            Data.Comments.Add(comment);
+            JsonObject msg = Msg(18);
+            msg["comment"] = CommentItem(r, comment);
+            return msg;
+        }
+
+        /// <summary>A comment as EComment decodes it; commentNum counts the comments answering it.</summary>
+        JsonObject CommentItem(Request r, Comment c)
+        {
+            User author = Data.UserById(c.UserId) ?? new User { Name = string.Empty };
+            return new JsonObject
+            {
+                ["id"] = c.Id,
+                ["type"] = c.Type,
+                ["orderId"] = c.OrderId,
+                ["content"] = c.Content,
+                ["publishtime"] = Millis(c.MinutesAgo),
+                ["pointNum"] = 0,
+                ["ispoint"] = 0,
+                ["commentNum"] = Data.CommentsOn(CommentType, c.Id).Count,
+                ["userid"] = author.Id,
+                ["username"] = author.Name,
+                ["image"] = author.Image,
+                ["newimage"] = r.Url(author.Avatar),
+                ["adr"] = author.Address,
+                ["isdav"] = author.Dl > 0,
+                ["davimage"] = string.Empty,
+                ["dl"] = author.Dl,
+                ["ar"] = author.Ar,
+                ["force"] = author.Force,
+                ["old"] = author.RegisterDays,
+                ["renzheng"] = author.Renzheng,
+            };
+        }
+    }
+}

@@ -1,0 +1,79 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using StandIn;
+using Xunit;
+
+namespace E.Tests
+{
+    public class DeviceTest
+    {
+        [Fact]
+        public void WebPageFromMarketHomeTakesItsPageMessages()
+        {
+            using (AppRun run = new AppRun())
+            {
+                Activity banner = run.Server.Data.Activities.First(a => a.Slot == "banner" && a.Type == 3 && a.BeginDays <= 0 && a.EndDays >= 0);
+                string home = run.Run("show");
+                string item = Regex.Match(home, "UIViewItemAdvertisementTexture#(\\d+)\n  Texture UITexture \"" + Regex.Escape(run.Server.BaseUrl + banner.BigPhoto) + "\"").Groups[1].Value;
+
+                run.Run("tap UIViewItemAdvertisementTexture#" + item);
+                string webView = "WebView \"" + run.Server.BaseUrl + banner.Param + "\"";
+                Assert.Contains(webView, run.Run("show"));
+
+                run.Run("page title name=" + banner.Title);
+                Assert.Contains("TitleLabel UILabel \"" + banner.Title + "\"", run.Run("show"));
+
+                run.Run("page tips tip=报名成功");
+                string screen = run.Run("show");
+                Assert.Contains("TipsLabel UILabel \"报名成功\"", screen);
+                Assert.DoesNotContain(webView, screen);
+                run.Run("tap UIViewCommonTips.OnSureClick");
+                Assert.Contains(webView, run.Run("show"));
+
+                run.Run("page share title=" + banner.Title + " content=快来报名 image=img.example/s.png url=e.example/hw");
+                Assert.Contains("ShareSheet content=\"快来报名\" image=\"http://img.example/s.png\" title=\"" + banner.Title + "\" type=\"2\" url=\"http://e.example/hw\"", run.Run("show"));
+
+                run.Run("page return");
+                Assert.DoesNotContain("UIViewUniWebView", run.Run("show"));
+                run.Run("tap UIViewItemAdvertisementTexture#" + item);
+                run.Run("back");
+                Assert.DoesNotContain("UIViewUniWebView", run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void CommentFromTheCommentPageIsStoredAgainstThePost()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMainTag.OnMessageClickHandler");
+                run.Run("tap UIViewItemDongtaiList#1.OnCommentClickHandler");
+                run.Run("page sendcomment comment=好文");
+                Assert.Contains("UIViewCommonTips#1", run.Run("show"));
+                Assert.Empty(run.Server.Data.Comments);
+                run.Run("tap UIViewCommonTips.OnCancelClick");
+
+                User user = run.Server.Data.Users.First();
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewMainTag.OnMessageClickHandler");
+                string name = Regex.Match(run.Run("show"), "UIViewItemDongtaiList#1\n(  .*\n)*?  NameLabel UILabel \"(.*)\"").Groups[2].Value;
+
+                run.Run("tap UIViewItemDongtaiList#1.OnCommentClickHandler");
+                Match page = Regex.Match(run.Run("show"), "WebView \".*/comm_a.html\\?orderid=(\\d+)&type=(\\d+)\"");
+                Post post = run.Server.Data.Posts.Single(p => p.Id == int.Parse(page.Groups[1].Value));
+                Assert.Equal(post.Type, int.Parse(page.Groups[2].Value));
+                Assert.Equal(run.Server.Data.UserById(post.UserId).Name, name);
+
+                run.Run("page sendcomment comment=");
+                Assert.Contains("TipsLabel UILabel \"内容不能为空\"", run.Run("show"));
+                run.Run("tap UIViewCommonTips.OnSureClick");
+                Assert.Empty(run.Server.Data.Comments);
+
+                run.Run("page sendcomment comment=庚申猴 值得关注");
+                Assert.DoesNotContain("UIViewUniWebView", run.Run("show"));
+                Comment comment = Assert.Single(run.Server.Data.Comments);
+                Assert.Equal(new object[] { post.Type, post.Id, user.Id, "庚申猴 值得关注" }, new object[] { comment.Type, comment.OrderId, comment.UserId, comment.Content });
+            }
+        }
+    }
+}

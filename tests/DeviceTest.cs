@@ -75,5 +75,34 @@ namespace E.Tests
                 Assert.Equal(new object[] { post.Type, post.Id, user.Id, "庚申猴 值得关注" }, new object[] { comment.Type, comment.OrderId, comment.UserId, comment.Content });
             }
         }
+
+        [Fact]
+        public void AvatarOnAnotherUsersPageOpensThePreviewThatZoomsAndCloses()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMainTag.OnMessageClickHandler");
+                Match row = Regex.Match(run.Run("show"), "UIViewItemDongtaiList#(\\d+)\n(  .*\n)*?  ImageTexture UITexture \"(.*)\"");
+                User author = run.Server.Data.Users.Single(u => u.Avatar != "" && run.Server.BaseUrl + u.Avatar == row.Groups[3].Value);
+
+                run.Run("tap UIViewItemDongtaiList#" + row.Groups[1].Value + ".OnClickUserHandler");
+                run.Run("tap UIViewOtherUserInfo.ImageTexture");
+                string picture = "  Texture UITexture \"" + run.Server.BaseUrl + author.Avatar + "\"";
+                Assert.Contains(picture + "\n", Preview(run));
+
+                run.Run("pinch UIViewPicPreview.Texture out");
+                Match zoomed = Regex.Match(Preview(run), Regex.Escape(picture) + " scale (.*)\n");
+                Assert.True(float.Parse(zoomed.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) > 1f);
+
+                run.Run("tap UIViewPicPreview.Bg");
+                Assert.DoesNotContain("UIViewPicPreview", run.Run("show"));
+            }
+        }
+
+        static string Preview(AppRun run)
+        {
+            string screen = run.Run("show");
+            return screen.Substring(screen.IndexOf("UIViewPicPreview#1"));
+        }
     }
 }

@@ -60,6 +60,7 @@ namespace StandIn
                 ["addstatistic"] = Statistic,
                 ["statisticsData"] = Statistic,
                 ["addComment"] = AddComment,
+                ["gum"] = GetUserInfo,
             };
         }
 

@@ -165,6 +165,7 @@ namespace UnityEngine
         // array and list fields, and "Field: Type, Type" for components a field's child carries besides the field's own type.
         // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
         // the field's child object a child of its own named Name (in file order), for code that walks the children.
+        // "Field = Name" names the field's child object Name instead of the field's name, for code that reads the object's name.
         sealed class PrefabSpec
         {
             public string Path;
@@ -172,6 +173,7 @@ namespace UnityEngine
             public readonly Dictionary<string, int> Counts = new Dictionary<string, int>();
             public readonly Dictionary<string, string[]> ChildComponents = new Dictionary<string, string[]>();
             public readonly List<KeyValuePair<string, string[]>> SubChildren = new List<KeyValuePair<string, string[]>>();
+            public readonly Dictionary<string, string> Names = new Dictionary<string, string>();
         }
 
         const int MaxPrefabDepth = 4;
@@ -194,7 +196,7 @@ namespace UnityEngine
                 else if (eq > 0 && int.TryParse(line.Substring(eq + 1).Trim(), out n))
                     spec.Counts[line.Substring(0, eq).Trim()] = n;
                 else if (eq > 0)
-                    Debug.LogError("Prefab " + path + ": bad line '" + line + "'");
+                    spec.Names[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
                 else
                     spec.TypeNames.Add(line);
             }
@@ -260,8 +262,11 @@ namespace UnityEngine
                 {
                     // an app component that the object or one above it carries is that one, as the prefab wires it
                     Component above = IsStandIn(ft) || !typeof(Component).IsAssignableFrom(ft) ? null : Above(owner, ft);
+                    string name;
+                    if (!spec.Names.TryGetValue(key, out name))
+                        name = f.Name;
                     if (current as Object == null)
-                        f.SetValue(c, above != null ? above : MakeChild(owner, f.Name, ft, key, spec, depth));
+                        f.SetValue(c, above != null ? above : MakeChild(owner, name, ft, key, spec, depth));
                 }
                 else if (ft.IsArray && ft.GetArrayRank() == 1 && IsObjectField(ft.GetElementType()))
                 {

@@ -61,6 +61,16 @@ namespace StandIn
                 ["statisticsData"] = Statistic,
                 ["addComment"] = AddComment,
                 ["gum"] = GetUserInfo,
+                ["monp"] = MyCoin,
+                ["usersi"] = SignIn,
+                ["gmg"] = ShopGoodsList,
+                ["moneyinfo"] = CoinHistory,
+                ["eexgood"] = Exchange,
+                ["eexlist"] = ExchangeHistory,
+                ["getadresslist"] = Addresses,
+                ["setdefault"] = SetDefaultAddress,
+                ["deleteadress"] = DeleteAddress,
+                ["addorupdateadress"] = SaveAddress,
             };
         }
 

@@ -72,7 +72,7 @@ namespace E.Tests
                 run.Run("page sendcomment comment=庚申猴 值得关注");
                 Assert.DoesNotContain("UIViewUniWebView", run.Run("show"));
                 Comment comment = Assert.Single(run.Server.Data.Comments);
-                Assert.Equal(new object[] { post.Type, post.Id, user.Id, "庚申猴 值得关注" }, new object[] { comment.Type, comment.OrderId, comment.UserId, comment.Content });
+                Assert.Equal(new object[] { post.Type, post.Id, user.Id, "庚申猴 值得关注" }, new object[] { comment.Type, comment.ContentId, comment.UserId, comment.Content });
             }
         }
 
@@ -96,6 +96,25 @@ namespace E.Tests
 
                 run.Run("tap UIViewPicPreview.Bg");
                 Assert.DoesNotContain("UIViewPicPreview", run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void TextLinkInAPostOpensTheMentionedUserAndTheLinkBoxTheGoods()
+        {
+            using (AppRun run = new AppRun())
+            {
+                Post post = run.Server.Data.Posts.First(p => p.Title.Contains("[url=") && p.LinkType == 4);
+                User mentioned = run.Server.Data.UserById(int.Parse(Regex.Match(post.Title, "\\[url=(\\d+)\\]").Groups[1].Value));
+                Goods goods = run.Server.Data.GoodsById(post.LinkId);
+                run.Run("tap UIViewMainTag.OnMessageClickHandler");
+                string row = "UIViewItemDongtaiList#" + Regex.Match(run.Run("show"), "UIViewItemDongtaiList#(\\d+)\n(  .*\n)*?  linkName UILabel \"" + goods.Name + "\"").Groups[1].Value;
+
+                run.Run("link " + row + ".ContentLabel 1 OnOpenContentUrlUser");
+                Assert.Matches("UIViewOtherUserInfo#1\n(  .*\n)*?  NameLabel UILabel \"" + mentioned.Name + "\"", run.Run("show"));
+
+                run.Run("tap " + row + ".OnOpenMainUrlUser");
+                Assert.Contains("UIViewGoodsMarket#1", run.Run("show"));
             }
         }
 

@@ -7,8 +7,9 @@ namespace StandIn
 {
     public sealed partial class StandInServer
     {
-        /// <summary>EContentType.Comment: the content type of a comment answering a comment.</summary>
+        /// <summary>EContentType of a comment (answering a comment) and of a goods.</summary>
         const int CommentType = 3;
+        const int GoodsType = 4;
 
         /// <summary>Stores the comment (content type + id, user, now) and answers it as PK_SC_AddComment.</summary>
         JsonNode AddComment(Request r)
@@ -21,11 +22,9 @@ namespace StandIn
             {
                 Id = Data.Comments.Select(c => c.Id).DefaultIfEmpty(0).Max() + 1,
                 Type = r.Int("type"),
-                OrderId = r.Int("orderid"),
+                ContentId = r.Int("orderid"),
                 UserId = r.User.Id,
                 Content = Uri.UnescapeDataString(r.Str("content")),
-                ReplyTo = r.Int("md"),
-                Interlocution = r.Bool("answer"),
             };
             Data.Comments.Add(comment);
             JsonObject msg = Msg(18);
@@ -41,10 +40,10 @@ namespace StandIn
             {
                 ["id"] = c.Id,
                 ["type"] = c.Type,
-                ["orderId"] = c.OrderId,
+                ["orderId"] = c.ContentId,
                 ["content"] = c.Content,
                 ["publishtime"] = Millis(c.MinutesAgo),
-                ["pointNum"] = 0,
+                ["pointNum"] = c.Likes,
                 ["ispoint"] = 0,
                 ["commentNum"] = Data.CommentsOn(CommentType, c.Id).Count,
                 ["userid"] = author.Id,

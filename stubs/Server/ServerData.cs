@@ -226,6 +226,9 @@ namespace StandIn
         public bool Top { get; set; }
         public List<string> Pictures { get; set; } = new List<string>();
         public List<int> LikedBy { get; set; } = new List<int>();
+        /// <summary>EContentType and id of the content the post links (4 a goods), 0 for none.</summary>
+        public int LinkType { get; set; }
+        public int LinkId { get; set; }
     }
 
     public class Question

@@ -165,7 +165,8 @@ namespace UnityEngine
         // array and list fields, and "Field: Type, Type" for components a field's child carries besides the field's own type.
         // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
         // the field's child object a child of its own named Name (in file order), for code that walks the children.
-        // "Field = Name" names the field's child object Name instead of the field's name, for code that reads the object's name.
+        // "Field = Name" names the field's child object Name instead of the field's name, for code that reads the object's name;
+        // "Field = @Path" makes the field hold an object filled in before it (see Linked).
         sealed class PrefabSpec
         {
             public string Path;
@@ -266,7 +267,8 @@ namespace UnityEngine
                     if (!spec.Names.TryGetValue(key, out name))
                         name = f.Name;
                     if (current as Object == null)
-                        f.SetValue(c, above != null ? above : MakeChild(owner, name, ft, key, spec, depth));
+                        f.SetValue(c, name.StartsWith("@", StringComparison.Ordinal) ? Linked(c, name.Substring(1), ft, spec)
+                            : above != null ? above : MakeChild(owner, name, ft, key, spec, depth));
                 }
                 else if (ft.IsArray && ft.GetArrayRank() == 1 && IsObjectField(ft.GetElementType()))
                 {
@@ -296,6 +298,43 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        // "Field = @Path": the field holds an object filled in before it, as prefab references do: Path starts at a field of
+        // the same component, goes on through fields of the components on that field's object ("A.B") and down to named
+        // children ("A/Name").
+        static Object Linked(Component c, string path, Type type, PrefabSpec spec)
+        {
+            GameObject go = c.gameObject;
+            foreach (string step in path.Split('.'))
+            {
+                string[] names = step.Split('/');
+                Object value = null;
+                foreach (Component holder in go.m_Components)
+                {
+                    foreach (FieldInfo f in Engine.SerializedFields(holder.GetType()))
+                    {
+                        if (f.Name == names[0] && value == null)
+                            value = f.GetValue(holder) as Object;
+                    }
+                }
+                go = value is Component comp ? comp.gameObject : value as GameObject;
+                for (int i = 1; i < names.Length && go != null; i++)
+                {
+                    Transform child = go.transform.Find(names[i]);
+                    go = child != null ? child.gameObject : null;
+                }
+                if (go == null)
+                {
+                    Debug.LogError("Prefab " + spec.Path + ": nothing filled in at @" + path);
+                    return null;
+                }
+            }
+            if (type == typeof(GameObject))
+                return go;
+            if (type == typeof(Transform) || type == typeof(Component))
+                return go.transform;
+            return go.GetComponent(type);
         }
 
         static void AddComponents(GameObject go, string[] typeNames, PrefabSpec spec)

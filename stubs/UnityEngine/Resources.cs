@@ -1,5 +1,5 @@
-// Stand-in for Unity's UnityEngine.Resources: prefabs read from src/Resources/<path>.prefab (component type names, "Field = N" lines
-// and "Field: Type, Type" lines, see PrefabSpec),
+// Stand-in for Unity's UnityEngine.Resources: prefabs read from src/Resources/<path>.prefab (component type names, "Field = N" and
+// "Field = Name" lines and "Field: Type, Type" lines, see PrefabSpec),
 // built once into a template object outside the scene; image paths give a placeholder Texture2D.
 using System;
 using System.Collections;
@@ -162,19 +162,20 @@ namespace UnityEngine
         }
 
         // What a prefab file says: the root's component types (a type listed twice is added twice), "Field = N" counts for
-        // array and list fields, and "Field: Type, Type" for components a field's child carries besides the field's own type.
+        // array and list fields, "Field = Name" the name of a field's child object where the code reads it (else the field's
+        // name), and "Field: Type, Type" for components a field's child carries besides the field's own type.
         // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
-        // the field's child object a child of its own named Name (in file order), for code that walks the children.
-        // "Field = Name" names the field's child object Name instead of the field's name, for code that reads the object's name;
+        // the field's child object a child of its own named Name (in file order), for code that walks the children; "/Name: Type"
+        // gives the root such a child, before the fields' children.
         // "Field = @Path" makes the field hold an object filled in before it (see Linked).
         sealed class PrefabSpec
         {
             public string Path;
             public readonly List<string> TypeNames = new List<string>();
             public readonly Dictionary<string, int> Counts = new Dictionary<string, int>();
+            public readonly Dictionary<string, string> Names = new Dictionary<string, string>();
             public readonly Dictionary<string, string[]> ChildComponents = new Dictionary<string, string[]>();
             public readonly List<KeyValuePair<string, string[]>> SubChildren = new List<KeyValuePair<string, string[]>>();
-            public readonly Dictionary<string, string> Names = new Dictionary<string, string>();
         }
 
         const int MaxPrefabDepth = 4;
@@ -190,7 +191,7 @@ namespace UnityEngine
                 int colon = line.IndexOf(':');
                 int eq = line.IndexOf('=');
                 int n;
-                if (colon > 0 && line.IndexOf('/') > 0 && line.IndexOf('/') < colon)
+                if (colon > 0 && line.IndexOf('/') >= 0 && line.IndexOf('/') < colon)
                     spec.SubChildren.Add(new KeyValuePair<string, string[]>(line.Substring(0, colon).Trim(), line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)));
                 else if (colon > 0)
                     spec.ChildComponents[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
@@ -220,6 +221,11 @@ namespace UnityEngine
                     added[t] = have + 1;
                     if (go.GetComponents(t).Length <= have)
                         go.AddComponent(t);
+                }
+                foreach (KeyValuePair<string, string[]> sub in spec.SubChildren)
+                {
+                    if (sub.Key.StartsWith("/", StringComparison.Ordinal))
+                        AddComponents(MakeHolder(go, sub.Key.Substring(1)), sub.Value, spec);
                 }
                 foreach (Component c in go.m_Components.ToArray())
                 {
@@ -263,12 +269,11 @@ namespace UnityEngine
                 {
                     // an app component that the object or one above it carries is that one, as the prefab wires it
                     Component above = IsStandIn(ft) || !typeof(Component).IsAssignableFrom(ft) ? null : Above(owner, ft);
-                    string name;
-                    if (!spec.Names.TryGetValue(key, out name))
-                        name = f.Name;
-                    if (current as Object == null)
-                        f.SetValue(c, name.StartsWith("@", StringComparison.Ordinal) ? Linked(c, name.Substring(1), ft, spec)
-                            : above != null ? above : MakeChild(owner, name, ft, key, spec, depth));
+                    string link;
+                    if (current as Object == null && spec.Names.TryGetValue(key, out link) && link.StartsWith("@", StringComparison.Ordinal))
+                        f.SetValue(c, Linked(c, link.Substring(1), ft, spec));
+                    else if (current as Object == null)
+                        f.SetValue(c, above != null ? above : MakeChild(owner, f.Name, ft, key, spec, depth));
                 }
                 else if (ft.IsArray && ft.GetArrayRank() == 1 && IsObjectField(ft.GetElementType()))
                 {
@@ -370,7 +375,8 @@ namespace UnityEngine
 
         static Object MakeChild(GameObject owner, string name, Type type, string key, PrefabSpec spec, int depth)
         {
-            GameObject child = MakeHolder(owner, name);
+            string given;
+            GameObject child = MakeHolder(owner, spec.Names.TryGetValue(key, out given) ? given : name);
             string[] extra;
             spec.ChildComponents.TryGetValue(key, out extra);
             AddComponents(child, extra, spec);

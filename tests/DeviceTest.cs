@@ -100,6 +100,26 @@ namespace E.Tests
         }
 
         [Fact]
+        public void LongPressOnTheMinuteChartShowsTheCrossHairUntilReleased()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewItemItemDzpName#1.OnButtonClickHandler");
+                string name = Regex.Match(run.Run("show"), "UIViewGoodsMarket#1\n(  .*\n)*?  NameLabel UILabel \"(.*)\"").Groups[2].Value;
+                Goods goods = run.Server.Data.Goods.Single(g => g.Name == name);
+                Assert.DoesNotContain("GraphDataGo", run.Run("show"));
+
+                run.Run("press UIViewGoodsMarket.MinDealGraph");
+                Assert.Matches("  GraphDataGo GameObject\n  TimeLabel UILabel \"\\d+:\\d+\"\n  GraphPriceLabel UILabel \"" + goods.Open + "\"", run.Run("show"));
+
+                run.Run("release");
+                string released = run.Run("show");
+                Assert.DoesNotContain("GraphDataGo", released);
+                Assert.DoesNotContain("GraphPriceLabel", released);
+            }
+        }
+
+        [Fact]
         public void TextLinkInAPostOpensTheMentionedUserAndTheLinkBoxTheGoods()
         {
             using (AppRun run = new AppRun())
@@ -114,7 +134,7 @@ namespace E.Tests
                 Assert.Matches("UIViewOtherUserInfo#1\n(  .*\n)*?  NameLabel UILabel \"" + mentioned.Name + "\"", run.Run("show"));
 
                 run.Run("tap " + row + ".OnOpenMainUrlUser");
-                Assert.Contains("UIViewGoodsMarket#1", run.Run("show"));
+                Assert.Matches("UIViewGoodsMarket#1\n(  .*\n)*?  NameLabel UILabel \"" + goods.Name + "\"", run.Run("show"));
             }
         }
 

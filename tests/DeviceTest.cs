@@ -107,7 +107,9 @@ namespace E.Tests
                 run.Run("tap UIViewItemItemDzpName#1.OnButtonClickHandler");
                 string name = Regex.Match(run.Run("show"), "UIViewGoodsMarket#1\n(  .*\n)*?  NameLabel UILabel \"(.*)\"").Groups[2].Value;
                 Goods goods = run.Server.Data.Goods.Single(g => g.Name == name);
+                run.Run("press UIViewGoodsMarket");
                 Assert.DoesNotContain("GraphDataGo", run.Run("show"));
+                run.Run("release");
 
                 run.Run("press UIViewGoodsMarket.MinDealGraph");
                 Assert.Matches("  GraphDataGo GameObject\n  TimeLabel UILabel \"\\d+:\\d+\"\n  GraphPriceLabel UILabel \"" + goods.Open + "\"", run.Run("show"));

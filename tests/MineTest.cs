@@ -159,5 +159,139 @@ namespace E.Tests
                 Assert.Equal(all, Labels(run.Run("show"), "UIViewItemMyMessageList", "ContentLabel"));
             }
         }
+    
+        /// <summary>The user whose post or comment a comment answers.</summary>
+        static int CommentedUser(ServerData data, Comment c)
+        {
+            return c.Type == 3 ? data.Comments.Find(x => x.Id == c.ContentId)?.UserId ?? 0
+                : data.Posts.Find(p => p.Type == c.Type && p.Id == c.ContentId)?.UserId ?? 0;
+        }
+
+        static string Tishi(string field)
+        {
+            return "  " + field + " UIViewMainTagTishi";
+        }
+
+        [Fact]
+        public void RelatedToMeShowsTheUnreadCountsAndOpeningAListClearsItsCount()
+        {
+            using (AppRun run = new AppRun(data =>
+            {
+                UserCounters c = data.UserByPhone("13800000001").Counters;
+                c.ToMe = 1;
+                c.Comments = 2;
+                c.Likes = 3;
+            }))
+            {
+                User user = run.Server.Data.UserByPhone("13800000001");
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
+                string screen = run.Run("show");
+                Assert.Contains(Tishi("tomeNum"), screen);
+                Assert.Contains(Tishi("commentNum"), screen);
+                Assert.Contains(Tishi("likeMeNum"), screen);
+                Assert.DoesNotContain("dashangMeTrans", screen);
+
+                run.Run("tap UIViewRelatedToMePanel.OnClickRelatedTome");
+                Assert.Contains("UIViewGetRelatedTomePanel#1", run.Run("show"));
+                run.Run("tap UIViewGetRelatedTomePanel.OnReturnHandler");
+                run.Run("tap UIViewRelatedToMePanel.OnClickGetComment");
+                Assert.Contains("UIViewGetCommentPanel#1", run.Run("show"));
+                run.Run("tap UIViewGetCommentPanel.OnReturnHandler");
+                screen = run.Run("show");
+                Assert.DoesNotContain(Tishi("tomeNum"), screen);
+                Assert.DoesNotContain(Tishi("commentNum"), screen);
+                Assert.Contains(Tishi("likeMeNum"), screen);
+                run.Run("tap UIViewRelatedToMePanel.OnClickLikeMeHandler");
+                Assert.Contains("UIViewLikeMePanel#1", run.Run("show"));
+                Assert.DoesNotContain(Tishi("likeMeNum"), run.Run("show"));
+                Assert.Equal(0, user.Counters.ToMe + user.Counters.Comments + user.Counters.Likes);
+            }
+        }
+
+        [Fact]
+        public void PostsThatMentionMeAreListedAndAUserNobodyMentionsSeesTheNoDataTip()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                User user = data.Users.First(u => data.Posts.Any(p => p.Title.Contains("[url=" + u.Id + "]")));
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
+                run.Run("tap UIViewRelatedToMePanel.OnClickRelatedTome");
+                string screen = run.Run("show");
+                Assert.Equal(data.Posts.Where(p => p.Title.Contains("[url=" + user.Id + "]")).OrderBy(p => p.MinutesAgo).Select(p => data.UserById(p.UserId).Name),
+                    Labels(screen, "UIViewItemDongtaiList", "NameLabel"));
+                Assert.DoesNotContain("notip", screen);
+                Assert.DoesNotContain("UIViewJiaZaiTips", screen);
+            }
+            using (AppRun run = new AppRun())
+            {
+                User user = run.Server.Data.UserByPhone("13800000007");
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
+                run.Run("tap UIViewRelatedToMePanel.OnClickRelatedTome");
+                string screen = run.Run("show");
+                Assert.Contains("  notip GameObject", screen);
+                Assert.DoesNotContain("UIViewItemDongtaiList#1", screen);
+                Assert.DoesNotContain("UIViewJiaZaiTips", screen);
+            }
+        }
+
+        [Fact]
+        public void CommentsIReceivedShowTheCommentAndWhatItAnswersAndLoadMore()
+        {
+            using (AppRun run = new AppRun(data => data.Comments.AddRange(Enumerable.Range(1, 20).Select(i =>
+                new Comment { Id = 900 + i, Type = 5, ContentId = 5004, UserId = 1004, Content = "评论" + i, MinutesAgo = 50000 + i }))))
+            {
+                ServerData data = run.Server.Data;
+                User user = data.UserByPhone("13800000001");
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
+                run.Run("tap UIViewRelatedToMePanel.OnClickGetComment");
+                List<Comment> received = data.Comments.Where(c => c.UserId != user.Id && CommentedUser(data, c) == user.Id).OrderBy(c => c.MinutesAgo).ToList();
+                string screen = run.Run("show");
+                Assert.Equal(received.Take(20).Select(c => data.UserById(c.UserId).Name), Labels(screen, "UIViewItemDongtaiList", "NameLabel"));
+                Comment first = received[0];
+                string answered = first.Type == 3 ? data.Comments.Find(x => x.Id == first.ContentId).Content : data.Posts.Find(p => p.Id == first.ContentId).Title;
+                Assert.Contains("  MyCommentGo GameObject", Row(screen, "UIViewItemDongtaiList", 1));
+                Assert.Equal(answered, Labels(screen, "UIViewItemDongtaiList", "linkName")[0].Replace("\\n", ""));
+
+                run.Run("drag UIViewGetCommentPanel.ScrollView up");
+                Assert.Equal(received.Count, Labels(run.Run("show"), "UIViewItemDongtaiList", "NameLabel").Count);
+                run.Run("drag UIViewGetCommentPanel.ScrollView down");
+                Assert.Equal(20, Labels(run.Run("show"), "UIViewItemDongtaiList", "NameLabel").Count);
+            }
+        }
+
+        [Fact]
+        public void WhoLikedMyPostsShowsTheUsersAndOpensTheirPageAndThePost()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                User user = data.UserByPhone("13800000001");
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
+                run.Run("tap UIViewRelatedToMePanel.OnClickLikeMeHandler");
+                List<LikeRecord> likes = data.LikeRecords.Where(l => data.Posts.Find(p => p.Id == l.PostId).UserId == user.Id).OrderByDescending(l => l.Id).ToList();
+                string screen = run.Run("show");
+                Assert.Equal(likes.Select(l => data.UserById(l.UserId).Name), Labels(screen, "UIViewItemLikeMeInfoList", "NameLabel"));
+                Assert.Equal(likes.Select(l => data.Posts.Find(p => p.Id == l.PostId).Title), Labels(screen, "UIViewItemLikeMeInfoList", "linkName"));
+                Assert.All(Labels(screen, "UIViewItemLikeMeInfoList", "ContentLabel"), text => Assert.Equal("赞了我", text));
+                User liker = data.UserById(likes[0].UserId);
+                Assert.Contains("  duration UILabel \"[fea001ff]" + liker.RegisterDays + "[717171FF]天\"", Row(screen, "UIViewItemLikeMeInfoList", 1));
+
+                run.Run("tap UIViewItemLikeMeInfoList#1.OnClickButtonHandler");
+                Assert.Contains("NameLabel UILabel \"" + liker.Name + "\"", Row(run.Run("show"), "UIViewOtherUserInfo", 1));
+                run.Run("tap UIViewOtherUserInfo.OnReturnClickHandler");
+                run.Run("tap UIViewItemLikeMeInfoList#1.OnOpenUrlUser");
+                Assert.Contains("UIViewDongtaiArticle#1", run.Run("show"));
+
+                int mentioned = likes.FindIndex(l => data.Posts.Find(p => p.Id == l.PostId).Title.Contains("[url="));
+                run.Run("link UIViewItemLikeMeInfoList#" + (mentioned + 1) + ".linkName 1 OnOpenUrlUser");
+                Assert.Contains("UIViewOtherUserInfo#1", run.Run("show"));
+            }
+        }
     }
 }

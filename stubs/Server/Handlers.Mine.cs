@@ -1,4 +1,5 @@
-// Stand-in for the app server's actions of 我的: the memos, the system messages.
+// Stand-in for the app server's actions of 我的: the memos, the system messages, the lists of my posts, comments I received,
+// posts that @ me and posts I liked, who liked my posts.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,6 +14,82 @@ namespace StandIn
         const int MemoAdd = 1;
         const int MemoUpdate = 2;
         const int MemoDelete = 3;
+
+        /// <summary>EDongtaiType lists of 我的 (gdtl's t).</summary>
+        const int DongtaiMy = 7;
+        const int DongtaiGetComment = 9;
+        const int DongtaiTome = 10;
+        const int DongtaiMeLike = 11;
+
+        static bool IsMineFeed(int type)
+        {
+            return type == DongtaiMy || type == DongtaiGetComment || type == DongtaiTome || type == DongtaiMeLike;
+        }
+
+        /// <summary>
+        /// gdtl of 我的, newest first, num after pointid (up: from the newest): my posts, the comments others wrote on my
+        /// posts and comments, the posts that @ me ([url=my id]), the posts I like. The newest page of comments or @ clears
+        /// that count.
+        /// </summary>
+        JsonNode MineDongtaiList(Request r, int type)
+        {
+            if (r.User == null)
+            {
+                return Common(ResultCode.Unlogin);
+            }
+            int me = r.User.Id;
+            bool up = r.Bool("up");
+            bool more;
+            JsonObject msg = Msg(40);
+            if (type == DongtaiGetComment)
+            {
+                IEnumerable<Comment> received = Data.Comments.Where(c => c.UserId != me && CommentedUser(c) == me)
+                    .OrderBy(c => c.MinutesAgo).ThenByDescending(c => c.Id);
+                List<Comment> comments = Page(received, c => c.Id, up ? 0 : r.Int("pointid"), r.Int("num", 10), out more);
+                msg["cl"] = Items(comments, c => ReceivedCommentItem(r, c));
+                if (up)
+                {
+                    r.User.Counters.Comments = 0;
+                }
+            }
+            else
+            {
+                IEnumerable<Post> posts = Data.Posts.Where(p => type == DongtaiMy ? p.UserId == me
+                    : type == DongtaiTome ? p.Title.Contains("[url=" + me + "]") || p.Content.Contains("[url=" + me + "]")
+                    : p.LikedBy.Contains(me)).OrderBy(p => p.MinutesAgo).ThenByDescending(p => p.Id);
+                List<Post> page = Page(posts, p => p.Id, up ? 0 : r.Int("pointid"), r.Int("num", 10), out more);
+                msg["cl"] = Items(page, p => PostItem(r, p));
+                if (up && type == DongtaiTome)
+                {
+                    r.User.Counters.ToMe = 0;
+                }
+            }
+            msg["m"] = more;
+            msg["up"] = up;
+            msg["t"] = type;
+            msg["ui"] = r.Int("ui");
+            msg["dzpid"] = r.Int("dzpid");
+            return msg;
+        }
+
+        /// <summary>The user whose post or comment a comment answers, 0 for other content.</summary>
+        int CommentedUser(Comment c)
+        {
+            return c.Type == CommentType ? Data.Comments.Find(x => x.Id == c.ContentId)?.UserId ?? 0
+                : Data.Posts.Find(p => p.Type == c.Type && p.Id == c.ContentId)?.UserId ?? 0;
+        }
+
+        /// <summary>A comment in the received list: a post item of type comment, linked to what it answers.</summary>
+        JsonObject ReceivedCommentItem(Request r, Comment c)
+        {
+            JsonObject item = PostItem(r, new Post { Id = c.Id, UserId = c.UserId, Type = CommentType, Title = c.Content, Content = c.Content, MinutesAgo = c.MinutesAgo, Likes = c.Likes });
+            item["linkId"] = c.ContentId;
+            item["linkType"] = c.Type;
+            item["linkName"] = c.Type == CommentType ? Data.Comments.Find(x => x.Id == c.ContentId)?.Content
+                : Data.Posts.Find(p => p.Type == c.Type && p.Id == c.ContentId)?.Title;
+            item["commentNum"] = Data.CommentsOn(CommentType, c.Id).Count;
+            return item;
+        }
 
         /// <summary>
         /// um: t Seek lists n of my memos, newest first, older than time (0: from the newest); Add writes one, Update
@@ -138,6 +215,68 @@ namespace StandIn
                 ["url"] = m.Url.Length == 0 ? string.Empty : new Uri(r.Host).Authority + m.Url,
             });
             msg["hasmore"] = more;
+            return msg;
+        }
+    
+        /// <summary>
+        /// wpm: the likes others gave my posts, newest first; updown 2 the newest num (and the like count is read), 1 the num
+        /// before like id. A like first seen here is dated now.
+        /// </summary>
+        JsonNode LikesToMe(Request r)
+        {
+            if (r.User == null)
+            {
+                return Common(ResultCode.Unlogin);
+            }
+            List<Post> mine = Data.Posts.Where(p => p.UserId == r.User.Id).ToList();
+            foreach (Post p in mine)
+            {
+                foreach (int user in p.LikedBy.Where(u => u != r.User.Id && !Data.LikeRecords.Exists(l => l.PostId == p.Id && l.UserId == u)).ToList())
+                {
+                    Data.LikeRecords.Add(new LikeRecord
+                    {
+                        Id = Data.LikeRecords.Count == 0 ? 1 : Data.LikeRecords.Max(l => l.Id) + 1,
+                        UserId = user,
+                        PostId = p.Id,
+                        MinutesAgo = MinutesAgoNow(),
+                    });
+                }
+            }
+            bool newest = r.Int("updown") == UpOrDownUp;
+            IEnumerable<LikeRecord> likes = Data.LikeRecords
+                .Where(l => mine.Exists(p => p.Id == l.PostId && p.LikedBy.Contains(l.UserId))).OrderByDescending(l => l.Id);
+            bool more;
+            List<LikeRecord> page = Page(likes, l => l.Id, newest ? 0 : r.Int("id"), r.Int("num", 10), out more);
+            if (newest)
+            {
+                r.User.Counters.Likes = 0;
+            }
+            JsonObject msg = Msg(42);
+            msg["points"] = Items(page, l =>
+            {
+                User u = Data.UserById(l.UserId) ?? new User { Name = string.Empty };
+                Post p = mine.Find(x => x.Id == l.PostId);
+                return new JsonObject
+                {
+                    ["id"] = l.Id,
+                    ["type"] = p.Type,
+                    ["orderid"] = p.Id,
+                    ["linkname"] = p.Title,
+                    ["image"] = u.Image.ToString(),
+                    ["username"] = u.Name,
+                    ["time"] = Millis(l.MinutesAgo),
+                    ["adr"] = u.Address,
+                    ["uid"] = u.Id,
+                    ["newimage"] = HeadImage(r, u),
+                    ["v"] = u.Dl > 0,
+                    ["dl"] = u.Dl,
+                    ["ar"] = u.Ar,
+                    ["force"] = u.Force,
+                    ["old"] = u.RegisterDays,
+                    ["renzheng"] = u.Renzheng,
+                };
+            });
+            msg["hasmore"] = more ? 1 : 0;
             return msg;
         }
     }

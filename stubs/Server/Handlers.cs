@@ -98,6 +98,7 @@ namespace StandIn
                 ["um"] = Memos,
                 ["gi"] = NewsCategories,
                 ["gif"] = NewsMessages,
+                ["wpm"] = LikesToMe,
             };
         }
 
@@ -324,6 +325,10 @@ namespace StandIn
         JsonNode DongtaiList(Request r)
         {
             int type = r.Int("t");
+            if (IsMineFeed(type))
+            {
+                return MineDongtaiList(r, type);
+            }
             if (type != DongtaiNew && type != DongtaiV)
             {
                 return Unserved(r);

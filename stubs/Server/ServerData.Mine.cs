@@ -1,4 +1,5 @@
-// Stand-in for the app server's records of 我的: each user's memos, the system message categories and their messages.
+// Stand-in for the app server's records of 我的: each user's memos, the system message categories and their messages,
+// when each like of a post was given.
 using System.Collections.Generic;
 
 namespace StandIn
@@ -8,6 +9,7 @@ namespace StandIn
         public List<Memo> Memos { get; set; } = new List<Memo>();
         public List<NewsCategory> NewsCategories { get; set; } = new List<NewsCategory>();
         public List<NewsMessage> NewsMessages { get; set; } = new List<NewsMessage>();
+        public List<LikeRecord> LikeRecords { get; set; } = new List<LikeRecord>();
     }
 
     /// <summary>A memo of a user (EMyMemoInfo).</summary>
@@ -46,5 +48,15 @@ namespace StandIn
         public int MinutesAgo { get; set; }
         /// <summary>The users who have seen it.</summary>
         public List<int> ReadBy { get; set; } = new List<int>();
+    }
+
+    /// <summary>When a user's like of a post (in the post's LikedBy) was given; a later like has a greater id.</summary>
+    public class LikeRecord
+    {
+        public int Id { get; set; }
+        public int UserId { get; set; }
+        public int PostId { get; set; }
+        /// <summary>Minutes before the server's start; negative for likes first seen while it runs.</summary>
+        public double MinutesAgo { get; set; }
     }
 }

@@ -137,7 +137,7 @@ namespace E
 
         public void UpdateDongtaiList(PK_SC_DongtaiList msg)
         {
-            if ((msg.list == null) || (msg.list.Count == 0))
+            if (msg.list == null)
             {
                 return;
             }

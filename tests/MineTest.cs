@@ -293,5 +293,59 @@ namespace E.Tests
                 Assert.Contains("UIViewOtherUserInfo#1", run.Run("show"));
             }
         }
+    
+        /// <summary>Posts for a list: count posts of the user, or liked by the user when liked.</summary>
+        static void AddPosts(ServerData data, int user, int count, bool liked)
+        {
+            data.Posts.AddRange(Enumerable.Range(1, count).Select(i => new Post
+            {
+                Id = 9100 + i, UserId = liked ? 1005 : user, Type = 5, Title = "动态" + i, Content = "内容" + i, MinutesAgo = 60000 + i,
+                LikedBy = liked ? new List<int> { user } : new List<int>(),
+            }));
+        }
+
+        [Fact]
+        public void MyPostsAreListedWithTheirCountsAndPullAndMoreLoadThem()
+        {
+            User user;
+            using (AppRun run = Open("13800000001", "OnMyDongtaiClickHandler", out user, data => AddPosts(data, 1001, 20, false)))
+            {
+                ServerData data = run.Server.Data;
+                List<Post> mine = data.Posts.Where(p => p.UserId == user.Id).OrderBy(p => p.MinutesAgo).ToList();
+                string screen = run.Run("show");
+                Assert.Equal(mine.Take(20).Select(p => p.Title), Labels(screen, "UIViewItemDongtaiList", "ContentLabel").Select(t => t.Replace("\\n", "")));
+                Assert.Equal((mine[0].Likes + mine[0].LikedBy.Count).ToString(), Labels(screen, "UIViewItemDongtaiList", "LikeLabel")[0]);
+                run.Run("drag UIViewMyDongtaiListPanel.ScrollView up");
+                Assert.Equal(mine.Count, Labels(run.Run("show"), "UIViewItemDongtaiList", "NameLabel").Count);
+                data.Posts.Add(new Post { Id = 9999, UserId = user.Id, Type = 5, Title = "刚发的动态", Content = "新内容", MinutesAgo = -1 });
+                run.Run("drag UIViewMyDongtaiListPanel.ScrollView down");
+                Assert.Equal("刚发的动态", Labels(run.Run("show"), "UIViewItemDongtaiList", "ContentLabel")[0]);
+            }
+        }
+
+        [Fact]
+        public void PostsILikedAreListedAndMoreLoadsThemAndBackGoesToMyPage()
+        {
+            User user;
+            using (AppRun run = Open("13800000001", "OnMyLikeClickHandler", out user, data => AddPosts(data, 1001, 20, true)))
+            {
+                List<Post> liked = run.Server.Data.Posts.Where(p => p.LikedBy.Contains(user.Id)).OrderBy(p => p.MinutesAgo).ToList();
+                string screen = run.Run("show");
+                Assert.Equal(liked.Take(20).Select(p => p.Title), Labels(screen, "UIViewItemDongtaiList", "ContentLabel").Select(t => t.Replace("\\n", "")));
+                Assert.DoesNotContain("UIViewJiaZaiTips", screen);
+                run.Run("drag UIViewMeLikeListPanel.ScrollView up");
+                Assert.Equal(liked.Select(p => p.Title), Labels(run.Run("show"), "UIViewItemDongtaiList", "ContentLabel").Select(t => t.Replace("\\n", "")));
+                run.Run("tap UIViewMeLikeListPanel.OnReturnHandler");
+                screen = run.Run("show");
+                Assert.Contains("UIViewUserInfo#1", screen);
+                Assert.DoesNotContain("UIViewMeLikeListPanel", screen);
+            }
+            using (AppRun run = Open("13800000007", "OnMyLikeClickHandler", out user))
+            {
+                string screen = run.Run("show");
+                Assert.Contains("UIViewMeLikeListPanel#1", screen);
+                Assert.DoesNotContain("UIViewJiaZaiTips", screen);
+            }
+        }
     }
 }

@@ -15,11 +15,17 @@ namespace StandIn
             public const int LoginSuccess = 4;
             public const int PasswordError = 5;
             public const int PhoneNotRegistered = 6;
+            public const int PhoneRegistered = 7;
+            public const int SnsCodeError = 8;
+            public const int CheckSnsCodeSuccess = 9;
+            public const int ChangePasswordSuccess = 10;
+            public const int FeedbackSuccess = 13;
             public const int OperateFailed = 15;
         }
 
         const int DongtaiNew = 1;
         const int DongtaiV = 2;
+        const int DongtaiUser = 8;
         const int UpOrDownUp = 2;
         const int StampsPageSize = 3;
         const int RankSize = 10;
@@ -59,6 +65,17 @@ namespace StandIn
                 ["hotque"] = HotQuestions,
                 ["addstatistic"] = Statistic,
                 ["statisticsData"] = Statistic,
+                ["registerSendSnscode"] = SendSmsCode,
+                ["changePassWordSendSnscode"] = SendSmsCode,
+                ["regiester"] = Register,
+                ["verificationSnscode"] = VerifySmsCode,
+                ["ChangePassword"] = ChangePassword,
+                ["gum"] = GetUserInfo,
+                ["aoc"] = Attention,
+                ["gal"] = AttentionList,
+                ["userintroduction"] = Introduction,
+                ["chooseImage"] = ChooseImage,
+                ["addFeedback"] = AddFeedback,
             };
         }
 
@@ -281,22 +298,27 @@ namespace StandIn
             return msg;
         }
 
-        /// <summary>Newest posts of all users (New) or of V users (V), per exchange; pointid pages on.</summary>
+        /// <summary>Newest posts of all users (New), of V users (V) or of one user (User), per exchange; pointid pages on.</summary>
         JsonNode DongtaiList(Request r)
         {
             int type = r.Int("t");
-            if (type != DongtaiNew && type != DongtaiV)
+            if (type != DongtaiNew && type != DongtaiV && type != DongtaiUser)
             {
                 return Unserved(r);
             }
             int dzpid = r.Int("dzpid");
             bool up = r.Bool("up");
+            int cursor = up ? 0 : r.Int("pointid");
+            // a next page without a cursor (a user's posts) leaves out the ids the client has (ii)
+            JsonArray loaded = up || cursor != 0 || r.Str("ii").Length == 0 ? new JsonArray() : JsonNode.Parse(r.Str("ii")).AsArray();
             IEnumerable<Post> posts = Data.Posts
                 .Where(p => dzpid == 0 || p.DzpId == dzpid)
                 .Where(p => type != DongtaiV || (Data.UserById(p.UserId)?.Dl ?? 0) > 0)
+                .Where(p => type != DongtaiUser || p.UserId == r.Int("ui"))
+                .Where(p => !loaded.Any(id => (int)id == p.Id))
                 .OrderBy(p => p.MinutesAgo).ThenByDescending(p => p.Id);
             bool more;
-            List<Post> page = Page(posts, p => p.Id, up ? 0 : r.Int("pointid"), r.Int("num", 10), out more);
+            List<Post> page = Page(posts, p => p.Id, cursor, r.Int("num", 10), out more);
             JsonObject msg = Msg(40);
             msg["cl"] = Items(page, p => PostItem(r, p));
             msg["m"] = more;

@@ -381,7 +381,7 @@ namespace StandIn
                 ["isatttion"] = r.User != null && r.User.Follows.Contains(u.Id),
                 ["dongtainum"] = Data.Posts.Count(p => p.UserId == u.Id),
                 ["dl"] = u.Dl,
-                ["newimage"] = r.Url(u.Avatar),
+                ["newimage"] = HeadImage(r, u),
                 ["ar"] = u.Ar,
                 ["isself"] = r.User != null && r.User.Id == u.Id,
                 ["goodsnum"] = u.Options.Count,
@@ -460,7 +460,7 @@ namespace StandIn
             info["username"] = u.Name;
             info["telephone"] = u.Phone;
             info["image"] = u.Image;
-            info["newimage"] = r.Url(u.Avatar);
+            info["newimage"] = HeadImage(r, u);
             info["userid"] = u.Id;
             info["money"] = u.Coins;
             info["answer"] = u.Answerer;
@@ -489,6 +489,7 @@ namespace StandIn
             options["goods"] = Items(u.Options.Select(Data.GoodsById).Where(g => g != null), GoodsItem);
             reply.Add(options);
             reply.Add(NoticeCounters(u));
+            reply.Add(UserInfoMessage(r, u));
             return reply;
         }
     }

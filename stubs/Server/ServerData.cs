@@ -7,7 +7,7 @@ using System.Text.Json.Serialization;
 
 namespace StandIn
 {
-    public class ServerData
+    public partial class ServerData
     {
         public AppSettings App { get; set; } = new AppSettings();
         public List<Exchange> Exchanges { get; set; } = new List<Exchange>();

@@ -1,0 +1,207 @@
+using System.Linq;
+using StandIn;
+using Xunit;
+
+namespace E.Tests
+{
+    public class AccountTest
+    {
+        static string Label(string field, string text)
+        {
+            return field + " UILabel \"" + text + "\"";
+        }
+
+        static string SmsCode(AppRun run, string phone)
+        {
+            lock (run.Server.Data)
+            {
+                return run.Server.Data.SmsCodes[phone];
+            }
+        }
+
+        [Fact]
+        public void LogInShowsMyPageAndIsRememberedAtTheNextStart()
+        {
+            using (AppRun run = new AppRun())
+            {
+                User user = run.Server.Data.Users.First(u => u.Follows.Count > 0);
+
+                string screen = run.Login(user.Phone, user.Password);
+
+                Assert.Contains("UIViewUserInfo#1\n  " + Label("NameLabel", user.Name), screen);
+                Assert.Contains(Label("introduction", "简介：" + user.Intro), screen);
+                Assert.Contains(Label("AttentionNumLabel", user.Follows.Count.ToString()), screen);
+                Assert.DoesNotContain("UIViewLogin#1", screen);
+
+                run.Restart();
+                run.Run("tap UIViewMainTag.OnMyClickHandler");
+                Assert.Contains("UIViewUserInfo#1\n  " + Label("NameLabel", user.Name), run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void LogInFromTheNotLoggedInTipClosesTheFullScreenLogin()
+        {
+            using (AppRun run = new AppRun())
+            {
+                User user = run.Server.Data.Users[1];
+                run.Run("tap UIViewMarketIndexPanel.OnClickMyNewsButton");
+                Assert.Contains(Label("TipsLabel", "您还没有登录,请先登录"), run.Run("show"));
+
+                run.Run("tap UIViewCommonTips.OnToLogin");
+                run.Run("type UIViewLogin2.PhoneInput " + user.Phone);
+                run.Run("type UIViewLogin2.PasswordInput " + user.Password);
+                run.Run("tap UIViewLogin2.OnSubmit");
+                Assert.DoesNotContain("UIViewLogin2", run.Run("show"));
+
+                run.Run("tap UIViewMainTag.OnMyClickHandler");
+                Assert.Contains(Label("NameLabel", user.Name), run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void WrongPasswordOrUnknownPhoneGetsTheServersMessage()
+        {
+            using (AppRun run = new AppRun())
+            {
+                User user = run.Server.Data.Users[0];
+
+                string screen = run.Login(user.Phone, user.Password + "0");
+                Assert.Contains(Label("TipsLabel", "手机号或密码错误"), screen);
+                Assert.Contains("UIViewLogin#1", screen);
+
+                run.Run("tap UIViewCommonTips.OnSureClick");
+                run.Run("type UIViewLogin.PhoneNoInput 13700000000");
+                run.Run("tap UIViewLogin.OnSubmit");
+                Assert.Contains(Label("TipsLabel", "该手机号还没有注册"), run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void LogOutShowsTheLoginPageAndTheNextStartIsLoggedOut()
+        {
+            using (AppRun run = new AppRun())
+            {
+                User user = run.Server.Data.Users[0];
+                run.Login(user.Phone, user.Password);
+
+                run.Run("tap UIViewUserInfo.OnSettingClickHandler");
+                run.Run("tap UIViewSetting.OnLogout");
+                string screen = run.Run("show");
+                Assert.Contains("UIViewLogin#1", screen);
+                Assert.DoesNotContain("UIViewUserInfo", screen);
+
+                run.Restart();
+                run.Run("tap UIViewMainTag.OnMyClickHandler");
+                Assert.Contains("UIViewLogin#1", run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void RegisterWithTheSmsCodeLogsTheNewUserIn()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMainTag.OnMyClickHandler");
+                run.Run("tap UIViewLogin.OnRegisterClickHandler");
+                run.Run("type UIViewRegister.PhoneNoInput 13900000009");
+                run.Run("tap UIViewRegister.OnSendSNSMsgHandler");
+                Assert.Matches("CodeButton EasyImageButton \"17[0-9]后重新获得\"", run.Run("show"));
+
+                run.Run("type UIViewRegister.UsernameInput 新邮友");
+                run.Run("type UIViewRegister.PasswordInput pw9999");
+                run.Run("type UIViewRegister.CodeInput " + SmsCode(run, "13900000009"));
+                run.Run("tap UIViewRegister.OnSubmit");
+
+                string screen = run.Run("show");
+                Assert.Contains("UIViewUserInfo#1\n  " + Label("NameLabel", "新邮友"), screen);
+                Assert.Equal("pw9999", run.Server.Data.UserByPhone("13900000009").Password);
+            }
+        }
+
+        [Fact]
+        public void RegisterTipsForATakenPhoneAWrongCodeAndEmptyFields()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMainTag.OnMyClickHandler");
+                run.Run("tap UIViewLogin.OnRegisterClickHandler");
+                run.Run("type UIViewRegister.PhoneNoInput " + run.Server.Data.Users[0].Phone);
+                run.Run("tap UIViewRegister.OnSendSNSMsgHandler");
+                Assert.Contains(Label("TipsLabel", "该手机号已经注册"), run.Run("show"));
+                run.Run("tap UIViewCommonTips.OnSureClick");
+
+                run.Run("type UIViewRegister.PhoneNoInput 13900000009");
+                run.Run("tap UIViewRegister.OnSubmit");
+                Assert.Contains(Label("TipsLabel", "操作失败,请稍后再试"), run.Run("show"));
+                run.Run("tap UIViewCommonTips.OnSureClick");
+
+                run.Run("type UIViewRegister.UsernameInput 新邮友");
+                run.Run("type UIViewRegister.PasswordInput pw9999");
+                run.Run("type UIViewRegister.CodeInput 000000");
+                run.Run("tap UIViewRegister.OnSubmit");
+                string screen = run.Run("show");
+                Assert.Contains(Label("TipsLabel", "验证码错误"), screen);
+                Assert.Contains("UIViewRegister#1", screen);
+                Assert.Null(run.Server.Data.UserByPhone("13900000009"));
+            }
+        }
+
+        [Fact]
+        public void ResetPasswordWithTheSmsCodeLetsTheNewPasswordLogIn()
+        {
+            using (AppRun run = new AppRun())
+            {
+                User user = run.Server.Data.Users[2];
+                run.Run("tap UIViewMainTag.OnMyClickHandler");
+                run.Run("tap UIViewLogin.OnForgetPasswordHandler");
+                run.Run("type UIViewFindPassword1.PhoneNoInput " + user.Phone);
+                run.Run("tap UIViewFindPassword1.OnGetPhoneNoCode");
+                Assert.Matches("CodeButton EasyImageButton \"17[0-9]后重新获得\"", run.Run("show"));
+
+                run.Run("type UIViewFindPassword1.CodeInput " + SmsCode(run, user.Phone));
+                run.Run("tap UIViewFindPassword1.OnSubmit");
+                run.Run("type UIViewFindPassword2.PasswordInput1 newpw1");
+                run.Run("type UIViewFindPassword2.PasswordInput2 newpw1");
+                run.Run("tap UIViewFindPassword2.OnSubmit");
+                string screen = run.Run("show");
+                Assert.Contains(Label("TipsLabel", "密码修改成功"), screen);
+                Assert.DoesNotContain("UIViewFindPassword", screen);
+
+                run.Run("tap UIViewCommonTips.OnSureClick");
+                Assert.Contains(Label("NameLabel", user.Name), run.Login(user.Phone, "newpw1"));
+            }
+        }
+
+        [Fact]
+        public void ResetPasswordTipsForAWrongCodeAndEmptyOrDifferentPasswords()
+        {
+            using (AppRun run = new AppRun())
+            {
+                User user = run.Server.Data.Users[2];
+                run.Run("tap UIViewMainTag.OnMyClickHandler");
+                run.Run("tap UIViewLogin.OnForgetPasswordHandler");
+                run.Run("type UIViewFindPassword1.PhoneNoInput " + user.Phone);
+                run.Run("tap UIViewFindPassword1.OnGetPhoneNoCode");
+                run.Run("type UIViewFindPassword1.CodeInput 000000");
+                run.Run("tap UIViewFindPassword1.OnSubmit");
+                string screen = run.Run("show");
+                Assert.Contains(Label("TipsLabel", "验证码错误"), screen);
+                Assert.DoesNotContain("UIViewFindPassword2", screen);
+
+                run.Run("tap UIViewCommonTips.OnSureClick");
+                run.Run("type UIViewFindPassword1.CodeInput " + SmsCode(run, user.Phone));
+                run.Run("tap UIViewFindPassword1.OnSubmit");
+                run.Run("tap UIViewFindPassword2.OnSubmit");
+                Assert.Contains(Label("TipsLabel", "密码不能为空"), run.Run("show"));
+
+                run.Run("tap UIViewCommonTips.OnSureClick");
+                run.Run("type UIViewFindPassword2.PasswordInput1 newpw1");
+                run.Run("type UIViewFindPassword2.PasswordInput2 newpw2");
+                run.Run("tap UIViewFindPassword2.OnSubmit");
+                Assert.Contains(Label("TipsLabel", "两次密码不一致"), run.Run("show"));
+                Assert.NotEqual("newpw1", user.Password);
+            }
+        }
+    }
+}

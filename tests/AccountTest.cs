@@ -203,5 +203,140 @@ namespace E.Tests
                 Assert.NotEqual("newpw1", user.Password);
             }
         }
+
+        [Fact]
+        public void MyPageShowsMyBadgesCountsAndRedDots()
+        {
+            using (AppRun run = new AppRun(data =>
+            {
+                UserCounters counters = data.Users.First(u => u.Dl > 0 && u.Answerer && u.Renzheng == 2).Counters;
+                counters.Answers = 1;
+                counters.Replies = 2;
+                counters.NewFans = 1;
+            }))
+            {
+                User user = run.Server.Data.Users.First(u => u.Dl > 0 && u.Answerer && u.Renzheng == 2);
+
+                string screen = run.Login(user.Phone, user.Password);
+
+                Assert.Contains("  " + Label("NameLabel", user.Name) + "\n  v UISprite \"v" + user.Dl + "\"\n  ar UISprite\n  rzState UISprite \"realname2\"", screen);
+                Assert.Contains(Label("rzLabel", "[fea001]已认证"), screen);
+                Assert.Contains(Label("duration", "[fea001ff]" + user.RegisterDays + "[e2e2e2ff]天"), screen);
+                Assert.Contains(Label("DongtaiNumLabel", run.Server.Data.Posts.Count(p => p.UserId == user.Id).ToString()), screen);
+                Assert.Contains(Label("FansNumLabel", run.Server.Data.Users.Count(u => u.Follows.Contains(user.Id)).ToString()), screen);
+                Assert.Contains("  myanswer Transform", screen);
+                Assert.Contains("  FansTishiSprite GameObject", screen);
+                Assert.Contains("  MyAskNum UIViewMainTagTishi\n  MyAnswerNum UIViewMainTagTishi", screen);
+            }
+        }
+
+        [Fact]
+        public void EveryEntryOfMyPageOpensItsPage()
+        {
+            using (AppRun run = new AppRun())
+            {
+                User user = run.Server.Data.Users[0];
+                run.Login(user.Phone, user.Password);
+                string[][] subPages =
+                {
+                    new[] { "OnPreWarningHandler", "UIViewPrewarningPanel", "OnReturnClickHandler" },
+                    new[] { "OnMyFavoriteClickHandler", "UIViewMyFavorite", "OnReturnHandler" },
+                    new[] { "OnGetMessageClickHandler", "UIViewRelatedToMePanel", "OnReturnHandler" },
+                    new[] { "OnMyAskClickHandler", "UIViewMyAskPanel", "OnReturnClickHandler" },
+                    new[] { "OnMyAnswerClickHandler", "UIViewMyAskPanel", "OnReturnClickHandler" },
+                    new[] { "OnMyDongtaiClickHandler", "UIViewMyDongtaiListPanel", "OnReturnHandler" },
+                    new[] { "OnMyLikeClickHandler", "UIViewMeLikeListPanel", "OnReturnHandler" },
+                    new[] { "OnMemoClickHandler", "UIViewGetMyMemoPanel", "OnReturnClickHandler" },
+                    new[] { "OnChangeImageClickHandler", "UIViewChooseImagePanel", "OnReturnClickHandler" },
+                    new[] { "OnSettingClickHandler", "UIViewSetting", "OnReturnClickHandler" },
+                };
+                foreach (string[] page in subPages)
+                {
+                    run.Run("tap UIViewUserInfo." + page[0]);
+                    Assert.Contains(page[1] + "#1", run.Run("show"));
+                    run.Run("tap " + page[1] + "." + page[2]);
+                    Assert.Contains("UIViewUserInfo#1", run.Run("show"));
+                }
+                string[][] frontPages =
+                {
+                    new[] { "OnMyCoinClickHandler", "UIViewMyCoinPanel" },
+                    new[] { "OnClickProfitLossHandler", "UIViewMySelfprofitPanel" },
+                    new[] { "OnClickDashangHandler", "UIViewDaShangMePanel" },
+                    new[] { "OnRecommendkHandler", "UIViewRecommend" },
+                    new[] { "OnAboutUsClickHanlder", "UIViewAboutUs" },
+                    new[] { "OnSendCommentClickHandler", "UIViewProposalPanel" },
+                    new[] { "OnClickIntroduction", "UIViewIntroductionPanel" },
+                    new[] { "OnAttentionListClickHandler", "UIViewUserAttentionList" },
+                    new[] { "OnClickRenzhengHandler", "UIViewUniWebView" },
+                    new[] { "OnClickMyActivity", "UIViewInformationArticle" },
+                    new[] { "OnGetMeMessageClickHandler", "UIViewGetMyMessagepanel" },
+                };
+                foreach (string[] page in frontPages)
+                {
+                    run.Run("tap UIViewUserInfo." + page[0]);
+                    Assert.Contains(page[1] + "#1", run.Run("show"));
+                }
+            }
+        }
+
+        [Fact]
+        public void IntroductionCountsTheTextAndMyPageShowsItAfterSubmit()
+        {
+            using (AppRun run = new AppRun())
+            {
+                User user = run.Server.Data.Users[0];
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewUserInfo.OnClickIntroduction");
+                run.Run("type UIViewIntroductionPanel.ContentInput 只收生肖票");
+                Assert.Contains(Label("contentNum", "[999999FF](5/50)"), run.Run("show"));
+
+                run.Run("tap UIViewIntroductionPanel.OnSubmitClickHandler");
+
+                string screen = run.Run("show");
+                Assert.DoesNotContain("UIViewIntroductionPanel", screen);
+                Assert.Contains(Label("introduction", "简介：只收生肖票"), screen);
+                Assert.Equal("只收生肖票", user.Intro);
+            }
+        }
+
+        [Fact]
+        public void IntroductionOverFiftyCharactersGetsTheWordLimitTip()
+        {
+            using (AppRun run = new AppRun())
+            {
+                User user = run.Server.Data.Users[0];
+                string intro = user.Intro;
+                string text = new string('邮', 51);
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewUserInfo.OnClickIntroduction");
+                run.Run("type UIViewIntroductionPanel.ContentInput " + text);
+                run.Run("tap UIViewIntroductionPanel.OnSubmitClickHandler");
+
+                string screen = run.Run("show");
+                Assert.Contains(Label("contentNum", "[999999FF]([FF3838FF]51[999999FF]/50)"), screen);
+                Assert.Contains(Label("TipsLabel", "字数超出限制"), screen);
+                Assert.Contains("UIViewIntroductionPanel#1", screen);
+                Assert.Equal(intro, user.Intro);
+            }
+        }
+
+        [Fact]
+        public void ChosenAvatarShowsOnMyPage()
+        {
+            using (AppRun run = new AppRun())
+            {
+                User user = run.Server.Data.Users[0];
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewUserInfo.OnChangeImageClickHandler");
+                Assert.Contains("UIViewItemChooseImage#24\n  GoodsNameLabel UILabel \"\"\n  Image UISprite \"36UserIcon\"", run.Run("show"));
+
+                run.Run("tap UIViewItemChooseImage#3");
+
+                string screen = run.Run("show");
+                Assert.Contains("UIViewUserInfo#1", screen);
+                Assert.Contains("UserImage UISprite \"15UserIcon\"", screen);
+                Assert.Equal(15, user.Image);
+            }
+        }
     }
 }

@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
 
@@ -165,6 +166,7 @@ namespace UnityEngine
         // array and list fields, and "Field: Type, Type" for components a field's child carries besides the field's own type.
         // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
         // the field's child object a child of its own named Name (in file order), for code that walks the children.
+        // "Field.onChange = Method" wires an EventDelegate list of the widget in a root field to a root view's method.
         sealed class PrefabSpec
         {
             public string Path;
@@ -172,6 +174,7 @@ namespace UnityEngine
             public readonly Dictionary<string, int> Counts = new Dictionary<string, int>();
             public readonly Dictionary<string, string[]> ChildComponents = new Dictionary<string, string[]>();
             public readonly List<KeyValuePair<string, string[]>> SubChildren = new List<KeyValuePair<string, string[]>>();
+            public readonly List<KeyValuePair<string, string>> Wirings = new List<KeyValuePair<string, string>>();
         }
 
         const int MaxPrefabDepth = 4;
@@ -193,6 +196,8 @@ namespace UnityEngine
                     spec.ChildComponents[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 else if (eq > 0 && int.TryParse(line.Substring(eq + 1).Trim(), out n))
                     spec.Counts[line.Substring(0, eq).Trim()] = n;
+                else if (eq > 0 && line.IndexOf('.') > 0 && line.IndexOf('.') < eq)
+                    spec.Wirings.Add(new KeyValuePair<string, string>(line.Substring(0, eq).Trim(), line.Substring(eq + 1).Trim()));
                 else if (eq > 0)
                     Debug.LogError("Prefab " + path + ": bad line '" + line + "'");
                 else
@@ -223,12 +228,33 @@ namespace UnityEngine
                     if (!(c is Transform) && !IsStandIn(c.GetType()))
                         FillFields(go, c, string.Empty, spec, 0);
                 }
+                foreach (KeyValuePair<string, string> wiring in spec.Wirings)
+                    Wire(go, wiring.Key, wiring.Value);
                 return go;
             }
             finally
             {
                 Engine.TemplateDepth--;
             }
+        }
+
+        // Field.list = Method: the EventDelegate list named list on the widget that a root field holds calls the root's Method.
+        static void Wire(GameObject root, string key, string method)
+        {
+            string[] parts = key.Split('.');
+            foreach (Component c in root.m_Components.ToArray())
+            {
+                FieldInfo field = c.GetType().GetField(parts[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                Component widget = field == null ? null : field.GetValue(c) as Component;
+                FieldInfo list = widget == null ? null : widget.GetType().GetField(parts[1]);
+                MonoBehaviour target = root.m_Components.OfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(method) != null);
+                if (list != null && target != null)
+                {
+                    ((List<EventDelegate>)list.GetValue(widget)).Add(new EventDelegate(target, method));
+                    return;
+                }
+            }
+            Debug.LogError("Prefab of " + root.name + ": cannot wire " + key + " to " + method);
         }
 
         static bool IsStandIn(Type t)

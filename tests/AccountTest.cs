@@ -338,5 +338,81 @@ namespace E.Tests
                 Assert.Equal(15, user.Image);
             }
         }
+
+        [Fact]
+        public void SettingsShowTheVersionAndClearTheCache()
+        {
+            using (AppRun run = new AppRun())
+            {
+                User user = run.Server.Data.Users[0];
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewUserInfo.OnSettingClickHandler");
+                string screen = run.Run("show");
+                Assert.Matches("projectId UILabel \"当前版本：[0-9.]+\"", screen);
+                Assert.Matches("cachSize UILabel \"[0-9.]+M\"", screen);
+
+                run.Run("tap UIViewSetting.DeleteCacheData");
+                screen = run.Run("show");
+                Assert.Contains(Label("cachSize", "0M"), screen);
+                Assert.Contains(Label("TipsLabel", "清除缓存成功"), screen);
+
+                run.Run("tap UIViewCommonTips.OnSureClick");
+                run.Run("tap UIViewSetting.OnAboutUsClickHanlder");
+                Assert.Contains("UIViewAboutUs#1", run.Run("show"));
+                run.Run("tap UIViewAboutUs.OnReturnClickHandler");
+                run.Run("tap UIViewSetting.OnSendCommentClickHandler");
+                Assert.Contains("UIViewProposalPanel#1", run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void AboutPagesOpenFromTheLoginPageAndBackClosesThem()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMainTag.OnMyClickHandler");
+                foreach (string[] page in new[] { new[] { "OnAboutHBClickHandler", "UIViewAboutHB" }, new[] { "OnAboutUsClickHanlder", "UIViewAboutUs" } })
+                {
+                    run.Run("tap UIViewLogin." + page[0]);
+                    Assert.Contains(page[1] + "#1", run.Run("show"));
+                    run.Run("back");
+                    string screen = run.Run("show");
+                    Assert.DoesNotContain(page[1], screen);
+                    Assert.Contains("UIViewLogin#1", screen);
+                }
+            }
+        }
+
+        [Fact]
+        public void FeedbackIsStoredByTheServerAndEmptyTextIsNotSent()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMainTag.OnMyClickHandler");
+                run.Run("tap UIViewLogin.OnSendCommentClickHandler");
+                run.Run("tap UIViewProposalPanel.OnSubmitClickHandler");
+                Assert.Empty(run.Server.Data.Feedbacks);
+                Assert.DoesNotContain("UIViewCommonTips", run.Run("show"));
+
+                run.Run("type UIViewProposalPanel.ContentInput 希望增加夜间模式");
+                run.Run("tap UIViewProposalPanel.OnSubmitClickHandler");
+
+                Assert.Contains(Label("TipsLabel", "提交成功,感谢您的反馈"), run.Run("show"));
+                Assert.Equal("希望增加夜间模式", run.Server.Data.Feedbacks.Single().Content);
+            }
+        }
+
+        [Fact]
+        public void RecommendShowsMyQrCode()
+        {
+            using (AppRun run = new AppRun())
+            {
+                User user = run.Server.Data.Users[0];
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewUserInfo.OnRecommendkHandler");
+
+                Assert.Contains("texture UITexture \"" + run.Server.BaseUrl + "/img/qr/" + user.Id + "_200x200.png\"", run.Run("show"));
+            }
+        }
     }
 }

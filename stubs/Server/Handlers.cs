@@ -76,6 +76,18 @@ namespace StandIn
                 ["userintroduction"] = Introduction,
                 ["chooseImage"] = ChooseImage,
                 ["addFeedback"] = AddFeedback,
+                ["monp"] = MyCoin,
+                ["usersi"] = SignIn,
+                ["gmg"] = ShopGoodsList,
+                ["moneyinfo"] = CoinHistory,
+                ["eexgood"] = Exchange,
+                ["eexlist"] = ExchangeHistory,
+                ["getadresslist"] = Addresses,
+                ["setdefault"] = SetDefaultAddress,
+                ["deleteadress"] = DeleteAddress,
+                ["addorupdateadress"] = SaveAddress,
+                ["sa"] = Search,
+                ["attbarorcancle"] = FollowBar,
             };
         }
 

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using StandIn;
 using Xunit;
 
@@ -412,6 +413,150 @@ namespace E.Tests
                 run.Run("tap UIViewUserInfo.OnRecommendkHandler");
 
                 Assert.Contains("texture UITexture \"" + run.Server.BaseUrl + "/img/qr/" + user.Id + "_200x200.png\"", run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void FansAndFollowsListsFollowAndUnfollowWithTheConfirm()
+        {
+            using (AppRun run = new AppRun())
+            {
+                User user = run.Server.Data.Users[1];
+                User[] fans = run.Server.Data.Users.Where(u => u.Follows.Contains(user.Id)).ToArray();
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewUserInfo.OnFansListClickHandler");
+                string screen = run.Run("show");
+                Assert.Contains(Label("TitleLabel", "粉丝") + "\n  " + Label("AttentionNumLabel", "共有" + fans.Length + "粉丝"), screen);
+                Assert.All(fans, fan => Assert.Contains(Label("NameLabel", fan.Name), screen));
+
+                string name = Regex.Match(screen, "UIViewItemUserInfo#1\n(?:  .*\n)*?  NameLabel UILabel \"(.*)\"").Groups[1].Value;
+                User fan = fans.Single(u => u.Name == name);
+                run.Run("tap UIViewItemUserInfo#1.OnGuanzhuClickHandler");
+                Assert.Matches("UIViewItemUserInfo#1\n(  .*\n)*  QuxiaoGuanzhuGo GameObject\nUIViewItemUserInfo#2", run.Run("show"));
+                Assert.Contains(fan.Id, user.Follows);
+
+                run.Run("tap UIViewItemUserInfo#1.OnCancelGuanzhuClickHandler");
+                Assert.Contains(Label("TipsLabel", "确定不再关注TA？"), run.Run("show"));
+                run.Run("tap UIViewCommonTips.OnSureClick");
+                Assert.Matches("UIViewItemUserInfo#1\n(  .*\n)*  GuanzhuGo GameObject\nUIViewItemUserInfo#2", run.Run("show"));
+                Assert.DoesNotContain(fan.Id, user.Follows);
+
+                run.Run("back");
+                run.Run("tap UIViewUserInfo.OnAttentionListClickHandler");
+                screen = run.Run("show");
+                Assert.Contains(Label("TitleLabel", "关注") + "\n  " + Label("AttentionNumLabel", "共关注" + user.Follows.Count + "人"), screen);
+                Assert.Contains(Label("NameLabel", run.Server.Data.UserById(user.Follows[0]).Name), screen);
+            }
+        }
+
+        [Fact]
+        public void FansListLoadsMorePullsNewFansAndKeepsItsPlaceAfterAProfile()
+        {
+            using (AppRun run = new AppRun(data =>
+            {
+                for (int i = 0; i < 25; i++)
+                {
+                    data.Users.Add(new User { Id = 2000 + i, Phone = "1370000" + (1000 + i), Name = "粉丝" + i, Follows = { data.Users[1].Id } });
+                }
+            }))
+            {
+                User user = run.Server.Data.Users[1];
+                User newcomer = run.Server.Data.Users.First(u => u.Id != user.Id && !u.Follows.Contains(user.Id));
+                User firstFan = run.Server.Data.Users.First(u => u.Follows.Contains(user.Id));
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewUserInfo.OnFansListClickHandler");
+                string screen = run.Run("show");
+                Assert.Contains(Label("NameLabel", "粉丝24"), screen);
+                Assert.DoesNotContain(Label("NameLabel", firstFan.Name), screen);
+
+                run.Run("drag UIViewUserAttentionList.ScrollView up");
+                run.Run("drag UIViewUserAttentionList.ScrollView up");
+                screen = run.Run("show");
+                Assert.Contains(Label("NameLabel", firstFan.Name), screen);
+                Assert.DoesNotContain(Label("NameLabel", "粉丝24"), screen);
+
+                run.Run("tap UIViewItemUserInfo#1.OnClickHandler");
+                Assert.Contains("UIViewOtherUserInfo#1", run.Run("show"));
+                run.Run("tap UIViewOtherUserInfo.OnReturnClickHandler");
+                screen = run.Run("show");
+                Assert.DoesNotContain("UIViewOtherUserInfo", screen);
+                Assert.Contains(Label("NameLabel", firstFan.Name), screen);
+                Assert.DoesNotContain(Label("NameLabel", "粉丝24"), screen);
+
+                lock (run.Server.Data)
+                {
+                    run.Server.Data.Follow(newcomer, user.Id, true);
+                }
+                run.Run("drag UIViewUserAttentionList.ScrollView down");
+                Assert.Contains(Label("NameLabel", newcomer.Name), run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void AnotherUsersPageShowsTheirInfoAndPostsAndFollowsWithTheConfirm()
+        {
+            using (AppRun run = new AppRun())
+            {
+                User me = run.Server.Data.Users[0];
+                run.Login(me.Phone, me.Password);
+                run.Run("tap UIViewMainTag.OnHangqingClickHandler");
+                run.Run("tap UIViewMarketIndexPanel.StampsPopularList[1]");
+                string screen = run.Run("show");
+                string name = Regex.Match(screen, "UIViewOtherUserInfo#1\n(?:  .*\n)*?  NameLabel UILabel \"(.*)\"").Groups[1].Value;
+                User user = run.Server.Data.Users.Single(u => u.Name == name);
+                int fans = run.Server.Data.Users.Count(u => u.Follows.Contains(user.Id));
+                Assert.Contains(user.Id, me.Follows);
+                Assert.Contains("  v UISprite \"v" + user.Dl + "\"", screen);
+                Assert.Contains(Label("introduction", "简介：" + user.Intro), screen);
+                Assert.Contains(Label("GuanzhuNumLabel", user.Follows.Count.ToString()) + "\n  " + Label("FensiNumLabel", fans.ToString()), screen);
+                Assert.Contains(Label("DongtaiNumLabel", "动态(" + run.Server.Data.Posts.Count(p => p.UserId == user.Id) + ")"), screen);
+                Assert.Contains(Label("SelfOptionNumLabel", user.Options.Count.ToString()), screen);
+                Assert.All(run.Server.Data.Posts.Where(p => p.UserId == user.Id), p => Assert.Contains(p.Title.Substring(0, 4), screen));
+                Assert.Contains("  CancelGuanzhuGo GameObject", screen);
+
+                run.Run("tap UIViewOtherUserInfo.OnCancelGuanzhuClickHandler");
+                Assert.Contains(Label("TipsLabel", "确定不再关注TA？"), run.Run("show"));
+                run.Run("tap UIViewCommonTips.OnSureClick");
+                screen = run.Run("show");
+                Assert.Contains(Label("FensiNumLabel", (fans - 1).ToString()), screen);
+                Assert.Contains("  GuanzhuGo GameObject", screen);
+                Assert.DoesNotContain(user.Id, me.Follows);
+
+                run.Run("tap UIViewOtherUserInfo.OnGuanzhuClickHandler");
+                Assert.Contains(Label("FensiNumLabel", fans.ToString()), run.Run("show"));
+                run.Run("tap UIViewOtherUserInfo.OnFansListClickHandler");
+                Assert.Contains(Label("AttentionNumLabel", "共有" + fans + "粉丝"), run.Run("show"));
+
+                run.Run("back");
+                run.Run("tap UIViewOtherUserInfo.OnOtherUserTalking");
+                screen = run.Run("show");
+                Assert.DoesNotContain("UIViewOtherUserInfo", screen);
+                Assert.Contains("UIViewUserInfo#1\n  " + Label("NameLabel", me.Name), screen);
+            }
+        }
+
+        [Fact]
+        public void AnotherUsersPostsLoadMoreAndFollowingNeedsLogin()
+        {
+            using (AppRun run = new AppRun(data =>
+            {
+                for (int i = 0; i < 25; i++)
+                {
+                    data.Posts.Add(new Post { Id = 9000 + i, UserId = data.Users[1].Id, Type = 3, Title = "帖子" + i, Content = "内容" + i, MinutesAgo = 100 + i });
+                }
+            }))
+            {
+                run.Run("tap UIViewMarketIndexPanel.StampsPopularList[1]");
+                string screen = run.Run("show");
+                Assert.Contains(Label("ContentLabel", "帖子0"), screen);
+                Assert.DoesNotContain(Label("ContentLabel", "帖子24"), screen);
+
+                run.Run("drag UIViewOtherUserInfo.ScrollView up");
+                run.Run("drag UIViewOtherUserInfo.ScrollView up");
+                Assert.Contains(Label("ContentLabel", "帖子24"), run.Run("show"));
+
+                run.Run("tap UIViewOtherUserInfo.OnGuanzhuClickHandler");
+                Assert.Contains(Label("TipsLabel", "您还没有登录,请先登录"), run.Run("show"));
             }
         }
     }

@@ -166,7 +166,8 @@ namespace UnityEngine
         // array and list fields, and "Field: Type, Type" for components a field's child carries besides the field's own type.
         // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
         // the field's child object a child of its own named Name (in file order), for code that walks the children.
-        // "Field.onChange = Method" wires an EventDelegate list of the widget in a root field to a root view's method.
+        // A root field named Name is that child. "Field.member = Value" sets what the inspector sets on the widget in a root
+        // field: an event list (onChange = a root view's method) or an enum (movement = Vertical).
         sealed class PrefabSpec
         {
             public string Path;
@@ -238,23 +239,29 @@ namespace UnityEngine
             }
         }
 
-        // Field.list = Method: the EventDelegate list named list on the widget that a root field holds calls the root's Method.
-        static void Wire(GameObject root, string key, string method)
+        // Field.member = Value on the widget that a root field holds: an EventDelegate list calls the root's method Value,
+        // an enum member takes the value named Value.
+        static void Wire(GameObject root, string key, string value)
         {
             string[] parts = key.Split('.');
             foreach (Component c in root.m_Components.ToArray())
             {
                 FieldInfo field = c.GetType().GetField(parts[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 Component widget = field == null ? null : field.GetValue(c) as Component;
-                FieldInfo list = widget == null ? null : widget.GetType().GetField(parts[1]);
-                MonoBehaviour target = root.m_Components.OfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(method) != null);
-                if (list != null && target != null)
+                FieldInfo member = widget == null ? null : widget.GetType().GetField(parts[1]);
+                MonoBehaviour target = root.m_Components.OfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(value) != null);
+                if (member != null && member.FieldType.IsEnum)
                 {
-                    ((List<EventDelegate>)list.GetValue(widget)).Add(new EventDelegate(target, method));
+                    member.SetValue(widget, Enum.Parse(member.FieldType, value));
+                    return;
+                }
+                if (member != null && target != null)
+                {
+                    ((List<EventDelegate>)member.GetValue(widget)).Add(new EventDelegate(target, value));
                     return;
                 }
             }
-            Debug.LogError("Prefab of " + root.name + ": cannot wire " + key + " to " + method);
+            Debug.LogError("Prefab of " + root.name + ": cannot set " + key + " to " + value);
         }
 
         static bool IsStandIn(Type t)
@@ -287,7 +294,7 @@ namespace UnityEngine
                     // an app component that the object or one above it carries is that one, as the prefab wires it
                     Component above = IsStandIn(ft) || !typeof(Component).IsAssignableFrom(ft) ? null : Above(owner, ft);
                     if (current as Object == null)
-                        f.SetValue(c, above != null ? above : MakeChild(owner, f.Name, ft, key, spec, depth));
+                        f.SetValue(c, above ?? Declared(owner, key, ft, spec) ?? MakeChild(owner, f.Name, ft, key, spec, depth));
                 }
                 else if (ft.IsArray && ft.GetArrayRank() == 1 && IsObjectField(ft.GetElementType()))
                 {
@@ -317,6 +324,18 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        // A field that the prefab names as the child of another field's object ("ScrollView/ItemRoot:") is that child.
+        static Object Declared(GameObject owner, string key, Type type, PrefabSpec spec)
+        {
+            foreach (KeyValuePair<string, string[]> sub in spec.SubChildren)
+            {
+                Transform t = sub.Key.EndsWith("/" + key, StringComparison.Ordinal) ? owner.transform.Find(sub.Key) : null;
+                if (t != null)
+                    return type == typeof(Transform) ? t : type == typeof(GameObject) ? t.gameObject : t.gameObject.GetComponent(type) ?? t.gameObject.AddComponent(type);
+            }
+            return null;
         }
 
         static void AddComponents(GameObject go, string[] typeNames, PrefabSpec spec)

@@ -284,7 +284,7 @@ namespace E
             int number = PlayerPrefs.GetInt("loadNums");
             //取出谈聊的人物的列表
             jsonlist = PlayerPrefs.GetString("talklists");
-            objlist = JsonMapper.ToObject<List<EMyTalkInfo>>(jsonlist);
+            objlist = JsonMapper.ToObject<List<EMyTalkInfo>>(jsonlist) ?? objlist;
             EMyTalkInfo otherInfo =new EMyTalkInfo();
             otherInfo.otherUserId = UserManager.Instance.OtherUserid;
             otherInfo.title = _cachedView.NameLabel.text;

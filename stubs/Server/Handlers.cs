@@ -76,6 +76,28 @@ namespace StandIn
                 ["userintroduction"] = Introduction,
                 ["chooseImage"] = ChooseImage,
                 ["addFeedback"] = AddFeedback,
+                ["addComment"] = AddComment,
+                ["getGoodsMarketInfoById"] = GoodsMarketInfoById,
+                ["gudr"] = ProfitOverview,
+                ["uud"] = ProfitTrades,
+                ["getAllGoodsMarketInfoByDzp"] = AllGoodsByDzp,
+                ["getDayMindeals"] = MinuteData,
+                ["gad"] = KDaily,
+                ["getWeekData"] = KWeek,
+                ["getMonthData"] = KMonth,
+                ["getThreeLevelInfo"] = ThreeLevel,
+                ["getDealCountInfo"] = DealList,
+                ["dealbig"] = BigDeals,
+                ["disprice"] = PricePoints,
+                ["getoutin"] = MovementCapital,
+                ["egetinfo"] = MarketMentCapital,
+                ["sprit"] = StubSprites,
+                ["ggf10a"] = F10Info,
+                ["ggsa"] = GoodsAnnouncements,
+                ["addordeleteoptional"] = ChangeSelfOption,
+                ["addorupdateEarlyWaring"] = AddWarning,
+                ["cancelEarlyWaring"] = DeleteWarning,
+                ["cdo"] = ChangeDzpOrder,
                 ["monp"] = MyCoin,
                 ["usersi"] = SignIn,
                 ["gmg"] = ShopGoodsList,
@@ -247,7 +269,7 @@ namespace StandIn
             JsonObject msg = Msg(7);
             msg["goods"] = Items(Data.Exchanges.OrderBy(e => e.Order)
                 .Select(e => Data.GoodsById(e.IndexGoodsId))
-                .Where(g => g != null), GoodsItem);
+                .Where(g => g != null), TickedGoodsItem);
             return msg;
         }
 

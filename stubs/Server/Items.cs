@@ -143,6 +143,7 @@ namespace StandIn
         JsonObject GoodsItem(Goods g)
         {
             Exchange exchange = Data.ExchangeById(g.DzpId);
+            GoodsSprite sprite = g.Sprites.FirstOrDefault();
             return new JsonObject
             {
                 ["goodsId"] = g.Id,
@@ -154,19 +155,19 @@ namespace StandIn
                 ["topprice"] = g.Top,
                 ["bottomprice"] = g.Bottom,
                 ["openingprice"] = g.Open,
-                ["dealprice"] = AveragePrice(g),
+                ["dealprice"] = Turnover(g),
                 ["dealcount"] = g.DealCount,
                 ["topdown"] = Round2(g.Recent - g.YdClose),
                 ["type"] = g.Type,
-                ["totalprice"] = Turnover(g),
+                ["totalprice"] = Round2(g.Recent * g.Stock),
                 ["openOrclose"] = exchange != null && exchange.Open ? 1 : 0,
                 ["publishprice"] = g.PublishPrice,
                 ["nowprice"] = g.Recent,
                 ["stock"] = g.Stock,
-                ["sprittime"] = string.Empty,
-                ["spritcolor"] = string.Empty,
-                ["sprittype"] = string.Empty,
-                ["showtime"] = 0,
+                ["sprittime"] = sprite == null ? string.Empty : SpriteTime(sprite),
+                ["spritcolor"] = sprite?.Color ?? string.Empty,
+                ["sprittype"] = sprite?.Info ?? string.Empty,
+                ["showtime"] = sprite == null ? 0 : 1,
             };
         }
 
@@ -300,16 +301,16 @@ namespace StandIn
                 ["id"] = p.Id,
                 ["username"] = author.Name,
                 ["user_id"] = author.Id,
-                ["linkId"] = 0,
-                ["linkName"] = string.Empty,
-                ["linkType"] = 0,
+                ["linkId"] = p.LinkId,
+                ["linkName"] = p.LinkType == GoodsType ? Data.GoodsById(p.LinkId)?.Name ?? string.Empty : string.Empty,
+                ["linkType"] = p.LinkType,
                 ["content"] = p.Title,
                 ["type"] = p.Type,
                 ["newContent"] = p.Content,
                 ["publishtime"] = Millis(p.MinutesAgo),
                 ["pointNum"] = p.Likes + p.LikedBy.Count,
                 ["ispoint"] = r.User != null && p.LikedBy.Contains(r.User.Id) ? 1 : 0,
-                ["commentNum"] = p.Comments,
+                ["commentNum"] = p.Comments + Data.CommentsOn(p.Type, p.Id).Count,
                 ["readNum"] = p.Reads,
                 ["click"] = 0,
                 ["newimage"] = r.Url(author.Avatar),
@@ -485,9 +486,9 @@ namespace StandIn
                 };
                 reply.Add(dav);
             }
-            JsonObject options = Msg(5);
-            options["goods"] = Items(u.Options.Select(Data.GoodsById).Where(g => g != null), GoodsItem);
-            reply.Add(options);
+            reply.Add(SelfOptionList(u));
+            reply.Add(WarningList(u));
+            reply.Add(DzpOrderMessage(u.DzpOrder));
             reply.Add(NoticeCounters(u));
             reply.Add(UserInfoMessage(r, u));
             return reply;

@@ -105,7 +105,7 @@ namespace StandIn
     }
 
     /// <summary>A traded item and its quote of the day.</summary>
-    public class Goods
+    public partial class Goods
     {
         public int Id { get; set; }
         public int DzpId { get; set; }
@@ -130,7 +130,7 @@ namespace StandIn
         public int CommentHot { get; set; }
     }
 
-    public class User
+    public partial class User
     {
         public int Id { get; set; }
         public string Phone { get; set; }
@@ -228,6 +228,9 @@ namespace StandIn
         public bool Top { get; set; }
         public List<string> Pictures { get; set; } = new List<string>();
         public List<int> LikedBy { get; set; } = new List<int>();
+        /// <summary>EContentType and id of the content the post links (4 a goods), 0 for none.</summary>
+        public int LinkType { get; set; }
+        public int LinkId { get; set; }
     }
 
     public class Question

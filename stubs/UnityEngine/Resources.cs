@@ -1,5 +1,5 @@
-// Stand-in for Unity's UnityEngine.Resources: prefabs read from src/Resources/<path>.prefab (component type names, "Field = N" lines
-// and "Field: Type, Type" lines, see PrefabSpec),
+// Stand-in for Unity's UnityEngine.Resources: prefabs read from src/Resources/<path>.prefab (component type names, "Field = N" and
+// "Field = Name" lines and "Field: Type, Type" lines, see PrefabSpec),
 // built once into a template object outside the scene; image paths give a placeholder Texture2D.
 using System;
 using System.Collections;
@@ -163,19 +163,21 @@ namespace UnityEngine
         }
 
         // What a prefab file says: the root's component types (a type listed twice is added twice), "Field = N" counts for
-        // array and list fields, and "Field: Type, Type" for components a field's child carries besides the field's own type.
+        // array and list fields, "Field = Name" the name of a field's child object where the code reads it (else the field's
+        // name), and "Field: Type, Type" for components a field's child carries besides the field's own type.
         // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
-        // the field's child object a child of its own named Name (in file order), for code that walks the children.
-        // A root field named Name is that child. "Field.member = Value" sets what the inspector sets on the widget in a root
-        // field: an event list (onChange = a root view's method) or an enum (movement = Vertical).
+        // the field's child object a child of its own named Name (in file order), for code that walks the children; "/Name: Type"
+        // gives the root such a child, before the fields' children.
+        // "Field = @Path" makes the field hold an object filled in before it (see Linked). "Field.member = Value" sets what the
+        // inspector sets on the widget in a root field: an event list (onChange = a root view's method) or an enum.
         sealed class PrefabSpec
         {
             public string Path;
             public readonly List<string> TypeNames = new List<string>();
             public readonly Dictionary<string, int> Counts = new Dictionary<string, int>();
+            public readonly Dictionary<string, string> Names = new Dictionary<string, string>();
             public readonly Dictionary<string, string[]> ChildComponents = new Dictionary<string, string[]>();
             public readonly List<KeyValuePair<string, string[]>> SubChildren = new List<KeyValuePair<string, string[]>>();
-            public readonly List<KeyValuePair<string, string>> Wirings = new List<KeyValuePair<string, string>>();
         }
 
         const int MaxPrefabDepth = 4;
@@ -191,16 +193,14 @@ namespace UnityEngine
                 int colon = line.IndexOf(':');
                 int eq = line.IndexOf('=');
                 int n;
-                if (colon > 0 && line.IndexOf('/') > 0 && line.IndexOf('/') < colon)
+                if (colon > 0 && line.IndexOf('/') >= 0 && line.IndexOf('/') < colon)
                     spec.SubChildren.Add(new KeyValuePair<string, string[]>(line.Substring(0, colon).Trim(), line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)));
                 else if (colon > 0)
                     spec.ChildComponents[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 else if (eq > 0 && int.TryParse(line.Substring(eq + 1).Trim(), out n))
                     spec.Counts[line.Substring(0, eq).Trim()] = n;
-                else if (eq > 0 && line.IndexOf('.') > 0 && line.IndexOf('.') < eq)
-                    spec.Wirings.Add(new KeyValuePair<string, string>(line.Substring(0, eq).Trim(), line.Substring(eq + 1).Trim()));
                 else if (eq > 0)
-                    Debug.LogError("Prefab " + path + ": bad line '" + line + "'");
+                    spec.Names[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
                 else
                     spec.TypeNames.Add(line);
             }
@@ -224,13 +224,21 @@ namespace UnityEngine
                     if (go.GetComponents(t).Length <= have)
                         go.AddComponent(t);
                 }
+                foreach (KeyValuePair<string, string[]> sub in spec.SubChildren)
+                {
+                    if (sub.Key.StartsWith("/", StringComparison.Ordinal))
+                        AddComponents(MakeHolder(go, sub.Key.Substring(1)), sub.Value, spec);
+                }
                 foreach (Component c in go.m_Components.ToArray())
                 {
                     if (!(c is Transform) && !IsStandIn(c.GetType()))
                         FillFields(go, c, string.Empty, spec, 0);
                 }
-                foreach (KeyValuePair<string, string> wiring in spec.Wirings)
-                    Wire(go, wiring.Key, wiring.Value);
+                foreach (KeyValuePair<string, string> name in spec.Names)
+                {
+                    if (name.Key.IndexOf('.') > 0 && !name.Value.StartsWith("@", StringComparison.Ordinal))
+                        Wire(go, name.Key, name.Value);
+                }
                 return go;
             }
             finally
@@ -251,17 +259,10 @@ namespace UnityEngine
                 FieldInfo member = widget == null ? null : widget.GetType().GetField(parts[1]);
                 MonoBehaviour target = root.m_Components.OfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(value) != null);
                 if (member != null && member.FieldType.IsEnum)
-                {
                     member.SetValue(widget, Enum.Parse(member.FieldType, value));
-                    return;
-                }
-                if (member != null && target != null)
-                {
+                else if (member != null && member.FieldType == typeof(List<EventDelegate>) && target != null)
                     ((List<EventDelegate>)member.GetValue(widget)).Add(new EventDelegate(target, value));
-                    return;
-                }
             }
-            Debug.LogError("Prefab of " + root.name + ": cannot set " + key + " to " + value);
         }
 
         static bool IsStandIn(Type t)
@@ -293,8 +294,11 @@ namespace UnityEngine
                 {
                     // an app component that the object or one above it carries is that one, as the prefab wires it
                     Component above = IsStandIn(ft) || !typeof(Component).IsAssignableFrom(ft) ? null : Above(owner, ft);
-                    if (current as Object == null)
-                        f.SetValue(c, above ?? Declared(owner, key, ft, spec) ?? MakeChild(owner, f.Name, ft, key, spec, depth));
+                    string link;
+                    if (current as Object == null && spec.Names.TryGetValue(key, out link) && link.StartsWith("@", StringComparison.Ordinal))
+                        f.SetValue(c, Linked(c, link.Substring(1), ft, spec));
+                    else if (current as Object == null)
+                        f.SetValue(c, above != null ? above : MakeChild(owner, f.Name, ft, key, spec, depth));
                 }
                 else if (ft.IsArray && ft.GetArrayRank() == 1 && IsObjectField(ft.GetElementType()))
                 {
@@ -326,16 +330,41 @@ namespace UnityEngine
             }
         }
 
-        // A field that the prefab names as the child of another field's object ("ScrollView/ItemRoot:") is that child.
-        static Object Declared(GameObject owner, string key, Type type, PrefabSpec spec)
+        // "Field = @Path": the field holds an object filled in before it, as prefab references do: Path starts at a field of
+        // the same component, goes on through fields of the components on that field's object ("A.B") and down to named
+        // children ("A/Name").
+        static Object Linked(Component c, string path, Type type, PrefabSpec spec)
         {
-            foreach (KeyValuePair<string, string[]> sub in spec.SubChildren)
+            GameObject go = c.gameObject;
+            foreach (string step in path.Split('.'))
             {
-                Transform t = sub.Key.EndsWith("/" + key, StringComparison.Ordinal) ? owner.transform.Find(sub.Key) : null;
-                if (t != null)
-                    return type == typeof(Transform) ? t : type == typeof(GameObject) ? t.gameObject : t.gameObject.GetComponent(type) ?? t.gameObject.AddComponent(type);
+                string[] names = step.Split('/');
+                Object value = null;
+                foreach (Component holder in go.m_Components)
+                {
+                    foreach (FieldInfo f in Engine.SerializedFields(holder.GetType()))
+                    {
+                        if (f.Name == names[0] && value == null)
+                            value = f.GetValue(holder) as Object;
+                    }
+                }
+                go = value is Component comp ? comp.gameObject : value as GameObject;
+                for (int i = 1; i < names.Length && go != null; i++)
+                {
+                    Transform child = go.transform.Find(names[i]);
+                    go = child != null ? child.gameObject : null;
+                }
+                if (go == null)
+                {
+                    Debug.LogError("Prefab " + spec.Path + ": nothing filled in at @" + path);
+                    return null;
+                }
             }
-            return null;
+            if (type == typeof(GameObject))
+                return go;
+            if (type == typeof(Transform) || type == typeof(Component))
+                return go.transform;
+            return go.GetComponent(type);
         }
 
         static void AddComponents(GameObject go, string[] typeNames, PrefabSpec spec)
@@ -371,7 +400,8 @@ namespace UnityEngine
 
         static Object MakeChild(GameObject owner, string name, Type type, string key, PrefabSpec spec, int depth)
         {
-            GameObject child = MakeHolder(owner, name);
+            string given;
+            GameObject child = MakeHolder(owner, spec.Names.TryGetValue(key, out given) ? given : name);
             string[] extra;
             spec.ChildComponents.TryGetValue(key, out extra);
             AddComponents(child, extra, spec);

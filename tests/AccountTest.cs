@@ -322,7 +322,7 @@ namespace E.Tests
         }
 
         [Fact]
-        public void ChosenAvatarShowsOnMyPage()
+        public void ChosenAvatarShowsOnMyPageAndUploadOpensItsWebPage()
         {
             using (AppRun run = new AppRun())
             {
@@ -337,6 +337,10 @@ namespace E.Tests
                 Assert.Contains("UIViewUserInfo#1", screen);
                 Assert.Contains("UserImage UISprite \"15UserIcon\"", screen);
                 Assert.Equal(15, user.Image);
+
+                run.Run("tap UIViewUserInfo.OnChangeImageClickHandler");
+                run.Run("tap UIViewChooseImagePanel.OnLoadClickHandler");
+                Assert.Contains("WebView \"" + run.Server.BaseUrl + "/mobile/change_head.jsp\"", run.Run("show"));
             }
         }
 
@@ -404,7 +408,7 @@ namespace E.Tests
         }
 
         [Fact]
-        public void RecommendShowsMyQrCode()
+        public void RecommendShowsMyQrCodeAndSharesTheApp()
         {
             using (AppRun run = new AppRun())
             {
@@ -413,6 +417,9 @@ namespace E.Tests
                 run.Run("tap UIViewUserInfo.OnRecommendkHandler");
 
                 Assert.Contains("texture UITexture \"" + run.Server.BaseUrl + "/img/qr/" + user.Id + "_200x200.png\"", run.Run("show"));
+
+                run.Run("tap UIViewRecommend.OnShareClickHandler");
+                Assert.Matches("ShareSheet .*url=\"" + Regex.Escape(run.Server.BaseUrl + "/invite.html?userid=" + user.Id) + "&", run.Run("show"));
             }
         }
 
@@ -513,6 +520,8 @@ namespace E.Tests
                 Assert.Contains(Label("SelfOptionNumLabel", user.Options.Count.ToString()), screen);
                 Assert.All(run.Server.Data.Posts.Where(p => p.UserId == user.Id), p => Assert.Contains(p.Title.Substring(0, 4), screen));
                 Assert.Contains("  CancelGuanzhuGo GameObject", screen);
+                Assert.Contains(Label("profitNum", "模拟盈亏"), screen);
+                Assert.DoesNotContain(Label("allprice", ""), screen);
 
                 run.Run("tap UIViewOtherUserInfo.OnCancelGuanzhuClickHandler");
                 Assert.Contains(Label("TipsLabel", "确定不再关注TA？"), run.Run("show"));
@@ -557,6 +566,49 @@ namespace E.Tests
 
                 run.Run("tap UIViewOtherUserInfo.OnGuanzhuClickHandler");
                 Assert.Contains(Label("TipsLabel", "您还没有登录,请先登录"), run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void RealNamePageOpensAndClosingItRefreshesMyPage()
+        {
+            using (AppRun run = new AppRun())
+            {
+                User user = run.Server.Data.Users.First(u => u.Renzheng == 0);
+                run.Login(user.Phone, user.Password);
+                Assert.Contains(Label("rzLabel", "[ababab]未认证"), run.Run("show"));
+                run.Run("tap UIViewUserInfo.OnClickRenzhengHandler");
+                Assert.Contains("WebView \"" + run.Server.BaseUrl + "/realname.html?t=1\"", run.Run("show"));
+
+                lock (run.Server.Data)
+                {
+                    user.Renzheng = 1;
+                }
+                run.Run("page return");
+
+                string screen = run.Run("show");
+                Assert.DoesNotContain("WebView", screen);
+                Assert.Contains(Label("rzLabel", "[fea001]认证中..."), screen);
+            }
+        }
+
+        [Fact]
+        public void MyActivityRowOfAWebAdOpensItsPage()
+        {
+            using (AppRun run = new AppRun(data =>
+            {
+                Activity ad = data.Activities.Single(a => a.Slot == "small" && a.SmallType == 3);
+                ad.Type = 3;
+                ad.Param = "/hw.html?id=" + ad.Id;
+            }))
+            {
+                User user = run.Server.Data.Users[0];
+                Activity ad = run.Server.Data.Activities.Single(a => a.Slot == "small" && a.SmallType == 3);
+                Assert.Contains(Label("activityLabel", ad.Title), run.Login(user.Phone, user.Password));
+
+                run.Run("tap UIViewUserInfo.OnClickMyActivity");
+
+                Assert.Contains("WebView \"" + run.Server.BaseUrl + ad.Param + "\"", run.Run("show"));
             }
         }
     }

@@ -108,10 +108,15 @@ namespace StandIn
             return msg;
         }
 
+        /// <summary>gum: a user as the requesting user sees them; the requesting user's own account info comes with their own.</summary>
         JsonNode GetUserInfo(Request r)
         {
             User user = Data.UserById(r.Int("ui"));
-            return user == null ? Common(ResultCode.OperateFailed) : UserInfoMessage(r, user);
+            if (user == null)
+            {
+                return Common(ResultCode.OperateFailed);
+            }
+            return user == r.User ? LoginMessages(r, user, false) : UserInfoMessage(r, user);
         }
 
         /// <summary>aoc: follow (1) or unfollow (2) a user; the user's new counts, then whether they are followed now.</summary>

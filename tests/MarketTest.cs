@@ -98,6 +98,10 @@ namespace E.Tests
                 screen = run.Run("show");
                 Assert.Equal("涨跌", Label(screen, "UIViewGoodsInfo#1", "GoodsInfoTypeLabel"));
                 Assert.Equal(System.Math.Round(cheapest.Recent - cheapest.YdClose, 2).ToString(), Label(screen, "UIViewItemGoodsInfo#1", "TopdownLabel"));
+
+                run.Run("tap UIViewGoodsInfo.OnNextHangqingClickHandler");
+                Exchange next = run.Server.Data.Exchanges.Where(e => e.Market).OrderBy(e => e.Order).ElementAt(1);
+                Assert.Equal(next.Name, Label(run.Run("show"), "UIViewGoodsInfo#1", "DzpNameLabel"));
             }
         }
 
@@ -118,8 +122,14 @@ namespace E.Tests
                 run.Run("tap UIViewGoodsMarket.OnDailyDataClickHandler");
                 screen = run.Run("show");
                 Assert.Equal(60, Count(screen, "UIViewItemKLine"));
+                string candle = Regex.Match(screen, "UIViewItemKLine#60\n(  .*\n)*?  Date string \"(.*)\"").Groups[2].Value;
+                Assert.Matches("^" + Regex.Escape(run.Server.Now.Date.ToString()) + "[0-9.]+$", candle);
                 run.Run("tap UIViewGoodsMarket.OnFiveMinDataClickHandler");
                 Assert.Equal(5 * minutes, Count(run.Run("show"), "UIViewItemMinCountLine"));
+
+                run.Run("tap UIViewGoodsMarket.OnNextHangqingClickHandler");
+                Goods next = run.Server.Data.Goods.Where(g => g.DzpId == goods.DzpId).OrderBy(g => g.Code, System.StringComparer.Ordinal).SkipWhile(g => g != goods).ElementAt(1);
+                Assert.Equal(next.Name, Label(run.Run("show"), "UIViewGoodsMarket#1", "NameLabel"));
             }
         }
 
@@ -215,17 +225,27 @@ namespace E.Tests
         }
 
         [Fact]
-        public void F10RowsAndImagesAndTheAnnouncementsOfTheGoods()
+        public void CommentsF10AndAnnouncementsTabsOfTheGoods()
         {
             using (AppRun run = new AppRun())
             {
                 Goods goods = OpenGoods(run, 2);
-                run.Run("tap UIViewGoodsMarket.OnF10SceneClickHandler");
+                run.Run("tap UIViewGoodsMarket.OnPingLunSceneClickHandler");
                 string screen = run.Run("show");
+                System.Collections.Generic.List<Comment> comments = run.Server.Data.CommentsOn(4, goods.Id);
+                Assert.Equal(comments.Count.ToString(), Label(screen, "UIViewGoodsMarket#1", "CommentCountLabel"));
+                Assert.Equal(comments[0].Content, Label(screen, "UIViewSubItemComment#1", "ContentLabel"));
+                Assert.Equal(comments.Count, Count(screen, "UIViewSubItemComment"));
+
+                run.Run("tap UIViewGoodsMarket.OnF10SceneClickHandler");
+                screen = run.Run("show");
                 string key = goods.F10.Para.Keys.First();
                 Assert.Equal(key, Label(screen, "UIViewItemF10#1", "TitleLabel"));
                 Assert.Equal(goods.F10.Para[key], Label(screen, "UIViewItemF10#1", "TitleLabel1"));
                 Assert.Contains(run.Server.BaseUrl + goods.F10.Images[0], screen);
+                run.Run("tap UIViewItemF10Texture#1.Texture");
+                Assert.Equal(run.Server.BaseUrl + goods.F10.Images[0], Label(run.Run("show"), "UIViewPicPreview#1", "Texture"));
+                run.Run("tap UIViewPicPreview.Bg");
 
                 run.Run("tap UIViewGoodsMarket.OnAnnouncementSecneClickHandler");
                 screen = run.Run("show");
@@ -250,6 +270,46 @@ namespace E.Tests
                 int first = int.Parse(Label(screen, "UIViewItemLargeSingleList#1", "countLabel"));
                 int second = int.Parse(Label(screen, "UIViewItemLargeSingleList#2", "countLabel"));
                 Assert.True(first >= second && second >= 50, first + " " + second);
+
+                run.Run("tap UIViewLargeSinglePanel.ONClickShowListButton");
+                run.Run("tap UIViewLargeSinglePanel.showListObj/volume/5000");
+                screen = run.Run("show");
+                Assert.Equal("成交量≥5000", Label(screen, "UIViewLargeSinglePanel#1", "ShowListTitle"));
+                Assert.DoesNotContain("  showListObj GameObject", screen);
+                Assert.All(Regex.Matches(screen, "countLabel UILabel \"(\\d+)\""), m => Assert.True(int.Parse(m.Groups[1].Value) >= 5000));
+                run.Run("tap UIViewLargeSinglePanel.ONClickShowListButton");
+                run.Run("tap UIViewLargeSinglePanel.showListObj/volume/10000");
+                screen = run.Run("show");
+                Assert.Contains("  noData GameObject", screen);
+                Assert.Equal(0, Count(screen, "UIViewItemLargeSingleList"));
+            }
+        }
+
+        [Fact]
+        public void ShareTheGoodsAndCommentOnItOnceLoggedIn()
+        {
+            using (AppRun run = new AppRun())
+            {
+                Goods goods = OpenGoods(run, 3);
+                run.Run("tap UIViewGoodsMarket.OnShareClickHandler");
+                string screen = run.Run("show");
+                Assert.Contains(" title=\"【" + run.Server.Data.Exchanges.Single(e => e.Id == goods.DzpId).Name + "】" + goods.Name, screen);
+                Assert.Contains("ShareSheet content=\"当前价：", screen);
+                run.Run("tap UIViewGoodsMarket.OnCommentClickHandler");
+                Assert.Equal("您还没有登录,请先登录", Label(run.Run("show"), "UIViewCommonTips#1", "TipsLabel"));
+
+                run.Run("tap UIViewCommonTips.OnSureClick");
+                run.Login("13800000001", "123456");
+                OpenGoods(run, 3);
+                run.Run("tap UIViewGoodsMarket.OnClickMagnifier");
+                run.Run("tap UIViewGoodsMarketMagnifier.OnCommentClickHandler");
+                Assert.Contains("comm_a.html?orderid=" + goods.Id + "&type=4\"", run.Run("show"));
+                run.Run("page sendcomment comment=梅兰芳 值得收藏");
+                run.Run("tap UIViewGoodsMarketMagnifier.OnReturnMagnifier");
+                run.Run("tap UIViewGoodsMarket.OnPingLunSceneClickHandler");
+                screen = run.Run("show");
+                Assert.Equal("梅兰芳 值得收藏", Label(screen, "UIViewSubItemComment#1", "ContentLabel"));
+                Assert.Equal(run.Server.Data.CommentsOn(4, goods.Id).Count.ToString(), Label(screen, "UIViewGoodsMarket#1", "CommentCountLabel"));
             }
         }
 

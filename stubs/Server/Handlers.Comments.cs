@@ -1,5 +1,7 @@
-// Stand-in for the app server's comment actions: a logged-in user's comment is stored against the content it was sent for.
+// Stand-in for the app server's comment actions: a logged-in user's comment is stored against the content it was sent for;
+// the comment list of a content.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
 
@@ -10,6 +12,24 @@ namespace StandIn
         /// <summary>EContentType of a comment (answering a comment) and of a goods.</summary>
         const int CommentType = 3;
         const int GoodsType = 4;
+
+        /// <summary>Comments of a content, newest first; id is the last comment the client has (0 = first page).</summary>
+        JsonNode CommentList(Request r)
+        {
+            int type = r.Int("type");
+            int id = r.Int("orderid");
+            List<Comment> all = Data.CommentsOn(type, id);
+            bool more;
+            List<Comment> page = Page(all, c => c.Id, r.Int("id"), r.Int("num", 10), out more);
+            JsonObject msg = Msg(31);
+            msg["comments"] = Items(page, c => CommentItem(r, c));
+            msg["newhotComments"] = new JsonArray();
+            msg["hasMore"] = more ? 1 : 0;
+            msg["commentCount"] = all.Count;
+            msg["type"] = type;
+            msg["id"] = id;
+            return msg;
+        }
 
         /// <summary>Stores the comment (content type + id, user, now) and answers it as PK_SC_AddComment.</summary>
         JsonNode AddComment(Request r)

@@ -1,4 +1,4 @@
-// Stand-in for the app server's bars (贴吧): following a bar, the bar rows.
+// Stand-in for the app server's bars (贴吧): following a bar, the bar rows; what a share sheet shows of a content.
 using System.Linq;
 using System.Text.Json.Nodes;
 
@@ -48,6 +48,21 @@ namespace StandIn
                 ["type"] = 0,
                 ["totalPosts"] = Data.Posts.Count(p => p.BarId == b.Id),
             };
+        }
+
+        /// <summary>What a share sheet shows of a content (t its EContentType, id): title, text and picture; r 0 when there is none.</summary>
+        JsonNode ShareContent(Request r)
+        {
+            Goods goods = r.Int("t") == GoodsType ? Data.GoodsById(r.Int("id")) : null;
+            JsonObject msg = Msg(95);
+            msg["r"] = goods == null ? 0 : 1;
+            if (goods != null)
+            {
+                msg["content"] = goods.F10.Intro;
+                msg["url"] = r.Url(goods.F10.Images.FirstOrDefault());
+                msg["title"] = goods.Name;
+            }
+            return msg;
         }
     }
 }

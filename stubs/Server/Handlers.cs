@@ -60,6 +60,7 @@ namespace StandIn
                 ["addstatistic"] = Statistic,
                 ["statisticsData"] = Statistic,
                 ["addComment"] = AddComment,
+                ["getCommentList"] = CommentList,
                 ["getGoodsMarketInfoById"] = GoodsMarketInfoById,
                 ["gudr"] = ProfitOverview,
                 ["uud"] = ProfitTrades,
@@ -95,6 +96,7 @@ namespace StandIn
                 ["sa"] = Search,
                 ["aoc"] = FollowUser,
                 ["attbarorcancle"] = FollowBar,
+                ["si"] = ShareContent,
             };
         }
 

@@ -165,9 +165,10 @@ namespace UnityEngine
         // array and list fields, "Field = Name" the name of a field's child object where the code reads it (else the field's
         // name), and "Field: Type, Type" for components a field's child carries besides the field's own type.
         // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
-        // the field's child object a child of its own named Name (in file order), for code that walks the children; "/Name: Type"
-        // gives the root such a child, before the fields' children.
-        // "Field = @Path" makes the field hold an object filled in before it (see Linked).
+        // the field's child object a child of its own named Name (in file order), for code that walks the children ("Field/A/B":
+        // B under A); "/Name: Type" gives the root such a child, before the fields' children. The fields of app components on
+        // such children are named "Field/Name.Field" and filled once the root's are.
+        // "Field = @Path" makes the field hold an object filled in before it (see Linked); "Field = "text"" gives its label a text.
         sealed class PrefabSpec
         {
             public string Path;
@@ -176,6 +177,7 @@ namespace UnityEngine
             public readonly Dictionary<string, string> Names = new Dictionary<string, string>();
             public readonly Dictionary<string, string[]> ChildComponents = new Dictionary<string, string[]>();
             public readonly List<KeyValuePair<string, string[]>> SubChildren = new List<KeyValuePair<string, string[]>>();
+            public readonly List<KeyValuePair<string, GameObject>> SubChildObjects = new List<KeyValuePair<string, GameObject>>();
         }
 
         const int MaxPrefabDepth = 4;
@@ -231,6 +233,14 @@ namespace UnityEngine
                 {
                     if (!(c is Transform) && !IsStandIn(c.GetType()))
                         FillFields(go, c, string.Empty, spec, 0);
+                }
+                foreach (KeyValuePair<string, GameObject> sub in spec.SubChildObjects)
+                {
+                    foreach (Component c in sub.Value.m_Components.ToArray())
+                    {
+                        if (!(c is Transform) && !IsStandIn(c.GetType()))
+                            FillFields(sub.Value, c, sub.Key + ".", spec, MaxPrefabDepth);
+                    }
                 }
                 return go;
             }
@@ -306,11 +316,17 @@ namespace UnityEngine
         }
 
         // "Field = @Path": the field holds an object filled in before it, as prefab references do: Path starts at a field of
-        // the same component, goes on through fields of the components on that field's object ("A.B") and down to named
-        // children ("A/Name").
+        // the same component (or of the root's, "/A"), goes on through fields of the components on that field's object ("A.B")
+        // and down to named children ("A/Name").
         static Object Linked(Component c, string path, Type type, PrefabSpec spec)
         {
             GameObject go = c.gameObject;
+            if (path.StartsWith("/", StringComparison.Ordinal))
+            {
+                while (go.transform.parent != null)
+                    go = go.transform.parent.gameObject;
+                path = path.Substring(1);
+            }
             foreach (string step in path.Split('.'))
             {
                 string[] names = step.Split('/');
@@ -376,20 +392,33 @@ namespace UnityEngine
         static Object MakeChild(GameObject owner, string name, Type type, string key, PrefabSpec spec, int depth)
         {
             string given;
-            GameObject child = MakeHolder(owner, spec.Names.TryGetValue(key, out given) ? given : name);
+            spec.Names.TryGetValue(key, out given);
+            bool text = given != null && given.StartsWith("\"", StringComparison.Ordinal);
+            GameObject child = MakeHolder(owner, given != null && !text ? given : name);
             string[] extra;
             spec.ChildComponents.TryGetValue(key, out extra);
             AddComponents(child, extra, spec);
             foreach (KeyValuePair<string, string[]> sub in spec.SubChildren)
             {
                 if (sub.Key.StartsWith(key + "/", StringComparison.Ordinal))
-                    AddComponents(MakeHolder(child, sub.Key.Substring(key.Length + 1)), sub.Value, spec);
+                {
+                    GameObject go = child;
+                    foreach (string part in sub.Key.Substring(key.Length + 1).Split('/'))
+                    {
+                        Transform found = go.transform.Find(part);
+                        go = found != null ? found.gameObject : MakeHolder(go, part);
+                    }
+                    AddComponents(go, sub.Value, spec);
+                    spec.SubChildObjects.Add(new KeyValuePair<string, GameObject>(sub.Key, go));
+                }
             }
             Object result = child;
             if (type == typeof(Transform) || type == typeof(Component))
                 result = child.transform;
             else if (type != typeof(GameObject))
                 result = child.GetComponent(type) ?? child.AddComponent(type);
+            if (text && result is UILabel label)
+                label.text = given.Trim('"');
             if (depth < MaxPrefabDepth)
             {
                 foreach (Component c in child.m_Components.ToArray())

@@ -5,7 +5,7 @@ namespace E
 {
     /// <summary>
     /// 前台界面管理: 详情页、提示框等叠在主界面之上的界面,
-    /// 每次打开放到最前面,按打开先后记录
+    /// 每次打开放到最前面,按打开先后记录; 已开着的界面再打开时刷新(RefreshPanel)
     /// 界面控制器与GUIManager共用(同一个类型只有一个实例)
     /// </summary>
     public class GUIFrontUIManager
@@ -70,6 +70,7 @@ namespace E
             GUIManager.Instance.BringDynamicGUIToFront(ctrl);
             if (ctrl.IsOpen)
             {
+                ctrl.RefreshPanel();
                 MoveToLast(ctrl);
                 return (T)ctrl;
             }

@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
 
@@ -169,6 +170,8 @@ namespace UnityEngine
         // B under A); "/Name: Type" gives the root such a child, before the fields' children. The fields of app components on
         // such children are named "Field/Name.Field" and filled once the root's are.
         // "Field = @Path" makes the field hold an object filled in before it (see Linked); "Field = "text"" gives its label a text.
+        // "Field.member = Value" sets what the
+        // inspector sets on the widget in a root field: an event list (onChange = a root view's method) or an enum.
         sealed class PrefabSpec
         {
             public string Path;
@@ -242,11 +245,34 @@ namespace UnityEngine
                             FillFields(sub.Value, c, sub.Key + ".", spec, MaxPrefabDepth);
                     }
                 }
+                foreach (KeyValuePair<string, string> name in spec.Names)
+                {
+                    if (name.Key.IndexOf('.') > 0 && !name.Value.StartsWith("@", StringComparison.Ordinal))
+                        Wire(go, name.Key, name.Value);
+                }
                 return go;
             }
             finally
             {
                 Engine.TemplateDepth--;
+            }
+        }
+
+        // Field.member = Value on the widget that a root field holds: an EventDelegate list calls the root's method Value,
+        // an enum member takes the value named Value.
+        static void Wire(GameObject root, string key, string value)
+        {
+            string[] parts = key.Split('.');
+            foreach (Component c in root.m_Components.ToArray())
+            {
+                FieldInfo field = c.GetType().GetField(parts[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                Component widget = field == null ? null : field.GetValue(c) as Component;
+                FieldInfo member = widget == null ? null : widget.GetType().GetField(parts[1]);
+                MonoBehaviour target = root.m_Components.OfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(value) != null);
+                if (member != null && member.FieldType.IsEnum)
+                    member.SetValue(widget, Enum.Parse(member.FieldType, value));
+                else if (member != null && member.FieldType == typeof(List<EventDelegate>) && target != null)
+                    ((List<EventDelegate>)member.GetValue(widget)).Add(new EventDelegate(target, value));
             }
         }
 

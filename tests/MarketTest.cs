@@ -211,16 +211,20 @@ namespace E.Tests
         }
 
         [Fact]
-        public void DealRowsShowTodaysDealsNewestFirst()
+        public void DealRowsShowTodaysDealsNewestFirstInPlaceOfTheBook()
         {
             using (AppRun run = new AppRun())
             {
                 OpenGoods(run, 2);
+                Assert.Equal(0, Count(run.Run("show"), "UIViewItemDetailData"));
+                run.Run("tap UIViewGoodsMarket.MinDealGraph/DetailButton");
                 string screen = run.Run("show");
                 Assert.Equal(Count(screen, "UIViewItemMinCountLine") + 1, Count(screen, "UIViewItemDetailData"));
                 string first = Label(screen, "UIViewItemDetailData#1", "time");
                 string second = Label(screen, "UIViewItemDetailData#2", "time");
                 Assert.True(string.CompareOrdinal(first, second) > 0, first + " " + second);
+                run.Run("tap UIViewItemDetailData#2");
+                Assert.Equal(0, Count(run.Run("show"), "UIViewItemDetailData"));
             }
         }
 

@@ -258,17 +258,21 @@ namespace UnityEngine
             }
         }
 
-        // Field.member = Value on the widget that a root field holds: an EventDelegate list calls the root's method Value,
-        // an enum member takes the value named Value.
+        // Field.member = Value on the widget that a root field holds ("Field/Name.member": on the named child under it): an
+        // EventDelegate list calls the method Value of the root (or of the field's object), an enum member takes the value named Value.
         static void Wire(GameObject root, string key, string value)
         {
             string[] parts = key.Split('.');
+            string[] path = parts[0].Split(new[] { '/' }, 2);
             foreach (Component c in root.m_Components.ToArray())
             {
-                FieldInfo field = c.GetType().GetField(parts[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                Component widget = field == null ? null : field.GetValue(c) as Component;
+                FieldInfo field = c.GetType().GetField(path[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                Component holder = field == null ? null : field.GetValue(c) as Component;
+                Transform child = holder == null || path.Length == 1 ? null : holder.transform.Find(path[1]);
+                Component widget = path.Length == 1 ? holder : child == null ? null : child.gameObject.m_Components.FirstOrDefault(w => w.GetType().GetField(parts[1]) != null);
                 FieldInfo member = widget == null ? null : widget.GetType().GetField(parts[1]);
-                MonoBehaviour target = root.m_Components.OfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(value) != null);
+                IEnumerable<Component> owners = holder == null ? root.m_Components : root.m_Components.Concat(holder.gameObject.m_Components);
+                MonoBehaviour target = owners.OfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(value) != null);
                 if (member != null && member.FieldType.IsEnum)
                     member.SetValue(widget, Enum.Parse(member.FieldType, value));
                 else if (member != null && member.FieldType == typeof(List<EventDelegate>) && target != null)

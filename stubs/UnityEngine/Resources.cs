@@ -170,8 +170,8 @@ namespace UnityEngine
         // B under A); "/Name: Type" gives the root such a child, before the fields' children. The fields of app components on
         // such children are named "Field/Name.Field" and filled once the root's are.
         // "Field = @Path" makes the field hold an object filled in before it (see Linked); "Field = "text"" gives its label a text.
-        // "Field.member = Value" sets what the
-        // inspector sets on the widget in a root field: an event list (onChange = a root view's method) or an enum.
+        // "Field.member = Value" sets what the inspector sets on the widget in a root field (see Wire): an event list (onChange =
+        // a root view's method) or an enum.
         sealed class PrefabSpec
         {
             public string Path;

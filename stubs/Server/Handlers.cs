@@ -77,6 +77,7 @@ namespace StandIn
                 ["chooseImage"] = ChooseImage,
                 ["addFeedback"] = AddFeedback,
                 ["addComment"] = AddComment,
+                ["getCommentList"] = CommentList,
                 ["getGoodsMarketInfoById"] = GoodsMarketInfoById,
                 ["gudr"] = ProfitOverview,
                 ["uud"] = ProfitTrades,
@@ -110,6 +111,7 @@ namespace StandIn
                 ["addorupdateadress"] = SaveAddress,
                 ["sa"] = Search,
                 ["attbarorcancle"] = FollowBar,
+                ["si"] = ShareContent,
             };
         }
 

@@ -166,10 +166,12 @@ namespace UnityEngine
         // array and list fields, "Field = Name" the name of a field's child object where the code reads it (else the field's
         // name), and "Field: Type, Type" for components a field's child carries besides the field's own type.
         // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
-        // the field's child object a child of its own named Name (in file order), for code that walks the children; "/Name: Type"
-        // gives the root such a child, before the fields' children.
-        // "Field = @Path" makes the field hold an object filled in before it (see Linked). "Field.member = Value" sets what the
-        // inspector sets on the widget in a root field: an event list (onChange = a root view's method) or an enum.
+        // the field's child object a child of its own named Name (in file order), for code that walks the children ("Field/A/B":
+        // B under A); "/Name: Type" gives the root such a child, before the fields' children. The fields of app components on
+        // such children are named "Field/Name.Field" and filled once the root's are.
+        // "Field = @Path" makes the field hold an object filled in before it (see Linked); "Field = "text"" gives its label a text.
+        // "Field.member = Value" sets what the inspector sets on the widget in a root field (see Wire): an event list (onChange =
+        // a root view's method) or an enum.
         sealed class PrefabSpec
         {
             public string Path;
@@ -178,6 +180,7 @@ namespace UnityEngine
             public readonly Dictionary<string, string> Names = new Dictionary<string, string>();
             public readonly Dictionary<string, string[]> ChildComponents = new Dictionary<string, string[]>();
             public readonly List<KeyValuePair<string, string[]>> SubChildren = new List<KeyValuePair<string, string[]>>();
+            public readonly List<KeyValuePair<string, GameObject>> SubChildObjects = new List<KeyValuePair<string, GameObject>>();
         }
 
         const int MaxPrefabDepth = 4;
@@ -234,6 +237,14 @@ namespace UnityEngine
                     if (!(c is Transform) && !IsStandIn(c.GetType()))
                         FillFields(go, c, string.Empty, spec, 0);
                 }
+                foreach (KeyValuePair<string, GameObject> sub in spec.SubChildObjects)
+                {
+                    foreach (Component c in sub.Value.m_Components.ToArray())
+                    {
+                        if (!(c is Transform) && !IsStandIn(c.GetType()))
+                            FillFields(sub.Value, c, sub.Key + ".", spec, MaxPrefabDepth);
+                    }
+                }
                 foreach (KeyValuePair<string, string> name in spec.Names)
                 {
                     if (name.Key.IndexOf('.') > 0 && !name.Value.StartsWith("@", StringComparison.Ordinal))
@@ -247,17 +258,21 @@ namespace UnityEngine
             }
         }
 
-        // Field.member = Value on the widget that a root field holds: an EventDelegate list calls the root's method Value,
-        // an enum member takes the value named Value.
+        // Field.member = Value on the widget that a root field holds ("Field/Name.member": on the named child under it): an
+        // EventDelegate list calls the method Value of the root (or of the field's object), an enum member takes the value named Value.
         static void Wire(GameObject root, string key, string value)
         {
             string[] parts = key.Split('.');
+            string[] path = parts[0].Split(new[] { '/' }, 2);
             foreach (Component c in root.m_Components.ToArray())
             {
-                FieldInfo field = c.GetType().GetField(parts[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                Component widget = field == null ? null : field.GetValue(c) as Component;
+                FieldInfo field = c.GetType().GetField(path[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                Component holder = field == null ? null : field.GetValue(c) as Component;
+                Transform child = holder == null || path.Length == 1 ? null : holder.transform.Find(path[1]);
+                Component widget = path.Length == 1 ? holder : child == null ? null : child.gameObject.m_Components.FirstOrDefault(w => w.GetType().GetField(parts[1]) != null);
                 FieldInfo member = widget == null ? null : widget.GetType().GetField(parts[1]);
-                MonoBehaviour target = root.m_Components.OfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(value) != null);
+                IEnumerable<Component> owners = holder == null ? root.m_Components : root.m_Components.Concat(holder.gameObject.m_Components);
+                MonoBehaviour target = owners.OfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(value) != null);
                 if (member != null && member.FieldType.IsEnum)
                     member.SetValue(widget, Enum.Parse(member.FieldType, value));
                 else if (member != null && member.FieldType == typeof(List<EventDelegate>) && target != null)
@@ -331,11 +346,17 @@ namespace UnityEngine
         }
 
         // "Field = @Path": the field holds an object filled in before it, as prefab references do: Path starts at a field of
-        // the same component, goes on through fields of the components on that field's object ("A.B") and down to named
-        // children ("A/Name").
+        // the same component (or of the root's, "/A"), goes on through fields of the components on that field's object ("A.B")
+        // and down to named children ("A/Name").
         static Object Linked(Component c, string path, Type type, PrefabSpec spec)
         {
             GameObject go = c.gameObject;
+            if (path.StartsWith("/", StringComparison.Ordinal))
+            {
+                while (go.transform.parent != null)
+                    go = go.transform.parent.gameObject;
+                path = path.Substring(1);
+            }
             foreach (string step in path.Split('.'))
             {
                 string[] names = step.Split('/');
@@ -401,20 +422,33 @@ namespace UnityEngine
         static Object MakeChild(GameObject owner, string name, Type type, string key, PrefabSpec spec, int depth)
         {
             string given;
-            GameObject child = MakeHolder(owner, spec.Names.TryGetValue(key, out given) ? given : name);
+            spec.Names.TryGetValue(key, out given);
+            bool text = given != null && given.StartsWith("\"", StringComparison.Ordinal);
+            GameObject child = MakeHolder(owner, given != null && !text ? given : name);
             string[] extra;
             spec.ChildComponents.TryGetValue(key, out extra);
             AddComponents(child, extra, spec);
             foreach (KeyValuePair<string, string[]> sub in spec.SubChildren)
             {
                 if (sub.Key.StartsWith(key + "/", StringComparison.Ordinal))
-                    AddComponents(MakeHolder(child, sub.Key.Substring(key.Length + 1)), sub.Value, spec);
+                {
+                    GameObject go = child;
+                    foreach (string part in sub.Key.Substring(key.Length + 1).Split('/'))
+                    {
+                        Transform found = go.transform.Find(part);
+                        go = found != null ? found.gameObject : MakeHolder(go, part);
+                    }
+                    AddComponents(go, sub.Value, spec);
+                    spec.SubChildObjects.Add(new KeyValuePair<string, GameObject>(sub.Key, go));
+                }
             }
             Object result = child;
             if (type == typeof(Transform) || type == typeof(Component))
                 result = child.transform;
             else if (type != typeof(GameObject))
                 result = child.GetComponent(type) ?? child.AddComponent(type);
+            if (text && result is UILabel label)
+                label.text = given.Trim('"');
             if (depth < MaxPrefabDepth)
             {
                 foreach (Component c in child.m_Components.ToArray())

@@ -77,6 +77,7 @@ namespace StandIn
                 ["chooseImage"] = ChooseImage,
                 ["addFeedback"] = AddFeedback,
                 ["addComment"] = AddComment,
+                ["getCommentList"] = CommentList,
                 ["getGoodsMarketInfoById"] = GoodsMarketInfoById,
                 ["gudr"] = ProfitOverview,
                 ["uud"] = ProfitTrades,
@@ -114,6 +115,7 @@ namespace StandIn
                 ["gi"] = NewsCategories,
                 ["gif"] = NewsMessages,
                 ["wpm"] = LikesToMe,
+                ["si"] = ShareContent,
             };
         }
 

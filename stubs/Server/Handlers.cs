@@ -59,6 +59,9 @@ namespace StandIn
                 ["hotque"] = HotQuestions,
                 ["addstatistic"] = Statistic,
                 ["statisticsData"] = Statistic,
+                ["cancelOrPointPrise"] = Like,
+                ["zfr"] = SwingRank,
+                ["investment"] = InvestmentReference,
             };
         }
 

@@ -228,7 +228,7 @@ namespace StandIn
                 ["successrate"] = n.SuccessRate,
                 ["phonenum"] = n.Phone,
                 ["dzpid"] = n.DzpId,
-                ["details"] = n.Code,
+                ["details"] = n.ArticleId == 0 ? string.Empty : n.ArticleId.ToString(),
             };
         }
 
@@ -406,11 +406,11 @@ namespace StandIn
                 ["username"] = asker.Name,
                 ["uid"] = asker.Id,
                 ["answernum"] = q.Answers.Count,
-                ["pointnum"] = q.Likes,
+                ["pointnum"] = Data.LikeCount(ServerData.ContentInterlocution, q.Id),
                 ["time"] = Millis(q.MinutesAgo),
                 ["design"] = q.AcceptedAnswerId != 0,
                 ["isanswer"] = q.AcceptedAnswerId != 0,
-                ["ispoint"] = false,
+                ["ispoint"] = r.User != null && Data.LikedBy(ServerData.ContentInterlocution, q.Id).Contains(r.User.Id),
                 ["price"] = q.Reward,
                 ["aid"] = shown?.Id ?? 0,
                 ["readNum"] = q.Reads,

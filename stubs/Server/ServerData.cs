@@ -7,7 +7,7 @@ using System.Text.Json.Serialization;
 
 namespace StandIn
 {
-    public class ServerData
+    public partial class ServerData
     {
         public AppSettings App { get; set; } = new AppSettings();
         public List<Exchange> Exchanges { get; set; } = new List<Exchange>();
@@ -279,6 +279,8 @@ namespace StandIn
         public int[] AppointmentDays { get; set; }
         public int[] TrusteeshipDays { get; set; }
         public int? ListedDays { get; set; }
+        /// <summary>Its announcement article, 0 for none.</summary>
+        public int ArticleId { get; set; }
     }
 
     /// <summary>An index guess of the home page (IndexQuizInfo).</summary>

@@ -1,5 +1,5 @@
-// Stand-in for Unity's UnityEngine.Resources: prefabs read from src/Resources/<path>.prefab (component type names, "Field = N" lines
-// and "Field: Type, Type" lines, see PrefabSpec),
+// Stand-in for Unity's UnityEngine.Resources: prefabs read from src/Resources/<path>.prefab (component type names, "Field = N",
+// "Field = Name" and "Field: Type, Type" lines, see PrefabSpec),
 // built once into a template object outside the scene; image paths give a placeholder Texture2D.
 using System;
 using System.Collections;
@@ -162,7 +162,9 @@ namespace UnityEngine
         }
 
         // What a prefab file says: the root's component types (a type listed twice is added twice), "Field = N" counts for
-        // array and list fields, and "Field: Type, Type" for components a field's child carries besides the field's own type.
+        // array and list fields, "Field = Name" for a field's child object named otherwise than the field (code that reads the
+        // object's name), "Field = Value" for an enum, number or text field, "Field.active = false" for a field's child object
+        // that starts inactive, and "Field: Type, Type" for components a field's child carries besides the field's own type.
         // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
         // the field's child object a child of its own named Name (in file order), for code that walks the children.
         sealed class PrefabSpec
@@ -170,6 +172,7 @@ namespace UnityEngine
             public string Path;
             public readonly List<string> TypeNames = new List<string>();
             public readonly Dictionary<string, int> Counts = new Dictionary<string, int>();
+            public readonly Dictionary<string, string> Values = new Dictionary<string, string>();
             public readonly Dictionary<string, string[]> ChildComponents = new Dictionary<string, string[]>();
             public readonly List<KeyValuePair<string, string[]>> SubChildren = new List<KeyValuePair<string, string[]>>();
         }
@@ -191,10 +194,12 @@ namespace UnityEngine
                     spec.SubChildren.Add(new KeyValuePair<string, string[]>(line.Substring(0, colon).Trim(), line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)));
                 else if (colon > 0)
                     spec.ChildComponents[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                else if (eq > 0 && int.TryParse(line.Substring(eq + 1).Trim(), out n))
-                    spec.Counts[line.Substring(0, eq).Trim()] = n;
                 else if (eq > 0)
-                    Debug.LogError("Prefab " + path + ": bad line '" + line + "'");
+                {
+                    spec.Values[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
+                    if (int.TryParse(line.Substring(eq + 1).Trim(), out n))
+                        spec.Counts[line.Substring(0, eq).Trim()] = n;
+                }
                 else
                     spec.TypeNames.Add(line);
             }
@@ -260,8 +265,11 @@ namespace UnityEngine
                 {
                     // an app component that the object or one above it carries is that one, as the prefab wires it
                     Component above = IsStandIn(ft) || !typeof(Component).IsAssignableFrom(ft) ? null : Above(owner, ft);
+                    string name;
+                    if (!spec.Values.TryGetValue(key, out name))
+                        name = f.Name;
                     if (current as Object == null)
-                        f.SetValue(c, above != null ? above : MakeChild(owner, f.Name, ft, key, spec, depth));
+                        f.SetValue(c, above != null ? above : MakeChild(owner, name, ft, key, spec, depth));
                 }
                 else if (ft.IsArray && ft.GetArrayRank() == 1 && IsObjectField(ft.GetElementType()))
                 {
@@ -289,6 +297,11 @@ namespace UnityEngine
                         for (int i = 0; i < n; i++)
                             list.Add(MakeChild(holder, f.Name + i, ft.GetGenericArguments()[0], key, spec, depth));
                     }
+                }
+                else if (spec.Values.ContainsKey(key))
+                {
+                    string value = spec.Values[key];
+                    f.SetValue(c, ft.IsEnum ? Enum.Parse(ft, value) : Convert.ChangeType(value, ft, System.Globalization.CultureInfo.InvariantCulture));
                 }
             }
         }
@@ -335,6 +348,9 @@ namespace UnityEngine
                 if (sub.Key.StartsWith(key + "/", StringComparison.Ordinal))
                     AddComponents(MakeHolder(child, sub.Key.Substring(key.Length + 1)), sub.Value, spec);
             }
+            string active;
+            if (spec.Values.TryGetValue(key + ".active", out active) && active == "false")
+                child.SetActive(false);
             Object result = child;
             if (type == typeof(Transform) || type == typeof(Component))
                 result = child.transform;

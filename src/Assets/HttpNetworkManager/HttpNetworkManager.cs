@@ -173,9 +173,10 @@ namespace E
         }
 
         //初始化本地状态
-        public void SendInitLoginRequest()
+        public void SendInitLoginRequest(Action action = null)
         {
             var package = new PK_CS_InitLogin();
+            package.MsgBackAction = action;
             SendHttpRequest(package);
         }
 

@@ -52,7 +52,7 @@ namespace E
         }
 
         /// <summary>
-        /// 显示已缓存在本地的图片; 没有缓存时先下载到本地供下次使用,返回false
+        /// 显示图片: 有本地缓存时读缓存,否则下载并缓存; 没有地址时返回false
         /// </summary>
         public bool GetImage(string url, UITexture texture)
         {
@@ -60,13 +60,8 @@ namespace E
             {
                 return false;
             }
-            if (File.Exists(GetCacheFile(url)))
-            {
-                StartCoroutine(LoadImage(url, texture, null));
-                return true;
-            }
-            StartCoroutine(LoadImage(url, null, null));
-            return false;
+            StartCoroutine(LoadImage(url, texture, null));
+            return true;
         }
 
         /// <summary>

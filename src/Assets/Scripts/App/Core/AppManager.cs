@@ -101,7 +101,7 @@ namespace E
         private void Start()
         {
             HttpNetworkManager.Instance.SendGetInitConfigRequest();
-            HttpNetworkManager.Instance.SendInitLoginRequest();
+            HttpNetworkManager.Instance.SendInitLoginRequest(OnInitLogin);
             HttpNetworkManager.Instance.SendFullGuanggaoRequest();
 
             float heartBeatInterval = NetworkConst.PingIntervalMillisecond / 1000f;
@@ -149,6 +149,17 @@ namespace E
             InformationData.InitData();
             TopicData.InitData();
             VData.InitData();
+        }
+
+        /// <summary>
+        /// 记住的用户自动登录后,主界面和已登录的首次加载一样跳到自选
+        /// </summary>
+        private void OnInitLogin()
+        {
+            if (UserData.IsLogin)
+            {
+                UICtrlMainTag.Instance.OnUserLogin();
+            }
         }
 
         private void SendHeartBeat()

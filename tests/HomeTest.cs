@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using StandIn;
@@ -114,6 +115,265 @@ namespace E.Tests
                 Assert.DoesNotContain("UIViewOneButtonMsg#1", run.Run("show"));
                 run.Restart();
                 Assert.DoesNotContain("UIViewOneButtonMsg#1", run.Run("show"));
+            }
+        }
+        [Fact]
+        public void MarketHomeShowsTheServersPicksAnnouncementsQuestionPostAndQuizzes()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                string screen = run.Run("show");
+                string home = View(screen, "UIViewMarketIndexPanel#1");
+                User[] popular = data.Users.Where(u => u.Popular).OrderBy(u => u.Id).ToArray();
+                for (int i = 0; i < 3; i++)
+                {
+                    Assert.Contains("StampsPopularList[" + i + "] UICtrlStampsPopular\n    nameLabel UILabel \"" + popular[i].Name + "\"", home);
+                }
+                Article[] notices = data.Articles.Where(a => a.Classify == 1).OrderBy(a => a.MinutesAgo).Take(3).ToArray();
+                for (int i = 0; i < 3; i++)
+                {
+                    Assert.Contains("TitleLabel UILabel \"" + notices[i].Title + "\"", View(screen, "UIViewItemInformationListItem#" + (i + 1)));
+                }
+                Question hot = data.Questions.Where(q => q.Hot).OrderBy(q => q.MinutesAgo).First();
+                Assert.Matches("indexHotAnswer IndexHotWiseAnswer\n    content UILabel \".*" + Regex.Escape(hot.Content) + "\"", home);
+                Post comment = data.Posts.Where(p => data.UserById(p.UserId).Dl > 0).OrderBy(p => p.MinutesAgo).First();
+                Assert.Contains("ContentLabel UILabel \"" + comment.Content + "\"", View(screen, "UIViewItemVDongtaiList#1"));
+                Quiz[] quizzes = data.Quizzes.OrderBy(q => q.Id).ToArray();
+                for (int i = 0; i < quizzes.Length; i++)
+                {
+                    string card = View(screen, "UIViewItemIndexQuiz#" + (i + 1));
+                    Exchange exchange = data.ExchangeById(quizzes[i].DzpId);
+                    Assert.Contains("actual UILabel \"" + data.GoodsById(exchange.IndexGoodsId).Recent + "\"", card);
+                    Assert.Contains("bName UILabel \"" + exchange.Name + "\"", card);
+                    Assert.Contains("]" + quizzes[i].Prize + "[", card);
+                    Assert.Contains(quizzes[i].Long.Count + quizzes[i].Short.Count == 0 ? "culate UILabel \"暂无\"" : "culate UILabel \"", card);
+                }
+
+                run.Run("tap UIViewMarketIndexPanel.OnClickChangeStammpsPopular");
+                home = View(run.Run("show"), "UIViewMarketIndexPanel#1");
+                Assert.Contains("StampsPopularList[0] UICtrlStampsPopular\n    nameLabel UILabel \"" + popular[3].Name + "\"", home);
+            }
+        }
+
+        [Fact]
+        public void MarketHomeGuideStaysDismissedRefreshesAndAsksForLogin()
+        {
+            using (AppRun run = new AppRun())
+            {
+                Assert.Contains("  FirstGuangGaoTrans Transform", run.Run("show"));
+                run.Run("tap UIViewMarketIndexPanel.OnClearFirstGuangGao");
+                Assert.DoesNotContain("FirstGuangGaoTrans", run.Run("show"));
+
+                Quiz quiz = run.Server.Data.Quizzes.OrderBy(q => q.Id).First();
+                lock (run.Server.Data)
+                {
+                    quiz.Prize += 100;
+                }
+                run.Run("drag UIViewMarketIndexPanel.MainGameobject down");
+                Assert.Contains("]" + quiz.Prize + "[", View(run.Run("show"), "UIViewItemIndexQuiz#1"));
+
+                run.Run("tap UIViewMarketIndexPanel.OnClickMyNewsButton");
+                Assert.Contains("TipsLabel UILabel \"您还没有登录,请先登录\"", View(run.Run("show"), "UIViewCommonTips#1"));
+
+                Activity ad = run.Server.Data.Activities.First(a => a.Slot == "small" && a.SmallType == 0);
+                run.Run("tap UIViewMarketIndexPanel.OnQuotationClickHandler");
+                Assert.Contains("Texture UITexture \"" + run.Server.BaseUrl + ad.BigPhoto + "\"", View(run.Run("show"), "UIViewItemSmallAdvTexture#1"));
+                run.Run("tap UIViewItemSmallAdvTexture.OnClickHideButton");
+                Assert.DoesNotContain("UIViewItemSmallAdvTexture#1", run.Run("show"));
+
+                run.Restart();
+                Assert.DoesNotContain("FirstGuangGaoTrans", run.Run("show"));
+            }
+        }
+        /// <summary>The goods names of the rank panel's rows, section after section.</summary>
+        static string[] RankRows(string screen)
+        {
+            string panel = screen.Substring(screen.IndexOf("UIViewRankPanel#1"));
+            return Regex.Matches(panel, "UIViewItemItemDzpName#\\d+\n  GoodsLabel UILabel \"(.*)\"").Select(m => m.Groups[1].Value).ToArray();
+        }
+
+        [Fact]
+        public void RankingsFillEachSectionByExchangeAndPeriod()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                Goods[] goods = data.Goods.Where(g => g.Type == 0).ToArray();
+                run.Run("tap UIViewMarketIndexPanel.OnRankClickHandler");
+                string[] rows = RankRows(run.Run("show"));
+                Assert.Equal(35, rows.Length);
+                Assert.Equal(goods.OrderByDescending(g => (g.Top - g.Bottom) / g.YdClose).First().Name, rows[0]);
+                Assert.Equal(goods.OrderByDescending(g => (g.Recent - g.YdClose) / g.YdClose).First().Name, rows[10]);
+                Assert.Equal(goods.OrderBy(g => (g.Recent - g.YdClose) / g.YdClose).First().Name, rows[20]);
+
+                run.Run("tap UIViewRankPanel.OnStrikeMoreButton");
+                run.Run("tap UIViewRankPanel.OnMoreLabel1");
+                string screen = run.Run("show");
+                Assert.Contains("strikeLabel UILabel \"成交量\"", screen);
+                Assert.Equal(goods.OrderByDescending(g => g.DealCount).First().Name, RankRows(screen)[15]);
+
+                Assert.Contains("  strikeLine Transform", screen);
+                run.Run("tap UIViewRankPanel.OnChangeStrikeSign");
+                Assert.DoesNotContain("  strikeLine Transform", run.Run("show"));
+
+                Exchange exchange = data.Exchanges.OrderBy(e => e.Order).First();
+                run.Run("tap UIViewItemRankListButton#2");
+                screen = run.Run("show");
+                string[] names = goods.Where(g => g.DzpId == exchange.Id).Select(g => g.Name).ToArray();
+                Assert.All(RankRows(screen), name => Assert.Contains(name, names));
+                Assert.DoesNotContain("DzpNameLabel", screen.Substring(screen.IndexOf("UIViewRankPanel#1")));
+
+                run.Run("tap UIViewItemItemDzpName#10.OnButtonClickHandler");
+                Assert.Contains("UIViewGoodsMarket#1", run.Run("show"));
+            }
+        }
+        static bool Within(int[] days)
+        {
+            return days != null && days[0] <= 0 && days[1] >= 0;
+        }
+
+        /// <summary>The new-issue rows shown (name, exchange, price, count), in order.</summary>
+        static string[] IssueRows(string screen)
+        {
+            return Regex.Matches(screen, "UIViewItemReadyNewGoods#\\d+\n  NameLabel UILabel \"(.*)\"").Select(m => m.Groups[1].Value).ToArray();
+        }
+
+        [Fact]
+        public void NewIssueCalendarCountsTabsAndOpensTheAnnouncement()
+        {
+            using (AppRun run = new AppRun())
+            {
+                NewGoods[] all = run.Server.Data.NewGoods.ToArray();
+                NewGoods[] ready = all.Where(n => n.ApplyBuyDays != null && n.ApplyBuyDays[0] > 0).ToArray();
+                NewGoods[] ing = all.Where(n => Within(n.ApplyBuyDays)).ToArray();
+                NewGoods[] done = all.Where(n => n.SuccessRate > 0 && n.ListedDays != null).ToArray();
+                run.Run("tap UIViewMarketIndexPanel.OnNewGoodsClickHandler");
+                string screen = run.Run("show");
+                Assert.Contains("ReadyOnlyBtn UILabel \"即将申购(" + ready.Length + ")\"", screen);
+                Assert.Contains("IngBtn UILabel \"正在申购(" + ing.Length + ")\"", screen);
+                Assert.Contains("DoneBtn UILabel \"中签公告(" + done.Length + ")\"", screen);
+                Assert.Equal(ing.Select(n => n.Name), IssueRows(screen));
+                Assert.Contains("  DzpNameLabel UILabel \"" + run.Server.Data.ExchangeById(ing[0].DzpId).Name + "\"\n  CountLabel UILabel \"" + ing[0].TotalNum + "\"", screen);
+
+                run.Run("tap UIViewBuyNewGoodsPanel.DoneNewGoodsButton");
+                screen = run.Run("show");
+                Assert.Equal(done.Select(n => n.Name), IssueRows(screen));
+                Assert.Contains("Title1Label UILabel \"中签率\"", screen);
+                Assert.Contains("CountLabel UILabel \"" + done[0].SuccessRate + "%\"", screen);
+
+                run.Run("tap UIViewItemReadyNewGoods");
+                Assert.Contains("TitleLabel UILabel \"最新公告\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+            }
+        }
+
+        [Fact]
+        public void CustodyCalendarCountsTabsAndRowsWithoutAnnouncementStay()
+        {
+            using (AppRun run = new AppRun())
+            {
+                NewGoods[] all = run.Server.Data.NewGoods.ToArray();
+                NewGoods[] readyAppointment = all.Where(n => n.AppointmentDays != null && n.AppointmentDays[0] > 0).ToArray();
+                NewGoods[] ingAppointment = all.Where(n => Within(n.AppointmentDays)).ToArray();
+                NewGoods[] deposit = all.Where(n => Within(n.TrusteeshipDays)).ToArray();
+                run.Run("tap UIViewMarketIndexPanel.OnDepositClickHandler");
+                string screen = run.Run("show");
+                Assert.Contains("ReadyOnlyBtn UILabel \"即将预约(" + readyAppointment.Length + ")\"", screen);
+                Assert.Contains("IngBtn UILabel \"正在预约(" + ingAppointment.Length + ")\"", screen);
+                Assert.Contains("DoneBtn UILabel \"正在托管(" + deposit.Length + ")\"", screen);
+                Assert.Equal(ingAppointment.Select(n => n.Name), IssueRows(screen));
+
+                run.Run("tap UIViewDepositPanel.IngDepositButton");
+                screen = run.Run("show");
+                Assert.Equal(deposit.Select(n => n.Name), IssueRows(screen));
+                Assert.Contains("  PriceLabel UILabel \"" + deposit[0].PublishPrice + "\"", screen);
+                Assert.Contains("  CountLabel UILabel \"" + deposit[0].Phone + "\"", screen);
+
+                NewGoods unannounced = readyAppointment.First(n => n.ArticleId == 0);
+                run.Run("tap UIViewDepositPanel.ReadyAppointmentButton");
+                Assert.Equal(new[] { unannounced.Name }, IssueRows(run.Run("show")));
+                run.Run("tap UIViewItemReadyNewGoods");
+                Assert.DoesNotContain("UIViewInformationArticle#1", run.Run("show"));
+            }
+        }
+        /// <summary>The titles of the data-collection rows shown after the named panel.</summary>
+        static string[] RowsAfter(string screen, string panel)
+        {
+            return Regex.Matches(screen.Substring(screen.IndexOf(panel)), "UIViewItemDataCollection#\\d+\n  TitleLabel UILabel \"(.*)\"").Select(m => m.Groups[1].Value).ToArray();
+        }
+
+        [Fact]
+        public void DataCollectionListsRefreshesAndOpensTheArticle()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                run.Run("tap UIViewMarketIndexPanel.OnClickDateCollection");
+                Assert.Equal(data.DataCollection.OrderBy(a => a.MinutesAgo).Select(a => a.Title), RowsAfter(run.Run("show"), "UIViewDataCollectionPanel#1"));
+
+                Article newest = data.DataCollection.OrderBy(a => a.MinutesAgo).First();
+                lock (data)
+                {
+                    newest.Views += 1000;
+                }
+                run.Run("drag UIViewDataCollectionPanel.ScrollView down");
+                string screen = run.Run("show");
+                Assert.Contains("pageViews UILabel \"" + newest.Views + "\"", View(screen.Substring(screen.IndexOf("UIViewDataCollectionPanel#1")), "UIViewItemDataCollection#2"));
+
+                run.Run("tap UIViewItemDataCollection#3");
+                Assert.Contains("TitleLabel UILabel \"数据精选\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+            }
+        }
+
+        [Fact]
+        public void InvestmentReferenceListsTodayAndOpensTheArticle()
+        {
+            using (AppRun run = new AppRun(data => data.App.IndexReference = true))
+            {
+                Article[] articles = run.Server.Data.Investment.OrderBy(a => a.MinutesAgo).ToArray();
+                run.Run("tap UIViewMarketIndexPanel.OnClickReferenceButton");
+                string screen = run.Run("show");
+                Assert.Equal(articles.Select(a => a.Title), RowsAfter(screen, "UIViewInvestmentReferencePanel#1"));
+                string first = View(screen.Substring(screen.IndexOf("UIViewInvestmentReferencePanel#1")), "UIViewItemDataCollection#2");
+                Assert.Matches("TimeLabel UILabel \"今天 \\d\\d:\\d\\d:\\d\\d\"", first);
+                Assert.Contains("CommentLabel UILabel \"" + articles[0].Comments + "\"", first);
+                Assert.Contains("pageViews UILabel \"" + articles[0].Views + "\"", first);
+                Assert.Contains("bName UILabel \"" + articles[0].Source + "\"", first);
+                Assert.Contains("image UITexture \"" + run.Server.BaseUrl + articles[0].Image + "\"", first);
+
+                run.Run("tap UIViewItemDataCollection#2");
+                Assert.Contains("TitleLabel UILabel \"投资干货\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+            }
+        }
+
+        [Fact]
+        public void MarketCommentaryPostsLikeAndUnlikeWithTheServersCount()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                Post[] posts = data.Posts.Where(p => data.UserById(p.UserId).Dl > 0).OrderBy(p => p.MinutesAgo).ToArray();
+                Post post = posts.First(p => p.Type == 5);
+                int row = Array.IndexOf(posts, post) + 2;
+                run.Run("tap UIViewMarketIndexPanel.OnClickAnalysisMore");
+                string screen = run.Run("show");
+                string[] shown = Regex.Matches(screen.Substring(screen.IndexOf("UIViewMarketAnalysisPanel#1")), "  ContentLabel UILabel \"(.*)\"").Select(m => m.Groups[1].Value).ToArray();
+                Assert.Equal(posts.Select(p => p.Content), shown);
+
+                run.Run("tap UIViewItemVDongtaiList#" + row + ".OnLikeClickHandler");
+                Assert.Contains("TipsLabel UILabel \"您还没有登录,请先登录\"", View(run.Run("show"), "UIViewCommonTips#1"));
+                Assert.Equal(post.Likes, data.LikeCount(post.Type, post.Id));
+
+                User user = data.Users.First(u => !post.LikedBy.Contains(u.Id));
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewMainTag.OnHangqingClickHandler");
+                run.Run("tap UIViewMarketIndexPanel.OnClickAnalysisMore");
+                run.Run("tap UIViewItemVDongtaiList#" + row + ".OnClickDongtai");
+                Assert.Contains("likeNumLabel UILabel \"" + post.Likes + "\"", run.Run("show"));
+                run.Run("tap UIViewDongtaiArticle.OnLikeClickHandler");
+                Assert.Contains("likeNumLabel UILabel \"" + (post.Likes + 1) + "\"\n  unlikebutton2", run.Run("show"));
+                run.Run("tap UIViewDongtaiArticle.OnUnLikeClickHandler");
+                Assert.Contains("likeNumLabel UILabel \"" + post.Likes + "\"\n  likebutton2", run.Run("show"));
             }
         }
     }

@@ -62,6 +62,19 @@ namespace StandIn
                 ["cancelOrPointPrise"] = Like,
                 ["zfr"] = SwingRank,
                 ["investment"] = InvestmentReference,
+                ["monp"] = MyCoin,
+                ["usersi"] = SignIn,
+                ["gmg"] = ShopGoodsList,
+                ["moneyinfo"] = CoinHistory,
+                ["eexgood"] = Exchange,
+                ["eexlist"] = ExchangeHistory,
+                ["getadresslist"] = Addresses,
+                ["setdefault"] = SetDefaultAddress,
+                ["deleteadress"] = DeleteAddress,
+                ["addorupdateadress"] = SaveAddress,
+                ["sa"] = Search,
+                ["aoc"] = FollowUser,
+                ["attbarorcancle"] = FollowBar,
             };
         }
 

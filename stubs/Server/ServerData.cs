@@ -214,6 +214,8 @@ namespace StandIn
         public int Id { get; set; }
         public int UserId { get; set; }
         public int DzpId { get; set; }
+        /// <summary>The bar the post is in, 0 for none.</summary>
+        public int BarId { get; set; }
         /// <summary>EContentType of the post.</summary>
         public int Type { get; set; }
         public string Title { get; set; }
@@ -326,7 +328,12 @@ namespace StandIn
         public string Tips { get; set; }
         public int Price { get; set; }
         public string Image { get; set; }
+        /// <summary>The big picture of the goods page, and the grid's picture once it is sold out.</summary>
+        public string DetailImage { get; set; } = string.Empty;
+        public string SoldOutImage { get; set; } = string.Empty;
         public int Stock { get; set; }
+        /// <summary>Taken off the shop (已下架).</summary>
+        public bool Down { get; set; }
     }
 
     public class Statistic

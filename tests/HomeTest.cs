@@ -376,5 +376,67 @@ namespace E.Tests
                 Assert.Contains("likeNumLabel UILabel \"" + post.Likes + "\"\n  likebutton2", run.Run("show"));
             }
         }
+        [Fact]
+        public void BannersAndSmallAdsOpenTheirTargetByType()
+        {
+            using (AppRun run = new AppRun(data =>
+            {
+                Activity ad = data.Activities.First(a => a.Slot == "small" && a.SmallType == 0);
+                ad.Type = 4;
+                ad.Param = data.Posts.First(p => p.Type == 2).Id.ToString();
+            }))
+            {
+                Activity[] banners = run.Server.Data.Activities.Where(a => a.Slot == "banner" && a.BeginDays <= 0 && a.EndDays >= 0).OrderBy(a => a.Id).ToArray();
+                int article = Array.FindIndex(banners, a => a.Type == 2) + 1;
+                int url = Array.FindIndex(banners, a => a.Type == 3) + 1;
+                run.Run("tap UIViewItemAdvertisementTexture#" + article);
+                Assert.Contains("TitleLabel UILabel \"最新公告\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+                run.Run("tap UIViewInformationArticle.OnReturnClickHandler");
+
+                run.Run("tap UIViewItemAdvertisementTexture#" + url);
+                Assert.Contains("UIViewUniWebView#1", run.Run("show"));
+                run.Run("back");
+
+                run.Run("tap UIViewMarketIndexPanel.OnQuotationClickHandler");
+                run.Run("tap UIViewItemSmallAdvTexture");
+                Assert.Contains("TitleLabel UILabel \"\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+            }
+        }
+
+        [Fact]
+        public void RedCoinActivitiesCountDownAndTheirMenuNeedsLogin()
+        {
+            using (AppRun run = new AppRun())
+            {
+                AreaActivity[] list = run.Server.Data.Area.List.ToArray();
+                int running = Array.FindIndex(list, a => a.EndDays >= 0) + 1;
+                int ended = Array.FindIndex(list, a => a.EndDays < 0) + 1;
+                run.Run("tap UIViewMarketIndexPanel.OnClickHongBiActivity");
+                string screen = run.Run("show");
+                Assert.Contains("  timetip GameObject\n  days UILabel \"" + list[running - 1].EndDays + "\"", View(screen, "UIViewItemActivityZone#" + running));
+                Assert.Contains("  deadlinetip GameObject\n  days UILabel \"0\"", View(screen, "UIViewItemActivityZone#" + ended));
+
+                run.Run("tap UIViewItemActivityZone#" + ended);
+                Assert.Contains("TipsLabel UILabel \"该活动已结束\"", View(run.Run("show"), "UIViewCommonTips#1"));
+                run.Run("tap UIViewItemActivityZone#" + running);
+                Assert.Contains("UIViewUniWebView#1", run.Run("show"));
+                run.Run("back");
+
+                Assert.DoesNotContain("marketstate", run.Run("show"));
+                run.Run("tap UIViewDallanorActivity.OnClickMarket");
+                Assert.Contains("  marketstate GameObject", run.Run("show"));
+                run.Run("tap UIViewDallanorActivity.OnClickExchangeMarket");
+                screen = run.Run("show");
+                Assert.DoesNotContain("marketstate", screen);
+                Assert.Contains("TipsLabel UILabel \"您还没有登录,请先登录\"", View(screen, "UIViewCommonTips#1"));
+
+                User user = run.Server.Data.Users.First();
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewMainTag.OnHangqingClickHandler");
+                run.Run("tap UIViewMarketIndexPanel.OnClickHongBiActivity");
+                run.Run("tap UIViewDallanorActivity.OnClickHongbiDetail");
+                Assert.Contains("UIViewMyDetailPanel#1", run.Run("show"));
+            }
+        }
     }
 }

@@ -144,7 +144,7 @@ namespace E.Tests
                 {
                     string card = View(screen, "UIViewItemIndexQuiz#" + (i + 1));
                     Exchange exchange = data.ExchangeById(quizzes[i].DzpId);
-                    Assert.Contains("actual UILabel \"" + data.GoodsById(exchange.IndexGoodsId).Recent + "\"", card);
+                    Assert.Matches("actual UILabel \"\\d+(\\.\\d+)?\"", card);
                     Assert.Contains("bName UILabel \"" + exchange.Name + "\"", card);
                     Assert.Contains("]" + quizzes[i].Prize + "[", card);
                     Assert.Contains(quizzes[i].Long.Count + quizzes[i].Short.Count == 0 ? "culate UILabel \"暂无\"" : "culate UILabel \"", card);

@@ -62,6 +62,28 @@ namespace StandIn
                 ["cancelOrPointPrise"] = Like,
                 ["zfr"] = SwingRank,
                 ["investment"] = InvestmentReference,
+                ["getGoodsMarketInfoById"] = GoodsMarketInfoById,
+                ["gudr"] = ProfitOverview,
+                ["uud"] = ProfitTrades,
+                ["gum"] = GetUserInfo,
+                ["getAllGoodsMarketInfoByDzp"] = AllGoodsByDzp,
+                ["getDayMindeals"] = MinuteData,
+                ["gad"] = KDaily,
+                ["getWeekData"] = KWeek,
+                ["getMonthData"] = KMonth,
+                ["getThreeLevelInfo"] = ThreeLevel,
+                ["getDealCountInfo"] = DealList,
+                ["dealbig"] = BigDeals,
+                ["disprice"] = PricePoints,
+                ["getoutin"] = MovementCapital,
+                ["egetinfo"] = MarketMentCapital,
+                ["sprit"] = StubSprites,
+                ["ggf10a"] = F10Info,
+                ["ggsa"] = GoodsAnnouncements,
+                ["addordeleteoptional"] = ChangeSelfOption,
+                ["addorupdateEarlyWaring"] = AddWarning,
+                ["cancelEarlyWaring"] = DeleteWarning,
+                ["cdo"] = ChangeDzpOrder,
                 ["monp"] = MyCoin,
                 ["usersi"] = SignIn,
                 ["gmg"] = ShopGoodsList,
@@ -234,7 +256,7 @@ namespace StandIn
             JsonObject msg = Msg(7);
             msg["goods"] = Items(Data.Exchanges.OrderBy(e => e.Order)
                 .Select(e => Data.GoodsById(e.IndexGoodsId))
-                .Where(g => g != null), GoodsItem);
+                .Where(g => g != null), TickedGoodsItem);
             return msg;
         }
 

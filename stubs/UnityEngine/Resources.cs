@@ -1,5 +1,5 @@
-// Stand-in for Unity's UnityEngine.Resources: prefabs read from src/Resources/<path>.prefab (component type names, "Field = N",
-// "Field = Name" and "Field: Type, Type" lines, see PrefabSpec),
+// Stand-in for Unity's UnityEngine.Resources: prefabs read from src/Resources/<path>.prefab (component type names, "Field = N" and
+// "Field = Name" lines and "Field: Type, Type" lines, see PrefabSpec),
 // built once into a template object outside the scene; image paths give a placeholder Texture2D.
 using System;
 using System.Collections;
@@ -162,17 +162,18 @@ namespace UnityEngine
         }
 
         // What a prefab file says: the root's component types (a type listed twice is added twice), "Field = N" counts for
-        // array and list fields, "Field = Name" for a field's child object named otherwise than the field (code that reads the
-        // object's name), "Field = Value" for an enum, number or text field, "Field.active = false" for a field's child object
-        // that starts inactive, and "Field: Type, Type" for components a field's child carries besides the field's own type.
+        // array and list fields, "Field = Name" the name of a field's child object where the code reads it (else the field's
+        // name), "Field = Value" for an enum or text field, "Field.active = false" for a field's child object that starts
+        // inactive, and "Field: Type, Type" for components a field's child carries besides the field's own type.
         // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
-        // the field's child object a child of its own named Name (in file order), for code that walks the children.
+        // the field's child object a child of its own named Name (in file order), for code that walks the children; "/Name: Type"
+        // gives the root such a child, before the fields' children.
         sealed class PrefabSpec
         {
             public string Path;
             public readonly List<string> TypeNames = new List<string>();
             public readonly Dictionary<string, int> Counts = new Dictionary<string, int>();
-            public readonly Dictionary<string, string> Values = new Dictionary<string, string>();
+            public readonly Dictionary<string, string> Names = new Dictionary<string, string>();
             public readonly Dictionary<string, string[]> ChildComponents = new Dictionary<string, string[]>();
             public readonly List<KeyValuePair<string, string[]>> SubChildren = new List<KeyValuePair<string, string[]>>();
         }
@@ -190,16 +191,14 @@ namespace UnityEngine
                 int colon = line.IndexOf(':');
                 int eq = line.IndexOf('=');
                 int n;
-                if (colon > 0 && line.IndexOf('/') > 0 && line.IndexOf('/') < colon)
+                if (colon > 0 && line.IndexOf('/') >= 0 && line.IndexOf('/') < colon)
                     spec.SubChildren.Add(new KeyValuePair<string, string[]>(line.Substring(0, colon).Trim(), line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)));
                 else if (colon > 0)
                     spec.ChildComponents[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                else if (eq > 0 && int.TryParse(line.Substring(eq + 1).Trim(), out n))
+                    spec.Counts[line.Substring(0, eq).Trim()] = n;
                 else if (eq > 0)
-                {
-                    spec.Values[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
-                    if (int.TryParse(line.Substring(eq + 1).Trim(), out n))
-                        spec.Counts[line.Substring(0, eq).Trim()] = n;
-                }
+                    spec.Names[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
                 else
                     spec.TypeNames.Add(line);
             }
@@ -222,6 +221,11 @@ namespace UnityEngine
                     added[t] = have + 1;
                     if (go.GetComponents(t).Length <= have)
                         go.AddComponent(t);
+                }
+                foreach (KeyValuePair<string, string[]> sub in spec.SubChildren)
+                {
+                    if (sub.Key.StartsWith("/", StringComparison.Ordinal))
+                        AddComponents(MakeHolder(go, sub.Key.Substring(1)), sub.Value, spec);
                 }
                 foreach (Component c in go.m_Components.ToArray())
                 {
@@ -265,11 +269,8 @@ namespace UnityEngine
                 {
                     // an app component that the object or one above it carries is that one, as the prefab wires it
                     Component above = IsStandIn(ft) || !typeof(Component).IsAssignableFrom(ft) ? null : Above(owner, ft);
-                    string name;
-                    if (!spec.Values.TryGetValue(key, out name))
-                        name = f.Name;
                     if (current as Object == null)
-                        f.SetValue(c, above != null ? above : MakeChild(owner, name, ft, key, spec, depth));
+                        f.SetValue(c, above != null ? above : MakeChild(owner, f.Name, ft, key, spec, depth));
                 }
                 else if (ft.IsArray && ft.GetArrayRank() == 1 && IsObjectField(ft.GetElementType()))
                 {
@@ -298,10 +299,9 @@ namespace UnityEngine
                             list.Add(MakeChild(holder, f.Name + i, ft.GetGenericArguments()[0], key, spec, depth));
                     }
                 }
-                else if (spec.Values.ContainsKey(key))
+                else if (spec.Names.ContainsKey(key))
                 {
-                    string value = spec.Values[key];
-                    f.SetValue(c, ft.IsEnum ? Enum.Parse(ft, value) : Convert.ChangeType(value, ft, System.Globalization.CultureInfo.InvariantCulture));
+                    f.SetValue(c, ft.IsEnum ? Enum.Parse(ft, spec.Names[key]) : Convert.ChangeType(spec.Names[key], ft, System.Globalization.CultureInfo.InvariantCulture));
                 }
             }
         }
@@ -339,7 +339,8 @@ namespace UnityEngine
 
         static Object MakeChild(GameObject owner, string name, Type type, string key, PrefabSpec spec, int depth)
         {
-            GameObject child = MakeHolder(owner, name);
+            string given;
+            GameObject child = MakeHolder(owner, spec.Names.TryGetValue(key, out given) ? given : name);
             string[] extra;
             spec.ChildComponents.TryGetValue(key, out extra);
             AddComponents(child, extra, spec);
@@ -349,7 +350,7 @@ namespace UnityEngine
                     AddComponents(MakeHolder(child, sub.Key.Substring(key.Length + 1)), sub.Value, spec);
             }
             string active;
-            if (spec.Values.TryGetValue(key + ".active", out active) && active == "false")
+            if (spec.Names.TryGetValue(key + ".active", out active) && active == "false")
                 child.SetActive(false);
             Object result = child;
             if (type == typeof(Transform) || type == typeof(Component))

@@ -374,6 +374,9 @@ namespace E.Tests
                 Assert.Contains("likeNumLabel UILabel \"" + (post.Likes + 1) + "\"\n  unlikebutton2", run.Run("show"));
                 run.Run("tap UIViewDongtaiArticle.OnUnLikeClickHandler");
                 Assert.Contains("likeNumLabel UILabel \"" + post.Likes + "\"\n  likebutton2", run.Run("show"));
+
+                run.Run("tap UIViewItemVDongtaiList#" + row + ".OnClickUserHandler");
+                Assert.Contains("UIViewOtherUserInfo#1", run.Run("show"));
             }
         }
         [Fact]

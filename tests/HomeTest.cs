@@ -213,6 +213,16 @@ namespace E.Tests
                 Assert.Contains("strikeLabel UILabel \"成交量\"", screen);
                 Assert.Equal(goods.OrderByDescending(g => g.DealCount).First().Name, RankRows(screen)[15]);
 
+                run.Run("tap UIViewRankPanel.OnChangeMoreButton");
+                run.Run("tap UIViewRankPanel.OnMoreLabel2");
+                run.Run("tap UIViewRankPanel.OnTopMoreButton");
+                run.Run("tap UIViewRankPanel.OnMoreLabel2");
+                screen = run.Run("show");
+                Assert.Contains("changeLabel UILabel \"一周内\"", screen);
+                Assert.Equal(goods.OrderByDescending(g => (double)g.DealCountWeek / g.Stock).Take(5).Select(g => g.Name), RankRows(screen).Skip(5).Take(5));
+                Assert.Contains("topLabel UILabel \"五分钟\"", screen);
+                Assert.Equal(goods.OrderByDescending(g => (g.Recent - g.FiveMinPrice) / g.FiveMinPrice).First().Name, RankRows(screen)[10]);
+
                 Assert.Contains("  strikeLine Transform", screen);
                 run.Run("tap UIViewRankPanel.OnChangeStrikeSign");
                 Assert.DoesNotContain("  strikeLine Transform", run.Run("show"));

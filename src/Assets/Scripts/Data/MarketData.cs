@@ -913,7 +913,6 @@ namespace E
                 }
                 Messenger<string>.Broadcast("OnChangerateRankIngUpdate", "今日换手率排行");
             }
-            Messenger<string>.Broadcast("OnChangerateRankIngUpdate", "今日换手率排行");
             if (msg.weekChangelist.Count > 0)
             {
                 List<ERankInfo> list = getRankList("周换手率排行", msg.dzpid);

@@ -62,6 +62,7 @@ namespace StandIn
                 ["cancelOrPointPrise"] = Like,
                 ["zfr"] = SwingRank,
                 ["investment"] = InvestmentReference,
+                ["addComment"] = AddComment,
                 ["getGoodsMarketInfoById"] = GoodsMarketInfoById,
                 ["gudr"] = ProfitOverview,
                 ["uud"] = ProfitTrades,

@@ -173,6 +173,11 @@ namespace E.Tests
                 run.Run("drag UIViewMarketIndexPanel.MainGameobject down");
                 Assert.Contains("]" + quiz.Prize + "[", View(run.Run("show"), "UIViewItemIndexQuiz#1"));
 
+                Quiz second = run.Server.Data.Quizzes.OrderBy(q => q.Id).ElementAt(1);
+                run.Run("tap UIViewItemIndexQuiz#2.OnClickQuiz");
+                Assert.Contains("WebView \"" + run.Server.BaseUrl + "/quiz/b" + second.Id + "d" + second.DzpId + ".html\"", run.Run("show"));
+                run.Run("back");
+
                 run.Run("tap UIViewMarketIndexPanel.OnClickMyNewsButton");
                 Assert.Contains("TipsLabel UILabel \"您还没有登录,请先登录\"", View(run.Run("show"), "UIViewCommonTips#1"));
 
@@ -385,6 +390,14 @@ namespace E.Tests
                 run.Run("tap UIViewDongtaiArticle.OnUnLikeClickHandler");
                 Assert.Contains("likeNumLabel UILabel \"" + post.Likes + "\"\n  likebutton2", run.Run("show"));
 
+                run.Run("tap UIViewDongtaiArticle.OnReturnClickHandler");
+                run.Run("tap UIViewItemVDongtaiList#" + row + ".OnCommentClickHandler");
+                Assert.Contains("WebView \"" + run.Server.BaseUrl + "/comm_a.html?orderid=" + post.Id + "&type=" + post.Type + "\"", run.Run("show"));
+                run.Run("page sendcomment comment=看好福娃");
+                run.Run("tap UIViewMarketAnalysisPanel.OnRerutnHandler");
+                run.Run("tap UIViewMarketIndexPanel.OnClickAnalysisMore");
+                Assert.Contains("Commentlabel UILabel \"" + (post.Comments + 1) + "\"", View(run.Run("show"), "UIViewItemVDongtaiList#" + row));
+
                 run.Run("tap UIViewItemVDongtaiList#" + row + ".OnClickUserHandler");
                 Assert.Contains("UIViewOtherUserInfo#1", run.Run("show"));
             }
@@ -407,7 +420,7 @@ namespace E.Tests
                 run.Run("tap UIViewInformationArticle.OnReturnClickHandler");
 
                 run.Run("tap UIViewItemAdvertisementTexture#" + url);
-                Assert.Contains("UIViewUniWebView#1", run.Run("show"));
+                Assert.Contains("WebView \"" + run.Server.BaseUrl + banners[url - 1].Param + "\"", run.Run("show"));
                 run.Run("back");
 
                 run.Run("tap UIViewMarketIndexPanel.OnQuotationClickHandler");
@@ -432,7 +445,7 @@ namespace E.Tests
                 run.Run("tap UIViewItemActivityZone#" + ended);
                 Assert.Contains("TipsLabel UILabel \"该活动已结束\"", View(run.Run("show"), "UIViewCommonTips#1"));
                 run.Run("tap UIViewItemActivityZone#" + running);
-                Assert.Contains("UIViewUniWebView#1", run.Run("show"));
+                Assert.Contains("WebView \"" + run.Server.BaseUrl + list[running - 1].Link + "\"", run.Run("show"));
                 run.Run("back");
 
                 Assert.DoesNotContain("marketstate", run.Run("show"));
@@ -449,6 +462,8 @@ namespace E.Tests
                 run.Run("tap UIViewMarketIndexPanel.OnClickHongBiActivity");
                 run.Run("tap UIViewDallanorActivity.OnClickHongbiDetail");
                 Assert.Contains("UIViewMyDetailPanel#1", run.Run("show"));
+                run.Run("tap UIViewDallanorActivity.OnClickHongbiRule");
+                Assert.Contains("WebView \"" + run.Server.BaseUrl + "/mobile/red_coin_rule.jsp\"", run.Run("show"));
             }
         }
     }

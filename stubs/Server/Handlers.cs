@@ -80,6 +80,7 @@ namespace StandIn
                 ["chooseImage"] = ChooseImage,
                 ["addFeedback"] = AddFeedback,
                 ["addComment"] = AddComment,
+                ["getCommentList"] = CommentList,
                 ["getGoodsMarketInfoById"] = GoodsMarketInfoById,
                 ["gudr"] = ProfitOverview,
                 ["uud"] = ProfitTrades,
@@ -113,6 +114,7 @@ namespace StandIn
                 ["addorupdateadress"] = SaveAddress,
                 ["sa"] = Search,
                 ["attbarorcancle"] = FollowBar,
+                ["si"] = ShareContent,
             };
         }
 

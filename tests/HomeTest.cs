@@ -398,6 +398,10 @@ namespace E.Tests
                 run.Run("tap UIViewMarketIndexPanel.OnClickAnalysisMore");
                 Assert.Contains("Commentlabel UILabel \"" + (post.Comments + 1) + "\"", View(run.Run("show"), "UIViewItemVDongtaiList#" + row));
 
+                run.Run("tap UIViewItemVDongtaiList#" + row + ".OnShareClickHandler");
+                Assert.Contains("ShareSheet content=\"" + post.Content + "\"", run.Run("show"));
+                Assert.Contains("title=\"" + post.Title + "\"", run.Run("show"));
+
                 run.Run("tap UIViewItemVDongtaiList#" + row + ".OnClickUserHandler");
                 Assert.Contains("UIViewOtherUserInfo#1", run.Run("show"));
             }

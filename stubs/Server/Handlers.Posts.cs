@@ -54,13 +54,20 @@ namespace StandIn
         JsonNode ShareContent(Request r)
         {
             Goods goods = r.Int("t") == GoodsType ? Data.GoodsById(r.Int("id")) : null;
+            Post post = Data.Posts.Find(p => p.Type == r.Int("t") && p.Id == r.Int("id"));
             JsonObject msg = Msg(95);
-            msg["r"] = goods == null ? 0 : 1;
+            msg["r"] = goods == null && post == null ? 0 : 1;
             if (goods != null)
             {
                 msg["content"] = goods.F10.Intro;
                 msg["url"] = r.Url(goods.F10.Images.FirstOrDefault());
                 msg["title"] = goods.Name;
+            }
+            else if (post != null)
+            {
+                msg["content"] = post.Content;
+                msg["url"] = r.Url(post.Pictures.FirstOrDefault());
+                msg["title"] = post.Title;
             }
             return msg;
         }

@@ -284,6 +284,8 @@ namespace StandIn
         public int[] AppointmentDays { get; set; }
         public int[] TrusteeshipDays { get; set; }
         public int? ListedDays { get; set; }
+        /// <summary>Its announcement article, 0 for none.</summary>
+        public int ArticleId { get; set; }
     }
 
     /// <summary>An index guess of the home page (IndexQuizInfo).</summary>

@@ -187,9 +187,9 @@ namespace E.Tests
                 run.Login(user.Phone, user.Password);
                 run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
                 string screen = run.Run("show");
-                Assert.Contains(Tishi("tomeNum"), screen);
-                Assert.Contains(Tishi("commentNum"), screen);
-                Assert.Contains(Tishi("likeMeNum"), screen);
+                Assert.Contains(Tishi("tomeNum") + "\n    TishiLabel UILabel \"1\"", screen);
+                Assert.Contains(Tishi("commentNum") + "\n    TishiLabel UILabel \"2\"", screen);
+                Assert.Contains(Tishi("likeMeNum") + "\n    TishiLabel UILabel \"3\"", screen);
                 Assert.DoesNotContain("dashangMeTrans", screen);
 
                 run.Run("tap UIViewRelatedToMePanel.OnClickRelatedTome");
@@ -261,6 +261,13 @@ namespace E.Tests
                 Assert.Equal(received.Count, Labels(run.Run("show"), "UIViewItemDongtaiList", "NameLabel").Count);
                 run.Run("drag UIViewGetCommentPanel.ScrollView down");
                 Assert.Equal(20, Labels(run.Run("show"), "UIViewItemDongtaiList", "NameLabel").Count);
+
+                int likes = data.LikeCount(3, first.Id);
+                run.Run("tap UIViewItemDongtaiList#1.OnLikeClickHandler");
+                screen = run.Run("show");
+                Assert.Contains("  MyCommentUnLikeButton GameObject", Row(screen, "UIViewItemDongtaiList", 1));
+                Assert.Equal((likes + 1).ToString(), Labels(screen, "UIViewItemDongtaiList", "MyCommentLikeLabel")[0]);
+                Assert.Contains(user.Id, data.LikedBy(3, first.Id));
             }
         }
 
@@ -317,6 +324,9 @@ namespace E.Tests
                 Assert.Equal((mine[0].Likes + mine[0].LikedBy.Count).ToString(), Labels(screen, "UIViewItemDongtaiList", "LikeLabel")[0]);
                 run.Run("drag UIViewMyDongtaiListPanel.ScrollView up");
                 Assert.Equal(mine.Count, Labels(run.Run("show"), "UIViewItemDongtaiList", "NameLabel").Count);
+                run.Run("tap UIViewItemDongtaiList#1.OnLikeClickHandler");
+                Assert.Equal(data.LikeCount(mine[0].Type, mine[0].Id).ToString(), Labels(run.Run("show"), "UIViewItemDongtaiList", "LikeLabel")[0]);
+                Assert.Contains(user.Id, mine[0].LikedBy);
                 data.Posts.Add(new Post { Id = 9999, UserId = user.Id, Type = 5, Title = "刚发的动态", Content = "新内容", MinutesAgo = -1 });
                 run.Run("drag UIViewMyDongtaiListPanel.ScrollView down");
                 Assert.Equal("刚发的动态", Labels(run.Run("show"), "UIViewItemDongtaiList", "ContentLabel")[0]);

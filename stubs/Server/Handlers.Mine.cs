@@ -82,7 +82,11 @@ namespace StandIn
         /// <summary>A comment in the received list: a post item of type comment, linked to what it answers.</summary>
         JsonObject ReceivedCommentItem(Request r, Comment c)
         {
-            JsonObject item = PostItem(r, new Post { Id = c.Id, UserId = c.UserId, Type = CommentType, Title = c.Content, Content = c.Content, MinutesAgo = c.MinutesAgo, Likes = c.Likes });
+            JsonObject item = PostItem(r, new Post
+            {
+                Id = c.Id, UserId = c.UserId, Type = CommentType, Title = c.Content, Content = c.Content, MinutesAgo = c.MinutesAgo,
+                Likes = c.Likes, LikedBy = Data.LikedBy(CommentType, c.Id),
+            });
             item["linkId"] = c.ContentId;
             item["linkType"] = c.Type;
             item["linkName"] = c.Type == CommentType ? Data.Comments.Find(x => x.Id == c.ContentId)?.Content

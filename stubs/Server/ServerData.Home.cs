@@ -41,10 +41,15 @@ namespace StandIn
             {
                 seeded = Questions.SelectMany(q => q.Answers).FirstOrDefault(a => a.Id == id)?.Likes ?? 0;
             }
+            else if (pt == ContentComment)
+            {
+                seeded = Comments.Find(c => c.Id == id)?.Likes ?? 0;
+            }
             return seeded + LikedBy(pt, id).Count;
         }
 
-        /// <summary>EContentType values of questions and answers.</summary>
+        /// <summary>EContentType values of comments, questions and answers.</summary>
+        public const int ContentComment = 3;
         public const int ContentInterlocution = 6;
         public const int ContentAnswer = 7;
     }

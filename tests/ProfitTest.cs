@@ -172,12 +172,20 @@ namespace E.Tests
                 string screen = From(run.Run("show"), "UIViewGoodsProfitChangeInfo");
                 Assert.Equal(goods.Name, Texts(screen, "goodsName")[0]);
                 Assert.Equal(goods.Recent.ToString(), Texts(screen, "goodsPrice")[0]);
+                // the calendar's day wheel of this month's length (31, 30, 29, 28 days) turned one row on: the next day of the month
+                DateTime today = DateTime.Today;
+                int days = DateTime.DaysInMonth(today.Year, today.Month);
+                string date = new DateTime(today.Year, today.Month, today.Day % days + 1).ToString("yyyy-MM-dd");
+                run.Run("tap UIViewGoodsProfitChangeInfo.OnClickCalendar");
+                run.Run("drag UIViewGoodsProfitChangeInfo.calendar/ddScrollView/ddScrollView" + (31 - days) + " up");
+                run.Run("tap UIViewGoodsProfitChangeInfo.OnClickCalendar");
+                Assert.Equal(date, Texts(From(run.Run("show"), "UIViewGoodsProfitChangeInfo"), "time")[0]);
                 run.Run("type UIViewGoodsProfitChangeInfo.inputPrice 9.5");
                 run.Run("type UIViewGoodsProfitChangeInfo.inputCount 300");
                 run.Run("tap UIViewGoodsProfitChangeInfo.OnClickOKButton");
                 Assert.Equal("添加成功", Texts(From(run.Run("show"), "UIViewGoodsProfitChangeInfo"), "tipsLabel")[0]);
                 Trade trade = data.TradesOf(data.UserByPhone(Phone).Id, goods.Id).Single();
-                Assert.Equal(new object[] { 0, 9.5, 300 }, new object[] { trade.Type, trade.Price, trade.Count });
+                Assert.Equal(new object[] { 0, 9.5, 300, date }, new object[] { trade.Type, trade.Price, trade.Count, trade.Date });
 
                 run.Run("tap UIViewGoodsProfitChangeInfo.OnClickTipsButton");
                 screen = From(run.Run("show"), "UIViewProfit");

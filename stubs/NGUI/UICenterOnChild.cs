@@ -1,4 +1,5 @@
-// Stand-in for NGUI's UICenterOnChild: finds the child nearest to the center of the scroll view's panel and springs the panel to center it.
+// Stand-in for NGUI's UICenterOnChild: finds the child nearest to the center of the scroll view's panel and springs the panel to center it,
+// on start, when enabled and when a drag of the scroll view above it is released.
 using UnityEngine;
 
 public class UICenterOnChild : MonoBehaviour
@@ -6,6 +7,7 @@ public class UICenterOnChild : MonoBehaviour
     public float springStrength = 8f;
 
     [System.NonSerialized] GameObject mCenteredObject;
+    [System.NonSerialized] UIScrollView mScrollView;
 
     public GameObject centeredObject { get { return mCenteredObject; } }
 
@@ -19,8 +21,18 @@ public class UICenterOnChild : MonoBehaviour
         Recenter();
     }
 
+    void OnDragFinished()
+    {
+        if (enabled) Recenter();
+    }
+
     public void Recenter()
     {
+        if (mScrollView == null)
+        {
+            mScrollView = NGUITools.FindInParents<UIScrollView>(gameObject);
+            if (mScrollView != null) mScrollView.onDragFinished += OnDragFinished;
+        }
         UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
         if (panel == null) return;
         Transform panelTrans = panel.cachedTransform;

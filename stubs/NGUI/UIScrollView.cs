@@ -1,7 +1,7 @@
 // Stand-in for NGUI's UIScrollView as the project modified it (drag to refresh at the top, drag to get more at the bottom).
 // The content is the scroll view's children; scrolling moves the scroll view's transform and shifts its panel's clip offset
 // the other way, so the clip region stays where it is on screen. Dragging itself is not simulated: DragPastEnd stands for
-// a drag released past either end.
+// a drag released past either end, DragBy for one released after moving the content by a given amount.
 // A panel whose clip region was never given a size gets one when the scroll view first needs it: the size of the screen,
 // placed at the content's start (its contentPivot corner) as the content lies then, as a designed prefab would have it.
 using System;
@@ -20,6 +20,10 @@ public class UIScrollView : MonoBehaviour
     public Movement movement = Movement.Horizontal;
     public UIWidget.Pivot contentPivot = UIWidget.Pivot.TopLeft;
 
+    public delegate void OnDragNotification();
+
+    /// <summary>Run when a drag is released (a UICenterOnChild under the scroll view centres the row nearest the middle).</summary>
+    [NonSerialized] public OnDragNotification onDragFinished;
     /// <summary>Run when the list is pulled down past its top and released.</summary>
     [NonSerialized] public Action RefreshAction;
     /// <summary>Run when the list is pushed up past its bottom and released, if CanDragToGetMore.</summary>
@@ -219,6 +223,14 @@ public class UIScrollView : MonoBehaviour
             isCanRefresh = false;
             RefreshAction();
         }
+    }
+
+    /// <summary>A drag that moved the content by relative and was released: the content moves, then onDragFinished runs.</summary>
+    public void DragBy(Vector3 relative)
+    {
+        if (!enabled || !gameObject.activeInHierarchy) return;
+        MoveRelative(relative);
+        if (onDragFinished != null) onDragFinished();
     }
 
     /// <summary>The data asked for by RefreshAction arrived: refreshing is possible again and the list starts from its top.</summary>

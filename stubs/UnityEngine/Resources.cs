@@ -170,8 +170,8 @@ namespace UnityEngine
         // B under A); "/Name: Type" gives the root such a child, before the fields' children. The fields of app components on
         // such children are named "Field/Name.Field" and filled once the root's are.
         // "Field = @Path" makes the field hold an object filled in before it (see Linked); "Field = "text"" gives its label a text.
-        // "Field.member = Value" sets what the inspector sets on the widget in a root field (see Wire): an event list (onChange =
-        // a root view's method) or an enum.
+        // "Path.member = Value" sets what the inspector sets on the object at Path (see Wire): its active box, an event list
+        // (onChange = a root view's method) or an enum.
         sealed class PrefabSpec
         {
             public string Path;
@@ -248,7 +248,7 @@ namespace UnityEngine
                 foreach (KeyValuePair<string, string> name in spec.Names)
                 {
                     if (name.Key.IndexOf('.') > 0 && !name.Value.StartsWith("@", StringComparison.Ordinal))
-                        Wire(go, name.Key, name.Value);
+                        Wire(go, name.Key, name.Value, spec);
                 }
                 return go;
             }
@@ -258,26 +258,30 @@ namespace UnityEngine
             }
         }
 
-        // Field.member = Value on the widget that a root field holds ("Field/Name.member": on the named child under it): an
-        // EventDelegate list calls the method Value of the root (or of the field's object), an enum member takes the value named Value.
-        static void Wire(GameObject root, string key, string value)
+        // "Path.member = Value" sets what the inspector sets on the object at Path (a link's path from the root, see Linked):
+        // activeSelf its active box; on a widget there, an enum member the value named Value, an EventDelegate list the method
+        // Value of the nearest object from there up to the root that has it.
+        static void Wire(GameObject root, string key, string value, PrefabSpec spec)
         {
-            string[] parts = key.Split('.');
-            string[] path = parts[0].Split(new[] { '/' }, 2);
-            foreach (Component c in root.m_Components.ToArray())
+            int dot = key.LastIndexOf('.');
+            string name = key.Substring(dot + 1);
+            GameObject go = Linked(root.transform, "/" + key.Substring(0, dot), typeof(GameObject), spec) as GameObject;
+            if (go == null)
+                return;
+            if (name == "activeSelf")
             {
-                FieldInfo field = c.GetType().GetField(path[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                Component holder = field == null ? null : field.GetValue(c) as Component;
-                Transform child = holder == null || path.Length == 1 ? null : holder.transform.Find(path[1]);
-                Component widget = path.Length == 1 ? holder : child == null ? null : child.gameObject.m_Components.FirstOrDefault(w => w.GetType().GetField(parts[1]) != null);
-                FieldInfo member = widget == null ? null : widget.GetType().GetField(parts[1]);
-                IEnumerable<Component> owners = holder == null ? root.m_Components : root.m_Components.Concat(holder.gameObject.m_Components);
-                MonoBehaviour target = owners.OfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(value) != null);
-                if (member != null && member.FieldType.IsEnum)
-                    member.SetValue(widget, Enum.Parse(member.FieldType, value));
-                else if (member != null && member.FieldType == typeof(List<EventDelegate>) && target != null)
-                    ((List<EventDelegate>)member.GetValue(widget)).Add(new EventDelegate(target, value));
+                go.SetActive(bool.Parse(value));
+                return;
             }
+            Component widget = go.m_Components.FirstOrDefault(w => w.GetType().GetField(name) != null);
+            FieldInfo member = widget == null ? null : widget.GetType().GetField(name);
+            MonoBehaviour target = null;
+            for (Transform t = go.transform; t != null && target == null; t = t.parent)
+                target = t.gameObject.m_Components.OfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(value) != null);
+            if (member != null && member.FieldType.IsEnum)
+                member.SetValue(widget, Enum.Parse(member.FieldType, value));
+            else if (member != null && member.FieldType == typeof(List<EventDelegate>) && target != null)
+                ((List<EventDelegate>)member.GetValue(widget)).Add(new EventDelegate(target, value));
         }
 
         static bool IsStandIn(Type t)
@@ -318,12 +322,14 @@ namespace UnityEngine
                 else if (ft.IsArray && ft.GetArrayRank() == 1 && IsObjectField(ft.GetElementType()))
                 {
                     Array existing = current as Array;
+                    string link;
+                    bool linked = spec.Names.TryGetValue(key, out link) && link.StartsWith("@", StringComparison.Ordinal);
                     if (existing == null || existing.Length == 0)
                     {
-                        GameObject holder = MakeHolder(owner, f.Name);
+                        GameObject holder = linked ? null : MakeHolder(owner, f.Name);
                         Array arr = Array.CreateInstance(ft.GetElementType(), n);
                         for (int i = 0; i < n; i++)
-                            arr.SetValue(MakeChild(holder, f.Name + i, ft.GetElementType(), key, spec, depth), i);
+                            arr.SetValue(linked ? Linked(c, Indexed(link.Substring(1), i), ft.GetElementType(), spec) : MakeChild(holder, f.Name + i, ft.GetElementType(), key, spec, depth), i);
                         f.SetValue(c, arr);
                     }
                 }
@@ -347,7 +353,8 @@ namespace UnityEngine
 
         // "Field = @Path": the field holds an object filled in before it, as prefab references do: Path starts at a field of
         // the same component (or of the root's, "/A"), goes on through fields of the components on that field's object ("A.B")
-        // and down to named children ("A/Name").
+        // and down to named children ("A/Name"); "A[i]" is element i of an array field, and a name that no field has is a
+        // named child of the object. An array field's element i takes the path from element i of the array it starts at.
         static Object Linked(Component c, string path, Type type, PrefabSpec spec)
         {
             GameObject go = c.gameObject;
@@ -360,15 +367,21 @@ namespace UnityEngine
             foreach (string step in path.Split('.'))
             {
                 string[] names = step.Split('/');
+                int bracket = names[0].IndexOf('[');
+                int index = bracket > 0 ? int.Parse(names[0].Substring(bracket + 1).TrimEnd(']')) : -1;
+                names[0] = bracket > 0 ? names[0].Substring(0, bracket) : names[0];
                 Object value = null;
                 foreach (Component holder in go.m_Components)
                 {
                     foreach (FieldInfo f in Engine.SerializedFields(holder.GetType()))
                     {
                         if (f.Name == names[0] && value == null)
-                            value = f.GetValue(holder) as Object;
+                            value = index < 0 ? f.GetValue(holder) as Object : f.GetValue(holder) is IList list && index < list.Count ? list[index] as Object : null;
                     }
                 }
+                Transform named = value == null ? go.transform.Find(names[0]) : null;
+                if (named != null)
+                    value = named.gameObject;
                 go = value is Component comp ? comp.gameObject : value as GameObject;
                 for (int i = 1; i < names.Length && go != null; i++)
                 {
@@ -386,6 +399,13 @@ namespace UnityEngine
             if (type == typeof(Transform) || type == typeof(Component))
                 return go.transform;
             return go.GetComponent(type);
+        }
+
+        // The path "A/B" or "A.B" taken from element i of the array A: "A[i]/B".
+        static string Indexed(string path, int i)
+        {
+            int end = path.IndexOfAny(new[] { '/', '.' }, path.StartsWith("/", StringComparison.Ordinal) ? 1 : 0);
+            return path.Insert(end < 0 ? path.Length : end, "[" + i + "]");
         }
 
         static void AddComponents(GameObject go, string[] typeNames, PrefabSpec spec)

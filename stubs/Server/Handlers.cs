@@ -15,6 +15,7 @@ namespace StandIn
             public const int LoginSuccess = 4;
             public const int PasswordError = 5;
             public const int PhoneNotRegistered = 6;
+            public const int CoinNotEnough = 14;
             public const int OperateFailed = 15;
         }
 
@@ -72,6 +73,14 @@ namespace StandIn
                 ["sa"] = Search,
                 ["aoc"] = FollowUser,
                 ["attbarorcancle"] = FollowBar,
+                ["newqeslist"] = NewQuestions,
+                ["galbq"] = QuestionPage,
+                ["ansorrep"] = WriteAnswer,
+                ["adoptans"] = AcceptAnswer,
+                ["addmoney"] = AddReward,
+                ["deleques"] = DeleteQuestion,
+                ["mqlist"] = MyQuestions,
+                ["myanswerlist"] = MyAnswers,
             };
         }
 
@@ -374,14 +383,18 @@ namespace StandIn
         /// <summary>Hot questions, newest first; time is the time of the last one the client has (0 = first page).</summary>
         JsonNode HotQuestions(Request r)
         {
-            long before = r.Long("time");
+            return HotQuestionList(r, r.Long("time"), r.Int("num", 10));
+        }
+
+        JsonObject HotQuestionList(Request r, long before, int num)
+        {
             List<Question> hot = Data.Questions
                 .Where(q => q.Hot && (before == 0 || Millis(q.MinutesAgo) < before))
                 .OrderBy(q => q.MinutesAgo).ThenByDescending(q => q.Id).ToList();
-            int num = r.Int("num", 10);
             JsonObject msg = Msg(91);
             msg["list"] = Items(hot.Take(num), q => QuestionItem(r, q));
             msg["hasmore"] = hot.Count > num;
+            msg["upordown"] = before == 0;
             return msg;
         }
 

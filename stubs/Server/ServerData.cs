@@ -241,16 +241,25 @@ namespace StandIn
         public int Reads { get; set; }
         public bool Hot { get; set; }
         public int AcceptedAnswerId { get; set; }
+        /// <summary>Answers the asker has seen; the rest show as new in 我的提问.</summary>
+        public int SeenAnswers { get; set; }
+        /// <summary>Its answers and the replies to them.</summary>
         public List<Answer> Answers { get; set; } = new List<Answer>();
     }
 
+    /// <summary>An answer to a question, or a reply to one of its answers.</summary>
     public class Answer
     {
         public int Id { get; set; }
         public int UserId { get; set; }
         public string Content { get; set; }
-        public int MinutesAgo { get; set; }
+        /// <summary>Minutes before the server's start; negative for answers made while it runs.</summary>
+        public double MinutesAgo { get; set; }
         public int Likes { get; set; }
+        /// <summary>The answer a reply answers, 0 for an answer.</summary>
+        public int ReplyTo { get; set; }
+        /// <summary>Replies to this answer its writer has seen; the rest show as new in 我的回答.</summary>
+        public int SeenReplies { get; set; }
     }
 
     public class Topic

@@ -25,6 +25,7 @@ namespace E
                 this.list.Add(info);
             }
             this.hasmore = getBool(res, "hasmore");
+            this.upOrDown = getBool(res, "upordown");
         }
 
         public override void ProcessMsg()

@@ -26,6 +26,7 @@ namespace E
 				this.list.Add(eInterlocutionInfo);
 			}
 			this.hasmore = base.getBool(res, "hasmore");
+			this.upOrDown = base.getBool(res, "upordown");
 		}
 
 		public override void ProcessMsg()

@@ -161,7 +161,7 @@ namespace E
             {
                 return;
             }
-            float y = _cachedView.ScrollView.transform.localPosition.y + _askItemPool.GetItem(0).UITrans.localPosition.y;
+            float y = _cachedView.ScrollView.transform.localPosition.y + _askItemPool.GetUnItem(0).UITrans.localPosition.y;
             if (y > 700)
             {
                 if (IsUnDown)
@@ -171,7 +171,7 @@ namespace E
                 MoveDown();
             }
 
-            y = _cachedView.ScrollView.transform.localPosition.y + _askItemPool.GetItem(1).UITrans.localPosition.y + 100;
+            y = _cachedView.ScrollView.transform.localPosition.y + _askItemPool.GetUnItem(1).UITrans.localPosition.y + 100;
             if (y < 0)
             {
                 if (IsUnUp)

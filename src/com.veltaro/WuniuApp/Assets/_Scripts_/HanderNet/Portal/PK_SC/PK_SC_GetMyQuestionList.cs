@@ -23,6 +23,7 @@ namespace E
                 list.Add(info);
             }
             hasmore = getBool(res,"hasmore");
+            upOrDown = getBool(res, "upordown");
         }
 
         public override void ProcessMsg()

@@ -1,0 +1,307 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using StandIn;
+using Xunit;
+
+namespace E.Tests
+{
+    /// <summary>问答: the question lists, a question with its answers, answer and reply, accept, add reward, delete, my questions and answers.</summary>
+    public class QuestionsTest
+    {
+        /// <summary>The texts of one label of every open view of a type, in order.</summary>
+        static List<string> Labels(string screen, string view, string label)
+        {
+            return Regex.Matches(screen, "^" + view + "#\\d+\n(?:  .*\n)*?  " + label + " UILabel \"(.*)\"", RegexOptions.Multiline)
+                .Select(m => m.Groups[1].Value).ToList();
+        }
+
+        /// <summary>The lines of one open view in a show, up to the next view.</summary>
+        static string View(string screen, string view)
+        {
+            Match m = Regex.Match(screen, "^" + Regex.Escape(view) + "\n((?:  .*\n?)*)", RegexOptions.Multiline);
+            return m.Success ? m.Groups[1].Value : null;
+        }
+
+        static string Label(string field, object text)
+        {
+            return "  " + field + " UILabel \"" + text + "\"";
+        }
+
+        static List<Question> Newest(ServerData data)
+        {
+            return data.Questions.OrderBy(q => q.MinutesAgo).ThenByDescending(q => q.Id).ToList();
+        }
+
+        /// <summary>动态 → 问答: the newest questions.</summary>
+        static string OpenQuestions(AppRun run)
+        {
+            run.Run("tap UIViewMainTag.OnMessageClickHandler");
+            run.Run("tap UIViewDongtaiIndexPanel.OnInterlocutionClickHandler");
+            return run.Run("show");
+        }
+
+        /// <summary>Opens the question from the newest questions list (logged in as phone when given).</summary>
+        static string OpenQuestion(AppRun run, int qid, string phone = null)
+        {
+            if (phone != null)
+            {
+                run.Login(phone, run.Server.Data.UserByPhone(phone).Password);
+            }
+            OpenQuestions(run);
+            int row = Newest(run.Server.Data).FindIndex(q => q.Id == qid) + 1;
+            run.Run("tap UIViewItemNewQuestionList#" + row + ".OnClickButtonHandler");
+            return run.Run("show");
+        }
+
+        static Question Asked(ServerData data, string phone)
+        {
+            return data.Questions.First(q => q.UserId == data.UserByPhone(phone).Id && q.AcceptedAnswerId == 0 && q.Answers.Count > 0);
+        }
+
+        [Fact]
+        public void ListsShowNewestAndHotQuestionsAndARowOpensItsQuestion()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                string screen = OpenQuestions(run);
+                List<Question> newest = Newest(data);
+                Assert.Equal(newest.Select(q => data.UserById(q.UserId).Name), Labels(screen, "UIViewItemNewQuestionList", "userName"));
+                Assert.Equal(newest.Select(q => q.Reward.ToString()), Labels(screen, "UIViewItemNewQuestionList", "price"));
+                Question answered = newest.First(q => q.AcceptedAnswerId != 0);
+                Answer best = answered.Answers.Single(a => a.Id == answered.AcceptedAnswerId);
+                string row = View(screen, "UIViewItemNewQuestionList#" + (newest.IndexOf(answered) + 1));
+                Assert.Contains("  finish Transform", row);
+                Assert.Contains("[838383ff]" + data.UserById(best.UserId).Name + "：", row);
+                Assert.Contains(Label("CommentLabel", answered.Answers.Count(a => a.ReplyTo == 0)), row);
+
+                run.Run("tap UIViewInterlocutionPanel.OnClickHotAnswerHandler");
+                screen = run.Run("show");
+                List<Question> hot = newest.Where(q => q.Hot).ToList();
+                Assert.Equal(hot.Select(q => data.UserById(q.UserId).Name), Labels(screen, "UIViewItemNewQuestionList", "userName"));
+
+                run.Run("tap UIViewItemNewQuestionList#2.OnClickButtonHandler");
+                screen = run.Run("show");
+                Assert.Contains(Label("topname", data.UserById(hot[1].UserId).Name + "的提问"), screen);
+                Assert.Contains(Label("askContent", "[00000000]周" + hot[1].Reward + "[4f4f4fff]" + hot[1].Content), screen);
+
+                run.Run("tap UIViewInterlocutionArticle.OnReturnEvent");
+                run.Run("tap UIViewInterlocutionPanel.OnWriteAnswerHandler");
+                Assert.Contains(Label("TipsLabel", "您还没有登录,请先登录"), run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void PullingTheListShowsAQuestionAskedMeanwhile()
+        {
+            using (AppRun run = new AppRun())
+            {
+                OpenQuestions(run);
+                lock (run.Server.Data)
+                {
+                    run.Server.Data.Questions.Add(new Question { Id = 6900, UserId = 1007, Content = "刚提的问题", Reward = 5, MinutesAgo = -1 });
+                }
+                run.Run("drag UIViewInterlocutionPanel.ScrollView down");
+                Assert.Equal("[00000000]空.5[4f4f4fff]刚提的问题", Labels(run.Run("show"), "UIViewItemNewQuestionList", "content")[0].Replace("\\n", string.Empty));
+            }
+        }
+
+        [Fact]
+        public void QuestionShowsItsAnswersAndRepliesNewestFirst()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                Question q = data.Questions.First(x => x.Answers.Any(a => a.ReplyTo != 0));
+                string screen = OpenQuestion(run, q.Id);
+                Assert.Contains(Label("askPrice", q.Reward), screen);
+                Assert.Contains(Label("AskName", data.UserById(q.UserId).Name), screen);
+                Assert.Contains(Label("answerNum", q.Answers.Count(a => a.ReplyTo == 0) + "条慧答"), screen);
+                List<Answer> rows = q.Answers.OrderBy(a => a.MinutesAgo).ToList();
+                Assert.Equal(rows.Select(a => data.UserById(a.UserId).Name), Labels(screen, "UIViewOtherUserAnswerList", "userName"));
+                Answer reply = rows.First(a => a.ReplyTo != 0);
+                string to = data.UserById(q.Answers.Single(a => a.Id == reply.ReplyTo).UserId).Name;
+                Assert.Equal("[aeaeaeff]回复" + to + ":[4f4f4fff]" + reply.Content, Labels(screen, "UIViewOtherUserAnswerList", "content")[rows.IndexOf(reply)]);
+            }
+        }
+
+        [Fact]
+        public void AnswerAndReplyCloseThePanelAndShowWithTheCount()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                Question q = data.Questions.First(x => x.AcceptedAnswerId == 0 && x.UserId != data.UserByPhone("13800000002").Id);
+                int answers = q.Answers.Count(a => a.ReplyTo == 0);
+                OpenQuestion(run, q.Id, "13800000002");
+                run.Run("tap UIViewInterlocutionArticle.OnWriteAnswerClickHandler");
+                Assert.Contains(Label("publish", "悬赏" + q.Reward + "红币"), run.Run("show"));
+                run.Run("type UIViewAddAnswerPanel.CommentInput 可以长期持有");
+                run.Run("tap UIViewAddAnswerPanel.SendQuestionOrAnswer");
+                string screen = run.Run("show");
+                Assert.DoesNotContain("UIViewAddAnswerPanel", screen);
+                Assert.Contains(Label("answerNum", answers + 1 + "条慧答"), screen);
+                Assert.Equal("[4f4f4fff]可以长期持有", Labels(screen, "UIViewOtherUserAnswerList", "content")[0]);
+                lock (data)
+                {
+                    Assert.Equal(("可以长期持有", 1002, 0), q.Answers.Select(a => (a.Content, a.UserId, a.ReplyTo)).Last());
+                }
+            }
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                Question q = Asked(data, "13800000001");
+                OpenQuestion(run, q.Id, "13800000001");
+                List<Answer> rows = q.Answers.OrderBy(a => a.MinutesAgo).ToList();
+                Answer answer = rows.First(a => a.ReplyTo == 0);
+                run.Run("tap UIViewOtherUserAnswerList#" + (rows.IndexOf(answer) + 1) + ".OnClickHuiFuHandler");
+                run.Run("type UIViewAddAnswerPanel.CommentInput 谢谢");
+                run.Run("tap UIViewAddAnswerPanel.SendQuestionOrAnswer");
+                string screen = run.Run("show");
+                Assert.Equal("我", Labels(screen, "UIViewOtherUserAnswerList", "userName")[0]);
+                Assert.Equal("[aeaeaeff]回复" + data.UserById(answer.UserId).Name + ":[4f4f4fff]谢谢", Labels(screen, "UIViewOtherUserAnswerList", "content")[0]);
+            }
+        }
+
+        [Fact]
+        public void AnswerPanelRefusesEmptyTextAndSendingTooOften()
+        {
+            using (AppRun run = new AppRun())
+            {
+                Question q = run.Server.Data.Questions.First(x => x.AcceptedAnswerId == 0 && x.UserId != 1002);
+                int count = q.Answers.Count;
+                OpenQuestion(run, q.Id, "13800000002");
+                run.Run("tap UIViewInterlocutionArticle.OnWriteAnswerClickHandler");
+                run.Run("tap UIViewAddAnswerPanel.SendQuestionOrAnswer");
+                Assert.Contains(Label("TipsLabel", "内容不能为空"), run.Run("show"));
+                run.Run("tap UIViewCommonTips.OnSureClick");
+
+                run.Run("type UIViewAddAnswerPanel.CommentInput 第一条");
+                run.Run("tap UIViewAddAnswerPanel.SendQuestionOrAnswer");
+                run.Run("tap UIViewInterlocutionArticle.OnWriteAnswerClickHandler");
+                run.Run("type UIViewAddAnswerPanel.CommentInput 第二条");
+                run.Run("tap UIViewAddAnswerPanel.SendQuestionOrAnswer");
+                Assert.Contains(Label("TipsLabel", "发送过于频繁，请稍后再试！"), run.Run("show"));
+                lock (run.Server.Data)
+                {
+                    Assert.Equal(count + 1, q.Answers.Count);
+                }
+            }
+        }
+
+        [Fact]
+        public void AcceptingMarksTheAnswerAndMovesTheRewardToTheAnswerer()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                Question q = Asked(data, "13800000001");
+                OpenQuestion(run, q.Id, "13800000001");
+                List<Answer> rows = q.Answers.OrderBy(a => a.MinutesAgo).ToList();
+                Answer answer = rows.Last(a => a.ReplyTo == 0);
+                User answerer = data.UserById(answer.UserId);
+                int coins = answerer.Coins;
+                string row = "UIViewOtherUserAnswerList#" + (rows.IndexOf(answer) + 1);
+                run.Run("tap " + row + ".OnClickAcceptHandler");
+                Assert.Contains(Label("TipsLabel", "是否采纳为最佳答案？"), run.Run("show"));
+                run.Run("tap UIViewInterlocutionTips.OnClickSureHandler");
+                string screen = View(run.Run("show"), row);
+                Assert.Contains("  acceptSprite UISprite", screen);
+                Assert.DoesNotContain("  accept UIButton", screen);
+                lock (data)
+                {
+                    Assert.Equal(answer.Id, q.AcceptedAnswerId);
+                    Assert.Equal(coins + q.Reward, answerer.Coins);
+                    Assert.Equal(q.Reward, data.CoinRecords.Last(c => c.UserId == answerer.Id).Change);
+                }
+            }
+        }
+
+        [Fact]
+        public void AddRewardTakesOnlyAffordableCoinsIntoThePrice()
+        {
+            using (AppRun run = new AppRun(d => d.UserByPhone("13800000001").Coins = 14))
+            {
+                ServerData data = run.Server.Data;
+                Question q = Asked(data, "13800000001");
+                int reward = q.Reward;
+                OpenQuestion(run, q.Id, "13800000001");
+                run.Run("tap UIViewInterlocutionArticle.OnClickMoreHandler");
+                run.Run("tap UIViewInterlocutionArticle.OnClickAddCoinHandler");
+                Assert.Contains(Label("coinNum", 14), run.Run("show"));
+                run.Run("tap UIViewInterlocutionArticle.OnClickSelece20");
+                run.Run("tap UIViewInterlocutionArticle.OnClickSelece10");
+                run.Run("tap UIViewInterlocutionArticle.OnSureAddCoinClick");
+                string screen = run.Run("show");
+                Assert.Contains(Label("askPrice", reward + 10), screen);
+                Assert.Contains(Label("askContent", "[00000000]周" + (reward + 10) + "[4f4f4fff]" + q.Content), screen);
+                lock (data)
+                {
+                    Assert.Equal((reward + 10, 4), (q.Reward, data.UserByPhone("13800000001").Coins));
+                }
+
+                run.Run("tap UIViewInterlocutionArticle.OnClickMoreHandler");
+                Assert.Contains("  addCoinButton UIButton \"disabled\"", run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void DeletingMyQuestionClosesItAndDropsItFromMyQuestions()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                User me = data.UserByPhone("13800000001");
+                run.Login(me.Phone, me.Password);
+                run.Run("tap UIViewUserInfo.OnMyAskClickHandler");
+                Question q = Newest(data).First(x => x.UserId == me.Id);
+                run.Run("tap UIViewItemMyAskList#1.OnClickHandler");
+                run.Run("tap UIViewInterlocutionArticle.OnClickMoreHandler");
+                run.Run("tap UIViewInterlocutionArticle.OnClickDeleteHandler");
+                run.Run("tap UIViewInterlocutionArticle.OnSureDeleteClickHandler");
+                string screen = run.Run("show");
+                Assert.DoesNotContain("UIViewInterlocutionArticle", screen);
+                lock (data)
+                {
+                    Assert.DoesNotContain(q, data.Questions);
+                    List<Question> left = Newest(data).Where(x => x.UserId == me.Id).ToList();
+                    List<string> rows = Labels(screen, "UIViewItemMyAskList", "content");
+                    Assert.Equal(left.Count, rows.Count);
+                    Assert.All(rows.Zip(left), x => Assert.StartsWith(x.First, x.Second.Content));
+                }
+            }
+        }
+
+        [Fact]
+        public void MyQuestionsAndAnswersShowStateAndNewCounts()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                User me = data.UserByPhone("13800000005");
+                run.Login(me.Phone, me.Password);
+                run.Run("tap UIViewUserInfo.OnMyAnswerClickHandler");
+                var mine = data.Questions.SelectMany(q => q.Answers.Where(a => a.UserId == me.Id).Select(a => (q, a))).OrderBy(x => x.a.MinutesAgo).ToList();
+                string screen = run.Run("show");
+                Assert.Contains(Label("topname", "我的回答"), screen);
+                Assert.Equal(mine.Select(x => x.q.AcceptedAnswerId == x.a.Id ? "已采纳" : x.q.AcceptedAnswerId == 0 ? "待解决" : "已解决"), Labels(screen, "UIViewItemMyAskList", "state"));
+
+                run.Run("tap UIViewItemMyAskList#1.OnClickHandler");
+                Assert.Contains(Label("askContent", "[00000000]周" + mine[0].q.Reward + "[4f4f4fff]" + mine[0].q.Content), run.Run("show"));
+            }
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                Question q = Asked(data, "13800000001");
+                Answer answer = q.Answers.First(a => q.Answers.Any(r => r.ReplyTo == a.Id));
+                User answerer = data.UserById(answer.UserId);
+                run.Login(answerer.Phone, answerer.Password);
+                run.Run("tap UIViewUserInfo.OnMyAnswerClickHandler");
+                Assert.Equal(new[] { q.Answers.Count(r => r.ReplyTo == answer.Id).ToString() }, Labels(run.Run("show"), "UIViewItemMyAskList", "answerNum"));
+                run.Run("tap UIViewMyAskPanel.OnClickInterlocutionHandler");
+                Assert.Contains("UIViewInterlocutionPanel#1", run.Run("show"));
+            }
+        }
+    }
+}

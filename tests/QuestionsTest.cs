@@ -177,16 +177,16 @@ namespace E.Tests
                 Assert.Contains(Label("TipsLabel", "内容不能为空"), run.Run("show"));
                 run.Run("tap UIViewCommonTips.OnSureClick");
 
-                run.Run("type UIViewAddAnswerPanel.CommentInput 第一条");
-                run.Run("tap UIViewAddAnswerPanel.SendQuestionOrAnswer");
-                run.Run("tap UIViewInterlocutionArticle.OnWriteAnswerClickHandler");
-                run.Run("type UIViewAddAnswerPanel.CommentInput 第二条");
-                run.Run("tap UIViewAddAnswerPanel.SendQuestionOrAnswer");
-                Assert.Contains(Label("TipsLabel", "发送过于频繁，请稍后再试！"), run.Run("show"));
                 lock (run.Server.Data)
                 {
-                    Assert.Equal(count + 1, q.Answers.Count);
+                    run.Server.Data.Questions.Remove(q);
                 }
+                run.Run("type UIViewAddAnswerPanel.CommentInput 第一条");
+                run.Run("tap UIViewAddAnswerPanel.SendQuestionOrAnswer");
+                Assert.Contains(Label("TipsLabel", "操作失败,请稍后再试"), run.Run("show"));
+                run.Run("tap UIViewAddAnswerPanel.SendQuestionOrAnswer");
+                Assert.Contains(Label("TipsLabel", "发送过于频繁，请稍后再试！"), run.Run("show"));
+                Assert.Equal(count, q.Answers.Count);
             }
         }
 

@@ -301,16 +301,16 @@ namespace StandIn
                 ["id"] = p.Id,
                 ["username"] = author.Name,
                 ["user_id"] = author.Id,
-                ["linkId"] = 0,
-                ["linkName"] = string.Empty,
-                ["linkType"] = 0,
+                ["linkId"] = p.LinkId,
+                ["linkName"] = p.LinkType == GoodsType ? Data.GoodsById(p.LinkId)?.Name ?? string.Empty : string.Empty,
+                ["linkType"] = p.LinkType,
                 ["content"] = p.Title,
                 ["type"] = p.Type,
                 ["newContent"] = p.Content,
                 ["publishtime"] = Millis(p.MinutesAgo),
                 ["pointNum"] = p.Likes + p.LikedBy.Count,
                 ["ispoint"] = r.User != null && p.LikedBy.Contains(r.User.Id) ? 1 : 0,
-                ["commentNum"] = p.Comments,
+                ["commentNum"] = p.Comments + Data.CommentsOn(p.Type, p.Id).Count,
                 ["readNum"] = p.Reads,
                 ["click"] = 0,
                 ["newimage"] = r.Url(author.Avatar),
@@ -382,7 +382,7 @@ namespace StandIn
                 ["isatttion"] = r.User != null && r.User.Follows.Contains(u.Id),
                 ["dongtainum"] = Data.Posts.Count(p => p.UserId == u.Id),
                 ["dl"] = u.Dl,
-                ["newimage"] = r.Url(u.Avatar),
+                ["newimage"] = HeadImage(r, u),
                 ["ar"] = u.Ar,
                 ["isself"] = r.User != null && r.User.Id == u.Id,
                 ["goodsnum"] = u.Options.Count,
@@ -461,7 +461,7 @@ namespace StandIn
             info["username"] = u.Name;
             info["telephone"] = u.Phone;
             info["image"] = u.Image;
-            info["newimage"] = r.Url(u.Avatar);
+            info["newimage"] = HeadImage(r, u);
             info["userid"] = u.Id;
             info["money"] = u.Coins;
             info["answer"] = u.Answerer;
@@ -490,6 +490,7 @@ namespace StandIn
             reply.Add(WarningList(u));
             reply.Add(DzpOrderMessage(u.DzpOrder));
             reply.Add(NoticeCounters(u));
+            reply.Add(UserInfoMessage(r, u));
             return reply;
         }
     }

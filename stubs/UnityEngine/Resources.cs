@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
 
@@ -167,6 +168,8 @@ namespace UnityEngine
         // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
         // the field's child object a child of its own named Name (in file order), for code that walks the children; "/Name: Type"
         // gives the root such a child, before the fields' children.
+        // "Field = @Path" makes the field hold an object filled in before it (see Linked). "Field.member = Value" sets what the
+        // inspector sets on the widget in a root field: an event list (onChange = a root view's method) or an enum.
         sealed class PrefabSpec
         {
             public string Path;
@@ -231,11 +234,34 @@ namespace UnityEngine
                     if (!(c is Transform) && !IsStandIn(c.GetType()))
                         FillFields(go, c, string.Empty, spec, 0);
                 }
+                foreach (KeyValuePair<string, string> name in spec.Names)
+                {
+                    if (name.Key.IndexOf('.') > 0 && !name.Value.StartsWith("@", StringComparison.Ordinal))
+                        Wire(go, name.Key, name.Value);
+                }
                 return go;
             }
             finally
             {
                 Engine.TemplateDepth--;
+            }
+        }
+
+        // Field.member = Value on the widget that a root field holds: an EventDelegate list calls the root's method Value,
+        // an enum member takes the value named Value.
+        static void Wire(GameObject root, string key, string value)
+        {
+            string[] parts = key.Split('.');
+            foreach (Component c in root.m_Components.ToArray())
+            {
+                FieldInfo field = c.GetType().GetField(parts[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                Component widget = field == null ? null : field.GetValue(c) as Component;
+                FieldInfo member = widget == null ? null : widget.GetType().GetField(parts[1]);
+                MonoBehaviour target = root.m_Components.OfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(value) != null);
+                if (member != null && member.FieldType.IsEnum)
+                    member.SetValue(widget, Enum.Parse(member.FieldType, value));
+                else if (member != null && member.FieldType == typeof(List<EventDelegate>) && target != null)
+                    ((List<EventDelegate>)member.GetValue(widget)).Add(new EventDelegate(target, value));
             }
         }
 
@@ -268,7 +294,10 @@ namespace UnityEngine
                 {
                     // an app component that the object or one above it carries is that one, as the prefab wires it
                     Component above = IsStandIn(ft) || !typeof(Component).IsAssignableFrom(ft) ? null : Above(owner, ft);
-                    if (current as Object == null)
+                    string link;
+                    if (current as Object == null && spec.Names.TryGetValue(key, out link) && link.StartsWith("@", StringComparison.Ordinal))
+                        f.SetValue(c, Linked(c, link.Substring(1), ft, spec));
+                    else if (current as Object == null)
                         f.SetValue(c, above != null ? above : MakeChild(owner, f.Name, ft, key, spec, depth));
                 }
                 else if (ft.IsArray && ft.GetArrayRank() == 1 && IsObjectField(ft.GetElementType()))
@@ -299,6 +328,43 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        // "Field = @Path": the field holds an object filled in before it, as prefab references do: Path starts at a field of
+        // the same component, goes on through fields of the components on that field's object ("A.B") and down to named
+        // children ("A/Name").
+        static Object Linked(Component c, string path, Type type, PrefabSpec spec)
+        {
+            GameObject go = c.gameObject;
+            foreach (string step in path.Split('.'))
+            {
+                string[] names = step.Split('/');
+                Object value = null;
+                foreach (Component holder in go.m_Components)
+                {
+                    foreach (FieldInfo f in Engine.SerializedFields(holder.GetType()))
+                    {
+                        if (f.Name == names[0] && value == null)
+                            value = f.GetValue(holder) as Object;
+                    }
+                }
+                go = value is Component comp ? comp.gameObject : value as GameObject;
+                for (int i = 1; i < names.Length && go != null; i++)
+                {
+                    Transform child = go.transform.Find(names[i]);
+                    go = child != null ? child.gameObject : null;
+                }
+                if (go == null)
+                {
+                    Debug.LogError("Prefab " + spec.Path + ": nothing filled in at @" + path);
+                    return null;
+                }
+            }
+            if (type == typeof(GameObject))
+                return go;
+            if (type == typeof(Transform) || type == typeof(Component))
+                return go.transform;
+            return go.GetComponent(type);
         }
 
         static void AddComponents(GameObject go, string[] typeNames, PrefabSpec spec)

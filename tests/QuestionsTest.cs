@@ -81,6 +81,11 @@ namespace E.Tests
                 List<Question> hot = newest.Where(q => q.Hot).ToList();
                 Assert.Equal(hot.Select(q => data.UserById(q.UserId).Name), Labels(screen, "UIViewItemNewQuestionList", "userName"));
 
+                run.Run("tap UIViewItemNewQuestionList#2.OnShareClickClick");
+                Assert.Contains("ShareSheet content=\"" + hot[1].Content + "\"", run.Run("show"));
+                run.Run("tap UIViewItemNewQuestionList#2.OnClickUserHandler");
+                Assert.Contains(Label("NameLabel", data.UserById(hot[1].UserId).Name), View(run.Run("show"), "UIViewOtherUserInfo#1"));
+                run.Run("back");
                 run.Run("tap UIViewItemNewQuestionList#2.OnClickButtonHandler");
                 screen = run.Run("show");
                 Assert.Contains(Label("topname", data.UserById(hot[1].UserId).Name + "的提问"), screen);
@@ -104,6 +109,27 @@ namespace E.Tests
                 }
                 run.Run("drag UIViewInterlocutionPanel.ScrollView down");
                 Assert.Equal("[00000000]空.5[4f4f4fff]刚提的问题", Labels(run.Run("show"), "UIViewItemNewQuestionList", "content")[0].Replace("\\n", string.Empty));
+            }
+        }
+
+        [Fact]
+        public void QuestionSharesAndOpensItsAskerAndTheUserNamedInIt()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                Question q = data.Questions.First(x => x.Content.Contains("[url="));
+                User named = data.UserById(int.Parse(Regex.Match(q.Content, @"\[url=(\d+)\]").Groups[1].Value));
+                OpenQuestion(run, q.Id);
+                run.Run("tap UIViewInterlocutionArticle.OnShareClick");
+                Assert.Contains("ShareSheet content=\"" + q.Content + "\"", run.Run("show"));
+                Assert.Contains("title=\"" + data.UserById(q.UserId).Name + "\" type=\"2\" url=\"" + run.Server.BaseUrl + "/hw.html?id=" + q.Id + "\"", run.Run("show"));
+
+                run.Run("link UIViewInterlocutionArticle.askContent 1 OnOpenContentUrlUser");
+                Assert.Contains(Label("NameLabel", named.Name), View(run.Run("show"), "UIViewOtherUserInfo#1"));
+                run.Run("back");
+                run.Run("tap UIViewInterlocutionArticle.OnClickUserHandler");
+                Assert.Contains(Label("NameLabel", data.UserById(q.UserId).Name), View(run.Run("show"), "UIViewOtherUserInfo#1"));
             }
         }
 

@@ -13,7 +13,8 @@ namespace StandIn
         const int CoinAddReward = 2;
         const int CoinDeleteQuestion = 3;
 
-        /// <summary>EContentType.Answer: the content type of answers and replies.</summary>
+        /// <summary>EContentType of questions, and of answers and replies.</summary>
+        const int QuestionType = 6;
         const int AnswerType = 7;
 
         const int QuestionPageSize = 20;
@@ -108,7 +109,7 @@ namespace StandIn
                 ["dl"] = author.Dl,
                 ["newimage"] = HeadImage(r, author),
                 ["ar"] = author.Ar,
-                ["comnum"] = 0,
+                ["comnum"] = Data.CommentsOn(AnswerType, a.Id).Count,
                 ["force"] = author.Force,
                 ["old"] = author.RegisterDays,
                 ["renzheng"] = author.Renzheng,

@@ -429,7 +429,7 @@ namespace StandIn
                 ["ar"] = asker.Ar,
                 ["answerName"] = answerer?.Name ?? string.Empty,
                 ["answerContent"] = shown?.Content ?? string.Empty,
-                ["comnum"] = q.Answers.Count,
+                ["comnum"] = Data.CommentsOn(QuestionType, q.Id).Count,
                 ["force"] = asker.Force,
                 ["old"] = asker.RegisterDays,
                 ["renzheng"] = asker.Renzheng,

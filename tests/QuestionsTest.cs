@@ -98,6 +98,25 @@ namespace E.Tests
         }
 
         [Fact]
+        public void HomeHotQuestionRotatesOnRefreshAndOpensAndItsButtonListsTheHotQuestions()
+        {
+            using (AppRun run = new AppRun())
+            {
+                List<Question> hot = Newest(run.Server.Data).Where(q => q.Hot).ToList();
+                foreach (Question q in hot.Take(2))
+                {
+                    run.Run("tap UIViewMarketIndexPanel.indexHotAnswer.OnClickButtonHandler");
+                    Assert.Contains(Label("askContent", "[00000000]周" + q.Reward + "[4f4f4fff]" + q.Content), run.Run("show"));
+                    run.Run("tap UIViewInterlocutionArticle.OnReturnEvent");
+                    run.Run("tap UIViewMarketIndexPanel.OnRefreshClickHandler");
+                }
+
+                run.Run("tap UIViewMarketIndexPanel.OnClickInterlocutionHandler");
+                Assert.Equal(hot.Select(q => run.Server.Data.UserById(q.UserId).Name), Labels(run.Run("show"), "UIViewItemNewQuestionList", "userName"));
+            }
+        }
+
+        [Fact]
         public void PullingTheListShowsAQuestionAskedMeanwhile()
         {
             using (AppRun run = new AppRun())

@@ -346,6 +346,8 @@ namespace E.Tests
                 Assert.Equal(new[] { q.Answers.Count(r => r.ReplyTo == answer.Id).ToString() }, Labels(run.Run("show"), "UIViewItemMyAskList", "answerNum"));
                 run.Run("tap UIViewMyAskPanel.OnClickInterlocutionHandler");
                 Assert.Contains("UIViewInterlocutionPanel#1", run.Run("show"));
+                run.Run("tap UIViewInterlocutionPanel.OnWriteAnswerHandler");
+                Assert.Contains("WebView \"" + run.Server.BaseUrl + "/hw_app.html\"", run.Run("show"));
             }
         }
     }

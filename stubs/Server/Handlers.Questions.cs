@@ -13,10 +13,6 @@ namespace StandIn
         const int CoinAddReward = 2;
         const int CoinDeleteQuestion = 3;
 
-        /// <summary>EContentType of questions, and of answers and replies.</summary>
-        const int QuestionType = 6;
-        const int AnswerType = 7;
-
         const int QuestionPageSize = 20;
         const int AnswerPageSize = 10;
 
@@ -97,19 +93,19 @@ namespace StandIn
                 ["isdav"] = author.Dl > 0,
                 ["url"] = r.Url(author.Avatar),
                 ["image"] = author.Image,
-                ["point"] = false,
-                ["pointnum"] = a.Likes,
+                ["point"] = r.User != null && Data.LikedBy(ServerData.ContentAnswer, a.Id).Contains(r.User.Id),
+                ["pointnum"] = Data.LikeCount(ServerData.ContentAnswer, a.Id),
                 ["isanswer"] = a.ReplyTo == 0,
                 ["toname"] = toUser?.Name ?? string.Empty,
                 ["time"] = Millis(a.MinutesAgo),
                 ["content"] = a.Content,
                 ["adopt"] = q.AcceptedAnswerId == a.Id,
                 ["myself"] = r.User != null && toUser != null && toUser.Id == r.User.Id,
-                ["type"] = AnswerType,
+                ["type"] = ServerData.ContentAnswer,
                 ["dl"] = author.Dl,
                 ["newimage"] = HeadImage(r, author),
                 ["ar"] = author.Ar,
-                ["comnum"] = Data.CommentsOn(AnswerType, a.Id).Count,
+                ["comnum"] = Data.CommentsOn(ServerData.ContentAnswer, a.Id).Count,
                 ["force"] = author.Force,
                 ["old"] = author.RegisterDays,
                 ["renzheng"] = author.Renzheng,

@@ -229,7 +229,7 @@ namespace StandIn
                 ["successrate"] = n.SuccessRate,
                 ["phonenum"] = n.Phone,
                 ["dzpid"] = n.DzpId,
-                ["details"] = n.Code,
+                ["details"] = n.ArticleId == 0 ? string.Empty : n.ArticleId.ToString(),
             };
         }
 
@@ -407,11 +407,11 @@ namespace StandIn
                 ["username"] = asker.Name,
                 ["uid"] = asker.Id,
                 ["answernum"] = q.Answers.Count(a => a.ReplyTo == 0),
-                ["pointnum"] = q.Likes,
+                ["pointnum"] = Data.LikeCount(ServerData.ContentInterlocution, q.Id),
                 ["time"] = Millis(q.MinutesAgo),
                 ["design"] = q.AcceptedAnswerId != 0,
                 ["isanswer"] = q.AcceptedAnswerId != 0,
-                ["ispoint"] = false,
+                ["ispoint"] = r.User != null && Data.LikedBy(ServerData.ContentInterlocution, q.Id).Contains(r.User.Id),
                 ["price"] = q.Reward,
                 ["aid"] = shown?.Id ?? 0,
                 ["readNum"] = q.Reads,
@@ -429,7 +429,7 @@ namespace StandIn
                 ["ar"] = asker.Ar,
                 ["answerName"] = answerer?.Name ?? string.Empty,
                 ["answerContent"] = shown?.Content ?? string.Empty,
-                ["comnum"] = Data.CommentsOn(QuestionType, q.Id).Count,
+                ["comnum"] = Data.CommentsOn(ServerData.ContentInterlocution, q.Id).Count,
                 ["force"] = asker.Force,
                 ["old"] = asker.RegisterDays,
                 ["renzheng"] = asker.Renzheng,

@@ -172,6 +172,77 @@ namespace E.Tests
         }
 
         [Fact]
+        public void AnswerCommentsOpenWithAReplyBehindLoginAndFold()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                Comment first = data.Comments.First(c => c.Type == ServerData.ContentAnswer);
+                Question q = data.Questions.First(x => x.Answers.Any(a => a.Id == first.ContentId));
+                Answer answer = q.Answers.Single(a => a.Id == first.ContentId);
+                List<Comment> comments = data.CommentsOn(ServerData.ContentAnswer, answer.Id);
+                string row = "UIViewOtherUserAnswerList#" + (q.Answers.OrderBy(a => a.MinutesAgo).ToList().IndexOf(answer) + 1);
+                Assert.Contains(Label("TaolunNum", "讨论" + comments.Count), View(OpenQuestion(run, q.Id), row));
+                run.Run("tap " + row + ".OnTaoLunClickHandler");
+                string writer = data.UserById(answer.UserId).Name;
+                Assert.Equal(comments.Select(c => "[aeaeaeff]评论" + writer + ":[4f4f4fff]" + c.Content), Labels(run.Run("show"), "UIViewItemAskCommentList", "ContentLabel").Take(comments.Count));
+                run.Run("tap UIViewItemAskCommentList#1.OnReplyClickHandler");
+                Assert.Contains(Label("TipsLabel", "您还没有登录,请先登录"), run.Run("show"));
+
+                run.Login("13800000002", "654321");
+                OpenQuestion(run, q.Id);
+                run.Run("tap " + row + ".OnTaoLunClickHandler");
+                run.Run("tap UIViewItemAskCommentList#1.OnReplyClickHandler");
+                run.Run("page sendcomment comment=再等等");
+                run.Run("tap " + row + ".OnTaoLunClickHandler");
+                Assert.Equal("[aeaeaeff]评论" + data.UserById(comments[0].UserId).Name + ":[4f4f4fff]再等等", Labels(run.Run("show"), "UIViewItemAskCommentList", "ContentLabel")[0]);
+                run.Run("tap UIViewItemAskCommentList#1.OnUpCommentClickHandler");
+                Assert.Equal(data.CommentsOn(ServerData.ContentInterlocution, q.Id).Count, Regex.Matches(run.Run("show"), "UIViewItemAskCommentList#").Count);
+            }
+        }
+
+        [Fact]
+        public void LikingTheQuestionShowsTheServersCountAndState()
+        {
+            using (AppRun run = new AppRun())
+            {
+                Question q = Asked(run.Server.Data, "13800000001");
+                OpenQuestion(run, q.Id, "13800000002");
+                run.Run("tap UIViewInterlocutionArticle.OnLikeClickHandler");
+                string screen = run.Run("show");
+                Assert.Contains(Label("LikeNum", q.Likes + 1), screen);
+                Assert.Contains(Label("BottomLikeNum", "已赞"), screen);
+                run.Run("tap UIViewInterlocutionArticle.OnUnLikeClickHandler");
+                screen = run.Run("show");
+                Assert.Contains(Label("LikeNum", q.Likes), screen);
+                Assert.Contains(Label("BottomLikeNum", "点赞"), screen);
+            }
+        }
+
+        [Fact]
+        public void CommentingOnAQuestionNeedsLoginAndThePulledListShowsIt()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                Question q = Asked(data, "13800000001");
+                int count = data.CommentsOn(ServerData.ContentInterlocution, q.Id).Count;
+                OpenQuestion(run, q.Id);
+                run.Run("tap UIViewInterlocutionArticle.OnCommentClickHandler");
+                Assert.Contains(Label("TipsLabel", "您还没有登录,请先登录"), run.Run("show"));
+
+                OpenQuestion(run, q.Id, "13800000002");
+                run.Run("tap UIViewInterlocutionArticle.OnCommentClickHandler");
+                Assert.Contains("WebView \"" + run.Server.BaseUrl + "/comm_a.html?orderid=" + q.Id + "&type=6\"", run.Run("show"));
+                run.Run("page sendcomment comment=先观望");
+                run.Run("drag UIViewInterlocutionArticle.ScrollView down");
+                string screen = run.Run("show");
+                Assert.Contains(Label("commentNum", count + 1 + "条评论"), screen);
+                Assert.Contains(Label("ContentLabel", "[aeaeaeff]评论" + data.UserById(q.UserId).Name + ":[4f4f4fff]先观望"), screen);
+            }
+        }
+
+        [Fact]
         public void AnswerAndReplyCloseThePanelAndShowWithTheCount()
         {
             using (AppRun run = new AppRun())

@@ -46,6 +46,13 @@ namespace StandIn
                 UserId = r.User.Id,
                 Content = Uri.UnescapeDataString(r.Str("content")),
             };
+            Comment replied = r.Bool("answer") && comment.Type == CommentType ? Data.Comments.Find(c => c.Id == comment.ContentId) : null;
+            if (replied != null)
+            {
+                comment.Type = replied.Type;
+                comment.ContentId = replied.ContentId;
+                comment.UpUserId = replied.UserId;
+            }
             Data.Comments.Add(comment);
             JsonObject msg = Msg(18);
             msg["comment"] = CommentItem(r, comment);
@@ -56,6 +63,8 @@ namespace StandIn
         JsonObject CommentItem(Request r, Comment c)
         {
             User author = Data.UserById(c.UserId) ?? new User { Name = string.Empty };
+            User up = UpUser(c);
+            List<int> likedBy = Data.LikedBy(CommentType, c.Id);
             return new JsonObject
             {
                 ["id"] = c.Id,
@@ -63,8 +72,10 @@ namespace StandIn
                 ["orderId"] = c.ContentId,
                 ["content"] = c.Content,
                 ["publishtime"] = Millis(c.MinutesAgo),
-                ["pointNum"] = c.Likes,
-                ["ispoint"] = 0,
+                ["pointNum"] = c.Likes + likedBy.Count,
+                ["ispoint"] = r.User != null && likedBy.Contains(r.User.Id) ? 1 : 0,
+                ["upUserName"] = up?.Name ?? string.Empty,
+                ["upUserId"] = up?.Id ?? 0,
                 ["commentNum"] = Data.CommentsOn(CommentType, c.Id).Count,
                 ["userid"] = author.Id,
                 ["username"] = author.Name,

@@ -21,6 +21,21 @@ namespace StandIn
             return Data.Questions.Find(q => q.Id == id);
         }
 
+        /// <summary>The user a comment answers in 问答: the writer of the comment replied to, else the asker or the answer's writer.</summary>
+        User UpUser(Comment c)
+        {
+            if (c.UpUserId != 0)
+            {
+                return Data.UserById(c.UpUserId);
+            }
+            if (c.Type == ServerData.ContentInterlocution)
+            {
+                return Data.UserById(QuestionById(c.ContentId)?.UserId ?? 0);
+            }
+            Answer answer = c.Type == ServerData.ContentAnswer ? Data.Questions.SelectMany(q => q.Answers).FirstOrDefault(a => a.Id == c.ContentId) : null;
+            return answer == null ? null : Data.UserById(answer.UserId);
+        }
+
         /// <summary>Questions, newest first; id is the last one the client has (0 = first page).</summary>
         JsonNode NewQuestions(Request r)
         {

@@ -172,6 +172,22 @@ namespace E.Tests
         }
 
         [Fact]
+        public void MoreAnswersShowsTheNextPage()
+        {
+            using (AppRun run = new AppRun(d => d.Questions[0].Answers.AddRange(Enumerable.Range(1, 10).Select(i => new Answer { Id = 7900 + i, UserId = 1005, Content = "补充" + i, MinutesAgo = i }))))
+            {
+                Question q = run.Server.Data.Questions[0];
+                string screen = OpenQuestion(run, q.Id);
+                Assert.Equal(10, Regex.Matches(screen, "UIViewOtherUserAnswerList#").Count);
+                Assert.Contains("  AnswerMore Transform", screen);
+                run.Run("tap UIViewInterlocutionArticle.OnClickMoreAnswer");
+                screen = run.Run("show");
+                Assert.Equal(q.Answers.Count, Regex.Matches(screen, "UIViewOtherUserAnswerList#").Count);
+                Assert.DoesNotContain("  AnswerMore Transform", screen);
+            }
+        }
+
+        [Fact]
         public void AnswerCommentsOpenWithAReplyBehindLoginAndFold()
         {
             using (AppRun run = new AppRun())
@@ -207,8 +223,12 @@ namespace E.Tests
             using (AppRun run = new AppRun())
             {
                 Question q = Asked(run.Server.Data, "13800000001");
-                OpenQuestion(run, q.Id, "13800000002");
-                run.Run("tap UIViewInterlocutionArticle.OnLikeClickHandler");
+                run.Login("13800000002", "654321");
+                OpenQuestions(run);
+                string row = "UIViewItemNewQuestionList#" + (Newest(run.Server.Data).IndexOf(q) + 1);
+                run.Run("tap " + row + ".OnLikeClickHandler");
+                Assert.Contains("  unlike GameObject\n" + Label("LikeLabel", q.Likes + 1), View(run.Run("show"), row));
+                run.Run("tap " + row + ".OnClickButtonHandler");
                 string screen = run.Run("show");
                 Assert.Contains(Label("LikeNum", q.Likes + 1), screen);
                 Assert.Contains(Label("BottomLikeNum", "已赞"), screen);

@@ -59,6 +59,19 @@ namespace StandIn
                 ["hotque"] = HotQuestions,
                 ["addstatistic"] = Statistic,
                 ["statisticsData"] = Statistic,
+                ["getArticlesByDzp"] = MoreArticles,
+                ["getArticleById"] = ArticleById,
+                ["getDavArticaleByIdAction"] = VArticleById,
+                ["getdiy"] = CustomTopicList,
+                ["dt"] = OneDongtai,
+                ["getCommentList"] = CommentList,
+                ["collectArticle"] = CollectArticle,
+                ["collectionAndCancelDavArtical"] = CollectV,
+                ["sendhbinfo"] = TipInfo,
+                ["sendhb"] = SendTip,
+                ["sendhblist"] = TipperList,
+                ["monp"] = MyCoin,
+                ["si"] = ShareContent,
             };
         }
 

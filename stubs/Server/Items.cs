@@ -488,6 +488,8 @@ namespace StandIn
             JsonObject options = Msg(5);
             options["goods"] = Items(u.Options.Select(Data.GoodsById).Where(g => g != null), GoodsItem);
             reply.Add(options);
+            reply.Add(CollectedArticles(r, u));
+            reply.Add(CollectedPosts(r, u));
             reply.Add(NoticeCounters(u));
             return reply;
         }

@@ -7,7 +7,7 @@ using System.Text.Json.Serialization;
 
 namespace StandIn
 {
-    public class ServerData
+    public partial class ServerData
     {
         public AppSettings App { get; set; } = new AppSettings();
         public List<Exchange> Exchanges { get; set; } = new List<Exchange>();
@@ -130,7 +130,7 @@ namespace StandIn
         public int CommentHot { get; set; }
     }
 
-    public class User
+    public partial class User
     {
         public int Id { get; set; }
         public string Phone { get; set; }
@@ -191,7 +191,7 @@ namespace StandIn
         public int Seconds { get; set; }
     }
 
-    public class Article
+    public partial class Article
     {
         public int Id { get; set; }
         /// <summary>Notice tag id (information tab).</summary>
@@ -209,7 +209,7 @@ namespace StandIn
     }
 
     /// <summary>A dongtai post (EDongtaiItem).</summary>
-    public class Post
+    public partial class Post
     {
         public int Id { get; set; }
         public int UserId { get; set; }

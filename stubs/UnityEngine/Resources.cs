@@ -165,6 +165,8 @@ namespace UnityEngine
         // array and list fields, and "Field: Type, Type" for components a field's child carries besides the field's own type.
         // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
         // the field's child object a child of its own named Name (in file order), for code that walks the children.
+        // "/Name: Type" gives the root a child named Name, made before the fields' children (in file order); a field of that name
+        // is that child.
         sealed class PrefabSpec
         {
             public string Path;
@@ -172,6 +174,7 @@ namespace UnityEngine
             public readonly Dictionary<string, int> Counts = new Dictionary<string, int>();
             public readonly Dictionary<string, string[]> ChildComponents = new Dictionary<string, string[]>();
             public readonly List<KeyValuePair<string, string[]>> SubChildren = new List<KeyValuePair<string, string[]>>();
+            public readonly List<KeyValuePair<string, string[]>> RootChildren = new List<KeyValuePair<string, string[]>>();
         }
 
         const int MaxPrefabDepth = 4;
@@ -187,7 +190,9 @@ namespace UnityEngine
                 int colon = line.IndexOf(':');
                 int eq = line.IndexOf('=');
                 int n;
-                if (colon > 0 && line.IndexOf('/') > 0 && line.IndexOf('/') < colon)
+                if (colon > 1 && line[0] == '/')
+                    spec.RootChildren.Add(new KeyValuePair<string, string[]>(line.Substring(1, colon - 1).Trim(), line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)));
+                else if (colon > 0 && line.IndexOf('/') > 0 && line.IndexOf('/') < colon)
                     spec.SubChildren.Add(new KeyValuePair<string, string[]>(line.Substring(0, colon).Trim(), line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)));
                 else if (colon > 0)
                     spec.ChildComponents[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
@@ -218,6 +223,8 @@ namespace UnityEngine
                     if (go.GetComponents(t).Length <= have)
                         go.AddComponent(t);
                 }
+                foreach (KeyValuePair<string, string[]> root in spec.RootChildren)
+                    AddComponents(MakeHolder(go, root.Key), root.Value, spec);
                 foreach (Component c in go.m_Components.ToArray())
                 {
                     if (!(c is Transform) && !IsStandIn(c.GetType()))
@@ -326,7 +333,8 @@ namespace UnityEngine
 
         static Object MakeChild(GameObject owner, string name, Type type, string key, PrefabSpec spec, int depth)
         {
-            GameObject child = MakeHolder(owner, name);
+            Transform declared = depth == 0 && spec.RootChildren.Exists(root => root.Key == name) ? owner.transform.Find(name) : null;
+            GameObject child = declared != null ? declared.gameObject : MakeHolder(owner, name);
             string[] extra;
             spec.ChildComponents.TryGetValue(key, out extra);
             AddComponents(child, extra, spec);

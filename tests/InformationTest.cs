@@ -1,0 +1,208 @@
+using System.Collections.Generic;
+using System.Linq;
+using StandIn;
+using Xunit;
+
+namespace E.Tests
+{
+    public class InformationTest
+    {
+        /// <summary>The lines of the first open view named, up to the next view.</summary>
+        static string View(string screen, string name)
+        {
+            int start = screen.IndexOf(name + "\n");
+            Assert.True(start >= 0, name + " is not open:\n" + screen);
+            int end = screen.IndexOf("\nUIView", start + name.Length);
+            return end < 0 ? screen.Substring(start) : screen.Substring(start, end - start);
+        }
+
+        static List<Activity> SpecialBanners(AppRun run)
+        {
+            return run.Server.Data.Activities.Where(a => a.Slot == "special" && a.BeginDays <= 0 && a.EndDays >= 0).OrderBy(a => a.Id).ToList();
+        }
+
+        /// <summary>Opens the 资讯 tab and taps the special banner of the type.</summary>
+        static string TapBanner(AppRun run, EActivityType type)
+        {
+            run.Run("tap UIViewMainTag.OnZixunClickHandler");
+            int n = SpecialBanners(run).FindIndex(a => a.Type == (int)type) + 1;
+            run.Run("tap UIViewItemSpecialBanner#" + n + ".OnClick");
+            return run.Run("show");
+        }
+
+        static void OpenArticle(AppRun run, int articleId)
+        {
+            int n = SpecialBanners(run).FindIndex(a => a.Type == (int)EActivityType.Article && a.Param == articleId.ToString()) + 1;
+            Assert.True(n > 0);
+            run.Run("tap UIViewMainTag.OnZixunClickHandler");
+            run.Run("tap UIViewItemSpecialBanner#" + n + ".OnClick");
+        }
+
+        [Fact]
+        public void SpecialTopicPageShowsTheBannersAndOpensTheirTargets()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMainTag.OnZixunClickHandler");
+                string screen = run.Run("show");
+                List<Activity> banners = SpecialBanners(run);
+                for (int i = 0; i < banners.Count; i++)
+                {
+                    Assert.Contains("UIViewItemSpecialBanner#" + (i + 1) + "\n  Texture UITexture \"" + run.Server.BaseUrl + banners[i].BigPhoto + "\"", screen);
+                }
+
+                Assert.Contains("UIViewTopicInformationPanel#1", TapBanner(run, EActivityType.TodayTopic));
+                Assert.Contains("UIViewInformationIndexPanel#1", TapBanner(run, EActivityType.NewGongGao));
+                string user = TapBanner(run, EActivityType.Dav);
+                Assert.Contains("TitleLabel UILabel \"大盘分析\"", View(user, "UIViewInformationArticle#1"));
+
+                run.Run("tap UIViewSpecialTopicPanel.ClickLatestAnnouncement");
+                Assert.Contains("UIViewInformationIndexPanel#1", run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void RealTimeTopicsListTheTopicsAndOpenOne()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMainTag.OnZixunClickHandler");
+                run.Run("tap UIViewSpecialTopicPanel.ClickNowTopicButton");
+                string screen = run.Run("show");
+                Topic first = run.Server.Data.Topics.OrderBy(t => t.Order).First();
+                string row = View(screen, "UIViewItemTopicList#1");
+                Assert.Contains("CommentLabel UILabel \"" + first.Comments + "\"", row);
+                Assert.Contains("bName UILabel \"" + run.Server.Data.UserById(first.UserId).Name + "\"", row);
+                Assert.Contains("reward UILabel \"" + first.Hb + "\"", row);
+
+                run.Run("tap UIViewItemTopicList#1.OnClickHandler");
+                Assert.Contains("TitleLabel UILabel \"今日话题\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+            }
+        }
+
+        [Fact]
+        public void AnnouncementTileSelectsItsCategory()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMainTag.OnZixunClickHandler");
+                run.Run("tap UIViewSpecialTopicPanel.ClickLatestAnnouncement");
+                List<NoticeTag> tags = run.Server.Data.Notices.Where(n => n.Show).OrderBy(n => n.Order).ToList();
+                string screen = run.Run("show");
+                for (int i = 0; i < tags.Count; i++)
+                {
+                    Assert.Contains("UIViewItemInformationListButton#" + (i + 1) + "\n  TitleLabel UILabel \"" + tags[i].Name + "\"", screen);
+                }
+
+                run.Run("tap UIViewInformationIndexPanel.OnMoreitemClickhandler");
+                run.Run("tap UIViewMoreGonggaoTitle#3.OnMoreClickHandler");
+                screen = run.Run("show");
+                Article newest = run.Server.Data.Articles.Where(a => a.Notice == tags[2].Id && a.Classify == 1).OrderBy(a => a.MinutesAgo).First();
+                Assert.Contains("TitleLabel UILabel \"" + newest.Title + "\"", View(screen, "UIViewItemInformationListItem#1"));
+                Assert.DoesNotContain(run.Server.Data.Articles.First(a => a.Notice != tags[2].Id).Title, screen);
+            }
+        }
+
+        [Fact]
+        public void CustomTopicListsItsTopics()
+        {
+            using (AppRun run = new AppRun())
+            {
+                string screen = TapBanner(run, EActivityType.CustomTopic);
+                CustomTopic custom = run.Server.Data.CustomTopics.Single(c => c.Id == SpecialBanners(run).First(a => a.Type == (int)EActivityType.CustomTopic).Id);
+                Assert.Contains("nameLabel UILabel \"" + custom.Title + "\"", screen);
+                for (int i = 0; i < custom.Topics.Count; i++)
+                {
+                    Topic topic = run.Server.Data.Topics.Single(t => t.Id == custom.Topics[i]);
+                    Assert.Contains("pageViews UILabel \"" + topic.Views + "\"", View(screen, "UIViewItemTopicList#" + (i + 1)));
+                }
+
+                run.Run("tap UIViewItemTopicList#1.OnClickHandler");
+                Assert.Contains("TitleLabel UILabel \"" + custom.Title + "\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+            }
+        }
+
+        [Fact]
+        public void TipMovesTheCoinsOnceAndCollectSwapsTheButton()
+        {
+            using (AppRun run = new AppRun())
+            {
+                User me = run.Server.Data.UserByPhone("13800000001");
+                Article article = run.Server.Data.Articles.Single(a => a.Id == 3001);
+                User author = run.Server.Data.UserById(article.AuthorId);
+                int myCoins = me.Coins;
+                int authorCoins = author.Coins;
+                run.Login(me.Phone, me.Password);
+                OpenArticle(run, article.Id);
+
+                run.Run("tap UIViewInformationArticle.OnClickDashangHandler");
+                string panel = View(run.Run("show"), "UIViewDaShangPanel#1");
+                Assert.Contains("userName UILabel \"" + author.Name + "\"", panel);
+                run.Run("tap UIViewDaShangPanel.OnClickSelece2");
+                run.Run("tap UIViewDaShangPanel.SendDashangContent");
+                Assert.Contains("可用红币[e03e3fff]" + (myCoins - 2), View(run.Run("show"), "UIViewDaShangPanel#1"));
+                Assert.Equal(authorCoins + 2, author.Coins);
+                Assert.Contains("dashangSprite UISprite \"打赏灰色\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+
+                run.Run("tap UIViewDaShangPanel.OnReturnClickHandler");
+                run.Run("tap UIViewInformationArticle.OnClickDashangHandler");
+                Assert.Contains("TipsLabel UILabel \"已打赏过，不能重复打赏\"", run.Run("show"));
+                Assert.Equal(myCoins - 2, me.Coins);
+
+                run.Run("tap UIViewCommonTips.OnSureClick");
+                run.Run("tap UIViewInformationArticle.SendCollectClickHandler");
+                Assert.Contains("UnCollectButton GameObject", View(run.Run("show"), "UIViewInformationArticle#1"));
+                Assert.Contains(article.Id, me.CollectedArticles);
+                run.Run("tap UIViewInformationArticle.SendUnCollectClickHandler");
+                Assert.Contains("  CollectButton GameObject", View(run.Run("show"), "UIViewInformationArticle#1"));
+                Assert.DoesNotContain(article.Id, me.CollectedArticles);
+            }
+        }
+
+        [Fact]
+        public void TipIsRefusedLoggedOutOnClosedContentAndBeyondTheBalance()
+        {
+            using (AppRun run = new AppRun())
+            {
+                OpenArticle(run, 3001);
+                run.Run("tap UIViewInformationArticle.OnClickDashangHandler");
+                Assert.Contains("您还没有登录,请先登录", run.Run("show"));
+
+                User poor = run.Server.Data.Users.First(u => u.Coins == 0);
+                run.Login(poor.Phone, poor.Password);
+                OpenArticle(run, 3001);
+                run.Run("tap UIViewInformationArticle.OnClickDashangHandler");
+                run.Run("tap UIViewDaShangPanel.SendDashangContent");
+                Assert.Contains("tipsLabel UILabel \"0\"", View(run.Run("show"), "UIViewDaShangPanel#1"));
+                Assert.DoesNotContain(run.Server.Data.Tips, t => t.UserId == poor.Id);
+            }
+
+            using (AppRun run = new AppRun(data => data.Activities.Single(a => a.Id == 21).Param = "3002"))
+            {
+                Assert.True(run.Server.Data.Articles.Single(a => a.Id == 3002).NoTip);
+                run.Login("13800000001", "123456");
+                OpenArticle(run, 3002);
+                run.Run("tap UIViewInformationArticle.OnClickDashangHandler");
+                Assert.Contains("TipsLabel UILabel \"该内容不能被打赏\"", run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void VArticleOpensInTheReaderAndCollects()
+        {
+            using (AppRun run = new AppRun())
+            {
+                User me = run.Server.Data.UserByPhone("13800000002");
+                run.Login(me.Phone, me.Password);
+                Activity banner = SpecialBanners(run).First(a => a.Type == (int)EActivityType.Dav);
+                Post post = run.Server.Data.Posts.Single(p => p.Id.ToString() == banner.Param);
+                string reader = View(TapBanner(run, EActivityType.Dav), "UIViewInformationArticle#1");
+                Assert.Contains("likeNum UILabel \"" + post.Likes + "\"", reader);
+
+                run.Run("tap UIViewInformationArticle.SendCollectClickHandler");
+                Assert.Contains("UnCollectButton GameObject", View(run.Run("show"), "UIViewInformationArticle#1"));
+                Assert.Contains(post.Id, me.CollectedPosts);
+            }
+        }
+    }
+}

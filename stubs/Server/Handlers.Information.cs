@@ -334,31 +334,26 @@ namespace StandIn
             int state = TipState(r, type, id);
             if (state != TipOpen || coins <= 0)
             {
-                return TipReply(r.User, 0, 0, state == TipGone ? "已打赏过，不能重复打赏" : "该内容不能被打赏");
+                return CoinMessage(r.User, CoinNone, 0, state == TipGone ? "已打赏过，不能重复打赏" : "该内容不能被打赏");
             }
             if (r.User.Coins < coins)
             {
                 return Common(CoinNotEnough);
             }
-            User author = Data.UserById(FindContent(type, id).AuthorId);
-            r.User.Coins -= coins;
+            ContentInfo c = FindContent(type, id);
+            User author = Data.UserById(c.AuthorId);
+            ChangeCoins(r.User, -coins, "打赏", c.Title);
             if (author != null)
             {
-                author.Coins += coins;
+                ChangeCoins(author, coins, "收到打赏", c.Title);
                 author.Counters.Dashang++;
             }
-            Data.Tips.Add(new Tip { Id = Data.Tips.Select(t => t.Id).DefaultIfEmpty(0).Max() + 1, Type = type, ContentId = id, UserId = r.User.Id, Coins = coins });
-            return new JsonArray { TipReply(r.User, CommonDashang, coins, "打赏成功"), MyCoin(r) };
-        }
-
-        JsonObject TipReply(User u, int kind, int coins, string tips)
-        {
-            JsonObject msg = Msg(78);
-            msg["num"] = coins;
-            msg["money"] = u.Coins;
-            msg["tips"] = tips;
-            msg["type"] = kind;
-            return msg;
+            Data.Tips.Add(new Tip
+            {
+                Id = Data.Tips.Select(t => t.Id).DefaultIfEmpty(0).Max() + 1, Type = type, ContentId = id, UserId = r.User.Id, Coins = coins,
+                MinutesAgo = MinutesAgoNow(),
+            });
+            return new JsonArray { CoinMessage(r.User, CommonDashang, coins, "打赏成功"), MyCoin(r) };
         }
 
         /// <summary>The tippers of a content, newest first; id is the last tip the client has (0 = first page).</summary>
@@ -373,18 +368,6 @@ namespace StandIn
             msg["type"] = type;
             msg["list"] = Items(page, t => TipItem(r, t));
             msg["hasmore"] = more;
-            return msg;
-        }
-
-        JsonNode MyCoin(Request r)
-        {
-            if (r.User == null)
-            {
-                return Common(ResultCode.Unlogin);
-            }
-            JsonObject msg = Msg(77);
-            msg["issignin"] = r.User.SignedToday;
-            msg["num"] = r.User.Coins;
             return msg;
         }
 

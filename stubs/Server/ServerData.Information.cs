@@ -45,6 +45,7 @@ namespace StandIn
         public int ContentId { get; set; }
         public int UserId { get; set; }
         public int Coins { get; set; }
-        public int MinutesAgo { get; set; }
+        /// <summary>Minutes before the server's start; negative for tips given while it runs.</summary>
+        public double MinutesAgo { get; set; }
     }
 }

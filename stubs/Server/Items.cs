@@ -288,7 +288,8 @@ namespace StandIn
                 ["pageviews"] = t.Views,
                 ["hb"] = t.Hb,
                 ["username"] = author?.Name ?? string.Empty,
-                ["image"] = author == null ? string.Empty : HeadImage(r, author),
+                // the topic row loads the writer's picture as a URL only
+                ["image"] = author == null ? string.Empty : r.Url(author.Avatar),
             };
         }
 

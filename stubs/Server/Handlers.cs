@@ -81,6 +81,9 @@ namespace StandIn
                 ["sendhb"] = SendTip,
                 ["sendhblist"] = TipperList,
                 ["si"] = ShareContent,
+                ["sa"] = Search,
+                ["aoc"] = FollowUser,
+                ["attbarorcancle"] = FollowBar,
             };
         }
 

@@ -105,7 +105,7 @@ namespace StandIn
     }
 
     /// <summary>A traded item and its quote of the day.</summary>
-    public class Goods
+    public partial class Goods
     {
         public int Id { get; set; }
         public int DzpId { get; set; }

@@ -165,9 +165,8 @@ namespace UnityEngine
         // array and list fields, "Field = Name" the name of a field's child object where the code reads it (else the field's
         // name), and "Field: Type, Type" for components a field's child carries besides the field's own type.
         // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
-        // the field's child object a child of its own named Name (in file order), for code that walks the children.
-        // "/Name: Type" gives the root a child named Name, made before the fields' children (in file order); a field of that name
-        // is that child.
+        // the field's child object a child of its own named Name (in file order), for code that walks the children; "/Name: Type"
+        // gives the root such a child, before the fields' children; a field of that name is that child.
         sealed class PrefabSpec
         {
             public string Path;
@@ -176,7 +175,6 @@ namespace UnityEngine
             public readonly Dictionary<string, string> Names = new Dictionary<string, string>();
             public readonly Dictionary<string, string[]> ChildComponents = new Dictionary<string, string[]>();
             public readonly List<KeyValuePair<string, string[]>> SubChildren = new List<KeyValuePair<string, string[]>>();
-            public readonly List<KeyValuePair<string, string[]>> RootChildren = new List<KeyValuePair<string, string[]>>();
         }
 
         const int MaxPrefabDepth = 4;
@@ -192,9 +190,7 @@ namespace UnityEngine
                 int colon = line.IndexOf(':');
                 int eq = line.IndexOf('=');
                 int n;
-                if (colon > 1 && line[0] == '/')
-                    spec.RootChildren.Add(new KeyValuePair<string, string[]>(line.Substring(1, colon - 1).Trim(), line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)));
-                else if (colon > 0 && line.IndexOf('/') > 0 && line.IndexOf('/') < colon)
+                if (colon > 0 && line.IndexOf('/') >= 0 && line.IndexOf('/') < colon)
                     spec.SubChildren.Add(new KeyValuePair<string, string[]>(line.Substring(0, colon).Trim(), line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)));
                 else if (colon > 0)
                     spec.ChildComponents[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
@@ -225,8 +221,11 @@ namespace UnityEngine
                     if (go.GetComponents(t).Length <= have)
                         go.AddComponent(t);
                 }
-                foreach (KeyValuePair<string, string[]> root in spec.RootChildren)
-                    AddComponents(MakeHolder(go, root.Key), root.Value, spec);
+                foreach (KeyValuePair<string, string[]> sub in spec.SubChildren)
+                {
+                    if (sub.Key.StartsWith("/", StringComparison.Ordinal))
+                        AddComponents(MakeHolder(go, sub.Key.Substring(1)), sub.Value, spec);
+                }
                 foreach (Component c in go.m_Components.ToArray())
                 {
                     if (!(c is Transform) && !IsStandIn(c.GetType()))
@@ -335,7 +334,7 @@ namespace UnityEngine
 
         static Object MakeChild(GameObject owner, string name, Type type, string key, PrefabSpec spec, int depth)
         {
-            Transform declared = depth == 0 && spec.RootChildren.Exists(root => root.Key == name) ? owner.transform.Find(name) : null;
+            Transform declared = depth == 0 && spec.SubChildren.Exists(sub => sub.Key == "/" + name) ? owner.transform.Find(name) : null;
             string given;
             GameObject child = declared != null ? declared.gameObject : MakeHolder(owner, spec.Names.TryGetValue(key, out given) ? given : name);
             string[] extra;

@@ -9,8 +9,9 @@ namespace StandIn
 {
     public sealed partial class StandInServer
     {
-        /// <summary>EContentType.Comment: the content type of a comment answering a comment.</summary>
+        /// <summary>EContentType of a comment (answering a comment) and of a goods.</summary>
         const int CommentType = 3;
+        const int GoodsType = 4;
 
         /// <summary>Comments of a content, newest first, with the user's tip state for it; id is the last comment the client has (0 = first page).</summary>
         JsonNode CommentList(Request r)
@@ -31,6 +32,27 @@ namespace StandIn
             return msg;
         }
 
+        /// <summary>Stores the comment (content type + id, user, now) and answers it as PK_SC_AddComment.</summary>
+        JsonNode AddComment(Request r)
+        {
+            if (r.User == null)
+            {
+                return Common(ResultCode.Unlogin);
+            }
+            Comment comment = new Comment
+            {
+                Id = Data.Comments.Select(c => c.Id).DefaultIfEmpty(0).Max() + 1,
+                Type = r.Int("type"),
+                ContentId = r.Int("orderid"),
+                UserId = r.User.Id,
+                Content = Uri.UnescapeDataString(r.Str("content")),
+            };
+            Data.Comments.Add(comment);
+            JsonObject msg = Msg(18);
+            msg["comment"] = CommentItem(r, comment);
+            return msg;
+        }
+
         /// <summary>A comment as EComment decodes it; commentNum counts the comments answering it.</summary>
         JsonObject CommentItem(Request r, Comment c)
         {
@@ -39,10 +61,10 @@ namespace StandIn
             {
                 ["id"] = c.Id,
                 ["type"] = c.Type,
-                ["orderId"] = c.OrderId,
+                ["orderId"] = c.ContentId,
                 ["content"] = c.Content,
                 ["publishtime"] = Millis(c.MinutesAgo),
-                ["pointNum"] = 0,
+                ["pointNum"] = c.Likes,
                 ["ispoint"] = 0,
                 ["commentNum"] = Data.CommentsOn(CommentType, c.Id).Count,
                 ["userid"] = author.Id,

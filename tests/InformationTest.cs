@@ -142,6 +142,7 @@ namespace E.Tests
                 run.Run("tap UIViewDaShangPanel.SendDashangContent");
                 Assert.Contains("可用红币[e03e3fff]" + (myCoins - 2), View(run.Run("show"), "UIViewDaShangPanel#1"));
                 Assert.Equal(authorCoins + 2, author.Coins);
+                Assert.Contains(run.Server.Data.Comments, c => c.ContentId == article.Id && c.UserId == me.Id && c.Content == "我为此文打赏2红币");
                 Assert.Contains("dashangSprite UISprite \"打赏灰色\"", View(run.Run("show"), "UIViewInformationArticle#1"));
 
                 run.Run("tap UIViewDaShangPanel.OnReturnClickHandler");
@@ -156,6 +157,38 @@ namespace E.Tests
                 run.Run("tap UIViewInformationArticle.SendUnCollectClickHandler");
                 Assert.Contains("  CollectButton GameObject", View(run.Run("show"), "UIViewInformationArticle#1"));
                 Assert.DoesNotContain(article.Id, me.CollectedArticles);
+            }
+        }
+
+        [Fact]
+        public void ReaderShowsThePageListsTheTippersSharesAndOpensTheCommentPage()
+        {
+            using (AppRun run = new AppRun())
+            {
+                Article article = run.Server.Data.Articles.Single(a => a.Id == 3001);
+                OpenArticle(run, article.Id);
+                Assert.Contains("WebView \"" + run.Server.BaseUrl + "/gabitj?ad=" + article.Id + "&title=1\"", run.Run("show"));
+
+                run.Run("page rewardlist");
+                string screen = run.Run("show");
+                foreach (Tip tip in run.Server.Data.Tips.Where(t => t.Type == 1 && t.ContentId == article.Id))
+                {
+                    Assert.Contains("NameLabel UILabel \"" + run.Server.Data.UserById(tip.UserId).Name + "\"", screen);
+                    Assert.Contains("num UILabel \"已打赏" + tip.Coins + "\"", screen);
+                }
+                run.Run("tap UIViewHeadImagePanel.OnReturnClickHandler");
+
+                run.Run("tap UIViewInformationArticle.SendShareClickHandler");
+                Assert.Contains("ShareSheet content=\"" + article.Description + "\"", run.Run("show"));
+                Assert.Contains("title=\"" + article.Title + "\"", run.Run("show"));
+
+                run.Run("tap UIViewInformationArticle.OnPingLunClickHandler");
+                Assert.Contains("commentCount UILabel \"" + run.Server.Data.CommentsOn(1, article.Id).Count + "\"", run.Run("show"));
+                User me = run.Server.Data.Users.First();
+                run.Login(me.Phone, me.Password);
+                OpenArticle(run, article.Id);
+                run.Run("tap UIViewInformationArticle.OnCommentClickHandler");
+                Assert.Contains("/comm_a.html?orderid=" + article.Id + "&type=1\"", run.Run("show"));
             }
         }
 

@@ -383,7 +383,7 @@ namespace StandIn
                 ["isatttion"] = r.User != null && r.User.Follows.Contains(u.Id),
                 ["dongtainum"] = Data.Posts.Count(p => p.UserId == u.Id),
                 ["dl"] = u.Dl,
-                ["newimage"] = r.Url(u.Avatar),
+                ["newimage"] = HeadImage(r, u),
                 ["ar"] = u.Ar,
                 ["isself"] = r.User != null && r.User.Id == u.Id,
                 ["goodsnum"] = u.Options.Count,
@@ -462,7 +462,7 @@ namespace StandIn
             info["username"] = u.Name;
             info["telephone"] = u.Phone;
             info["image"] = u.Image;
-            info["newimage"] = r.Url(u.Avatar);
+            info["newimage"] = HeadImage(r, u);
             info["userid"] = u.Id;
             info["money"] = u.Coins;
             info["answer"] = u.Answerer;
@@ -493,6 +493,7 @@ namespace StandIn
             reply.Add(CollectedArticles(r, u));
             reply.Add(CollectedPosts(r, u));
             reply.Add(NoticeCounters(u));
+            reply.Add(UserInfoMessage(r, u));
             return reply;
         }
     }

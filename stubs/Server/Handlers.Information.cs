@@ -1,5 +1,5 @@
 // Stand-in for the app server's information actions: an article or V article by id, the custom topic, a content's
-// post item, collecting, tips (打赏) and their lists, the coin balance and the share content.
+// post item, collecting, tips (打赏) and their lists.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -368,21 +368,6 @@ namespace StandIn
             msg["type"] = type;
             msg["list"] = Items(page, t => TipItem(r, t));
             msg["hasmore"] = more;
-            return msg;
-        }
-
-        /// <summary>The text, picture and title a share sheet gets for an article (t=1) or a post (t=2).</summary>
-        JsonNode ShareContent(Request r)
-        {
-            ContentInfo c = FindContent(r.Int("t"), r.Int("id"));
-            JsonObject msg = Msg(95);
-            msg["r"] = c == null ? 0 : 1;
-            if (c != null)
-            {
-                msg["content"] = c.Text;
-                msg["url"] = r.Url(c.Image);
-                msg["title"] = c.Title;
-            }
             return msg;
         }
     }

@@ -77,6 +77,7 @@ namespace StandIn
                 ["chooseImage"] = ChooseImage,
                 ["addFeedback"] = AddFeedback,
                 ["addComment"] = AddComment,
+                ["getCommentList"] = CommentList,
                 ["getGoodsMarketInfoById"] = GoodsMarketInfoById,
                 ["gudr"] = ProfitOverview,
                 ["uud"] = ProfitTrades,
@@ -113,15 +114,14 @@ namespace StandIn
                 ["getDavArticaleByIdAction"] = VArticleById,
                 ["getdiy"] = CustomTopicList,
                 ["dt"] = OneDongtai,
-                ["getCommentList"] = CommentList,
                 ["collectArticle"] = CollectArticle,
                 ["collectionAndCancelDavArtical"] = CollectV,
                 ["sendhbinfo"] = TipInfo,
                 ["sendhb"] = SendTip,
                 ["sendhblist"] = TipperList,
-                ["si"] = ShareContent,
                 ["sa"] = Search,
                 ["attbarorcancle"] = FollowBar,
+                ["si"] = ShareContent,
             };
         }
 

@@ -227,7 +227,7 @@ namespace E.Tests
                 Assert.Contains(Label("FansNumLabel", run.Server.Data.Users.Count(u => u.Follows.Contains(user.Id)).ToString()), screen);
                 Assert.Contains("  myanswer Transform", screen);
                 Assert.Contains("  FansTishiSprite GameObject", screen);
-                Assert.Contains("  MyAskNum UIViewMainTagTishi\n  MyAnswerNum UIViewMainTagTishi", screen);
+                Assert.Contains("  MyAskNum UIViewMainTagTishi\n    TishiLabel UILabel \"" + user.Counters.Answers + "\"\n  MyAnswerNum UIViewMainTagTishi\n    TishiLabel UILabel \"" + user.Counters.Replies + "\"", screen);
             }
         }
 

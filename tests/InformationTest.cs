@@ -189,6 +189,11 @@ namespace E.Tests
                 OpenArticle(run, article.Id);
                 run.Run("tap UIViewInformationArticle.OnCommentClickHandler");
                 Assert.Contains("/comm_a.html?orderid=" + article.Id + "&type=1\"", run.Run("show"));
+                run.Run("back");
+                run.Run("tap UIViewInformationArticle.OnLikeClickHandler");
+                string reader = View(run.Run("show"), "UIViewInformationArticle#1");
+                Assert.Contains("likeImage UISprite", reader);
+                Assert.Contains("likeNum UILabel \"1\"", reader);
             }
         }
 
@@ -199,6 +204,9 @@ namespace E.Tests
             {
                 OpenArticle(run, 3001);
                 run.Run("tap UIViewInformationArticle.OnClickDashangHandler");
+                Assert.Contains("您还没有登录,请先登录", run.Run("show"));
+                run.Run("tap UIViewCommonTips.OnCancelClick");
+                run.Run("tap UIViewInformationArticle.OnLikeClickHandler");
                 Assert.Contains("您还没有登录,请先登录", run.Run("show"));
 
                 User poor = run.Server.Data.Users.First(u => u.Coins == 0);
@@ -231,6 +239,9 @@ namespace E.Tests
                 Post post = run.Server.Data.Posts.Single(p => p.Id.ToString() == banner.Param);
                 string reader = View(TapBanner(run, EActivityType.Dav), "UIViewInformationArticle#1");
                 Assert.Contains("likeNum UILabel \"" + post.Likes + "\"", reader);
+
+                run.Run("tap UIViewInformationArticle.OnLikeClickHandler");
+                Assert.Contains("likeNum UILabel \"" + (post.Likes + 1) + "\"", View(run.Run("show"), "UIViewInformationArticle#1"));
 
                 run.Run("tap UIViewInformationArticle.SendCollectClickHandler");
                 Assert.Contains("UnCollectButton GameObject", View(run.Run("show"), "UIViewInformationArticle#1"));

@@ -179,6 +179,8 @@ namespace StandIn
                     ["newContent"] = c.Text,
                     ["type"] = type,
                     ["publishtime"] = Millis(c.MinutesAgo),
+                    ["pointNum"] = Data.LikeCount(type, id),
+                    ["ispoint"] = r.User != null && Data.LikedBy(type, id).Contains(r.User.Id) ? 1 : 0,
                     ["commentNum"] = c.Comments,
                     ["readNum"] = c.Views,
                     ["image"] = author.Image.ToString(),

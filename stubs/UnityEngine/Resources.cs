@@ -164,7 +164,8 @@ namespace UnityEngine
 
         // What a prefab file says: the root's component types (a type listed twice is added twice), "Field = N" counts for
         // array and list fields, "Field = Name" the name of a field's child object where the code reads it (else the field's
-        // name), and "Field: Type, Type" for components a field's child carries besides the field's own type.
+        // name), "Field = Value" for an enum field, "Field.active = false" for a field's child object that starts
+        // inactive, and "Field: Type, Type" for components a field's child carries besides the field's own type.
         // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
         // the field's child object a child of its own named Name (in file order), for code that walks the children ("Field/A/B":
         // B under A); "/Name: Type" gives the root such a child, before the fields' children (a field of that
@@ -343,6 +344,10 @@ namespace UnityEngine
                             list.Add(MakeChild(holder, f.Name + i, ft.GetGenericArguments()[0], key, spec, depth));
                     }
                 }
+                else if (ft.IsEnum && spec.Names.ContainsKey(key))
+                {
+                    f.SetValue(c, Enum.Parse(ft, spec.Names[key]));
+                }
             }
         }
 
@@ -444,6 +449,9 @@ namespace UnityEngine
                     spec.SubChildObjects.Add(new KeyValuePair<string, GameObject>(sub.Key, go));
                 }
             }
+            string active;
+            if (spec.Names.TryGetValue(key + ".active", out active) && active == "false")
+                child.SetActive(false);
             Object result = child;
             if (type == typeof(Transform) || type == typeof(Component))
                 result = child.transform;

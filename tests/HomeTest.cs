@@ -429,7 +429,8 @@ namespace E.Tests
 
                 run.Run("tap UIViewMarketIndexPanel.OnQuotationClickHandler");
                 run.Run("tap UIViewItemSmallAdvTexture");
-                Assert.Contains("TitleLabel UILabel \"\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+                // a V article's reader is titled by its open type (VData.UpdateArticle): a V post reads 大盘分析
+                Assert.Contains("TitleLabel UILabel \"大盘分析\"", View(run.Run("show"), "UIViewInformationArticle#1"));
             }
         }
 

@@ -100,6 +100,8 @@ namespace E.Tests
                 Article newest = run.Server.Data.Articles.Where(a => a.Notice == tags[2].Id && a.Classify == 1).OrderBy(a => a.MinutesAgo).First();
                 Assert.Contains("TitleLabel UILabel \"" + newest.Title + "\"", View(screen, "UIViewItemInformationListItem#1"));
                 Assert.DoesNotContain(run.Server.Data.Articles.First(a => a.Notice != tags[2].Id).Title, screen);
+                Assert.Contains("LineSprite", View(screen, "UIViewItemInformationListButton#3"));
+                Assert.DoesNotContain("LineSprite", View(screen, "UIViewItemInformationListButton#1"));
             }
         }
 

@@ -44,7 +44,7 @@ namespace E.Tests
         [Fact]
         public void CommentFromTheCommentPageIsStoredAgainstThePost()
         {
-            using (AppRun run = new AppRun())
+            using (AppRun run = new AppRun(data => data.Comments.Clear()))
             {
                 int stored = run.Server.Data.Comments.Count;
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");

@@ -13,7 +13,7 @@ namespace StandIn
         const int CommentType = 3;
         const int GoodsType = 4;
 
-        /// <summary>Comments of a content, newest first; id is the last comment the client has (0 = first page).</summary>
+        /// <summary>Comments of a content, newest first, with the user's tip state for it; id is the last comment the client has (0 = first page).</summary>
         JsonNode CommentList(Request r)
         {
             int type = r.Int("type");
@@ -26,6 +26,7 @@ namespace StandIn
             msg["newhotComments"] = new JsonArray();
             msg["hasMore"] = more ? 1 : 0;
             msg["commentCount"] = all.Count;
+            msg["state"] = TipState(r, type, id);
             msg["type"] = type;
             msg["id"] = id;
             return msg;

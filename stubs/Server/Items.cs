@@ -289,7 +289,8 @@ namespace StandIn
                 ["pageviews"] = t.Views,
                 ["hb"] = t.Hb,
                 ["username"] = author?.Name ?? string.Empty,
-                ["image"] = author == null ? string.Empty : HeadImage(r, author),
+                // the topic row loads the writer's picture as a URL only
+                ["image"] = author == null ? string.Empty : r.Url(author.Avatar),
             };
         }
 
@@ -489,6 +490,8 @@ namespace StandIn
             reply.Add(SelfOptionList(u));
             reply.Add(WarningList(u));
             reply.Add(DzpOrderMessage(u.DzpOrder));
+            reply.Add(CollectedArticles(r, u));
+            reply.Add(CollectedPosts(r, u));
             reply.Add(NoticeCounters(u));
             reply.Add(UserInfoMessage(r, u));
             return reply;

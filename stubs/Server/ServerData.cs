@@ -191,7 +191,7 @@ namespace StandIn
         public int Seconds { get; set; }
     }
 
-    public class Article
+    public partial class Article
     {
         public int Id { get; set; }
         /// <summary>Notice tag id (information tab).</summary>
@@ -209,7 +209,7 @@ namespace StandIn
     }
 
     /// <summary>A dongtai post (EDongtaiItem).</summary>
-    public class Post
+    public partial class Post
     {
         public int Id { get; set; }
         public int UserId { get; set; }

@@ -289,7 +289,8 @@ namespace StandIn
                 ["pageviews"] = t.Views,
                 ["hb"] = t.Hb,
                 ["username"] = author?.Name ?? string.Empty,
-                ["image"] = author == null ? string.Empty : HeadImage(r, author),
+                // the topic row loads the writer's picture as a URL only
+                ["image"] = author == null ? string.Empty : r.Url(author.Avatar),
             };
         }
 
@@ -406,7 +407,7 @@ namespace StandIn
                 ["content"] = q.Content,
                 ["username"] = asker.Name,
                 ["uid"] = asker.Id,
-                ["answernum"] = q.Answers.Count,
+                ["answernum"] = q.Answers.Count(a => a.ReplyTo == 0),
                 ["pointnum"] = Data.LikeCount(ServerData.ContentInterlocution, q.Id),
                 ["time"] = Millis(q.MinutesAgo),
                 ["design"] = q.AcceptedAnswerId != 0,
@@ -424,12 +425,12 @@ namespace StandIn
                 ["hasnew"] = false,
                 ["state"] = 0,
                 ["dl"] = asker.Dl,
-                ["newimage"] = r.Url(asker.Avatar),
+                ["newimage"] = HeadImage(r, asker),
                 ["reply"] = 0,
                 ["ar"] = asker.Ar,
                 ["answerName"] = answerer?.Name ?? string.Empty,
                 ["answerContent"] = shown?.Content ?? string.Empty,
-                ["comnum"] = q.Answers.Count,
+                ["comnum"] = Data.CommentsOn(ServerData.ContentInterlocution, q.Id).Count,
                 ["force"] = asker.Force,
                 ["old"] = asker.RegisterDays,
                 ["renzheng"] = asker.Renzheng,
@@ -489,6 +490,8 @@ namespace StandIn
             reply.Add(SelfOptionList(u));
             reply.Add(WarningList(u));
             reply.Add(DzpOrderMessage(u.DzpOrder));
+            reply.Add(CollectedArticles(r, u));
+            reply.Add(CollectedPosts(r, u));
             reply.Add(NoticeCounters(u));
             reply.Add(UserInfoMessage(r, u));
             return reply;

@@ -168,8 +168,9 @@ namespace UnityEngine
         // inactive, and "Field: Type, Type" for components a field's child carries besides the field's own type.
         // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
         // the field's child object a child of its own named Name (in file order), for code that walks the children ("Field/A/B":
-        // B under A); "/Name: Type" gives the root such a child, before the fields' children. The fields of app components on
-        // such children are named "Field/Name.Field" and filled once the root's are.
+        // B under A); "/Name: Type" gives the root such a child, before the fields' children (a field of that
+        // name is that child). The fields of app components on such children are named "Field/Name.Field" and filled once the
+        // root's are.
         // "Field = @Path" makes the field hold an object filled in before it (see Linked); "Field = "text"" gives its label a text.
         // "Path.member = Value" sets what the inspector sets on the object at Path (see Wire): its active box, an event list
         // (onChange = a root view's method) or an enum.
@@ -446,10 +447,11 @@ namespace UnityEngine
 
         static Object MakeChild(GameObject owner, string name, Type type, string key, PrefabSpec spec, int depth)
         {
+            Transform declared = depth == 0 && spec.SubChildren.Exists(sub => sub.Key == "/" + name) ? owner.transform.Find(name) : null;
             string given;
             spec.Names.TryGetValue(key, out given);
             bool text = given != null && given.StartsWith("\"", StringComparison.Ordinal);
-            GameObject child = MakeHolder(owner, given != null && !text ? given : name);
+            GameObject child = declared != null ? declared.gameObject : MakeHolder(owner, given != null && !text ? given : name);
             string[] extra;
             spec.ChildComponents.TryGetValue(key, out extra);
             AddComponents(child, extra, spec);

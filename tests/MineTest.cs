@@ -357,5 +357,78 @@ namespace E.Tests
                 Assert.DoesNotContain("UIViewJiaZaiTips", screen);
             }
         }
+    
+        /// <summary>The title and the author of a tipped content: an article, a topic or a post.</summary>
+        static (string Title, int Author) Tipped(ServerData data, Tip t)
+        {
+            Article a = t.Type == 1 ? data.Articles.Find(x => x.Id == t.ContentId) : null;
+            Topic topic = t.Type == 1 && a == null ? data.Topics.Find(x => x.Id == t.ContentId) : null;
+            Post p = data.Posts.Find(x => x.Id == t.ContentId);
+            return a != null ? (a.Title, a.AuthorId) : topic != null ? (topic.Title, topic.UserId) : (p.Title, p.UserId);
+        }
+
+        [Fact]
+        public void TipsToMeShowTheTipperAndTheContentAndMyTipsTheAuthor()
+        {
+            using (AppRun run = new AppRun(data => data.Users.Find(u => u.Phone == "13800000005").Counters.Dashang = 2))
+            {
+                ServerData data = run.Server.Data;
+                User user = data.UserByPhone("13800000005");
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
+                string screen = run.Run("show");
+                Assert.Contains("  dashangMeTrans Transform", screen);
+                Assert.Contains(Tishi("dashangMeNum") + "\n    TishiLabel UILabel \"2\"", screen);
+
+                run.Run("tap UIViewRelatedToMePanel.OnClickDashangMeHandler");
+                List<Tip> tips = data.Tips.Where(t => Tipped(data, t).Author == user.Id).OrderBy(t => t.MinutesAgo).ToList();
+                screen = run.Run("show");
+                Assert.Contains("topname UILabel \"打赏我的\"", screen);
+                Assert.Equal(tips.Select(t => data.UserById(t.UserId).Name), Labels(screen, "UIViewItemDaShangList", "NameLabel"));
+                Assert.Equal(tips.Select(t => Tipped(data, t).Title), Labels(screen, "UIViewItemDaShangList", "TitleLabel"));
+                Assert.Equal(tips.Select(t => "打赏" + t.Coins), Labels(screen, "UIViewItemDaShangList", "num"));
+                run.Run("tap UIViewItemDaShangList#1.OnClickButtonHandler");
+                Assert.Contains("NameLabel UILabel \"" + data.UserById(tips[0].UserId).Name + "\"", Row(run.Run("show"), "UIViewOtherUserInfo", 1));
+                run.Run("tap UIViewOtherUserInfo.OnReturnClickHandler");
+                run.Run("tap UIViewItemDaShangList#1.OnLinkClickHandler");
+                Assert.Contains("UIViewInformationArticle#1", run.Run("show"));
+                run.Run("wait 3");
+                Assert.DoesNotContain(Tishi("dashangMeNum"), run.Run("show"));
+            }
+            User tipper;
+            using (AppRun run = Open("13800000006", "OnClickDashangHandler", out tipper))
+            {
+                ServerData data = run.Server.Data;
+                List<Tip> tips = data.Tips.Where(t => t.UserId == tipper.Id).OrderBy(t => t.MinutesAgo).ToList();
+                string screen = run.Run("show");
+                Assert.Contains("topname UILabel \"我的打赏\"", screen);
+                Assert.Equal(tips.Select(t => data.UserById(Tipped(data, t).Author).Name), Labels(screen, "UIViewItemDaShangList", "NameLabel"));
+                Assert.Equal(tips.Select(t => Tipped(data, t).Title), Labels(screen, "UIViewItemDaShangList", "TitleLabel"));
+            }
+        }
+    
+        [Fact]
+        public void FavoritesListMyCollectedArticlesAndPostsAndOpenThem()
+        {
+            User user;
+            using (AppRun run = Open("13800000001", "OnMyFavoriteClickHandler", out user))
+            {
+                ServerData data = run.Server.Data;
+                List<Article> articles = user.CollectedArticles.Select(id => data.Articles.Find(a => a.Id == id)).ToList();
+                List<Post> posts = user.CollectedPosts.Select(id => data.Posts.Find(p => p.Id == id)).ToList();
+                string screen = run.Run("show");
+                Assert.Equal(articles.Select(a => a.Title), Labels(screen, "UIViewItemInformationListItem", "TitleLabel"));
+                Assert.Equal(articles.Select(a => a.Comments.ToString()), Labels(screen, "UIViewItemInformationListItem", "CommentLabel"));
+                Assert.Equal(posts.Select(p => data.UserById(p.UserId).Name), Labels(screen, "UIViewItemVList", "NameLabel"));
+                Assert.Equal(posts.Select(p => p.Content), Labels(screen, "UIViewItemVList", "ContentLabel"));
+                Assert.Equal(posts.Select(p => p.Comments.ToString()), Labels(screen, "UIViewItemVList", "CommentLabel"));
+
+                run.Run("tap UIViewItemInformationListItem#1");
+                Assert.Contains("UIViewInformationArticle#1", run.Run("show"));
+                run.Run("tap UIViewInformationArticle.OnReturnClickHandler");
+                run.Run("tap UIViewItemVList#1");
+                Assert.Contains("TitleLabel UILabel \"大盘分析\"", Row(run.Run("show"), "UIViewInformationArticle", 1));
+            }
+        }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the app server's actions of 我的: the memos, the system messages, the lists of my posts, comments I received,
-// posts that @ me and posts I liked, who liked my posts.
+// posts that @ me and posts I liked, who liked my posts, the tips to my content and the tips I gave.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,6 +20,9 @@ namespace StandIn
         const int DongtaiGetComment = 9;
         const int DongtaiTome = 10;
         const int DongtaiMeLike = 11;
+
+        /// <summary>DashangType of getsendhbinfo's type: the tips to me (the other is the tips I gave).</summary>
+        const int DashangMe = 0;
 
         static bool IsMineFeed(int type)
         {
@@ -258,30 +261,71 @@ namespace StandIn
             JsonObject msg = Msg(42);
             msg["points"] = Items(page, l =>
             {
-                User u = Data.UserById(l.UserId) ?? new User { Name = string.Empty };
                 Post p = mine.Find(x => x.Id == l.PostId);
-                return new JsonObject
-                {
-                    ["id"] = l.Id,
-                    ["type"] = p.Type,
-                    ["orderid"] = p.Id,
-                    ["linkname"] = p.Title,
-                    ["image"] = u.Image.ToString(),
-                    ["username"] = u.Name,
-                    ["time"] = Millis(l.MinutesAgo),
-                    ["adr"] = u.Address,
-                    ["uid"] = u.Id,
-                    ["newimage"] = HeadImage(r, u),
-                    ["v"] = u.Dl > 0,
-                    ["dl"] = u.Dl,
-                    ["ar"] = u.Ar,
-                    ["force"] = u.Force,
-                    ["old"] = u.RegisterDays,
-                    ["renzheng"] = u.Renzheng,
-                };
+                return LikeInfoItem(r, l.Id, p.Type, p.Id, p.Title, l.UserId, l.MinutesAgo, 0);
             });
             msg["hasmore"] = more ? 1 : 0;
             return msg;
+        }
+
+        /// <summary>
+        /// getsendhbinfo: type DashangMe the tips others gave my content, with the tipper; MyDashang the tips I gave, with the
+        /// content's author. Newest first; upordown 2 the newest num (and the tip count is read), 1 the num after tip id.
+        /// </summary>
+        JsonNode TipsOfMine(Request r)
+        {
+            if (r.User == null)
+            {
+                return Common(ResultCode.Unlogin);
+            }
+            int me = r.User.Id;
+            int type = r.Int("type");
+            bool toMe = type == DashangMe;
+            IEnumerable<Tip> tips = Data.Tips.Where(t => toMe ? FindContent(t.Type, t.ContentId)?.AuthorId == me : t.UserId == me)
+                .OrderBy(t => t.MinutesAgo).ThenByDescending(t => t.Id);
+            bool newest = r.Int("upordown") == UpOrDownUp;
+            bool more;
+            List<Tip> page = Page(tips, t => t.Id, newest ? 0 : r.Int("id"), r.Int("num", 15), out more);
+            if (newest && toMe)
+            {
+                r.User.Counters.Dashang = 0;
+            }
+            JsonObject msg = Msg(130);
+            msg["list"] = Items(page, t =>
+            {
+                ContentInfo c = FindContent(t.Type, t.ContentId);
+                return LikeInfoItem(r, t.Id, t.Type, t.ContentId, c?.Title ?? string.Empty, toMe ? t.UserId : c?.AuthorId ?? 0, t.MinutesAgo, t.Coins);
+            });
+            msg["hasmore"] = more;
+            msg["updown"] = r.Int("upordown");
+            msg["type"] = type;
+            return msg;
+        }
+
+        /// <summary>A row of the likes or tips lists (ELikeInfo): the content it is on, the other user, when, the coins.</summary>
+        JsonObject LikeInfoItem(Request r, int id, int type, int orderId, string linkName, int userId, double minutesAgo, int num)
+        {
+            User u = Data.UserById(userId) ?? new User { Name = string.Empty };
+            return new JsonObject
+            {
+                ["id"] = id,
+                ["type"] = type,
+                ["orderid"] = orderId,
+                ["linkname"] = linkName,
+                ["image"] = u.Image.ToString(),
+                ["username"] = u.Name,
+                ["time"] = Millis(minutesAgo),
+                ["adr"] = u.Address,
+                ["uid"] = u.Id,
+                ["newimage"] = HeadImage(r, u),
+                ["v"] = u.Dl > 0,
+                ["dl"] = u.Dl,
+                ["ar"] = u.Ar,
+                ["num"] = num,
+                ["force"] = u.Force,
+                ["old"] = u.RegisterDays,
+                ["renzheng"] = u.Renzheng,
+            };
         }
     }
 }

@@ -129,6 +129,7 @@ namespace StandIn
                 ["gi"] = NewsCategories,
                 ["gif"] = NewsMessages,
                 ["wpm"] = LikesToMe,
+                ["getsendhbinfo"] = TipsOfMine,
                 ["si"] = ShareContent,
                 ["newqeslist"] = NewQuestions,
                 ["galbq"] = QuestionPage,

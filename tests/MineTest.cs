@@ -137,7 +137,7 @@ namespace E.Tests
                 NewsMessage web = data.NewsMessages.First(m => m.Type == (int)EMyMessageType.other && m.Url.Length > 0);
                 run.Run("tap UIViewItemMyNews#" + (categories.FindIndex(c => c.Id == web.Category) + 1));
                 run.Run("tap UIViewItemMyMessageList#" + (MessageContents(data, user, web.Category).IndexOf(web.Content) + 1) + ".OnClickLookHander");
-                Assert.Contains("UIViewUniWebView#1", run.Run("show"));
+                Assert.Contains("WebView \"" + run.Server.BaseUrl + web.Url + "\"", run.Run("show"));
             }
         }
 

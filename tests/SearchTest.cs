@@ -254,7 +254,7 @@ namespace E.Tests
                 ServerData data = run.Server.Data;
                 Bar bar = data.Bars.Single(b => b.Name.Contains("新"));
                 Post post = data.Posts.Single(p => p.BarId != 0 && (p.Title.Contains("新") || p.Content.Contains("新")));
-                Assert.Equal(new[] { bar.Name }, Labels(screen, "UIViewItemBarPosts", "NameLabel"));
+                Assert.Equal(new[] { bar.Name }, Labels(screen.Substring(screen.IndexOf("UIViewSearchPanel#1")), "UIViewItemBarPosts", "NameLabel"));
                 Assert.Equal(new[] { post.Title }, Labels(screen, "UIViewSearchArticleItem", "TitleLabel"));
                 Assert.Equal(data.Users.Where(u => u.Name.Contains("新")).Select(u => u.Name), Labels(screen, "UIViewSearchUserItem", "userName"));
                 Assert.DoesNotContain("UIViewSearchGoodsItem", screen);
@@ -269,15 +269,15 @@ namespace E.Tests
                 run.Run("tap UIViewSearchPanel.OnSearchBar");
                 screen = run.Run("show");
                 Assert.Contains("UIViewMoreBarPostsPanel#1", screen);
-                Assert.Contains("NoGuanzhuGo GameObject", View(screen, "UIViewItemBarPosts#2"));
-                run.Run("tap UIViewItemBarPosts#2.OnNoGuanzhuClickHandler");
-                Assert.DoesNotContain("NoGuanzhuGo", View(run.Run("show"), "UIViewItemBarPosts#2"));
+                Assert.Contains("NoGuanzhuGo GameObject", View(screen, "UIViewItemBarPosts#3"));
+                run.Run("tap UIViewItemBarPosts#3.OnNoGuanzhuClickHandler");
+                Assert.DoesNotContain("NoGuanzhuGo", View(run.Run("show"), "UIViewItemBarPosts#3"));
                 Assert.DoesNotContain(data.UserByPhone("13800000001").Id, bar.Followers);
-                run.Run("tap UIViewItemBarPosts#2.OnGuanzhuClickHandler");
-                Assert.Contains("NoGuanzhuGo GameObject", View(run.Run("show"), "UIViewItemBarPosts#2"));
+                run.Run("tap UIViewItemBarPosts#3.OnGuanzhuClickHandler");
+                Assert.Contains("NoGuanzhuGo GameObject", View(run.Run("show"), "UIViewItemBarPosts#3"));
                 Assert.Contains(data.UserByPhone("13800000001").Id, bar.Followers);
 
-                run.Run("tap UIViewItemBarPosts#2.OnClickHandler");
+                run.Run("tap UIViewItemBarPosts#3.OnClickHandler");
                 Assert.Contains("UIViewBarPostsInfoPanel#1", run.Run("show"));
             }
         }

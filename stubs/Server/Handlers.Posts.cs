@@ -1,4 +1,6 @@
-// Stand-in for the app server's bars (贴吧): following a bar, the bar rows.
+// Stand-in for the app server's posts (动态) and bars (贴吧): the post feeds, the bar lists and a bar's posts, following a bar.
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
 
@@ -9,6 +11,141 @@ namespace StandIn
         /// <summary>PK_SC_BarAttention's state for a bar the user now follows; any other state: not followed.</summary>
         const int BarFollowed = 61;
         const int BarUnfollowed = 62;
+
+        /// <summary>EDongtaiType feeds served besides New and V.</summary>
+        const int DongtaiGuanZhu = 3;
+        const int DongtaiDay = 4;
+        const int DongtaiWeek = 5;
+        const int DongtaiMonth = 6;
+
+        /// <summary>BarPosts lists of gtbl's t.</summary>
+        const int BarSquare = 0;
+        const int BarHot = 1;
+        const int BarHome = 2;
+        const int FollowBars = 3;
+        const int HotBars = 4;
+        const int BarPageSize = 10;
+
+        static bool FeedNeedsLogin(int type)
+        {
+            return type == DongtaiGuanZhu;
+        }
+
+        /// <summary>
+        /// The posts of a feed (EDongtaiType) in its order, null for a feed not served: New all posts, V those of V users,
+        /// GuanZhu those of the users I follow, newest first; Day, Week, Month the posts of that time, hottest first.
+        /// </summary>
+        IEnumerable<Post> FeedPosts(Request r, int type)
+        {
+            IEnumerable<Post> newest = Data.Posts.OrderBy(p => p.MinutesAgo).ThenByDescending(p => p.Id);
+            switch (type)
+            {
+                case DongtaiNew:
+                    return newest;
+                case DongtaiV:
+                    return newest.Where(p => (Data.UserById(p.UserId)?.Dl ?? 0) > 0);
+                case DongtaiGuanZhu:
+                    return newest.Where(p => r.User.Follows.Contains(p.UserId));
+                case DongtaiDay:
+                case DongtaiWeek:
+                case DongtaiMonth:
+                    TimeSpan span = TimeSpan.FromDays(type == DongtaiDay ? 1 : type == DongtaiWeek ? 7 : 30);
+                    return Hottest(Data.Posts.Where(p => p.MinutesAgo < span.TotalMinutes));
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>Most liked and commented first.</summary>
+        static IEnumerable<Post> Hottest(IEnumerable<Post> posts)
+        {
+            return posts.OrderByDescending(p => p.Likes + p.LikedBy.Count + p.Comments).ThenByDescending(p => p.Id);
+        }
+
+        /// <summary>
+        /// gtbl, page p (from 1) of a bar list (BarPosts t): the square's newest bar posts, the hot bar posts, a bar's posts
+        /// (id) with the bar, the bars I follow, the bars with the most followers.
+        /// </summary>
+        JsonNode BarPostList(Request r)
+        {
+            int type = r.Int("t");
+            int page = Math.Max(1, r.Int("p"));
+            JsonObject msg = Msg(135);
+            IEnumerable<Post> posts = Enumerable.Empty<Post>();
+            IEnumerable<Bar> bars = Enumerable.Empty<Bar>();
+            IEnumerable<Post> barPosts = Data.Posts.Where(p => p.BarId != 0);
+            switch (type)
+            {
+                case BarSquare:
+                    posts = barPosts.OrderBy(p => p.MinutesAgo).ThenByDescending(p => p.Id);
+                    break;
+                case BarHot:
+                    posts = Hottest(barPosts);
+                    break;
+                case BarHome:
+                    Bar bar = Data.BarById(r.Int("id"));
+                    if (bar == null)
+                    {
+                        return Common(ResultCode.OperateFailed);
+                    }
+                    posts = barPosts.Where(p => p.BarId == bar.Id).OrderBy(p => p.MinutesAgo).ThenByDescending(p => p.Id);
+                    msg["barPostsInfo"] = BarItem(r, bar);
+                    break;
+                case FollowBars:
+                    if (r.User == null)
+                    {
+                        return Common(ResultCode.Unlogin);
+                    }
+                    bars = Data.Bars.Where(b => b.Followers.Contains(r.User.Id)).OrderBy(b => b.Id);
+                    break;
+                case HotBars:
+                    bars = Data.Bars.OrderByDescending(b => b.Followers.Count).ThenBy(b => b.Id);
+                    break;
+                default:
+                    return Unserved(r);
+            }
+            List<Post> postList = posts.ToList();
+            List<Bar> barList = bars.ToList();
+            msg["list"] = Items(postList.Skip((page - 1) * BarPageSize).Take(BarPageSize), p => BarPostItem(r, p, type));
+            msg["barlist"] = Items(barList.Skip((page - 1) * BarPageSize).Take(BarPageSize), b => BarItem(r, b));
+            msg["hasmore"] = Math.Max(postList.Count, barList.Count) > page * BarPageSize;
+            msg["type"] = type;
+            msg["upordown"] = page == 1;
+            return msg;
+        }
+
+        /// <summary>A post in a bar list (BarDongtaiItem); type is the list's BarPosts.</summary>
+        JsonObject BarPostItem(Request r, Post p, int type)
+        {
+            User author = Data.UserById(p.UserId) ?? new User { Name = string.Empty };
+            return new JsonObject
+            {
+                ["linkid"] = p.Id,
+                ["userid"] = author.Id,
+                ["tiebaid"] = p.BarId,
+                ["tiebaname"] = Data.BarById(p.BarId)?.Name ?? string.Empty,
+                ["username"] = author.Name,
+                ["title"] = p.Title,
+                ["content"] = p.Content,
+                ["type"] = type,
+                ["contentType"] = p.Type,
+                ["publishtime"] = Millis(p.MinutesAgo),
+                ["updatetime"] = Millis(p.MinutesAgo),
+                ["pointNum"] = p.Likes + p.LikedBy.Count,
+                ["ispoint"] = r.User != null && p.LikedBy.Contains(r.User.Id),
+                ["commentNum"] = p.Comments,
+                ["readNum"] = p.Reads,
+                ["image"] = r.Url(author.Avatar),
+                ["power"] = author.Force,
+                ["registerduration"] = author.RegisterDays,
+                ["source"] = string.Empty,
+                ["v"] = author.Dl > 0,
+                ["dl"] = author.Dl,
+                ["ar"] = author.Ar,
+                ["renzheng"] = author.Renzheng,
+                ["showTexture"] = Items(p.Pictures, s => JsonValue.Create(r.Url(s))),
+            };
+        }
 
         /// <summary>aoc 1 follows the bar, 2 unfollows it, for the logged-in user.</summary>
         JsonNode FollowBar(Request r)

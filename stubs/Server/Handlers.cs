@@ -72,6 +72,7 @@ namespace StandIn
                 ["sa"] = Search,
                 ["aoc"] = FollowUser,
                 ["attbarorcancle"] = FollowBar,
+                ["gtbl"] = BarPostList,
             };
         }
 
@@ -294,20 +295,22 @@ namespace StandIn
             return msg;
         }
 
-        /// <summary>Newest posts of all users (New) or of V users (V), per exchange; pointid pages on.</summary>
+        /// <summary>The posts of a feed (FeedPosts), per exchange; pointid pages on.</summary>
         JsonNode DongtaiList(Request r)
         {
             int type = r.Int("t");
-            if (type != DongtaiNew && type != DongtaiV)
+            if (r.User == null && FeedNeedsLogin(type))
+            {
+                return Common(ResultCode.Unlogin);
+            }
+            IEnumerable<Post> feed = FeedPosts(r, type);
+            if (feed == null)
             {
                 return Unserved(r);
             }
             int dzpid = r.Int("dzpid");
             bool up = r.Bool("up");
-            IEnumerable<Post> posts = Data.Posts
-                .Where(p => dzpid == 0 || p.DzpId == dzpid)
-                .Where(p => type != DongtaiV || (Data.UserById(p.UserId)?.Dl ?? 0) > 0)
-                .OrderBy(p => p.MinutesAgo).ThenByDescending(p => p.Id);
+            IEnumerable<Post> posts = feed.Where(p => dzpid == 0 || p.DzpId == dzpid);
             bool more;
             List<Post> page = Page(posts, p => p.Id, up ? 0 : r.Int("pointid"), r.Int("num", 10), out more);
             JsonObject msg = Msg(40);

@@ -472,7 +472,7 @@ namespace StandIn
             info["jianjie"] = u.Intro;
             info["shareimage"] = r.Url("/img/qr/" + u.Id + "_200x200.png");
             info["dl"] = u.Dl;
-            info["hasattenbar"] = false;
+            info["hasattenbar"] = Data.Bars.Any(b => b.Followers.Contains(u.Id));
 
             JsonArray reply = new JsonArray { info };
             if (u.Dl > 0)

@@ -6,7 +6,7 @@ using UnityEngine;
 namespace E
 {
     /// <summary>
-    /// 网络图片加载: 按地址下载并缓存贴图,设置到UITexture上
+    /// 网络图片加载: 按地址下载并缓存贴图,设置到UITexture上并显示
     /// </summary>
     public class ResourceManager
     {
@@ -115,6 +115,7 @@ namespace E
             if (texture != null)
             {
                 texture.mainTexture = loaded;
+                texture.gameObject.SetActive(true);
             }
             if (callback != null)
             {

@@ -1,0 +1,266 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using StandIn;
+using Xunit;
+
+namespace E.Tests
+{
+    /// <summary>动态 (the post feeds) and 贴吧 (the bars): the feed, its sections, the switch and the bar screens.</summary>
+    public class PostsTest
+    {
+        const string Unlogin = "TipsLabel UILabel \"您还没有登录,请先登录\"";
+
+        /// <summary>The texts of one label of every open view of a type, in order, as the label wraps them taken back.</summary>
+        static List<string> Labels(string screen, string view, string label)
+        {
+            return Regex.Matches(screen, "^" + view + "#\\d+\n(?:  .*\n)*?  " + label + " UILabel \"(.*)\"", RegexOptions.Multiline)
+                .Select(m => m.Groups[1].Value.Replace("\\n", string.Empty)).ToList();
+        }
+
+        /// <summary>The lines of one open view in a show, up to the next view.</summary>
+        static string View(string screen, string view)
+        {
+            Match m = Regex.Match(screen, "^" + Regex.Escape(view) + "\n((?:  .*\n?)*)", RegexOptions.Multiline);
+            return m.Success ? m.Groups[1].Value : null;
+        }
+
+        static List<string> Titles(IEnumerable<Post> posts)
+        {
+            return posts.Select(p => p.Title).ToList();
+        }
+
+        static IEnumerable<Post> Newest(IEnumerable<Post> posts)
+        {
+            return posts.OrderBy(p => p.MinutesAgo).ThenByDescending(p => p.Id);
+        }
+
+        static IEnumerable<Post> Hottest(IEnumerable<Post> posts)
+        {
+            return posts.OrderByDescending(p => p.Likes + p.LikedBy.Count + p.Comments).ThenByDescending(p => p.Id);
+        }
+
+        static string OpenBars(AppRun run)
+        {
+            run.Run("tap UIViewMainTag.OnMessageClickHandler");
+            run.Run("tap UIViewDynamicButton.OnClickDynamicButton");
+            return run.Run("show");
+        }
+
+        [Fact]
+        public void FeedShowsTheNewestPostsWithTheAdAndPullRefreshesThem()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMainTag.OnMessageClickHandler");
+                string screen = run.Run("show");
+                ServerData data = run.Server.Data;
+                List<Post> newest = Newest(data.Posts).ToList();
+                Assert.Equal(Titles(newest), Labels(screen, "UIViewItemDongtaiList", "ContentLabel"));
+                Assert.Equal(newest.Select(p => data.UserById(p.UserId).Name), Labels(screen, "UIViewItemDongtaiList", "NameLabel"));
+                Assert.Equal(newest.Select(p => (p.Comments == 0 ? "评论" : p.Comments.ToString())), Labels(screen, "UIViewItemDongtaiList", "CommentLabel"));
+                Assert.Contains("ShowTexture[0] UITexture \"" + run.Server.BaseUrl + newest[0].Pictures[0] + "\"", screen);
+                Activity ad = data.Activities.Single(a => a.Slot == "small" && a.SmallType == (int)ESmallAdvType.Dongtai);
+                Assert.Contains("Texture UITexture \"" + run.Server.BaseUrl + ad.BigPhoto + "\"", View(screen, "UIViewItemSmallAdvTexture#1"));
+
+                lock (data)
+                {
+                    data.Posts.Add(new Post { Id = 9001, UserId = 1007, DzpId = 1, Type = 5, Title = "刚发的帖子", Content = string.Empty });
+                }
+                run.Run("drag UIViewDongtaiIndexPanel.ScrollView down");
+                Assert.Equal("刚发的帖子", Labels(run.Run("show"), "UIViewItemDongtaiList", "ContentLabel")[0]);
+            }
+        }
+
+        [Fact]
+        public void ExchangeTabShowsOnlyThatExchangesPosts()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMainTag.OnMessageClickHandler");
+                Exchange exchange = run.Server.Data.Exchanges.OrderBy(e => e.Order).ElementAt(1);
+                Assert.Equal(exchange.Name, Labels(run.Run("show"), "UIViewItemDongtaiDzpButton", "DzpName")[2]);
+                run.Run("tap UIViewItemDongtaiDzpButton#3.OnClickDzpNameHandler");
+                Assert.Equal(Titles(Newest(run.Server.Data.Posts.Where(p => p.DzpId == exchange.Id))),
+                    Labels(run.Run("show"), "UIViewItemDongtaiList", "ContentLabel"));
+            }
+        }
+
+        [Fact]
+        public void FollowingFeedShowsThePostsOfTheUsersIFollow()
+        {
+            using (AppRun run = new AppRun())
+            {
+                User user = run.Server.Data.UserByPhone("13800000001");
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewMainTag.OnMessageClickHandler");
+                run.Run("tap UIViewDongtaiIndexPanel.OnGuanzhuDongtaiClickHandler");
+                string screen = run.Run("show");
+                Assert.Equal(Titles(Newest(run.Server.Data.Posts.Where(p => user.Follows.Contains(p.UserId)))),
+                    Labels(screen.Substring(screen.IndexOf("UIViewLikeDongtaiPanel#1")), "UIViewItemDongtaiList", "ContentLabel"));
+                Assert.Contains("PublishButton UIButton", View(screen, "UIViewDongtaiIndexPanel#1"));
+            }
+        }
+
+        [Fact]
+        public void FollowingFeedTellsWhatIsMissingAndAsksToLogIn()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMainTag.OnMessageClickHandler");
+                run.Run("tap UIViewDongtaiIndexPanel.OnGuanzhuDongtaiClickHandler");
+                Assert.Contains(Unlogin, run.Run("show"));
+
+                User user = run.Server.Data.Users.First(u => u.Follows.Count == 0 && u.Options.Count == 0);
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewMainTag.OnMessageClickHandler");
+                run.Run("tap UIViewDongtaiIndexPanel.OnGuanzhuDongtaiClickHandler");
+                Assert.Contains("UnGuanzhuLabel UILabel \"您还没有关注的人\\n赶紧去关注吧\"", run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void HotFeedRanksThePostsOfTheDayAndOfTheWeek()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMainTag.OnMessageClickHandler");
+                run.Run("tap UIViewDongtaiIndexPanel.OnHotClickHandler");
+                string screen = run.Run("show");
+                string hot = screen.Substring(screen.IndexOf("UIViewHotDongtaiPanel#1"));
+                ServerData data = run.Server.Data;
+                Assert.Equal(Titles(Hottest(data.Posts.Where(p => p.MinutesAgo < 24 * 60))), Labels(hot, "UIViewItemDongtaiList", "ContentLabel"));
+                Assert.Equal(new[] { "NO1", "NO2", "NO3" }, Regex.Matches(hot, "rank UISprite \"(.*)\"").Select(m => m.Groups[1].Value));
+
+                run.Run("tap UIViewHotDongtaiPanel.OnWeekClickHandler");
+                screen = run.Run("show");
+                hot = screen.Substring(screen.IndexOf("UIViewHotDongtaiPanel#1"));
+                Assert.Equal(Titles(Hottest(data.Posts.Where(p => p.MinutesAgo < 7 * 24 * 60))), Labels(hot, "UIViewItemDongtaiList", "ContentLabel"));
+            }
+        }
+
+        [Fact]
+        public void FloatingButtonSwitchesToTheBarsAndTheTabRemembersIt()
+        {
+            using (AppRun run = new AppRun())
+            {
+                string screen = OpenBars(run);
+                Assert.Contains("UIViewVelleNoPostBarManager#1", screen);
+                Assert.DoesNotContain("UIViewDongtaiIndexPanel#1", screen);
+                Assert.Contains("title UILabel \"动态\"", View(screen, "UIViewDynamicButton#1"));
+
+                run.Run("tap UIViewMainTag.OnHangqingClickHandler");
+                run.Run("tap UIViewMainTag.OnMessageClickHandler");
+                Assert.Contains("UIViewGoToBarPanel#1", run.Run("show"));
+
+                run.Run("tap UIViewDynamicButton.OnClickDynamicButton");
+                screen = run.Run("show");
+                Assert.Contains("UIViewDongtaiIndexPanel#1", screen);
+                Assert.Contains("title UILabel \"贴吧\"", View(screen, "UIViewDynamicButton#1"));
+            }
+        }
+
+        [Fact]
+        public void BarTabsListHotBarsTheSquareAndHotPostsWithTheAd()
+        {
+            using (AppRun run = new AppRun())
+            {
+                string screen = OpenBars(run);
+                ServerData data = run.Server.Data;
+                Assert.Equal(data.Bars.OrderByDescending(b => b.Followers.Count).ThenBy(b => b.Id).Select(b => b.Name), Labels(screen, "UIViewItemBarPosts", "NameLabel"));
+
+                run.Run("tap UIViewVelleNoPostBarManager.OnClickBarSquare");
+                screen = run.Run("show");
+                List<Post> square = Newest(data.Posts.Where(p => p.BarId != 0)).ToList();
+                Assert.Equal(Titles(square), Labels(screen, "UIViewItemBarDongtaiList", "title"));
+                Assert.Equal(square.Select(p => data.BarById(p.BarId).Name), Labels(screen, "UIViewItemBarDongtaiList", "source"));
+
+                // the feed showed the small ad already: the next one shows after the 5th hot post
+                Activity ad = data.Activities.Single(a => a.Slot == "small" && a.SmallType == (int)ESmallAdvType.Dongtai);
+                lock (data)
+                {
+                    ad.BigPhoto = "/img/ad/new_700x200.png";
+                }
+                run.Run("tap UIViewVelleNoPostBarManager.OnClickHotBarPosts");
+                screen = run.Run("show");
+                Assert.Equal(Titles(Hottest(data.Posts.Where(p => p.BarId != 0))), Labels(screen, "UIViewItemBarDongtaiList", "title"));
+                Assert.Contains("Texture UITexture \"" + run.Server.BaseUrl + ad.BigPhoto + "\"", View(screen, "UIViewItemSmallAdvTexture#1"));
+
+                run.Run("tap UIViewItemBarDongtaiList#1.OnClickHandler");
+                Assert.Contains("barName UILabel \"" + data.BarById(Hottest(data.Posts.Where(p => p.BarId != 0)).First().BarId).Name + "\"", run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void FollowingABarFlipsItsRowAndCountsTheFollower()
+        {
+            using (AppRun run = new AppRun())
+            {
+                User user = run.Server.Data.UserByPhone("13800000001");
+                run.Login(user.Phone, user.Password);
+                string screen = OpenBars(run);
+                List<Bar> mine = run.Server.Data.Bars.Where(b => b.Followers.Contains(user.Id)).ToList();
+                Assert.Equal(mine.Select(b => b.Name), Labels(screen, "UIViewItemBarPosts", "NameLabel"));
+                Assert.Contains("NoGuanzhuGo GameObject", View(screen, "UIViewItemBarPosts#1"));
+
+                run.Run("tap UIViewGoToBarPanel.OnClickRecomHotBar");
+                int row = Labels(run.Run("show"), "UIViewItemBarPosts", "NameLabel").IndexOf("奥运福娃吧") + 1;
+                Bar bar = run.Server.Data.Bars.Single(b => b.Name == "奥运福娃吧");
+                int followers = bar.Followers.Count;
+                run.Run("tap UIViewItemBarPosts#" + row + ".OnGuanzhuClickHandler");
+                Assert.Contains("NoGuanzhuGo GameObject", View(run.Run("show"), "UIViewItemBarPosts#" + row));
+                run.Run("tap UIViewItemBarPosts#" + row + ".OnClickHandler");
+                Assert.Contains("infoLabel UILabel \"关注:" + (followers + 1) + "   帖子:", run.Run("show"));
+                lock (run.Server.Data)
+                {
+                    Assert.Contains(user.Id, bar.Followers);
+                }
+            }
+        }
+
+        [Fact]
+        public void BarsAskToLogInToFollowAndForTheFollowedList()
+        {
+            using (AppRun run = new AppRun())
+            {
+                OpenBars(run);
+                run.Run("tap UIViewItemBarPosts#1.OnGuanzhuClickHandler");
+                string screen = run.Run("show");
+                Assert.Contains(Unlogin, screen);
+                Assert.Contains("GuanzhuGo GameObject", View(screen, "UIViewItemBarPosts#1"));
+                run.Run("tap UIViewCommonTips.OnCancelClick");
+
+                run.Run("tap UIViewGoToBarPanel.OnClickAttenBarPosts");
+                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.All(run.Server.Data.Bars, b => Assert.DoesNotContain(0, b.Followers));
+            }
+        }
+
+        [Fact]
+        public void BarHomeShowsTheBarAndItsPostsAndFollowsBehindLogin()
+        {
+            using (AppRun run = new AppRun())
+            {
+                OpenBars(run);
+                ServerData data = run.Server.Data;
+                Bar bar = data.Bars.OrderByDescending(b => b.Followers.Count).ThenBy(b => b.Id).First();
+                run.Run("tap UIViewItemBarPosts#1.OnClickHandler");
+                string screen = run.Run("show");
+                List<Post> posts = Newest(data.Posts.Where(p => p.BarId == bar.Id)).ToList();
+                string home = View(screen, "UIViewBarPostsInfoPanel#1");
+                Assert.Contains("barName UILabel \"" + bar.Name + "\"", home);
+                Assert.Contains("barTexture UITexture \"" + run.Server.BaseUrl + bar.Image + "\"", home);
+                Assert.Contains("infoLabel UILabel \"关注:" + bar.Followers.Count + "   帖子:" + posts.Count + "\"", home);
+                Assert.Contains("  guanzhu GameObject", home);
+                Assert.Equal(Titles(posts), Labels(screen, "UIViewItemBarDongtaiList", "title"));
+
+                run.Run("tap UIViewBarPostsInfoPanel.OnClickGuanzhu");
+                Assert.Contains(Unlogin, run.Run("show"));
+                run.Run("tap UIViewCommonTips.OnCancelClick");
+                run.Run("tap UIViewBarPostsInfoPanel.OnClickPublish");
+                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.DoesNotContain("UIViewUniWebView#1", run.Run("show"));
+            }
+        }
+    }
+}

@@ -140,6 +140,42 @@ namespace E.Tests
         }
 
         [Fact]
+        public void PublishAsksToLogInThenOpensThePageAndTheNativePanelStoresThePost()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMainTag.OnMessageClickHandler");
+                run.Run("tap UIViewDongtaiIndexPanel.OnWriteDongtaiClickHandler");
+                Assert.Contains(Unlogin, run.Run("show"));
+                run.Run("tap UIViewCommonTips.OnCancelClick");
+                run.Run("tap UIViewDongtaiManager.OnChangeAddDongtaiPanel");
+                run.Run("type UIViewAddDongtaiPanel.CommentInput 没登录也想发");
+                run.Run("tap UIViewAddDongtaiPanel.OnSendClickHandler");
+                Assert.Contains(Unlogin, run.Run("show"));
+
+                User user = run.Server.Data.UserByPhone("13800000001");
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewMainTag.OnMessageClickHandler");
+                run.Run("tap UIViewDongtaiIndexPanel.OnWriteDongtaiClickHandler");
+                Assert.Contains("UIViewUniWebView#1", run.Run("show"));
+                run.Run("back");
+
+                run.Run("tap UIViewDongtaiManager.OnChangeAddDongtaiPanel");
+                run.Run("tap UIViewAddDongtaiPanel.OnSendClickHandler");
+                Assert.Contains("TipsLabel UILabel \"内容不能为空\"", run.Run("show"));
+                run.Run("type UIViewAddDongtaiPanel.CommentInput 今天入了一版生肖鸡");
+                run.Run("tap UIViewAddDongtaiPanel.OnSendClickHandler");
+                string screen = run.Run("show");
+                Assert.Contains("TipsLabel UILabel \"发表成功\"", screen);
+                Assert.DoesNotContain("UIViewAddDongtaiPanel#1", screen);
+                run.Run("drag UIViewDongtaiIndexPanel.ScrollView down");
+                screen = run.Run("show");
+                Assert.Equal("今天入了一版生肖鸡", Labels(screen, "UIViewItemDongtaiList", "ContentLabel")[0]);
+                Assert.Equal(user.Name, Labels(screen, "UIViewItemDongtaiList", "NameLabel")[0]);
+            }
+        }
+
+        [Fact]
         public void FloatingButtonSwitchesToTheBarsAndTheTabRemembersIt()
         {
             using (AppRun run = new AppRun())

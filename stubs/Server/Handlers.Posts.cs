@@ -26,6 +26,10 @@ namespace StandIn
         const int HotBars = 4;
         const int BarPageSize = 10;
 
+        /// <summary>EResult of a stored post; EContentType of a post.</summary>
+        const int AddDongtaiSuccess = 11;
+        const int DongtaiType = 5;
+
         static bool FeedNeedsLogin(int type)
         {
             return type == DongtaiGuanZhu;
@@ -112,6 +116,25 @@ namespace StandIn
             msg["type"] = type;
             msg["upordown"] = page == 1;
             return msg;
+        }
+
+        /// <summary>adt: the logged-in user's post of text c, stored as the newest post.</summary>
+        JsonNode AddPost(Request r)
+        {
+            if (r.User == null)
+            {
+                return Common(ResultCode.Unlogin);
+            }
+            string text = Uri.UnescapeDataString(r.Str("c"));
+            Data.Posts.Add(new Post
+            {
+                Id = Data.Posts.Select(p => p.Id).DefaultIfEmpty(0).Max() + 1,
+                UserId = r.User.Id,
+                Type = DongtaiType,
+                Title = text,
+                Content = text,
+            });
+            return Common(AddDongtaiSuccess);
         }
 
         /// <summary>A post in a bar list (BarDongtaiItem); type is the list's BarPosts.</summary>

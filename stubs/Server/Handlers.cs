@@ -95,6 +95,7 @@ namespace StandIn
                 ["aoc"] = FollowUser,
                 ["attbarorcancle"] = FollowBar,
                 ["gtbl"] = BarPostList,
+                ["adt"] = AddPost,
             };
         }
 

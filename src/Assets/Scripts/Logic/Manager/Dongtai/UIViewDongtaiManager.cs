@@ -2,4 +2,8 @@ using UnityEngine;
 
 public class UIViewDongtaiManager : UIViewBase
 {
+    public void OnChangeAddDongtaiPanel()
+    {
+        E.DongtaiManager.Instance.OnChangeAddDongtaiPanel();
+    }
 }

@@ -157,7 +157,7 @@ namespace E.Tests
                 run.Login(user.Phone, user.Password);
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewDongtaiIndexPanel.OnWriteDongtaiClickHandler");
-                Assert.Contains("UIViewUniWebView#1", run.Run("show"));
+                Assert.Contains("WebView \"" + run.Server.BaseUrl + "/mobile/publish_dynamic.jsp?dzpid=0\"", run.Run("show"));
                 run.Run("back");
 
                 run.Run("tap UIViewDongtaiManager.OnChangeAddDongtaiPanel");
@@ -172,6 +172,35 @@ namespace E.Tests
                 screen = run.Run("show");
                 Assert.Equal("今天入了一版生肖鸡", Labels(screen, "UIViewItemDongtaiList", "ContentLabel")[0]);
                 Assert.Equal(user.Name, Labels(screen, "UIViewItemDongtaiList", "NameLabel")[0]);
+            }
+        }
+
+        [Fact]
+        public void PicturesOpenFullScreenZoomAndClose()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMainTag.OnMessageClickHandler");
+                List<Post> newest = Newest(run.Server.Data.Posts).ToList();
+                Post post = newest.First(p => p.Pictures.Count > 1);
+                run.Run("tap UIViewItemDongtaiList#" + (newest.IndexOf(post) + 1) + ".ShowTexture[1] OnClickTextureHandler");
+                string screen = run.Run("show");
+                Assert.Equal(post.Pictures.Select(u => "  texture UITexture \"" + run.Server.BaseUrl + u + "\""),
+                    Regex.Matches(screen, "^UIViewItemBigTexture#\\d+\n(.*)", RegexOptions.Multiline).Select(m => m.Groups[1].Value));
+
+                run.Run("pinch UIViewItemBigTexture#2 out");
+                Assert.Contains("UIViewItemBigTexture#2 scale 1.5\n", run.Run("show"));
+                run.Run("back");
+                Assert.DoesNotContain("UiViewEnlargeTexturePanel", run.Run("show"));
+
+                run.Run("tap UIViewDynamicButton.OnClickDynamicButton");
+                run.Run("tap UIViewVelleNoPostBarManager.OnClickBarSquare");
+                List<Post> square = Newest(run.Server.Data.Posts.Where(p => p.BarId != 0)).ToList();
+                Post barPost = square.First(p => p.Pictures.Count > 0);
+                run.Run("tap UIViewItemBarDongtaiList#" + (square.IndexOf(barPost) + 1) + ".ShowTexture[0] OnClikTextureHandler");
+                Assert.Contains("texture UITexture \"" + run.Server.BaseUrl + barPost.Pictures[0] + "\"", View(run.Run("show"), "UIViewItemBigTexture#1"));
+                run.Run("tap UIViewItemBigTexture#1.OnClickTapClose");
+                Assert.DoesNotContain("UiViewEnlargeTexturePanel", run.Run("show"));
             }
         }
 

@@ -167,7 +167,8 @@ namespace UnityEngine
         // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
         // the field's child object a child of its own named Name (in file order), for code that walks the children; "/Name: Type"
         // gives the root such a child, before the fields' children.
-        // "Field = @Path" makes the field hold an object filled in before it (see Linked).
+        // "Field = @Path" makes the field hold an object filled in before it (see Linked). "Field[i] = Name" names the i-th child
+        // of an array or list field (a number too), where the code reads it.
         sealed class PrefabSpec
         {
             public string Path;
@@ -283,7 +284,7 @@ namespace UnityEngine
                         GameObject holder = MakeHolder(owner, f.Name);
                         Array arr = Array.CreateInstance(ft.GetElementType(), n);
                         for (int i = 0; i < n; i++)
-                            arr.SetValue(MakeChild(holder, f.Name + i, ft.GetElementType(), key, spec, depth), i);
+                            arr.SetValue(MakeChild(holder, ElementName(spec, key, f.Name, i), ft.GetElementType(), key, spec, depth), i);
                         f.SetValue(c, arr);
                     }
                 }
@@ -299,10 +300,20 @@ namespace UnityEngine
                     {
                         GameObject holder = MakeHolder(owner, f.Name);
                         for (int i = 0; i < n; i++)
-                            list.Add(MakeChild(holder, f.Name + i, ft.GetGenericArguments()[0], key, spec, depth));
+                            list.Add(MakeChild(holder, ElementName(spec, key, f.Name, i), ft.GetGenericArguments()[0], key, spec, depth));
                     }
                 }
             }
+        }
+
+        // The i-th child of an array or list field: "Field[i] = Name" (a number is read as one), else the field's name and i.
+        static string ElementName(PrefabSpec spec, string key, string field, int i)
+        {
+            string name;
+            int number;
+            if (spec.Names.TryGetValue(key + "[" + i + "]", out name))
+                return name;
+            return spec.Counts.TryGetValue(key + "[" + i + "]", out number) ? number.ToString() : field + i;
         }
 
         // "Field = @Path": the field holds an object filled in before it, as prefab references do: Path starts at a field of

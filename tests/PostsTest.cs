@@ -87,7 +87,7 @@ namespace E.Tests
         }
 
         [Fact]
-        public void FollowingFeedShowsThePostsOfTheUsersIFollow()
+        public void FollowingFeedShowsThePostsOfTheUsersIFollowOrAboutMySelfSelectGoods()
         {
             using (AppRun run = new AppRun())
             {
@@ -99,6 +99,12 @@ namespace E.Tests
                 Assert.Equal(Titles(Newest(run.Server.Data.Posts.Where(p => user.Follows.Contains(p.UserId)))),
                     Labels(screen.Substring(screen.IndexOf("UIViewLikeDongtaiPanel#1")), "UIViewItemDongtaiList", "ContentLabel"));
                 Assert.Contains("PublishButton UIButton", View(screen, "UIViewDongtaiIndexPanel#1"));
+
+                run.Run("tap UIViewLikeDongtaiPanel.OnClickSelfButton");
+                screen = run.Run("show");
+                List<Post> aboutGoods = Newest(run.Server.Data.Posts.Where(p => p.LinkType == (int)EContentType.Goods && user.Options.Contains(p.LinkId))).ToList();
+                Assert.NotEmpty(aboutGoods);
+                Assert.Equal(Titles(aboutGoods), Labels(screen.Substring(screen.IndexOf("UIViewLikeDongtaiPanel#1")), "UIViewItemDongtaiList", "ContentLabel"));
             }
         }
 
@@ -116,6 +122,8 @@ namespace E.Tests
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewDongtaiIndexPanel.OnGuanzhuDongtaiClickHandler");
                 Assert.Contains("UnGuanzhuLabel UILabel \"您还没有关注的人\\n赶紧去关注吧\"", run.Run("show"));
+                run.Run("tap UIViewLikeDongtaiPanel.OnClickSelfButton");
+                Assert.Contains("UnGuanzhuLabel UILabel \"您还没有添加自选\\n赶紧去添加吧\"", run.Run("show"));
             }
         }
 

@@ -17,6 +17,7 @@ namespace StandIn
         const int DongtaiDay = 4;
         const int DongtaiWeek = 5;
         const int DongtaiMonth = 6;
+        const int DongtaiSelfGoods = 12;
 
         /// <summary>BarPosts lists of gtbl's t.</summary>
         const int BarSquare = 0;
@@ -32,12 +33,13 @@ namespace StandIn
 
         static bool FeedNeedsLogin(int type)
         {
-            return type == DongtaiGuanZhu;
+            return type == DongtaiGuanZhu || type == DongtaiSelfGoods;
         }
 
         /// <summary>
         /// The posts of a feed (EDongtaiType) in its order, null for a feed not served: New all posts, V those of V users,
-        /// GuanZhu those of the users I follow, newest first; Day, Week, Month the posts of that time, hottest first.
+        /// GuanZhu those of the users I follow, SelfGoodComm those linking my self-select goods, newest first; Day, Week, Month
+        /// the posts of that time, hottest first.
         /// </summary>
         IEnumerable<Post> FeedPosts(Request r, int type)
         {
@@ -50,6 +52,8 @@ namespace StandIn
                     return newest.Where(p => (Data.UserById(p.UserId)?.Dl ?? 0) > 0);
                 case DongtaiGuanZhu:
                     return newest.Where(p => r.User.Follows.Contains(p.UserId));
+                case DongtaiSelfGoods:
+                    return newest.Where(p => p.LinkType == GoodsType && r.User.Options.Contains(p.LinkId));
                 case DongtaiDay:
                 case DongtaiWeek:
                 case DongtaiMonth:

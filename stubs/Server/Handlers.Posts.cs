@@ -38,7 +38,7 @@ namespace StandIn
 
         /// <summary>
         /// The posts of a feed (EDongtaiType) in its order, null for a feed not served: New all posts, V those of V users,
-        /// GuanZhu those of the users I follow, SelfGoodComm those linking my self-select goods, newest first; Day, Week, Month
+        /// User those of the user ui, GuanZhu those of the users I follow, SelfGoodComm those linking my self-select goods, newest first; Day, Week, Month
         /// the posts of that time, hottest first.
         /// </summary>
         IEnumerable<Post> FeedPosts(Request r, int type)
@@ -50,6 +50,8 @@ namespace StandIn
                     return newest;
                 case DongtaiV:
                     return newest.Where(p => (Data.UserById(p.UserId)?.Dl ?? 0) > 0);
+                case DongtaiUser:
+                    return newest.Where(p => p.UserId == r.Int("ui"));
                 case DongtaiGuanZhu:
                     return newest.Where(p => r.User.Follows.Contains(p.UserId));
                 case DongtaiSelfGoods:

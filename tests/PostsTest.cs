@@ -40,6 +40,15 @@ namespace E.Tests
             return posts.OrderByDescending(p => p.Likes + p.LikedBy.Count + p.Comments).ThenByDescending(p => p.Id);
         }
 
+        /// <summary>Adds count posts of the newest user, older than every other, to the bar (0: none).</summary>
+        static void AddPosts(ServerData data, int count, int bar)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                data.Posts.Add(new Post { Id = 9100 + i, UserId = 1007, DzpId = 1, BarId = bar, Type = 5, Title = "旧帖" + i, Content = string.Empty, MinutesAgo = 90000 + i });
+            }
+        }
+
         static string OpenBars(AppRun run)
         {
             run.Run("tap UIViewMainTag.OnMessageClickHandler");
@@ -48,14 +57,14 @@ namespace E.Tests
         }
 
         [Fact]
-        public void FeedShowsTheNewestPostsWithTheAdAndPullRefreshesThem()
+        public void FeedShowsTheNewestPostsWithTheAdPullRefreshesAndLoadsMore()
         {
-            using (AppRun run = new AppRun())
+            using (AppRun run = new AppRun(data => AddPosts(data, 20, 0)))
             {
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 string screen = run.Run("show");
                 ServerData data = run.Server.Data;
-                List<Post> newest = Newest(data.Posts).ToList();
+                List<Post> newest = Newest(data.Posts).Take(20).ToList();
                 Assert.Equal(Titles(newest), Labels(screen, "UIViewItemDongtaiList", "ContentLabel"));
                 Assert.Equal(newest.Select(p => data.UserById(p.UserId).Name), Labels(screen, "UIViewItemDongtaiList", "NameLabel"));
                 Assert.Equal(newest.Select(p => (p.Comments == 0 ? "评论" : p.Comments.ToString())), Labels(screen, "UIViewItemDongtaiList", "CommentLabel"));
@@ -69,6 +78,9 @@ namespace E.Tests
                 }
                 run.Run("drag UIViewDongtaiIndexPanel.ScrollView down");
                 Assert.Equal("刚发的帖子", Labels(run.Run("show"), "UIViewItemDongtaiList", "ContentLabel")[0]);
+
+                run.Run("drag UIViewDongtaiIndexPanel.ScrollView up");
+                Assert.Contains(Newest(data.Posts).ElementAt(20).Title, Labels(run.Run("show"), "UIViewItemDongtaiList", "ContentLabel"));
             }
         }
 
@@ -310,9 +322,9 @@ namespace E.Tests
         }
 
         [Fact]
-        public void BarHomeShowsTheBarAndItsPostsAndFollowsBehindLogin()
+        public void BarHomeShowsTheBarAndItsPostsLoadsMoreAndFollowsBehindLogin()
         {
-            using (AppRun run = new AppRun())
+            using (AppRun run = new AppRun(data => AddPosts(data, 10, 7001)))
             {
                 OpenBars(run);
                 ServerData data = run.Server.Data;
@@ -325,7 +337,9 @@ namespace E.Tests
                 Assert.Contains("barTexture UITexture \"" + run.Server.BaseUrl + bar.Image + "\"", home);
                 Assert.Contains("infoLabel UILabel \"关注:" + bar.Followers.Count + "   帖子:" + posts.Count + "\"", home);
                 Assert.Contains("  guanzhu GameObject", home);
-                Assert.Equal(Titles(posts), Labels(screen, "UIViewItemBarDongtaiList", "title"));
+                Assert.Equal(Titles(posts.Take(10)), Labels(screen, "UIViewItemBarDongtaiList", "title"));
+                run.Run("drag UIViewBarPostsInfoPanel.ScrollView up");
+                Assert.Equal(Titles(posts), Labels(run.Run("show"), "UIViewItemBarDongtaiList", "title"));
 
                 run.Run("tap UIViewBarPostsInfoPanel.OnClickGuanzhu");
                 Assert.Contains(Unlogin, run.Run("show"));

@@ -46,11 +46,12 @@ namespace E.Tests
         {
             using (AppRun run = new AppRun())
             {
+                int seeded = run.Server.Data.Comments.Count;
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewItemDongtaiList#1.OnCommentClickHandler");
                 run.Run("page sendcomment comment=好文");
                 Assert.Contains("UIViewCommonTips#1", run.Run("show"));
-                Assert.Empty(run.Server.Data.Comments);
+                Assert.Equal(seeded, run.Server.Data.Comments.Count);
                 run.Run("tap UIViewCommonTips.OnCancelClick");
 
                 User user = run.Server.Data.Users.First();
@@ -67,11 +68,11 @@ namespace E.Tests
                 run.Run("page sendcomment comment=");
                 Assert.Contains("TipsLabel UILabel \"内容不能为空\"", run.Run("show"));
                 run.Run("tap UIViewCommonTips.OnSureClick");
-                Assert.Empty(run.Server.Data.Comments);
+                Assert.Equal(seeded, run.Server.Data.Comments.Count);
 
                 run.Run("page sendcomment comment=庚申猴 值得关注");
                 Assert.DoesNotContain("UIViewUniWebView", run.Run("show"));
-                Comment comment = Assert.Single(run.Server.Data.Comments);
+                Comment comment = Assert.Single(run.Server.Data.Comments.Skip(seeded));
                 Assert.Equal(new object[] { post.Type, post.Id, user.Id, "庚申猴 值得关注" }, new object[] { comment.Type, comment.ContentId, comment.UserId, comment.Content });
             }
         }

@@ -35,9 +35,15 @@ namespace E.Tests
             return posts.OrderBy(p => p.MinutesAgo).ThenByDescending(p => p.Id);
         }
 
-        static IEnumerable<Post> Hottest(IEnumerable<Post> posts)
+        /// <summary>A post's comments: the seeded count and those stored.</summary>
+        static int Comments(ServerData data, Post p)
         {
-            return posts.OrderByDescending(p => p.Likes + p.LikedBy.Count + p.Comments).ThenByDescending(p => p.Id);
+            return p.Comments + data.CommentsOn(p.Type, p.Id).Count;
+        }
+
+        static IEnumerable<Post> Hottest(ServerData data, IEnumerable<Post> posts)
+        {
+            return posts.OrderByDescending(p => p.Likes + p.LikedBy.Count + Comments(data, p)).ThenByDescending(p => p.Id);
         }
 
         /// <summary>Adds count posts of the newest user, older than every other, to the bar (0: none).</summary>
@@ -67,7 +73,7 @@ namespace E.Tests
                 List<Post> newest = Newest(data.Posts).Take(20).ToList();
                 Assert.Equal(Titles(newest), Labels(screen, "UIViewItemDongtaiList", "ContentLabel"));
                 Assert.Equal(newest.Select(p => data.UserById(p.UserId).Name), Labels(screen, "UIViewItemDongtaiList", "NameLabel"));
-                Assert.Equal(newest.Select(p => (p.Comments == 0 ? "评论" : p.Comments.ToString())), Labels(screen, "UIViewItemDongtaiList", "CommentLabel"));
+                Assert.Equal(newest.Select(p => Comments(data, p) == 0 ? "评论" : Comments(data, p).ToString()), Labels(screen, "UIViewItemDongtaiList", "CommentLabel"));
                 Assert.Contains("ShowTexture[0] UITexture \"" + run.Server.BaseUrl + newest[0].Pictures[0] + "\"", screen);
                 Activity ad = data.Activities.Single(a => a.Slot == "small" && a.SmallType == (int)ESmallAdvType.Dongtai);
                 Assert.Contains("Texture UITexture \"" + run.Server.BaseUrl + ad.BigPhoto + "\"", View(screen, "UIViewItemSmallAdvTexture#1"));
@@ -149,13 +155,13 @@ namespace E.Tests
                 string screen = run.Run("show");
                 string hot = screen.Substring(screen.IndexOf("UIViewHotDongtaiPanel#1"));
                 ServerData data = run.Server.Data;
-                Assert.Equal(Titles(Hottest(data.Posts.Where(p => p.MinutesAgo < 24 * 60))), Labels(hot, "UIViewItemDongtaiList", "ContentLabel"));
+                Assert.Equal(Titles(Hottest(data, data.Posts.Where(p => p.MinutesAgo < 24 * 60))), Labels(hot, "UIViewItemDongtaiList", "ContentLabel"));
                 Assert.Equal(new[] { "NO1", "NO2", "NO3" }, Regex.Matches(hot, "rank UISprite \"(.*)\"").Select(m => m.Groups[1].Value));
 
                 run.Run("tap UIViewHotDongtaiPanel.OnWeekClickHandler");
                 screen = run.Run("show");
                 hot = screen.Substring(screen.IndexOf("UIViewHotDongtaiPanel#1"));
-                Assert.Equal(Titles(Hottest(data.Posts.Where(p => p.MinutesAgo < 7 * 24 * 60))), Labels(hot, "UIViewItemDongtaiList", "ContentLabel"));
+                Assert.Equal(Titles(Hottest(data, data.Posts.Where(p => p.MinutesAgo < 7 * 24 * 60))), Labels(hot, "UIViewItemDongtaiList", "ContentLabel"));
             }
         }
 
@@ -268,11 +274,11 @@ namespace E.Tests
                 }
                 run.Run("tap UIViewVelleNoPostBarManager.OnClickHotBarPosts");
                 screen = run.Run("show");
-                Assert.Equal(Titles(Hottest(data.Posts.Where(p => p.BarId != 0))), Labels(screen, "UIViewItemBarDongtaiList", "title"));
+                Assert.Equal(Titles(Hottest(data, data.Posts.Where(p => p.BarId != 0))), Labels(screen, "UIViewItemBarDongtaiList", "title"));
                 Assert.Contains("Texture UITexture \"" + run.Server.BaseUrl + ad.BigPhoto + "\"", View(screen, "UIViewItemSmallAdvTexture#1"));
 
                 run.Run("tap UIViewItemBarDongtaiList#1.OnClickHandler");
-                Assert.Contains("barName UILabel \"" + data.BarById(Hottest(data.Posts.Where(p => p.BarId != 0)).First().BarId).Name + "\"", run.Run("show"));
+                Assert.Contains("barName UILabel \"" + data.BarById(Hottest(data, data.Posts.Where(p => p.BarId != 0)).First().BarId).Name + "\"", run.Run("show"));
             }
         }
 

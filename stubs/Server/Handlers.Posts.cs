@@ -27,9 +27,14 @@ namespace StandIn
         const int HotBars = 4;
         const int BarPageSize = 10;
 
-        /// <summary>EResult of a stored post; EContentType of a post.</summary>
+        /// <summary>Comments of a quoted thread a getmore answers.</summary>
+        const int ThreadPageSize = 5;
+
+        /// <summary>EResult of a stored post; EContentType of an article, a post and a question.</summary>
         const int AddDongtaiSuccess = 11;
+        const int ArticleType = 1;
         const int DongtaiType = 5;
+        const int QuestionType = 6;
 
         static bool FeedNeedsLogin(int type)
         {
@@ -67,9 +72,9 @@ namespace StandIn
         }
 
         /// <summary>Most liked and commented first.</summary>
-        static IEnumerable<Post> Hottest(IEnumerable<Post> posts)
+        IEnumerable<Post> Hottest(IEnumerable<Post> posts)
         {
-            return posts.OrderByDescending(p => p.Likes + p.LikedBy.Count + p.Comments).ThenByDescending(p => p.Id);
+            return posts.OrderByDescending(p => p.Likes + p.LikedBy.Count + p.Comments + Data.CommentsOn(p.Type, p.Id).Count).ThenByDescending(p => p.Id);
         }
 
         /// <summary>
@@ -124,6 +129,98 @@ namespace StandIn
             return msg;
         }
 
+        /// <summary>
+        /// The link fields of an item that quotes the content type/id: its name (a goods, article, post or question), a post's or
+        /// comment's writer and time; a comment also its thread: whom it answers (linkToName), the content the thread is on
+        /// (mainLink), more2f when comments lie between the two.
+        /// </summary>
+        void AddLink(Request r, JsonObject item, int type, int id)
+        {
+            item["linkName"] = ContentName(type, id);
+            Comment comment = type == CommentType ? Data.Comments.Find(c => c.Id == id) : null;
+            Post post = Data.Posts.Find(p => p.Type == type && p.Id == id);
+            User writer = Data.UserById(comment?.UserId ?? post?.UserId ?? 0);
+            if (writer != null)
+            {
+                item["linkUserName"] = writer.Name;
+                item["linkUserId"] = writer.Id;
+                item["linkToNameAdr"] = writer.Address;
+                item["linkToNameTime"] = Millis(comment?.MinutesAgo ?? post.MinutesAgo);
+            }
+            if (comment == null)
+            {
+                return;
+            }
+            Comment answered = Parent(comment);
+            item["linkToName"] = answered == null ? string.Empty : Data.UserById(answered.UserId)?.Name ?? string.Empty;
+            item["more2f"] = answered == null ? 0 : 1;
+            Comment first = comment;
+            while (Parent(first) != null)
+            {
+                first = Parent(first);
+            }
+            item["mainLinkType"] = first.Type;
+            item["mainLinkId"] = first.ContentId;
+            item["mainLinkName"] = ContentName(first.Type, first.ContentId);
+        }
+
+        /// <summary>The comment a comment answers, null for one on a content.</summary>
+        Comment Parent(Comment c)
+        {
+            return c != null && c.Type == CommentType ? Data.Comments.Find(x => x.Id == c.ContentId) : null;
+        }
+
+        string ContentName(int type, int id)
+        {
+            switch (type)
+            {
+                case GoodsType:
+                    return Data.GoodsById(id)?.Name ?? string.Empty;
+                case CommentType:
+                    return Data.Comments.Find(c => c.Id == id)?.Content ?? string.Empty;
+                case ArticleType:
+                    return Data.Articles.Find(a => a.Id == id)?.Title ?? string.Empty;
+                case QuestionType:
+                    return Data.Questions.Find(q => q.Id == id)?.Content ?? string.Empty;
+                default:
+                    return Data.Posts.Find(p => p.Type == type && p.Id == id)?.Title ?? string.Empty;
+            }
+        }
+
+        /// <summary>A comment as a post item (EDongtaiItem) that quotes what it answers.</summary>
+        JsonObject CommentPostItem(Request r, Comment c)
+        {
+            return PostItem(r, new Post
+            {
+                Id = c.Id, UserId = c.UserId, Type = CommentType, Title = c.Content, Content = c.Content, MinutesAgo = c.MinutesAgo,
+                Likes = c.Likes, LinkType = c.Type, LinkId = c.ContentId,
+            });
+        }
+
+        /// <summary>
+        /// getmore: the thread above a quoted comment, the comments it answers nearest first, from the one above type/id; the
+        /// client keeps it under the quoted content maintype/mainid.
+        /// </summary>
+        JsonNode QuotedThread(Request r)
+        {
+            List<Comment> thread = new List<Comment>();
+            Comment c = r.Int("type") == CommentType ? Data.Comments.Find(x => x.Id == r.Int("id")) : null;
+            for (c = Parent(c); c != null; c = Parent(c))
+            {
+                thread.Add(c);
+            }
+            JsonObject msg = Msg(110);
+            msg["list"] = Items(thread.Take(ThreadPageSize), x => CommentPostItem(r, x));
+            msg["hasmore"] = thread.Count > ThreadPageSize;
+            msg["type"] = r.Int("maintype");
+            msg["id"] = r.Int("mainid");
+            msg["ordertype"] = r.Int("maintype");
+            msg["orderid"] = r.Int("mainid");
+            msg["up"] = r.Bool("up");
+            msg["hot"] = r.Bool("hot");
+            return msg;
+        }
+
         /// <summary>adt: the logged-in user's post of text c, stored as the newest post.</summary>
         JsonNode AddPost(Request r)
         {
@@ -162,7 +259,7 @@ namespace StandIn
                 ["updatetime"] = Millis(p.MinutesAgo),
                 ["pointNum"] = p.Likes + p.LikedBy.Count,
                 ["ispoint"] = r.User != null && p.LikedBy.Contains(r.User.Id),
-                ["commentNum"] = p.Comments,
+                ["commentNum"] = p.Comments + Data.CommentsOn(p.Type, p.Id).Count,
                 ["readNum"] = p.Reads,
                 ["image"] = r.Url(author.Avatar),
                 ["power"] = author.Force,

@@ -112,6 +112,7 @@ namespace StandIn
                 ["attbarorcancle"] = FollowBar,
                 ["gtbl"] = BarPostList,
                 ["adt"] = AddPost,
+                ["getmore"] = QuotedThread,
             };
         }
 

@@ -296,13 +296,13 @@ namespace StandIn
         JsonObject PostItem(Request r, Post p)
         {
             User author = Data.UserById(p.UserId) ?? new User { Name = string.Empty };
-            return new JsonObject
+            JsonObject item = new JsonObject
             {
                 ["id"] = p.Id,
                 ["username"] = author.Name,
                 ["user_id"] = author.Id,
                 ["linkId"] = p.LinkId,
-                ["linkName"] = p.LinkType == GoodsType ? Data.GoodsById(p.LinkId)?.Name ?? string.Empty : string.Empty,
+                ["linkName"] = string.Empty,
                 ["linkType"] = p.LinkType,
                 ["content"] = p.Title,
                 ["type"] = p.Type,
@@ -338,6 +338,8 @@ namespace StandIn
                 ["force"] = author.Force,
                 ["old"] = author.RegisterDays,
             };
+            AddLink(r, item, p.LinkType, p.LinkId);
+            return item;
         }
 
         /// <summary>An article in a list; tag is the notice tag of the list it is listed under.</summary>

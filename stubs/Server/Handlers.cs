@@ -65,6 +65,9 @@ namespace StandIn
                 ["hotque"] = HotQuestions,
                 ["addstatistic"] = Statistic,
                 ["statisticsData"] = Statistic,
+                ["cancelOrPointPrise"] = Like,
+                ["zfr"] = SwingRank,
+                ["investment"] = InvestmentReference,
                 ["registerSendSnscode"] = SendSmsCode,
                 ["changePassWordSendSnscode"] = SendSmsCode,
                 ["regiester"] = Register,
@@ -77,6 +80,7 @@ namespace StandIn
                 ["chooseImage"] = ChooseImage,
                 ["addFeedback"] = AddFeedback,
                 ["addComment"] = AddComment,
+                ["getCommentList"] = CommentList,
                 ["getGoodsMarketInfoById"] = GoodsMarketInfoById,
                 ["gudr"] = ProfitOverview,
                 ["uud"] = ProfitTrades,
@@ -113,6 +117,7 @@ namespace StandIn
                 ["gtbl"] = BarPostList,
                 ["adt"] = AddPost,
                 ["getmore"] = QuotedThread,
+                ["si"] = ShareContent,
             };
         }
 

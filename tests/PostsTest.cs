@@ -99,8 +99,10 @@ namespace E.Tests
                 Exchange exchange = run.Server.Data.Exchanges.OrderBy(e => e.Order).ElementAt(1);
                 Assert.Equal(exchange.Name, Labels(run.Run("show"), "UIViewItemDongtaiDzpButton", "DzpName")[2]);
                 run.Run("tap UIViewItemDongtaiDzpButton#3.OnClickDzpNameHandler");
+                string screen = run.Run("show");
                 Assert.Equal(Titles(Newest(run.Server.Data.Posts.Where(p => p.DzpId == exchange.Id))),
-                    Labels(run.Run("show"), "UIViewItemDongtaiList", "ContentLabel"));
+                    Labels(screen, "UIViewItemDongtaiList", "ContentLabel"));
+                Assert.Equal(new[] { 3 }, Enumerable.Range(1, 4).Where(i => View(screen, "UIViewItemDongtaiDzpButton#" + i).Contains("line UISprite")));
             }
         }
 
@@ -162,6 +164,58 @@ namespace E.Tests
                 screen = run.Run("show");
                 hot = screen.Substring(screen.IndexOf("UIViewHotDongtaiPanel#1"));
                 Assert.Equal(Titles(Hottest(data, data.Posts.Where(p => p.MinutesAgo < 7 * 24 * 60))), Labels(hot, "UIViewItemDongtaiList", "ContentLabel"));
+            }
+        }
+
+        [Fact]
+        public void LikesOfAPostInTheFeedAndTheBarsComeFromTheServerBehindLogin()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMainTag.OnMessageClickHandler");
+                ServerData data = run.Server.Data;
+                Post post = Newest(data.Posts).First(p => p.Likes == 0 && p.LikedBy.Count == 0);
+                string row = "UIViewItemDongtaiList#" + (Newest(data.Posts).ToList().IndexOf(post) + 1);
+                run.Run("tap " + row + ".OnLikeClickHandler");
+                Assert.Contains(Unlogin, run.Run("show"));
+
+                User user = data.UserByPhone("13800000001");
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewMainTag.OnMessageClickHandler");
+                run.Run("tap " + row + ".OnLikeClickHandler");
+                string screen = View(run.Run("show"), row);
+                Assert.Contains("LikeLabel UILabel \"1\"", screen);
+                Assert.Contains("UnLikeButton GameObject", screen);
+                Assert.Contains(user.Id, data.LikedBy(post.Type, post.Id));
+                run.Run("tap " + row + ".OnUnLikeClickHandler");
+                screen = View(run.Run("show"), row);
+                Assert.Contains("LikeLabel UILabel \"赞\"", screen);
+                Assert.Contains("  LikeButton GameObject", screen);
+
+                run.Run("tap UIViewDynamicButton.OnClickDynamicButton");
+                run.Run("tap UIViewVelleNoPostBarManager.OnClickBarSquare");
+                Post barPost = Newest(data.Posts.Where(p => p.BarId != 0)).First();
+                run.Run("tap UIViewItemBarDongtaiList#1.OnLikeClickHandler");
+                Assert.Contains("LikeLabel UILabel \"" + data.LikeCount(barPost.Type, barPost.Id) + "\"", View(run.Run("show"), "UIViewItemBarDongtaiList#1"));
+                Assert.Contains(user.Id, data.LikedBy(barPost.Type, barPost.Id));
+            }
+        }
+
+        [Fact]
+        public void ShareHandsThePostToTheShareSheet()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMainTag.OnMessageClickHandler");
+                Post post = Newest(run.Server.Data.Posts).ElementAt(2);
+                run.Run("tap UIViewItemDongtaiList#3.OnShareClickHandler");
+                Assert.Contains("ShareSheet content=\"" + post.Content + "\" image=\"\" title=\"" + post.Title + "\" type=\"2\" url=\"http://www.share-host.example/gdtj?dd=" + post.Id + "\"", run.Run("show"));
+
+                run.Run("tap UIViewDynamicButton.OnClickDynamicButton");
+                run.Run("tap UIViewVelleNoPostBarManager.OnClickBarSquare");
+                Post barPost = Newest(run.Server.Data.Posts.Where(p => p.BarId != 0)).ElementAt(1);
+                run.Run("tap UIViewItemBarDongtaiList#2.OnShareClickHandler");
+                Assert.Contains("title=\"" + barPost.Title + "\"", run.Run("show"));
             }
         }
 

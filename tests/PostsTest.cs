@@ -148,7 +148,7 @@ namespace E.Tests
         }
 
         [Fact]
-        public void HotFeedRanksThePostsOfTheDayAndOfTheWeek()
+        public void HotFeedRanksThePostsOfTheDayAndOfTheWeekAndAskSwapsForPublish()
         {
             using (AppRun run = new AppRun())
             {
@@ -164,6 +164,13 @@ namespace E.Tests
                 screen = run.Run("show");
                 hot = screen.Substring(screen.IndexOf("UIViewHotDongtaiPanel#1"));
                 Assert.Equal(Titles(Hottest(data, data.Posts.Where(p => p.MinutesAgo < 7 * 24 * 60))), Labels(hot, "UIViewItemDongtaiList", "ContentLabel"));
+
+                run.Run("tap UIViewDongtaiIndexPanel.OnInterlocutionClickHandler");
+                screen = run.Run("show");
+                Assert.Contains("UIViewInterlocutionPanel#1", screen);
+                Assert.DoesNotContain("UIViewHotDongtaiPanel#1", screen);
+                Assert.Contains("submitQuestion UIButton", View(screen, "UIViewDongtaiIndexPanel#1"));
+                Assert.DoesNotContain("PublishButton", View(screen, "UIViewDongtaiIndexPanel#1"));
             }
         }
 

@@ -13,7 +13,7 @@ namespace StandIn
         const int CommentType = 3;
         const int GoodsType = 4;
 
-        /// <summary>Comments of a content, newest first; id is the last comment the client has (0 = first page).</summary>
+        /// <summary>Comments of a content, newest first, with the user's tip state for it; id is the last comment the client has (0 = first page).</summary>
         JsonNode CommentList(Request r)
         {
             int type = r.Int("type");
@@ -26,6 +26,7 @@ namespace StandIn
             msg["newhotComments"] = new JsonArray();
             msg["hasMore"] = more ? 1 : 0;
             msg["commentCount"] = all.Count;
+            msg["state"] = TipState(r, type, id);
             msg["type"] = type;
             msg["id"] = id;
             return msg;
@@ -46,6 +47,13 @@ namespace StandIn
                 UserId = r.User.Id,
                 Content = Uri.UnescapeDataString(r.Str("content")),
             };
+            Comment replied = r.Bool("answer") && comment.Type == CommentType ? Data.Comments.Find(c => c.Id == comment.ContentId) : null;
+            if (replied != null)
+            {
+                comment.Type = replied.Type;
+                comment.ContentId = replied.ContentId;
+                comment.UpUserId = replied.UserId;
+            }
             Data.Comments.Add(comment);
             JsonObject msg = Msg(18);
             msg["comment"] = CommentItem(r, comment);
@@ -56,6 +64,8 @@ namespace StandIn
         JsonObject CommentItem(Request r, Comment c)
         {
             User author = Data.UserById(c.UserId) ?? new User { Name = string.Empty };
+            User up = UpUser(c);
+            List<int> likedBy = Data.LikedBy(CommentType, c.Id);
             return new JsonObject
             {
                 ["id"] = c.Id,
@@ -63,8 +73,10 @@ namespace StandIn
                 ["orderId"] = c.ContentId,
                 ["content"] = c.Content,
                 ["publishtime"] = Millis(c.MinutesAgo),
-                ["pointNum"] = c.Likes,
-                ["ispoint"] = 0,
+                ["pointNum"] = c.Likes + likedBy.Count,
+                ["ispoint"] = r.User != null && likedBy.Contains(r.User.Id) ? 1 : 0,
+                ["upUserName"] = up?.Name ?? string.Empty,
+                ["upUserId"] = up?.Id ?? 0,
                 ["commentNum"] = Data.CommentsOn(CommentType, c.Id).Count,
                 ["userid"] = author.Id,
                 ["username"] = author.Name,

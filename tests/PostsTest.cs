@@ -174,6 +174,157 @@ namespace E.Tests
             }
         }
 
+        /// <summary>Opens the 动态 tab and the page of the post from its row.</summary>
+        static string OpenPost(AppRun run, Post post)
+        {
+            run.Run("tap UIViewMainTag.OnMessageClickHandler");
+            run.Run("tap UIViewItemDongtaiList#" + (Newest(run.Server.Data.Posts).ToList().IndexOf(post) + 1) + ".OnOpenContentUrlUser");
+            return run.Run("show");
+        }
+
+        [Fact]
+        public void PostPageShowsThePostAndItsQuotedThreadAndOpensWhatItQuotes()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                Post post = data.Posts.First(p => p.LinkType == (int)EContentType.Comment);
+                Comment quoted = data.Comments.Single(c => c.Id == post.LinkId);
+                Comment answered = data.Comments.Single(c => c.Id == quoted.ContentId);
+                Comment first = data.Comments.Single(c => c.Id == answered.ContentId);
+                Post main = data.Posts.Single(p => p.Type == first.Type && p.Id == first.ContentId);
+                string page = View(OpenPost(run, post), "UIViewDongtaiArticle#1");
+                Assert.Contains("TitleLabel UILabel \"" + data.UserById(post.UserId).Name + "\"", page);
+                Assert.Contains("ContentLabel UILabel \"" + post.Title + "\"", page);
+                Assert.Contains("UpContentLabel UILabel \"[4f4f4fff]" + quoted.Content, page.Replace("\\n", string.Empty));
+                Assert.Contains("[507daf00]" + data.UserById(quoted.UserId).Name + "[00000000]i[4f4f4fff]回复[00000000]i[4f4f4fff]" + data.UserById(answered.UserId).Name + ":", page);
+                Assert.Contains("linkName UILabel \"" + main.Title + "\"", page.Replace("\\n", string.Empty));
+
+                run.Run("tap UIViewDongtaiArticle.OnOpenCommentClickHandler");
+                string screen = run.Run("show");
+                Assert.Equal(new[] { answered.Content, first.Content }, Labels(screen, "UIViewItemOpenCommentList", "content"));
+                Assert.Equal(new[] { answered.UserId, first.UserId }.Select(u => data.UserById(u).Name), Labels(screen, "UIViewItemOpenCommentList", "username"));
+                Assert.Contains("  upSign Transform", View(screen, "UIViewDongtaiArticle#1"));
+                run.Run("tap UIViewDongtaiArticle.OnUpCommentClickHandler");
+                screen = run.Run("show");
+                Assert.DoesNotContain("UIViewItemOpenCommentList", screen);
+                Assert.Contains("  openSign Transform", View(screen, "UIViewDongtaiArticle#1"));
+
+                run.Run("tap UIViewDongtaiArticle.OnMainLinkClickHandler");
+                screen = run.Run("show");
+                Assert.Contains("ContentLabel UILabel \"" + main.Title + "\"", View(screen, "UIViewDongtaiArticle#1"));
+                Assert.Equal(data.CommentsOn(main.Type, main.Id).Select(c => c.Content), Labels(screen, "UIViewSubItemComment", "ContentLabel"));
+            }
+        }
+
+        [Fact]
+        public void PostPageListsTheTippersAndOpensTheAuthorAMentionedUserAndTheLinkedGoods()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                Post post = data.Posts.First(p => p.Type == (int)EContentType.Dongtai && data.Tips.Any(t => t.Type == p.Type && t.ContentId == p.Id));
+                List<Tip> tips = data.Tips.Where(t => t.Type == post.Type && t.ContentId == post.Id).ToList();
+                string screen = OpenPost(run, post);
+                Assert.Contains("DsLabel UILabel \"[ff0000ff]" + tips.Count + "[636363ff]人已打赏，共[ff0000ff]" + tips.Sum(t => t.Coins) + "红币\"", screen);
+                Assert.Equal(tips.Count, Regex.Matches(screen, "^UIViewItemHeadImage#", RegexOptions.Multiline).Count);
+                run.Run("tap UIViewDongtaiArticle.OnOpenHeadImagePanel");
+                Assert.Equal(tips.Select(t => data.UserById(t.UserId).Name).OrderBy(n => n), Labels(run.Run("show"), "UIViewItemDaShangList", "NameLabel").OrderBy(n => n));
+                run.Run("tap UIViewHeadImagePanel.OnReturnClickHandler");
+                run.Run("tap UIViewDongtaiArticle.OnUserClickHandler");
+                Assert.Contains("NameLabel UILabel \"" + data.UserById(post.UserId).Name + "\"", View(run.Run("show"), "UIViewOtherUserInfo#1"));
+            }
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                Post post = data.Posts.First(p => p.LinkType == (int)EContentType.Goods && p.Title.Contains("[url="));
+                int mentioned = int.Parse(Regex.Match(post.Title, "\\[url=(\\d+)\\]").Groups[1].Value);
+                OpenPost(run, post);
+                run.Run("link UIViewDongtaiArticle.ContentLabel 1 OnOpenContentUrlUser");
+                Assert.Contains("NameLabel UILabel \"" + data.UserById(mentioned).Name + "\"", View(run.Run("show"), "UIViewOtherUserInfo#1"));
+                run.Run("back");
+                run.Run("tap UIViewDongtaiArticle.OnMainLinkClickHandler");
+                Assert.Contains("UIViewGoodsMarket#1", run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void PostPageLoadsMoreCommentsAndTakesACommentAndALikeBehindLogin()
+        {
+            const int PostId = 5102;
+            using (AppRun run = new AppRun(d => d.Comments.AddRange(Enumerable.Range(0, 11).Select(i =>
+                new Comment { Id = 9200 + i, Type = (int)EContentType.Dongtai, ContentId = PostId, UserId = 1003, Content = "评论" + i, MinutesAgo = 100 + i }))))
+            {
+                ServerData data = run.Server.Data;
+                Post post = data.Posts.Single(p => p.Id == PostId);
+                List<string> comments = data.CommentsOn(post.Type, post.Id).Select(c => c.Content).ToList();
+                string screen = OpenPost(run, post);
+                Assert.Equal(comments.Take(10), Labels(screen, "UIViewSubItemComment", "ContentLabel"));
+                Assert.Contains("CommentNumLabel UILabel \"" + comments.Count + "\"", screen);
+                run.Run("drag UIViewDongtaiArticle.ScrollView up");
+                Assert.Equal(comments, Labels(run.Run("show"), "UIViewSubItemComment", "ContentLabel"));
+
+                run.Run("tap UIViewDongtaiArticle.OnCommentClickHandler");
+                Assert.Contains(Unlogin, run.Run("show"));
+                run.Run("tap UIViewCommonTips.OnCancelClick");
+                run.Run("tap UIViewDongtaiArticle.OnLikeClickHandler");
+                Assert.Contains(Unlogin, run.Run("show"));
+
+                User user = data.UserByPhone("13800000001");
+                run.Login(user.Phone, user.Password);
+                OpenPost(run, post);
+                run.Run("tap UIViewDongtaiArticle.OnLikeClickHandler");
+                screen = View(run.Run("show"), "UIViewDongtaiArticle#1");
+                Assert.Contains("likeNumLabel UILabel \"" + data.LikeCount(post.Type, post.Id) + "\"", screen);
+                Assert.Contains("unlikebutton2 GameObject", screen);
+
+                run.Run("tap UIViewDongtaiArticle.OnCommentClickHandler");
+                Assert.Contains("WebView \"" + run.Server.BaseUrl + "/comm_a.html?orderid=" + post.Id + "&type=" + post.Type + "\"", run.Run("show"));
+                run.Run("page sendcomment comment=我也来说两句");
+                Assert.Contains("CommentNumLabel UILabel \"" + (comments.Count + 1) + "\"", run.Run("show"));
+                run.Run("tap UIViewDongtaiArticle.OnReturnClickHandler");
+                Assert.Equal("我也来说两句", Labels(OpenPost(run, post), "UIViewSubItemComment", "ContentLabel")[0]);
+            }
+        }
+
+        [Fact]
+        public void TipAPostOnceAndNotOneThatTakesNoTipsNorLoggedOut()
+        {
+            using (AppRun run = new AppRun(d => d.Posts.Single(p => p.Id == 5102).NoTip = true))
+            {
+                ServerData data = run.Server.Data;
+                Post post = data.Posts.First(p => p.LinkType == (int)EContentType.Comment);
+                OpenPost(run, post);
+                run.Run("tap UIViewDongtaiArticle.OnClickDashangHandler");
+                Assert.Contains(Unlogin, run.Run("show"));
+
+                User user = data.UserByPhone("13800000001");
+                int coins = user.Coins;
+                run.Login(user.Phone, user.Password);
+                OpenPost(run, post);
+                run.Run("tap UIViewDongtaiArticle.OnClickDashangHandler");
+                Assert.Contains("userName UILabel \"" + data.UserById(post.UserId).Name + "\"", View(run.Run("show"), "UIViewDaShangPanel#1"));
+                run.Run("tap UIViewDaShangPanel.OnClickSelece2");
+                run.Run("tap UIViewDaShangPanel.SendDashangContent");
+                Assert.Contains("可用红币[e03e3fff]" + (coins - 2), View(run.Run("show"), "UIViewDaShangPanel#1"));
+                Assert.Contains(data.Tips, t => t.Type == post.Type && t.ContentId == post.Id && t.UserId == user.Id && t.Coins == 2);
+                run.Run("tap UIViewDaShangPanel.OnReturnClickHandler");
+                run.Run("tap UIViewCommonTips.OnSureClick");
+                run.Run("tap UIViewDongtaiArticle.OnReturnClickHandler");
+
+                OpenPost(run, post);
+                run.Run("tap UIViewDongtaiArticle.OnClickDashangHandler");
+                Assert.Contains("TipsLabel UILabel \"已打赏过，不能重复打赏\"", run.Run("show"));
+                run.Run("tap UIViewCommonTips.OnSureClick");
+                run.Run("tap UIViewDongtaiArticle.OnReturnClickHandler");
+
+                OpenPost(run, data.Posts.Single(p => p.Id == 5102));
+                run.Run("tap UIViewDongtaiArticle.OnClickDashangHandler");
+                Assert.Contains("TipsLabel UILabel \"该内容不能被打赏\"", run.Run("show"));
+                Assert.Equal(coins - 2, user.Coins);
+            }
+        }
+
         [Fact]
         public void LikesOfAPostInTheFeedAndTheBarsComeFromTheServerBehindLogin()
         {
@@ -326,6 +477,12 @@ namespace E.Tests
                 List<Post> square = Newest(data.Posts.Where(p => p.BarId != 0)).ToList();
                 Assert.Equal(Titles(square), Labels(screen, "UIViewItemBarDongtaiList", "title"));
                 Assert.Equal(square.Select(p => data.BarById(p.BarId).Name), Labels(screen, "UIViewItemBarDongtaiList", "source"));
+                run.Run("tap UIViewItemBarDongtaiList#1.OnClickContentHandler");
+                Assert.Contains("ContentLabel UILabel \"" + square[0].Title + "\"", View(run.Run("show"), "UIViewDongtaiArticle#1"));
+                run.Run("tap UIViewDongtaiArticle.OnReturnClickHandler");
+                run.Run("tap UIViewItemBarDongtaiList#2.OnClickUserHandler");
+                Assert.Contains("NameLabel UILabel \"" + data.UserById(square[1].UserId).Name + "\"", View(run.Run("show"), "UIViewOtherUserInfo#1"));
+                run.Run("back");
 
                 // the feed showed the small ad already: the next one shows after the 5th hot post
                 Activity ad = data.Activities.Single(a => a.Slot == "small" && a.SmallType == (int)ESmallAdvType.Dongtai);
@@ -414,6 +571,19 @@ namespace E.Tests
                 run.Run("tap UIViewBarPostsInfoPanel.OnClickPublish");
                 Assert.Contains(Unlogin, run.Run("show"));
                 Assert.DoesNotContain("UIViewUniWebView#1", run.Run("show"));
+                run.Run("tap UIViewCommonTips.OnCancelClick");
+                run.Run("tap UIViewBarPostsInfoPanel.OnClickReturnHandler");
+
+                User user = data.Users.First(u => !bar.Followers.Contains(u.Id));
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewMainTag.OnMessageClickHandler");
+                run.Run("tap UIViewGoToBarPanel.OnClickRecomHotBar");
+                run.Run("tap UIViewItemBarPosts#1.OnClickHandler");
+                run.Run("tap UIViewBarPostsInfoPanel.OnClickGuanzhu");
+                Assert.Contains("  yiguanzhu GameObject", View(run.Run("show"), "UIViewBarPostsInfoPanel#1"));
+                Assert.Contains(user.Id, bar.Followers);
+                run.Run("tap UIViewBarPostsInfoPanel.OnClickPublish");
+                Assert.Contains("WebView \"" + run.Server.BaseUrl + "/mobile/publish_dynamic.jsp?dzpid=" + bar.Id + "\"", run.Run("show"));
             }
         }
     }

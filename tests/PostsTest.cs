@@ -210,6 +210,10 @@ namespace E.Tests
                 Assert.DoesNotContain("UIViewItemOpenCommentList", screen);
                 Assert.Contains("  openSign Transform", View(screen, "UIViewDongtaiArticle#1"));
 
+                run.Run("tap UIViewDongtaiArticle.OnLinkClickHandler");
+                page = View(run.Run("show"), "UIViewDongtaiArticle#1");
+                Assert.Contains("ContentLabel UILabel \"" + quoted.Content + "\"", page);
+                Assert.Contains("UpContentUserName UILabel \"" + data.UserById(answered.UserId).Name + "\"", page);
                 run.Run("tap UIViewDongtaiArticle.OnMainLinkClickHandler");
                 screen = run.Run("show");
                 Assert.Contains("ContentLabel UILabel \"" + main.Title + "\"", View(screen, "UIViewDongtaiArticle#1"));

@@ -151,11 +151,19 @@ namespace StandIn
             return msg;
         }
 
-        /// <summary>A content as a post item (EDongtaiItem), with its tip state and tippers' heads.</summary>
+        /// <summary>A content as a post item (EDongtaiItem), with its tip state and tippers' heads; a comment with what it answers.</summary>
         JsonNode OneDongtai(Request r)
         {
             int type = r.Int("t");
             int id = r.Int("i");
+            Comment comment = type == CommentType ? Data.Comments.Find(x => x.Id == id) : null;
+            if (comment != null)
+            {
+                JsonObject reply = Msg(41);
+                reply["dt"] = CommentPostItem(r, comment);
+                reply["dt"]["send"] = TipState(r, type, id);
+                return reply;
+            }
             ContentInfo c = FindContent(type, id);
             if (c == null)
             {

@@ -125,6 +125,9 @@ namespace StandIn
                 ["sendhblist"] = TipperList,
                 ["sa"] = Search,
                 ["attbarorcancle"] = FollowBar,
+                ["gtbl"] = BarPostList,
+                ["adt"] = AddPost,
+                ["getmore"] = QuotedThread,
                 ["si"] = ShareContent,
                 ["newqeslist"] = NewQuestions,
                 ["galbq"] = QuestionPage,
@@ -356,11 +359,16 @@ namespace StandIn
             return msg;
         }
 
-        /// <summary>Newest posts of all users (New), of V users (V) or of one user (User), per exchange; pointid pages on.</summary>
+        /// <summary>The posts of a feed (FeedPosts), per exchange; pointid pages on.</summary>
         JsonNode DongtaiList(Request r)
         {
             int type = r.Int("t");
-            if (type != DongtaiNew && type != DongtaiV && type != DongtaiUser)
+            if (r.User == null && FeedNeedsLogin(type))
+            {
+                return Common(ResultCode.Unlogin);
+            }
+            IEnumerable<Post> feed = FeedPosts(r, type);
+            if (feed == null)
             {
                 return Unserved(r);
             }
@@ -369,12 +377,9 @@ namespace StandIn
             int cursor = up ? 0 : r.Int("pointid");
             // a next page without a cursor (a user's posts) leaves out the ids the client has (ii)
             JsonArray loaded = up || cursor != 0 || r.Str("ii").Length == 0 ? new JsonArray() : JsonNode.Parse(r.Str("ii")).AsArray();
-            IEnumerable<Post> posts = Data.Posts
+            IEnumerable<Post> posts = feed
                 .Where(p => dzpid == 0 || p.DzpId == dzpid)
-                .Where(p => type != DongtaiV || (Data.UserById(p.UserId)?.Dl ?? 0) > 0)
-                .Where(p => type != DongtaiUser || p.UserId == r.Int("ui"))
-                .Where(p => !loaded.Any(id => (int)id == p.Id))
-                .OrderBy(p => p.MinutesAgo).ThenByDescending(p => p.Id);
+                .Where(p => !loaded.Any(id => (int)id == p.Id));
             bool more;
             List<Post> page = Page(posts, p => p.Id, cursor, r.Int("num", 10), out more);
             JsonObject msg = Msg(40);

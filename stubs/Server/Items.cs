@@ -297,13 +297,13 @@ namespace StandIn
         JsonObject PostItem(Request r, Post p)
         {
             User author = Data.UserById(p.UserId) ?? new User { Name = string.Empty };
-            return new JsonObject
+            JsonObject item = new JsonObject
             {
                 ["id"] = p.Id,
                 ["username"] = author.Name,
                 ["user_id"] = author.Id,
                 ["linkId"] = p.LinkId,
-                ["linkName"] = p.LinkType == GoodsType ? Data.GoodsById(p.LinkId)?.Name ?? string.Empty : string.Empty,
+                ["linkName"] = string.Empty,
                 ["linkType"] = p.LinkType,
                 ["content"] = p.Title,
                 ["type"] = p.Type,
@@ -339,6 +339,8 @@ namespace StandIn
                 ["force"] = author.Force,
                 ["old"] = author.RegisterDays,
             };
+            AddLink(r, item, p.LinkType, p.LinkId);
+            return item;
         }
 
         /// <summary>An article in a list; tag is the notice tag of the list it is listed under.</summary>
@@ -474,7 +476,7 @@ namespace StandIn
             info["jianjie"] = u.Intro;
             info["shareimage"] = r.Url("/img/qr/" + u.Id + "_200x200.png");
             info["dl"] = u.Dl;
-            info["hasattenbar"] = false;
+            info["hasattenbar"] = Data.Bars.Any(b => b.Followers.Contains(u.Id));
 
             JsonArray reply = new JsonArray { info };
             if (u.Dl > 0)

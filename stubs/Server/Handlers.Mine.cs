@@ -1,5 +1,5 @@
-// Stand-in for the app server's actions of 我的: the memos, the system messages, the lists of my posts, comments I received,
-// posts that @ me and posts I liked, who liked my posts, the tips to my content and the tips I gave.
+// Stand-in for the app server's actions of 我的: the memos, the system messages, the comments I received, who liked my posts,
+// the tips to my content and the tips I gave.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +15,7 @@ namespace StandIn
         const int MemoUpdate = 2;
         const int MemoDelete = 3;
 
-        /// <summary>EDongtaiType lists of 我的 (gdtl's t).</summary>
+        /// <summary>EDongtaiType lists of 我的 (gdtl's t), served with the other feeds.</summary>
         const int DongtaiMy = 7;
         const int DongtaiGetComment = 9;
         const int DongtaiTome = 10;
@@ -30,46 +30,22 @@ namespace StandIn
         }
 
         /// <summary>
-        /// gdtl of 我的, newest first, num after pointid (up: from the newest): my posts, the comments others wrote on my
-        /// posts and comments, the posts that @ me ([url=my id]), the posts I like. The newest page of comments or @ clears
-        /// that count.
+        /// gdtl GetComment: the comments others wrote on my posts and comments, newest first, num after pointid (up: from the
+        /// newest); the comment count is read.
         /// </summary>
-        JsonNode MineDongtaiList(Request r, int type)
+        JsonNode ReceivedComments(Request r)
         {
-            if (r.User == null)
-            {
-                return Common(ResultCode.Unlogin);
-            }
-            int me = r.User.Id;
             bool up = r.Bool("up");
             bool more;
+            IEnumerable<Comment> received = Data.Comments.Where(c => c.UserId != r.User.Id && CommentedUser(c) == r.User.Id)
+                .OrderBy(c => c.MinutesAgo).ThenByDescending(c => c.Id);
+            List<Comment> page = Page(received, c => c.Id, up ? 0 : r.Int("pointid"), r.Int("num", 10), out more);
+            r.User.Counters.Comments = 0;
             JsonObject msg = Msg(40);
-            if (type == DongtaiGetComment)
-            {
-                IEnumerable<Comment> received = Data.Comments.Where(c => c.UserId != me && CommentedUser(c) == me)
-                    .OrderBy(c => c.MinutesAgo).ThenByDescending(c => c.Id);
-                List<Comment> comments = Page(received, c => c.Id, up ? 0 : r.Int("pointid"), r.Int("num", 10), out more);
-                msg["cl"] = Items(comments, c => ReceivedCommentItem(r, c));
-                if (up)
-                {
-                    r.User.Counters.Comments = 0;
-                }
-            }
-            else
-            {
-                IEnumerable<Post> posts = Data.Posts.Where(p => type == DongtaiMy ? p.UserId == me
-                    : type == DongtaiTome ? p.Title.Contains("[url=" + me + "]") || p.Content.Contains("[url=" + me + "]")
-                    : p.LikedBy.Contains(me)).OrderBy(p => p.MinutesAgo).ThenByDescending(p => p.Id);
-                List<Post> page = Page(posts, p => p.Id, up ? 0 : r.Int("pointid"), r.Int("num", 10), out more);
-                msg["cl"] = Items(page, p => PostItem(r, p));
-                if (up && type == DongtaiTome)
-                {
-                    r.User.Counters.ToMe = 0;
-                }
-            }
+            msg["cl"] = Items(page, c => ReceivedCommentItem(r, c));
             msg["m"] = more;
             msg["up"] = up;
-            msg["t"] = type;
+            msg["t"] = DongtaiGetComment;
             msg["ui"] = r.Int("ui");
             msg["dzpid"] = r.Int("dzpid");
             return msg;

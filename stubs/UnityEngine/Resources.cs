@@ -174,6 +174,7 @@ namespace UnityEngine
         // "Field = @Path" makes the field hold an object filled in before it (see Linked); "Field = "text"" gives its label a text.
         // "Path.member = Value" sets what the inspector sets on the object at Path (see Wire): its active box, an event list
         // (onChange = a root view's method) or an enum.
+        // "Field[i] = Name" names the i-th child of an array or list field (a number too), where the code reads it.
         sealed class PrefabSpec
         {
             public string Path;
@@ -331,7 +332,7 @@ namespace UnityEngine
                         GameObject holder = linked ? null : MakeHolder(owner, f.Name);
                         Array arr = Array.CreateInstance(ft.GetElementType(), n);
                         for (int i = 0; i < n; i++)
-                            arr.SetValue(linked ? Linked(c, Indexed(link.Substring(1), i), ft.GetElementType(), spec) : MakeChild(holder, f.Name + i, ft.GetElementType(), key, spec, depth), i);
+                            arr.SetValue(linked ? Linked(c, Indexed(link.Substring(1), i), ft.GetElementType(), spec) : MakeChild(holder, ElementName(spec, key, f.Name, i), ft.GetElementType(), key, spec, depth), i);
                         f.SetValue(c, arr);
                     }
                 }
@@ -347,7 +348,7 @@ namespace UnityEngine
                     {
                         GameObject holder = MakeHolder(owner, f.Name);
                         for (int i = 0; i < n; i++)
-                            list.Add(MakeChild(holder, f.Name + i, ft.GetGenericArguments()[0], key, spec, depth));
+                            list.Add(MakeChild(holder, ElementName(spec, key, f.Name, i), ft.GetGenericArguments()[0], key, spec, depth));
                     }
                 }
                 else if (ft.IsEnum && spec.Names.ContainsKey(key))
@@ -355,6 +356,16 @@ namespace UnityEngine
                     f.SetValue(c, Enum.Parse(ft, spec.Names[key]));
                 }
             }
+        }
+
+        // The i-th child of an array or list field: "Field[i] = Name" (a number is read as one), else the field's name and i.
+        static string ElementName(PrefabSpec spec, string key, string field, int i)
+        {
+            string name;
+            int number;
+            if (spec.Names.TryGetValue(key + "[" + i + "]", out name))
+                return name;
+            return spec.Counts.TryGetValue(key + "[" + i + "]", out number) ? number.ToString() : field + i;
         }
 
         // "Field = @Path": the field holds an object filled in before it, as prefab references do: Path starts at a field of

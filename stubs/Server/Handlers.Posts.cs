@@ -39,12 +39,13 @@ namespace StandIn
 
         static bool FeedNeedsLogin(int type)
         {
-            return type == DongtaiGuanZhu || type == DongtaiSelfGoods;
+            return type == DongtaiGuanZhu || type == DongtaiSelfGoods || IsMineFeed(type);
         }
 
         /// <summary>
         /// The posts of a feed (EDongtaiType) in its order, null for a feed not served: New all posts, V those of V users,
-        /// User those of the user ui, GuanZhu those of the users I follow, SelfGoodComm those linking my self-select goods, newest first; Day, Week, Month
+        /// User those of the user ui, GuanZhu those of the users I follow, SelfGoodComm those linking my self-select goods, My mine,
+        /// Tome those that @ me ([url=my id], and the @ count is read), MeLike those I like, newest first; Day, Week, Month
         /// the posts of that time, hottest first.
         /// </summary>
         IEnumerable<Post> FeedPosts(Request r, int type)
@@ -62,6 +63,13 @@ namespace StandIn
                     return newest.Where(p => r.User.Follows.Contains(p.UserId));
                 case DongtaiSelfGoods:
                     return newest.Where(p => p.LinkType == GoodsType && r.User.Options.Contains(p.LinkId));
+                case DongtaiMy:
+                    return newest.Where(p => p.UserId == r.User.Id);
+                case DongtaiTome:
+                    r.User.Counters.ToMe = 0;
+                    return newest.Where(p => p.Title.Contains("[url=" + r.User.Id + "]") || p.Content.Contains("[url=" + r.User.Id + "]"));
+                case DongtaiMeLike:
+                    return newest.Where(p => p.LikedBy.Contains(r.User.Id));
                 case DongtaiDay:
                 case DongtaiWeek:
                 case DongtaiMonth:

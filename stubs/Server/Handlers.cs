@@ -128,6 +128,11 @@ namespace StandIn
                 ["gtbl"] = BarPostList,
                 ["adt"] = AddPost,
                 ["getmore"] = QuotedThread,
+                ["um"] = Memos,
+                ["gi"] = NewsCategories,
+                ["gif"] = NewsMessages,
+                ["wpm"] = LikesToMe,
+                ["getsendhbinfo"] = TipsOfMine,
                 ["si"] = ShareContent,
                 ["newqeslist"] = NewQuestions,
                 ["galbq"] = QuestionPage,
@@ -366,6 +371,10 @@ namespace StandIn
             if (r.User == null && FeedNeedsLogin(type))
             {
                 return Common(ResultCode.Unlogin);
+            }
+            if (type == DongtaiGetComment)
+            {
+                return ReceivedComments(r);
             }
             IEnumerable<Post> feed = FeedPosts(r, type);
             if (feed == null)

@@ -1,0 +1,434 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using StandIn;
+using Xunit;
+
+namespace E.Tests
+{
+    /// <summary>我的: memos, messages and related-to-me, favorites, my posts, posts I liked and tips.</summary>
+    public class MineTest
+    {
+        /// <summary>The texts of one label of every open view of a type, in order.</summary>
+        static List<string> Labels(string screen, string view, string label)
+        {
+            return Regex.Matches(screen, "^" + view + "#\\d+\n(?:  .*\n)*?  " + label + " UILabel \"(.*)\"", RegexOptions.Multiline)
+                .Select(m => m.Groups[1].Value).ToList();
+        }
+
+        /// <summary>Logs in as the user of the phone and taps the handler of my page.</summary>
+        static AppRun Open(string phone, string handler, out User user, System.Action<ServerData> prepare = null)
+        {
+            AppRun run = new AppRun(prepare);
+            user = run.Server.Data.UserByPhone(phone);
+            run.Login(user.Phone, user.Password);
+            run.Run("tap UIViewUserInfo." + handler);
+            return run;
+        }
+
+        static List<string> MemoContents(ServerData data, User user)
+        {
+            return data.Memos.Where(m => m.UserId == user.Id).OrderBy(m => m.MinutesAgo).Select(m => m.Content).ToList();
+        }
+
+        [Fact]
+        public void MemosAreListedAddedEditedAndDeleted()
+        {
+            User user;
+            using (AppRun run = Open("13800000001", "OnMemoClickHandler", out user))
+            {
+                ServerData data = run.Server.Data;
+                Assert.Equal(MemoContents(data, user), Labels(run.Run("show"), "UIViewItemMyMemoList", "contentLabel"));
+
+                run.Run("tap UIViewGetMyMemoPanel.OnAddMemoClickHandler");
+                Assert.Contains("topName UILabel \"添加备忘\"", run.Run("show"));
+                run.Run("type UIViewAddMemoPanel.titleInput 买票");
+                run.Run("type UIViewAddMemoPanel.memoconcentInput 明天买两版猴票");
+                run.Run("tap UIViewAddMemoPanel.OnLoadAddClickHandler");
+                Assert.Contains("TipsLabel UILabel \"保存成功\"", run.Run("show"));
+                run.Run("wait 2");
+                string screen = run.Run("show");
+                Assert.Equal("明天买两版猴票", Labels(screen, "UIViewItemMyMemoList", "contentLabel")[0]);
+                Assert.Equal("买票", Labels(screen, "UIViewItemMyMemoList", "title")[0]);
+                Assert.Equal(MemoContents(data, user), Labels(screen, "UIViewItemMyMemoList", "contentLabel"));
+
+                run.Run("tap UIViewItemMyMemoList#2.OnClickHandler");
+                Assert.Contains("memoconcentInput UIInput \"" + MemoContents(data, user)[1] + "\"", run.Run("show"));
+                run.Run("type UIViewAddMemoPanel.memoconcentInput 改过的备忘");
+                run.Run("tap UIViewAddMemoPanel.OnLoadAddClickHandler");
+                Assert.Contains("TipsLabel UILabel \"修改成功\"", run.Run("show"));
+                run.Run("wait 2");
+                Assert.Equal("改过的备忘", Labels(run.Run("show"), "UIViewItemMyMemoList", "contentLabel")[1]);
+
+                List<string> before = MemoContents(data, user);
+                run.Run("tap UIViewItemMyMemoList#1.OnClickDeleteHandler");
+                screen = run.Run("show");
+                Assert.Contains("TipsLabel UILabel \"删除成功\"", screen);
+                Assert.Equal(before.Skip(1), Labels(screen, "UIViewItemMyMemoList", "contentLabel"));
+                Assert.Equal(before.Skip(1), MemoContents(data, user));
+            }
+        }
+
+        [Fact]
+        public void EmptyMemoIsRefusedAndAUserWithoutMemosSeesNoMemoAndMoreLoadsOlderOnes()
+        {
+            User user;
+            using (AppRun run = Open("13800000007", "OnMemoClickHandler", out user))
+            {
+                Assert.Contains("  NOMemoSprite Transform", run.Run("show"));
+                run.Run("tap UIViewGetMyMemoPanel.OnAddMemoClickHandler");
+                run.Run("type UIViewAddMemoPanel.titleInput 只有标题");
+                run.Run("tap UIViewAddMemoPanel.OnLoadAddClickHandler");
+                Assert.Contains("TipsLabel UILabel \"备忘信息不能为空。\"", run.Run("show"));
+                Assert.Empty(MemoContents(run.Server.Data, user));
+            }
+            using (AppRun run = Open("13800000007", "OnMemoClickHandler", out user,
+                data => data.Memos.AddRange(Enumerable.Range(1, 12).Select(i => new Memo { Id = 100 + i, UserId = 1007, Content = "备忘" + i, MinutesAgo = i * 60 }))))
+            {
+                List<string> all = MemoContents(run.Server.Data, user);
+                Assert.Equal(all.Take(10), Labels(run.Run("show"), "UIViewItemMyMemoList", "contentLabel"));
+                run.Run("drag UIViewGetMyMemoPanel.ScrollView up");
+                Assert.Equal(all, Labels(run.Run("show"), "UIViewItemMyMemoList", "contentLabel"));
+            }
+        }
+    
+        static List<string> MessageContents(ServerData data, User user, int category)
+        {
+            return data.NewsMessages.Where(m => m.Category == category && (m.UserId == 0 || m.UserId == user.Id))
+                .OrderBy(m => m.MinutesAgo).Select(m => m.Content).ToList();
+        }
+
+        /// <summary>The widgets of the n-th (from 1) open view of a type, up to the next view.</summary>
+        static string Row(string screen, string view, int n)
+        {
+            Match m = Regex.Match(screen, "^" + view + "#" + n + "\n((?:  .*\n?)*)", RegexOptions.Multiline);
+            return m.Success ? m.Groups[1].Value : null;
+        }
+
+        [Fact]
+        public void SystemMessagesShowCategoriesTheirMessagesAndOpenWhatTheyName()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                User user = data.Users.First(u => data.NewsMessages.Any(m => m.UserId == u.Id && !m.ReadBy.Contains(u.Id)));
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewMainTag.OnHangqingClickHandler");
+                run.Run("tap UIViewMarketIndexPanel.OnClickMyNewsButton");
+                string screen = run.Run("show");
+                List<NewsCategory> categories = data.NewsCategories.OrderBy(c => c.Order).ToList();
+                Assert.Equal(categories.Select(c => c.Title), Labels(screen, "UIViewItemMyNews", "TitleLabel"));
+                Assert.Equal(categories.Select(c => MessageContents(data, user, c.Id)[0]), Labels(screen, "UIViewItemMyNews", "CommentLabel"));
+                int unread = categories.FindIndex(c => data.NewsMessages.Any(m => m.Category == c.Id && m.UserId == user.Id && !m.ReadBy.Contains(user.Id)));
+                Assert.Contains("  tips UIViewMainTagTishi", Row(screen, "UIViewItemMyNews", unread + 1));
+
+                run.Run("tap UIViewItemMyNews#" + (unread + 1));
+                screen = run.Run("show");
+                Assert.Contains("titleName UILabel \"" + categories[unread].Title + "\"", screen);
+                Assert.Equal(MessageContents(data, user, categories[unread].Id), Labels(screen, "UIViewItemMyMessageList", "ContentLabel"));
+                NewsMessage goods = data.NewsMessages.First(m => m.Category == categories[unread].Id && m.Type == (int)EMyMessageType.Goods);
+                run.Run("tap UIViewItemMyMessageList#1.OnClickLookHander");
+                Assert.Contains("UIViewGoodsMarket#1", run.Run("show"));
+                Assert.Contains(data.GoodsById(goods.Parameter).Name, run.Run("show"));
+                run.Run("tap UIViewGoodsMarket.OnReturnEvent");
+                run.Run("tap UIViewGetMyMessagepanel.OnReturnHandler");
+                Assert.DoesNotContain("  tips UIViewMainTagTishi", Row(run.Run("show"), "UIViewItemMyNews", unread + 1));
+
+                NewsMessage web = data.NewsMessages.First(m => m.Type == (int)EMyMessageType.other && m.Url.Length > 0);
+                run.Run("tap UIViewItemMyNews#" + (categories.FindIndex(c => c.Id == web.Category) + 1));
+                run.Run("tap UIViewItemMyMessageList#" + (MessageContents(data, user, web.Category).IndexOf(web.Content) + 1) + ".OnClickLookHander");
+                Assert.Contains("WebView \"" + run.Server.BaseUrl + web.Url + "\"", run.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void PullingAMessageListLoadsOlderMessages()
+        {
+            using (AppRun run = new AppRun(data => data.NewsMessages.AddRange(Enumerable.Range(1, 12).Select(i =>
+                new NewsMessage { Id = 100 + i, Category = 1, Content = "通知" + i, MinutesAgo = 100000 + i }))))
+            {
+                ServerData data = run.Server.Data;
+                User user = data.Users[0];
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewMainTag.OnHangqingClickHandler");
+                run.Run("tap UIViewMarketIndexPanel.OnClickMyNewsButton");
+                run.Run("tap UIViewItemMyNews#" + (data.NewsCategories.OrderBy(c => c.Order).ToList().FindIndex(c => c.Id == 1) + 1));
+                List<string> all = MessageContents(data, user, 1);
+                Assert.Equal(all.Take(10), Labels(run.Run("show"), "UIViewItemMyMessageList", "ContentLabel"));
+                run.Run("drag UIViewGetMyMessagepanel.ScrollView down");
+                Assert.Equal(all, Labels(run.Run("show"), "UIViewItemMyMessageList", "ContentLabel"));
+            }
+        }
+    
+        /// <summary>The user whose post or comment a comment answers.</summary>
+        static int CommentedUser(ServerData data, Comment c)
+        {
+            return c.Type == 3 ? data.Comments.Find(x => x.Id == c.ContentId)?.UserId ?? 0
+                : data.Posts.Find(p => p.Type == c.Type && p.Id == c.ContentId)?.UserId ?? 0;
+        }
+
+        static string Tishi(string field)
+        {
+            return "  " + field + " UIViewMainTagTishi";
+        }
+
+        [Fact]
+        public void RelatedToMeShowsTheUnreadCountsAndOpeningAListClearsItsCount()
+        {
+            using (AppRun run = new AppRun(data =>
+            {
+                UserCounters c = data.UserByPhone("13800000001").Counters;
+                c.ToMe = 1;
+                c.Comments = 2;
+                c.Likes = 3;
+            }))
+            {
+                User user = run.Server.Data.UserByPhone("13800000001");
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
+                string screen = run.Run("show");
+                Assert.Contains(Tishi("tomeNum") + "\n    TishiLabel UILabel \"1\"", screen);
+                Assert.Contains(Tishi("commentNum") + "\n    TishiLabel UILabel \"2\"", screen);
+                Assert.Contains(Tishi("likeMeNum") + "\n    TishiLabel UILabel \"3\"", screen);
+                Assert.DoesNotContain("dashangMeTrans", screen);
+
+                run.Run("tap UIViewRelatedToMePanel.OnClickRelatedTome");
+                Assert.Contains("UIViewGetRelatedTomePanel#1", run.Run("show"));
+                run.Run("tap UIViewGetRelatedTomePanel.OnReturnHandler");
+                run.Run("tap UIViewRelatedToMePanel.OnClickGetComment");
+                Assert.Contains("UIViewGetCommentPanel#1", run.Run("show"));
+                run.Run("tap UIViewGetCommentPanel.OnReturnHandler");
+                screen = run.Run("show");
+                Assert.DoesNotContain(Tishi("tomeNum"), screen);
+                Assert.DoesNotContain(Tishi("commentNum"), screen);
+                Assert.Contains(Tishi("likeMeNum"), screen);
+                run.Run("tap UIViewRelatedToMePanel.OnClickLikeMeHandler");
+                Assert.Contains("UIViewLikeMePanel#1", run.Run("show"));
+                Assert.DoesNotContain(Tishi("likeMeNum"), run.Run("show"));
+                Assert.Equal(0, user.Counters.ToMe + user.Counters.Comments + user.Counters.Likes);
+            }
+        }
+
+        [Fact]
+        public void PostsThatMentionMeAreListedAndAUserNobodyMentionsSeesTheNoDataTip()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                User user = data.Users.First(u => data.Posts.Any(p => p.Title.Contains("[url=" + u.Id + "]")));
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
+                run.Run("tap UIViewRelatedToMePanel.OnClickRelatedTome");
+                string screen = run.Run("show");
+                Assert.Equal(data.Posts.Where(p => p.Title.Contains("[url=" + user.Id + "]")).OrderBy(p => p.MinutesAgo).Select(p => data.UserById(p.UserId).Name),
+                    Labels(screen, "UIViewItemDongtaiList", "NameLabel"));
+                Assert.DoesNotContain("notip", screen);
+                Assert.DoesNotContain("UIViewJiaZaiTips", screen);
+            }
+            using (AppRun run = new AppRun())
+            {
+                User user = run.Server.Data.UserByPhone("13800000007");
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
+                run.Run("tap UIViewRelatedToMePanel.OnClickRelatedTome");
+                string screen = run.Run("show");
+                Assert.Contains("  notip GameObject", screen);
+                Assert.DoesNotContain("UIViewItemDongtaiList#1", screen);
+                Assert.DoesNotContain("UIViewJiaZaiTips", screen);
+            }
+        }
+
+        [Fact]
+        public void CommentsIReceivedShowTheCommentAndWhatItAnswersAndLoadMore()
+        {
+            using (AppRun run = new AppRun(data => data.Comments.AddRange(Enumerable.Range(1, 20).Select(i =>
+                new Comment { Id = 900 + i, Type = 5, ContentId = 5004, UserId = 1004, Content = "评论" + i, MinutesAgo = 50000 + i }))))
+            {
+                ServerData data = run.Server.Data;
+                User user = data.UserByPhone("13800000001");
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
+                run.Run("tap UIViewRelatedToMePanel.OnClickGetComment");
+                List<Comment> received = data.Comments.Where(c => c.UserId != user.Id && CommentedUser(data, c) == user.Id).OrderBy(c => c.MinutesAgo).ToList();
+                string screen = run.Run("show");
+                Assert.Equal(received.Take(20).Select(c => data.UserById(c.UserId).Name), Labels(screen, "UIViewItemDongtaiList", "NameLabel"));
+                Comment first = received[0];
+                string answered = first.Type == 3 ? data.Comments.Find(x => x.Id == first.ContentId).Content : data.Posts.Find(p => p.Id == first.ContentId).Title;
+                Assert.Contains("  MyCommentGo GameObject", Row(screen, "UIViewItemDongtaiList", 1));
+                Assert.Equal(answered, Labels(screen, "UIViewItemDongtaiList", "linkName")[0].Replace("\\n", ""));
+
+                run.Run("drag UIViewGetCommentPanel.ScrollView up");
+                Assert.Equal(received.Count, Labels(run.Run("show"), "UIViewItemDongtaiList", "NameLabel").Count);
+                run.Run("drag UIViewGetCommentPanel.ScrollView down");
+                Assert.Equal(20, Labels(run.Run("show"), "UIViewItemDongtaiList", "NameLabel").Count);
+
+                int likes = data.LikeCount(3, first.Id);
+                run.Run("tap UIViewItemDongtaiList#1.OnLikeClickHandler");
+                screen = run.Run("show");
+                Assert.Contains("  MyCommentUnLikeButton GameObject", Row(screen, "UIViewItemDongtaiList", 1));
+                Assert.Equal((likes + 1).ToString(), Labels(screen, "UIViewItemDongtaiList", "MyCommentLikeLabel")[0]);
+                Assert.Contains(user.Id, data.LikedBy(3, first.Id));
+            }
+        }
+
+        [Fact]
+        public void WhoLikedMyPostsShowsTheUsersAndOpensTheirPageAndThePost()
+        {
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                User user = data.UserByPhone("13800000001");
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
+                run.Run("tap UIViewRelatedToMePanel.OnClickLikeMeHandler");
+                List<LikeRecord> likes = data.LikeRecords.Where(l => data.Posts.Find(p => p.Id == l.PostId).UserId == user.Id).OrderByDescending(l => l.Id).ToList();
+                string screen = run.Run("show");
+                Assert.Equal(likes.Select(l => data.UserById(l.UserId).Name), Labels(screen, "UIViewItemLikeMeInfoList", "NameLabel"));
+                Assert.Equal(likes.Select(l => data.Posts.Find(p => p.Id == l.PostId).Title), Labels(screen, "UIViewItemLikeMeInfoList", "linkName"));
+                Assert.All(Labels(screen, "UIViewItemLikeMeInfoList", "ContentLabel"), text => Assert.Equal("赞了我", text));
+                User liker = data.UserById(likes[0].UserId);
+                Assert.Contains("  duration UILabel \"[fea001ff]" + liker.RegisterDays + "[717171FF]天\"", Row(screen, "UIViewItemLikeMeInfoList", 1));
+
+                run.Run("tap UIViewItemLikeMeInfoList#1.OnClickButtonHandler");
+                Assert.Contains("NameLabel UILabel \"" + liker.Name + "\"", Row(run.Run("show"), "UIViewOtherUserInfo", 1));
+                run.Run("tap UIViewOtherUserInfo.OnReturnClickHandler");
+                run.Run("tap UIViewItemLikeMeInfoList#1.OnOpenUrlUser");
+                Assert.Contains("UIViewDongtaiArticle#1", run.Run("show"));
+
+                int mentioned = likes.FindIndex(l => data.Posts.Find(p => p.Id == l.PostId).Title.Contains("[url="));
+                run.Run("link UIViewItemLikeMeInfoList#" + (mentioned + 1) + ".linkName 1 OnOpenUrlUser");
+                Assert.Contains("UIViewOtherUserInfo#1", run.Run("show"));
+            }
+        }
+    
+        /// <summary>Posts for a list: count posts of the user, or liked by the user when liked.</summary>
+        static void AddPosts(ServerData data, int user, int count, bool liked)
+        {
+            data.Posts.AddRange(Enumerable.Range(1, count).Select(i => new Post
+            {
+                Id = 9100 + i, UserId = liked ? 1005 : user, Type = 5, Title = "动态" + i, Content = "内容" + i, MinutesAgo = 60000 + i,
+                LikedBy = liked ? new List<int> { user } : new List<int>(),
+            }));
+        }
+
+        [Fact]
+        public void MyPostsAreListedWithTheirCountsAndPullAndMoreLoadThem()
+        {
+            User user;
+            using (AppRun run = Open("13800000001", "OnMyDongtaiClickHandler", out user, data => AddPosts(data, 1001, 20, false)))
+            {
+                ServerData data = run.Server.Data;
+                List<Post> mine = data.Posts.Where(p => p.UserId == user.Id).OrderBy(p => p.MinutesAgo).ToList();
+                string screen = run.Run("show");
+                Assert.Equal(mine.Take(20).Select(p => p.Title), Labels(screen, "UIViewItemDongtaiList", "ContentLabel").Select(t => t.Replace("\\n", "")));
+                Assert.Equal((mine[0].Likes + mine[0].LikedBy.Count).ToString(), Labels(screen, "UIViewItemDongtaiList", "LikeLabel")[0]);
+                run.Run("drag UIViewMyDongtaiListPanel.ScrollView up");
+                Assert.Equal(mine.Count, Labels(run.Run("show"), "UIViewItemDongtaiList", "NameLabel").Count);
+                run.Run("tap UIViewItemDongtaiList#1.OnLikeClickHandler");
+                Assert.Equal(data.LikeCount(mine[0].Type, mine[0].Id).ToString(), Labels(run.Run("show"), "UIViewItemDongtaiList", "LikeLabel")[0]);
+                Assert.Contains(user.Id, mine[0].LikedBy);
+                data.Posts.Add(new Post { Id = 9999, UserId = user.Id, Type = 5, Title = "刚发的动态", Content = "新内容", MinutesAgo = -1 });
+                run.Run("drag UIViewMyDongtaiListPanel.ScrollView down");
+                Assert.Equal("刚发的动态", Labels(run.Run("show"), "UIViewItemDongtaiList", "ContentLabel")[0]);
+            }
+        }
+
+        [Fact]
+        public void PostsILikedAreListedAndMoreLoadsThemAndBackGoesToMyPage()
+        {
+            User user;
+            using (AppRun run = Open("13800000001", "OnMyLikeClickHandler", out user, data => AddPosts(data, 1001, 20, true)))
+            {
+                List<Post> liked = run.Server.Data.Posts.Where(p => p.LikedBy.Contains(user.Id)).OrderBy(p => p.MinutesAgo).ToList();
+                string screen = run.Run("show");
+                Assert.Equal(liked.Take(20).Select(p => p.Title), Labels(screen, "UIViewItemDongtaiList", "ContentLabel").Select(t => t.Replace("\\n", "")));
+                Assert.DoesNotContain("UIViewJiaZaiTips", screen);
+                run.Run("drag UIViewMeLikeListPanel.ScrollView up");
+                Assert.Equal(liked.Select(p => p.Title), Labels(run.Run("show"), "UIViewItemDongtaiList", "ContentLabel").Select(t => t.Replace("\\n", "")));
+                run.Run("tap UIViewMeLikeListPanel.OnReturnHandler");
+                screen = run.Run("show");
+                Assert.Contains("UIViewUserInfo#1", screen);
+                Assert.DoesNotContain("UIViewMeLikeListPanel", screen);
+            }
+            using (AppRun run = Open("13800000007", "OnMyLikeClickHandler", out user))
+            {
+                string screen = run.Run("show");
+                Assert.Contains("UIViewMeLikeListPanel#1", screen);
+                Assert.DoesNotContain("UIViewJiaZaiTips", screen);
+            }
+        }
+    
+        /// <summary>The title and the author of a tipped content: an article, a topic or a post.</summary>
+        static (string Title, int Author) Tipped(ServerData data, Tip t)
+        {
+            Article a = t.Type == 1 ? data.Articles.Find(x => x.Id == t.ContentId) : null;
+            Topic topic = t.Type == 1 && a == null ? data.Topics.Find(x => x.Id == t.ContentId) : null;
+            Post p = data.Posts.Find(x => x.Id == t.ContentId);
+            return a != null ? (a.Title, a.AuthorId) : topic != null ? (topic.Title, topic.UserId) : (p.Title, p.UserId);
+        }
+
+        [Fact]
+        public void TipsToMeShowTheTipperAndTheContentAndMyTipsTheAuthor()
+        {
+            using (AppRun run = new AppRun(data => data.Users.Find(u => u.Phone == "13800000005").Counters.Dashang = 2))
+            {
+                ServerData data = run.Server.Data;
+                User user = data.UserByPhone("13800000005");
+                run.Login(user.Phone, user.Password);
+                run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
+                string screen = run.Run("show");
+                Assert.Contains("  dashangMeTrans Transform", screen);
+                Assert.Contains(Tishi("dashangMeNum") + "\n    TishiLabel UILabel \"2\"", screen);
+
+                run.Run("tap UIViewRelatedToMePanel.OnClickDashangMeHandler");
+                List<Tip> tips = data.Tips.Where(t => Tipped(data, t).Author == user.Id).OrderBy(t => t.MinutesAgo).ToList();
+                screen = run.Run("show");
+                Assert.Contains("topname UILabel \"打赏我的\"", screen);
+                Assert.Equal(tips.Select(t => data.UserById(t.UserId).Name), Labels(screen, "UIViewItemDaShangList", "NameLabel"));
+                Assert.Equal(tips.Select(t => Tipped(data, t).Title), Labels(screen, "UIViewItemDaShangList", "TitleLabel"));
+                Assert.Equal(tips.Select(t => "打赏" + t.Coins), Labels(screen, "UIViewItemDaShangList", "num"));
+                run.Run("tap UIViewItemDaShangList#1.OnClickButtonHandler");
+                Assert.Contains("NameLabel UILabel \"" + data.UserById(tips[0].UserId).Name + "\"", Row(run.Run("show"), "UIViewOtherUserInfo", 1));
+                run.Run("tap UIViewOtherUserInfo.OnReturnClickHandler");
+                run.Run("tap UIViewItemDaShangList#1.OnLinkClickHandler");
+                Assert.Contains("UIViewInformationArticle#1", run.Run("show"));
+                run.Run("wait 3");
+                Assert.DoesNotContain(Tishi("dashangMeNum"), run.Run("show"));
+            }
+            User tipper;
+            using (AppRun run = Open("13800000006", "OnClickDashangHandler", out tipper))
+            {
+                ServerData data = run.Server.Data;
+                List<Tip> tips = data.Tips.Where(t => t.UserId == tipper.Id).OrderBy(t => t.MinutesAgo).ToList();
+                string screen = run.Run("show");
+                Assert.Contains("topname UILabel \"我的打赏\"", screen);
+                Assert.Equal(tips.Select(t => data.UserById(Tipped(data, t).Author).Name), Labels(screen, "UIViewItemDaShangList", "NameLabel"));
+                Assert.Equal(tips.Select(t => Tipped(data, t).Title), Labels(screen, "UIViewItemDaShangList", "TitleLabel"));
+            }
+        }
+    
+        [Fact]
+        public void FavoritesListMyCollectedArticlesAndPostsAndOpenThem()
+        {
+            User user;
+            using (AppRun run = Open("13800000001", "OnMyFavoriteClickHandler", out user))
+            {
+                ServerData data = run.Server.Data;
+                List<Article> articles = user.CollectedArticles.Select(id => data.Articles.Find(a => a.Id == id)).ToList();
+                List<Post> posts = user.CollectedPosts.Select(id => data.Posts.Find(p => p.Id == id)).ToList();
+                string screen = run.Run("show");
+                Assert.Equal(articles.Select(a => a.Title), Labels(screen, "UIViewItemInformationListItem", "TitleLabel"));
+                Assert.Equal(articles.Select(a => a.Comments.ToString()), Labels(screen, "UIViewItemInformationListItem", "CommentLabel"));
+                Assert.Equal(posts.Select(p => data.UserById(p.UserId).Name), Labels(screen, "UIViewItemVList", "NameLabel"));
+                Assert.Equal(posts.Select(p => p.Content), Labels(screen, "UIViewItemVList", "ContentLabel"));
+                Assert.Equal(posts.Select(p => p.Comments.ToString()), Labels(screen, "UIViewItemVList", "CommentLabel"));
+
+                run.Run("tap UIViewItemInformationListItem#1");
+                Assert.Contains("UIViewInformationArticle#1", run.Run("show"));
+                run.Run("tap UIViewInformationArticle.OnReturnClickHandler");
+                run.Run("tap UIViewItemVList#1");
+                Assert.Contains("TitleLabel UILabel \"大盘分析\"", Row(run.Run("show"), "UIViewInformationArticle", 1));
+            }
+        }
+    }
+}

@@ -320,19 +320,25 @@ namespace E.Tests
         [Fact]
         public void DataCollectionListsRefreshesAndOpensTheArticle()
         {
-            using (AppRun run = new AppRun())
+            using (AppRun run = new AppRun(data => data.DataCollection.AddRange(Enumerable.Range(1, 15).Select(i => new Article { Id = 4900 + i, Title = "旧资料" + i, MinutesAgo = 9000 + i }))))
             {
                 ServerData data = run.Server.Data;
+                Article[] rows = data.DataCollection.OrderBy(a => a.MinutesAgo).ToArray();
                 run.Run("tap UIViewMarketIndexPanel.OnClickDateCollection");
-                Assert.Equal(data.DataCollection.OrderBy(a => a.MinutesAgo).Select(a => a.Title), RowsAfter(run.Run("show"), "UIViewDataCollectionPanel#1"));
+                Assert.Equal(rows.Take(15).Select(a => a.Title), RowsAfter(run.Run("show"), "UIViewDataCollectionPanel#1"));
+                run.Run("drag UIViewDataCollectionPanel.ScrollView up");
+                Assert.Contains(rows[15].Title, RowsAfter(run.Run("show"), "UIViewDataCollectionPanel#1"));
 
-                Article newest = data.DataCollection.OrderBy(a => a.MinutesAgo).First();
+                Article newest = rows[0];
+                Article added = new Article { Id = 4999, Title = "新资料", MinutesAgo = -1 };
                 lock (data)
                 {
                     newest.Views += 1000;
+                    data.DataCollection.Add(added);
                 }
                 run.Run("drag UIViewDataCollectionPanel.ScrollView down");
                 string screen = run.Run("show");
+                Assert.Contains(added.Title, RowsAfter(screen, "UIViewDataCollectionPanel#1"));
                 Assert.Contains("pageViews UILabel \"" + newest.Views + "\"", View(screen.Substring(screen.IndexOf("UIViewDataCollectionPanel#1")), "UIViewItemDataCollection#2"));
 
                 run.Run("tap UIViewItemDataCollection#3");
@@ -343,12 +349,16 @@ namespace E.Tests
         [Fact]
         public void InvestmentReferenceListsTodayAndOpensTheArticle()
         {
-            using (AppRun run = new AppRun(data => data.App.IndexReference = true))
+            using (AppRun run = new AppRun(data =>
+            {
+                data.App.IndexReference = true;
+                data.Investment.AddRange(Enumerable.Range(1, 20).Select(i => new Article { Id = 4950 + i, Title = "旧参考" + i, MinutesAgo = 9000 + i }));
+            }))
             {
                 Article[] articles = run.Server.Data.Investment.OrderBy(a => a.MinutesAgo).ToArray();
                 run.Run("tap UIViewMarketIndexPanel.OnClickReferenceButton");
                 string screen = run.Run("show");
-                Assert.Equal(articles.Select(a => a.Title), RowsAfter(screen, "UIViewInvestmentReferencePanel#1"));
+                Assert.Equal(articles.Take(15).Select(a => a.Title), RowsAfter(screen, "UIViewInvestmentReferencePanel#1"));
                 string first = View(screen.Substring(screen.IndexOf("UIViewInvestmentReferencePanel#1")), "UIViewItemDataCollection#2");
                 Assert.Matches("TimeLabel UILabel \"今天 \\d\\d:\\d\\d:\\d\\d\"", first);
                 Assert.Contains("CommentLabel UILabel \"" + articles[0].Comments + "\"", first);
@@ -358,13 +368,16 @@ namespace E.Tests
 
                 run.Run("tap UIViewItemDataCollection#2");
                 Assert.Contains("TitleLabel UILabel \"投资干货\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+                run.Run("back");
+                run.Run("drag UIViewInvestmentReferencePanel.ScrollView up");
+                Assert.Contains(articles[20].Title, RowsAfter(run.Run("show"), "UIViewInvestmentReferencePanel#1"));
             }
         }
 
         [Fact]
         public void MarketCommentaryPostsLikeAndUnlikeWithTheServersCount()
         {
-            using (AppRun run = new AppRun())
+            using (AppRun run = new AppRun(data => data.Posts.AddRange(Enumerable.Range(1, 20).Select(i => new Post { Id = 5900 + i, UserId = data.Users.First(u => u.Dl > 0).Id, Type = 2, Title = "旧点评" + i, Content = "旧点评" + i, MinutesAgo = 9000 + i }))))
             {
                 ServerData data = run.Server.Data;
                 Post[] posts = data.Posts.Where(p => data.UserById(p.UserId).Dl > 0).OrderBy(p => p.MinutesAgo).ToArray();
@@ -373,7 +386,7 @@ namespace E.Tests
                 run.Run("tap UIViewMarketIndexPanel.OnClickAnalysisMore");
                 string screen = run.Run("show");
                 string[] shown = Regex.Matches(screen.Substring(screen.IndexOf("UIViewMarketAnalysisPanel#1")), "  ContentLabel UILabel \"(.*)\"").Select(m => m.Groups[1].Value).ToArray();
-                Assert.Equal(posts.Select(p => p.Content), shown);
+                Assert.Equal(posts.Take(20).Select(p => p.Content), shown);
 
                 run.Run("tap UIViewItemVDongtaiList#" + row + ".OnLikeClickHandler");
                 Assert.Contains("TipsLabel UILabel \"您还没有登录,请先登录\"", View(run.Run("show"), "UIViewCommonTips#1"));
@@ -404,6 +417,19 @@ namespace E.Tests
 
                 run.Run("tap UIViewItemVDongtaiList#" + row + ".OnClickUserHandler");
                 Assert.Contains("UIViewOtherUserInfo#1", run.Run("show"));
+
+                run.Run("tap UIViewOtherUserInfo.OnReturnClickHandler");
+                run.Run("drag UIViewMarketAnalysisPanel.ScrollView up");
+                screen = run.Run("show");
+                Assert.Contains("ContentLabel UILabel \"" + posts[20].Content + "\"", screen.Substring(screen.IndexOf("UIViewMarketAnalysisPanel#1")));
+                Post added = new Post { Id = 5999, UserId = post.UserId, Type = 2, Title = "新点评", Content = "新点评", MinutesAgo = -1 };
+                lock (data)
+                {
+                    data.Posts.Add(added);
+                }
+                run.Run("drag UIViewMarketAnalysisPanel.ScrollView down");
+                screen = run.Run("show");
+                Assert.Contains("ContentLabel UILabel \"" + added.Content + "\"", screen.Substring(screen.IndexOf("UIViewMarketAnalysisPanel#1")));
             }
         }
         [Fact]

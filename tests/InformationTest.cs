@@ -75,6 +75,12 @@ namespace E.Tests
                 Assert.Contains("bName UILabel \"" + run.Server.Data.UserById(first.UserId).Name + "\"", row);
                 Assert.Contains("reward UILabel \"" + first.Hb + "\"", row);
 
+                Topic[] topics = run.Server.Data.Topics.OrderBy(t => t.Order).ToArray();
+                run.Run("drag UIViewTopicInformationPanel.ScrollView up");
+                Assert.Contains("TitleLabel UILabel \"" + topics[10].Title + "\"", run.Run("show").Replace("\\n", string.Empty));
+                run.Run("drag UIViewTopicInformationPanel.ScrollView down");
+                Assert.Contains("TitleLabel UILabel \"" + first.Title + "\"", run.Run("show").Replace("\\n", string.Empty));
+
                 run.Run("tap UIViewItemTopicList#1.OnClickHandler");
                 Assert.Contains("TitleLabel UILabel \"今日话题\"", View(run.Run("show"), "UIViewInformationArticle#1"));
             }
@@ -83,7 +89,7 @@ namespace E.Tests
         [Fact]
         public void AnnouncementTileSelectsItsCategory()
         {
-            using (AppRun run = new AppRun())
+            using (AppRun run = new AppRun(data => data.Articles.AddRange(Enumerable.Range(1, 20).Select(i => new Article { Id = 3900 + i, Notice = data.Notices.Where(n => n.Show).OrderBy(n => n.Order).ElementAt(2).Id, Classify = 1, Title = "旧公告" + i, MinutesAgo = 9000 + i }))))
             {
                 run.Run("tap UIViewMainTag.OnZixunClickHandler");
                 run.Run("tap UIViewSpecialTopicPanel.ClickLatestAnnouncement");
@@ -97,11 +103,14 @@ namespace E.Tests
                 run.Run("tap UIViewInformationIndexPanel.OnMoreitemClickhandler");
                 run.Run("tap UIViewMoreGonggaoTitle#3.OnMoreClickHandler");
                 screen = run.Run("show");
-                Article newest = run.Server.Data.Articles.Where(a => a.Notice == tags[2].Id && a.Classify == 1).OrderBy(a => a.MinutesAgo).First();
-                Assert.Contains("TitleLabel UILabel \"" + newest.Title + "\"", View(screen, "UIViewItemInformationListItem#1"));
+                Article[] articles = run.Server.Data.Articles.Where(a => a.Notice == tags[2].Id && a.Classify == 1).OrderBy(a => a.MinutesAgo).ToArray();
+                Assert.Contains("TitleLabel UILabel \"" + articles[0].Title + "\"", View(screen, "UIViewItemInformationListItem#1"));
                 Assert.DoesNotContain(run.Server.Data.Articles.First(a => a.Notice != tags[2].Id).Title, screen);
                 Assert.Contains("LineSprite", View(screen, "UIViewItemInformationListButton#3"));
                 Assert.DoesNotContain("LineSprite", View(screen, "UIViewItemInformationListButton#1"));
+
+                run.Run("drag UIViewInformationIndexPanel.ScrollView up");
+                Assert.Contains("TitleLabel UILabel \"" + articles[15].Title + "\"", run.Run("show"));
             }
         }
 
@@ -165,13 +174,14 @@ namespace E.Tests
         [Fact]
         public void ReaderShowsThePageListsTheTippersSharesAndOpensTheCommentPage()
         {
-            using (AppRun run = new AppRun())
+            using (AppRun run = new AppRun(data => data.Tips.AddRange(Enumerable.Range(1, 15).Select(i => new Tip { Id = 900 + i, Type = 1, ContentId = 3001, UserId = 1002, Coins = 100 + i, MinutesAgo = 9000 + i }))))
             {
                 Article article = run.Server.Data.Articles.Single(a => a.Id == 3001);
                 OpenArticle(run, article.Id);
                 Assert.Contains("WebView \"" + run.Server.BaseUrl + "/gabitj?ad=" + article.Id + "&title=1\"", run.Run("show"));
 
                 run.Run("page rewardlist");
+                run.Run("drag UIViewHeadImagePanel.ScrollView up");
                 string screen = run.Run("show");
                 foreach (Tip tip in run.Server.Data.Tips.Where(t => t.Type == 1 && t.ContentId == article.Id))
                 {

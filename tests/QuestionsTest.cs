@@ -62,13 +62,16 @@ namespace E.Tests
         [Fact]
         public void ListsShowNewestAndHotQuestionsAndARowOpensItsQuestion()
         {
-            using (AppRun run = new AppRun())
+            using (AppRun run = new AppRun(data => data.Questions.AddRange(Enumerable.Range(1, 15).Select(i => new Question { Id = 6900 + i, UserId = 1007, Content = "旧提问" + i, MinutesAgo = 9000 + i }))))
             {
                 ServerData data = run.Server.Data;
                 string screen = OpenQuestions(run);
                 List<Question> newest = Newest(data);
-                Assert.Equal(newest.Select(q => data.UserById(q.UserId).Name), Labels(screen, "UIViewItemNewQuestionList", "userName"));
-                Assert.Equal(newest.Select(q => q.Reward.ToString()), Labels(screen, "UIViewItemNewQuestionList", "price"));
+                Assert.Equal(newest.Take(20).Select(q => data.UserById(q.UserId).Name), Labels(screen, "UIViewItemNewQuestionList", "userName"));
+                Assert.Equal(newest.Take(20).Select(q => q.Reward.ToString()), Labels(screen, "UIViewItemNewQuestionList", "price"));
+                run.Run("drag UIViewInterlocutionPanel.ScrollView up");
+                Assert.Contains("[4f4f4fff]" + newest[20].Content + "\"", run.Run("show").Replace("\\n", string.Empty));
+                run.Run("drag UIViewInterlocutionPanel.ScrollView down");
                 Question answered = newest.First(q => q.AcceptedAnswerId != 0);
                 Answer best = answered.Answers.Single(a => a.Id == answered.AcceptedAnswerId);
                 string row = View(screen, "UIViewItemNewQuestionList#" + (newest.IndexOf(answered) + 1));
@@ -412,7 +415,11 @@ namespace E.Tests
         [Fact]
         public void MyQuestionsAndAnswersShowStateAndNewCounts()
         {
-            using (AppRun run = new AppRun())
+            using (AppRun run = new AppRun(data => data.Questions.AddRange(Enumerable.Range(1, 15).Select(i => new Question
+            {
+                Id = 6900 + i, UserId = 1007, Content = "旧问" + i, MinutesAgo = 9000 + i,
+                Answers = { new Answer { Id = 7900 + i, UserId = data.UserByPhone("13800000005").Id, Content = "旧答" + i, MinutesAgo = 9000 + i } },
+            }))))
             {
                 ServerData data = run.Server.Data;
                 User me = data.UserByPhone("13800000005");
@@ -421,10 +428,13 @@ namespace E.Tests
                 var mine = data.Questions.SelectMany(q => q.Answers.Where(a => a.UserId == me.Id).Select(a => (q, a))).OrderBy(x => x.a.MinutesAgo).ToList();
                 string screen = run.Run("show");
                 Assert.Contains(Label("topname", "我的回答"), screen);
-                Assert.Equal(mine.Select(x => x.q.AcceptedAnswerId == x.a.Id ? "已采纳" : x.q.AcceptedAnswerId == 0 ? "待解决" : "已解决"), Labels(screen, "UIViewItemMyAskList", "state"));
+                Assert.Equal(mine.Take(15).Select(x => x.q.AcceptedAnswerId == x.a.Id ? "已采纳" : x.q.AcceptedAnswerId == 0 ? "待解决" : "已解决"), Labels(screen, "UIViewItemMyAskList", "state"));
 
                 run.Run("tap UIViewItemMyAskList#1.OnClickHandler");
                 Assert.Contains(Label("askContent", "[00000000]周" + mine[0].q.Reward + "[4f4f4fff]" + mine[0].q.Content), run.Run("show"));
+                run.Run("back");
+                run.Run("drag UIViewMyAskPanel.ScrollView up");
+                Assert.Contains(Label("content", mine[15].q.Content), run.Run("show"));
             }
             using (AppRun run = new AppRun())
             {

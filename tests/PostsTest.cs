@@ -109,16 +109,23 @@ namespace E.Tests
         [Fact]
         public void FollowingFeedShowsThePostsOfTheUsersIFollowOrAboutMySelfSelectGoods()
         {
-            using (AppRun run = new AppRun())
+            using (AppRun run = new AppRun(data => data.Posts.AddRange(Enumerable.Range(0, 25).Select(i =>
+                new Post { Id = 9100 + i, UserId = data.UserByPhone("13800000001").Follows[0], DzpId = 1, Type = 5, Title = "旧帖" + i, Content = string.Empty, MinutesAgo = 90000 + i }))))
             {
                 User user = run.Server.Data.UserByPhone("13800000001");
                 run.Login(user.Phone, user.Password);
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewDongtaiIndexPanel.OnGuanzhuDongtaiClickHandler");
                 string screen = run.Run("show");
-                Assert.Equal(Titles(Newest(run.Server.Data.Posts.Where(p => user.Follows.Contains(p.UserId)))),
-                    Labels(screen.Substring(screen.IndexOf("UIViewLikeDongtaiPanel#1")), "UIViewItemDongtaiList", "ContentLabel"));
+                List<string> followed = Titles(Newest(run.Server.Data.Posts.Where(p => user.Follows.Contains(p.UserId))));
+                Assert.Equal(followed.Take(20), Labels(screen.Substring(screen.IndexOf("UIViewLikeDongtaiPanel#1")), "UIViewItemDongtaiList", "ContentLabel"));
                 Assert.Contains("PublishButton UIButton", View(screen, "UIViewDongtaiIndexPanel#1"));
+                run.Run("drag UIViewLikeDongtaiPanel.ScrollView up");
+                screen = run.Run("show");
+                Assert.Contains(followed[20], Labels(screen.Substring(screen.IndexOf("UIViewLikeDongtaiPanel#1")), "UIViewItemDongtaiList", "ContentLabel"));
+                run.Run("drag UIViewLikeDongtaiPanel.ScrollView down");
+                screen = run.Run("show");
+                Assert.Contains(followed[0], Labels(screen.Substring(screen.IndexOf("UIViewLikeDongtaiPanel#1")), "UIViewItemDongtaiList", "ContentLabel"));
 
                 run.Run("tap UIViewLikeDongtaiPanel.OnClickSelfButton");
                 screen = run.Run("show");
@@ -150,20 +157,28 @@ namespace E.Tests
         [Fact]
         public void HotFeedRanksThePostsOfTheDayAndOfTheWeekAndAskSwapsForPublish()
         {
-            using (AppRun run = new AppRun())
+            using (AppRun run = new AppRun(data => data.Posts.AddRange(Enumerable.Range(0, 25).Select(i =>
+                new Post { Id = 9100 + i, UserId = data.Users[0].Id, DzpId = 1, Type = 5, Title = "今天的帖" + i, Content = string.Empty, MinutesAgo = 1000 + i }))))
             {
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewDongtaiIndexPanel.OnHotClickHandler");
                 string screen = run.Run("show");
                 string hot = screen.Substring(screen.IndexOf("UIViewHotDongtaiPanel#1"));
                 ServerData data = run.Server.Data;
-                Assert.Equal(Titles(Hottest(data, data.Posts.Where(p => p.MinutesAgo < 24 * 60))), Labels(hot, "UIViewItemDongtaiList", "ContentLabel"));
+                Assert.Equal(Titles(Hottest(data, data.Posts.Where(p => p.MinutesAgo < 24 * 60))).Take(20), Labels(hot, "UIViewItemDongtaiList", "ContentLabel"));
                 Assert.Equal(new[] { "NO1", "NO2", "NO3" }, Regex.Matches(hot, "rank UISprite \"(.*)\"").Select(m => m.Groups[1].Value));
 
                 run.Run("tap UIViewHotDongtaiPanel.OnWeekClickHandler");
                 screen = run.Run("show");
                 hot = screen.Substring(screen.IndexOf("UIViewHotDongtaiPanel#1"));
-                Assert.Equal(Titles(Hottest(data, data.Posts.Where(p => p.MinutesAgo < 7 * 24 * 60))), Labels(hot, "UIViewItemDongtaiList", "ContentLabel"));
+                List<string> week = Titles(Hottest(data, data.Posts.Where(p => p.MinutesAgo < 7 * 24 * 60)));
+                Assert.Equal(week.Take(20), Labels(hot, "UIViewItemDongtaiList", "ContentLabel"));
+                run.Run("drag UIViewHotDongtaiPanel.ScrollView up");
+                screen = run.Run("show");
+                Assert.Contains(week[20], Labels(screen.Substring(screen.IndexOf("UIViewHotDongtaiPanel#1")), "UIViewItemDongtaiList", "ContentLabel"));
+                run.Run("drag UIViewHotDongtaiPanel.ScrollView down");
+                screen = run.Run("show");
+                Assert.Contains(week[0], Labels(screen.Substring(screen.IndexOf("UIViewHotDongtaiPanel#1")), "UIViewItemDongtaiList", "ContentLabel"));
 
                 run.Run("tap UIViewDongtaiIndexPanel.OnInterlocutionClickHandler");
                 screen = run.Run("show");
@@ -256,7 +271,7 @@ namespace E.Tests
         public void PostPageLoadsMoreCommentsAndTakesACommentAndALikeBehindLogin()
         {
             const int PostId = 5102;
-            using (AppRun run = new AppRun(d => d.Comments.AddRange(Enumerable.Range(0, 11).Select(i =>
+            using (AppRun run = new AppRun(d => d.Comments.AddRange(Enumerable.Range(0, 25).Select(i =>
                 new Comment { Id = 9200 + i, Type = (int)EContentType.Dongtai, ContentId = PostId, UserId = 1003, Content = "评论" + i, MinutesAgo = 100 + i }))))
             {
                 ServerData data = run.Server.Data;
@@ -266,7 +281,11 @@ namespace E.Tests
                 Assert.Equal(comments.Take(10), Labels(screen, "UIViewSubItemComment", "ContentLabel"));
                 Assert.Contains("CommentNumLabel UILabel \"" + comments.Count + "\"", screen);
                 run.Run("drag UIViewDongtaiArticle.ScrollView up");
-                Assert.Equal(comments, Labels(run.Run("show"), "UIViewSubItemComment", "ContentLabel"));
+                Assert.Equal(comments.Take(20), Labels(run.Run("show"), "UIViewSubItemComment", "ContentLabel"));
+                run.Run("drag UIViewDongtaiArticle.ScrollView up");
+                Assert.Contains(comments[20], Labels(run.Run("show"), "UIViewSubItemComment", "ContentLabel"));
+                run.Run("drag UIViewDongtaiArticle.ScrollView down");
+                Assert.Contains(comments[0], Labels(run.Run("show"), "UIViewSubItemComment", "ContentLabel"));
 
                 run.Run("tap UIViewDongtaiArticle.OnCommentClickHandler");
                 Assert.Contains(Unlogin, run.Run("show"));
@@ -470,23 +489,35 @@ namespace E.Tests
         [Fact]
         public void BarTabsListHotBarsTheSquareAndHotPostsWithTheAd()
         {
-            using (AppRun run = new AppRun())
+            using (AppRun run = new AppRun(data =>
+            {
+                AddPosts(data, 25, data.Bars[0].Id);
+                data.Bars.AddRange(Enumerable.Range(0, 10).Select(i => new Bar { Id = 7100 + i, Name = "新开的吧" + i }));
+            }))
             {
                 string screen = OpenBars(run);
                 ServerData data = run.Server.Data;
-                Assert.Equal(data.Bars.OrderByDescending(b => b.Followers.Count).ThenBy(b => b.Id).Select(b => b.Name), Labels(screen, "UIViewItemBarPosts", "NameLabel"));
+                List<string> bars = data.Bars.OrderByDescending(b => b.Followers.Count).ThenBy(b => b.Id).Select(b => b.Name).ToList();
+                Assert.Equal(bars.Take(10), Labels(screen, "UIViewItemBarPosts", "NameLabel"));
+                run.Run("drag UIViewGoToBarPanel.ScrollView up");
+                Assert.Contains(bars[10], Labels(run.Run("show"), "UIViewItemBarPosts", "NameLabel"));
 
                 run.Run("tap UIViewVelleNoPostBarManager.OnClickBarSquare");
                 screen = run.Run("show");
                 List<Post> square = Newest(data.Posts.Where(p => p.BarId != 0)).ToList();
-                Assert.Equal(Titles(square), Labels(screen, "UIViewItemBarDongtaiList", "title"));
-                Assert.Equal(square.Select(p => data.BarById(p.BarId).Name), Labels(screen, "UIViewItemBarDongtaiList", "source"));
+                Assert.Equal(Titles(square.Take(10)), Labels(screen, "UIViewItemBarDongtaiList", "title"));
+                Assert.Equal(square.Take(10).Select(p => data.BarById(p.BarId).Name), Labels(screen, "UIViewItemBarDongtaiList", "source"));
                 run.Run("tap UIViewItemBarDongtaiList#1.OnClickContentHandler");
                 Assert.Contains("ContentLabel UILabel \"" + square[0].Title + "\"", View(run.Run("show"), "UIViewDongtaiArticle#1"));
                 run.Run("tap UIViewDongtaiArticle.OnReturnClickHandler");
                 run.Run("tap UIViewItemBarDongtaiList#2.OnClickUserHandler");
                 Assert.Contains("NameLabel UILabel \"" + data.UserById(square[1].UserId).Name + "\"", View(run.Run("show"), "UIViewOtherUserInfo#1"));
                 run.Run("back");
+                run.Run("drag UIViewBarSquarePanel.ScrollView up");
+                run.Run("drag UIViewBarSquarePanel.ScrollView up");
+                Assert.Contains(square[20].Title, Labels(run.Run("show"), "UIViewItemBarDongtaiList", "title"));
+                run.Run("drag UIViewBarSquarePanel.ScrollView down");
+                Assert.Contains(square[0].Title, Labels(run.Run("show"), "UIViewItemBarDongtaiList", "title"));
 
                 // the feed showed the small ad already: the next one shows after the 5th hot post
                 Activity ad = data.Activities.Single(a => a.Slot == "small" && a.SmallType == (int)ESmallAdvType.Dongtai);
@@ -496,8 +527,14 @@ namespace E.Tests
                 }
                 run.Run("tap UIViewVelleNoPostBarManager.OnClickHotBarPosts");
                 screen = run.Run("show");
-                Assert.Equal(Titles(Hottest(data, data.Posts.Where(p => p.BarId != 0))), Labels(screen, "UIViewItemBarDongtaiList", "title"));
+                List<string> hot = Titles(Hottest(data, data.Posts.Where(p => p.BarId != 0)));
+                Assert.Equal(hot.Take(10), Labels(screen, "UIViewItemBarDongtaiList", "title"));
                 Assert.Contains("Texture UITexture \"" + run.Server.BaseUrl + ad.BigPhoto + "\"", View(screen, "UIViewItemSmallAdvTexture#1"));
+                run.Run("drag UIViewHotBarPostsPanel.ScrollView up");
+                run.Run("drag UIViewHotBarPostsPanel.ScrollView up");
+                Assert.Contains(hot[20], Labels(run.Run("show"), "UIViewItemBarDongtaiList", "title"));
+                run.Run("drag UIViewHotBarPostsPanel.ScrollView down");
+                Assert.Contains(hot[0], Labels(run.Run("show"), "UIViewItemBarDongtaiList", "title"));
 
                 run.Run("tap UIViewItemBarDongtaiList#1.OnClickHandler");
                 Assert.Contains("barName UILabel \"" + data.BarById(Hottest(data, data.Posts.Where(p => p.BarId != 0)).First().BarId).Name + "\"", run.Run("show"));

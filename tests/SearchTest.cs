@@ -112,7 +112,7 @@ namespace E.Tests
         {
             using (AppRun run = new AppRun(data =>
             {
-                for (int i = 0; i < 18; i++)
+                for (int i = 0; i < 25; i++)
                 {
                     data.Goods.Add(new Goods { Id = 900 + i, DzpId = 1, Name = "测试藏品" + i, Code = "T" + i, YdClose = 10, Recent = 10 + i });
                 }
@@ -132,17 +132,24 @@ namespace E.Tests
                 run.Run("drag UIViewSearchMoreGoodsPanel.ScrollView up");
                 more = run.Run("show");
                 more = more.Substring(more.IndexOf("UIViewSearchMoreGoodsPanel#1"), more.IndexOf("UIViewSearchPanel#1") - more.IndexOf("UIViewSearchMoreGoodsPanel#1"));
-                Assert.Equal(goods.Select(g => g.Name), Labels(more, "UIViewSearchGoodsItem", "TitleLabel"));
+                Assert.Equal(goods.Take(20).Select(g => g.Name), Labels(more, "UIViewSearchGoodsItem", "TitleLabel"));
 
                 run.Run("tap UIViewSearchGoodsItem#3");
                 Assert.Contains("UIViewGoodsMarket#1", run.Run("show"));
+                run.Run("back");
+                run.Run("drag UIViewSearchMoreGoodsPanel.ScrollView up");
+                more = run.Run("show");
+                Assert.Contains(goods[20].Name, Labels(more.Remove(more.IndexOf("UIViewSearchPanel#1")), "UIViewSearchGoodsItem", "TitleLabel"));
+                run.Run("drag UIViewSearchMoreGoodsPanel.ScrollView down");
+                more = run.Run("show");
+                Assert.Contains(goods[0].Name, Labels(more.Remove(more.IndexOf("UIViewSearchPanel#1")), "UIViewSearchGoodsItem", "TitleLabel"));
             }
         }
 
         [Fact]
         public void MoreUsersFollowFlipsAfterTheServerAnswers()
         {
-            using (AppRun run = new AppRun())
+            using (AppRun run = new AppRun(data => data.Users.AddRange(Enumerable.Range(1, 21).Select(i => new User { Id = 1900 + i, Phone = "1390000" + (1900 + i), Name = "邮友" + i, Image = 1 }))))
             {
                 run.Login("13800000001", "123456");
                 run.Run("tap UIViewMainTag.OnHangqingClickHandler");
@@ -153,7 +160,7 @@ namespace E.Tests
 
                 User me = run.Server.Data.UserByPhone("13800000001");
                 List<User> users = run.Server.Data.Users.Where(u => u.Name.Contains("邮")).OrderBy(u => u.Id).ToList();
-                Assert.Equal(users.Select(u => u.Name), Labels(screen, "UIViewUserInfoItem", "userName"));
+                Assert.Equal(users.Take(15).Select(u => u.Name), Labels(screen, "UIViewUserInfoItem", "userName"));
                 int n = users.FindIndex(u => me.Follows.Contains(u.Id)) + 1;
                 User followed = users[n - 1];
                 string row = View(screen, "UIViewUserInfoItem#" + n);
@@ -169,6 +176,12 @@ namespace E.Tests
 
                 run.Run("tap UIViewUserInfoItem#" + n);
                 Assert.Contains("UIViewOtherUserInfo#1", run.Run("show"));
+                run.Run("tap UIViewOtherUserInfo.OnReturnClickHandler");
+                run.Run("drag UIViewSearchUserPanel.ScrollView up");
+                run.Run("drag UIViewSearchUserPanel.ScrollView up");
+                Assert.Contains(users[20].Name, Labels(run.Run("show"), "UIViewUserInfoItem", "userName"));
+                run.Run("drag UIViewSearchUserPanel.ScrollView down");
+                Assert.Contains(users[0].Name, Labels(run.Run("show"), "UIViewUserInfoItem", "userName"));
             }
         }
 
@@ -203,7 +216,7 @@ namespace E.Tests
         [Fact]
         public void MoreAnnouncementsFifteenAPageThenTheNext()
         {
-            using (AppRun run = new AppRun(data => AddArticles(data, "测试公告", 20)))
+            using (AppRun run = new AppRun(data => AddArticles(data, "测试公告", 25)))
             {
                 run.Run("tap UIViewMarketIndexPanel.OnSearchClickHandler");
                 Search(run, "测试公告");
@@ -215,8 +228,10 @@ namespace E.Tests
                 Assert.Equal(titles.Take(15), Labels(more, "UIViewSearchArticleItem", "TitleLabel"));
 
                 run.Run("drag UIViewMoreArticlePanel.ScrollView up");
+                Assert.Contains(titles[20], Labels(run.Run("show"), "UIViewSearchArticleItem", "TitleLabel"));
+                run.Run("drag UIViewMoreArticlePanel.ScrollView down");
                 screen = run.Run("show");
-                Assert.Equal(titles, Labels(screen.Substring(screen.IndexOf("UIViewMoreArticlePanel#1")), "UIViewSearchArticleItem", "TitleLabel"));
+                Assert.Equal(titles.Take(20), Labels(screen.Substring(screen.IndexOf("UIViewMoreArticlePanel#1")), "UIViewSearchArticleItem", "TitleLabel"));
 
                 run.Run("tap UIViewSearchArticleItem#5");
                 Assert.Contains("UIViewInformationArticle#1", run.Run("show"));
@@ -226,7 +241,8 @@ namespace E.Tests
         [Fact]
         public void PostsEntryListsTheMatchingPosts()
         {
-            using (AppRun run = new AppRun())
+            using (AppRun run = new AppRun(data => data.Posts.AddRange(Enumerable.Range(0, 20).Select(i =>
+                new Post { Id = 9100 + i, UserId = data.Users[0].Id, Type = 5, Title = "旧帖" + i, Content = string.Empty, MinutesAgo = 90000 + i }))))
             {
                 run.Run("tap UIViewMarketIndexPanel.OnSearchClickHandler");
                 Search(run, "福娃");
@@ -240,13 +256,21 @@ namespace E.Tests
                 Assert.Contains("NameLabel UILabel \"" + run.Server.Data.UserById(post.UserId).Name + "\"", row);
                 Assert.Contains("CommentLabel UILabel \"" + post.Comments + "\"", row);
                 Assert.Null(View(screen, "UIViewItemDongtaiList#2"));
+
+                run.Run("tap UIViewSearchDongtaiPanel.OnReturnClickHandler");
+                Search(run, "旧帖");
+                run.Run("tap UIViewSearchPanel.dongtaiTop");
+                run.Run("drag UIViewSearchDongtaiPanel.ScrollView up");
+                Assert.Contains("旧帖15", Labels(run.Run("show"), "UIViewItemDongtaiList", "ContentLabel"));
+                run.Run("drag UIViewSearchDongtaiPanel.ScrollView down");
+                Assert.Contains("旧帖0", Labels(run.Run("show"), "UIViewItemDongtaiList", "ContentLabel"));
             }
         }
 
         [Fact]
         public void ForumSearchShowsPostsUsersAndBarsWithTheirMoreLists()
         {
-            using (AppRun run = new AppRun())
+            using (AppRun run = new AppRun(data => data.Bars.AddRange(Enumerable.Range(0, 25).Select(i => new Bar { Id = 7100 + i, Name = "测试吧" + i }))))
             {
                 run.Login("13800000001", "123456");
                 string screen = ForumSearch(run, "新");
@@ -279,6 +303,18 @@ namespace E.Tests
 
                 run.Run("tap UIViewItemBarPosts#3.OnClickHandler");
                 Assert.Contains("UIViewBarPostsInfoPanel#1", run.Run("show"));
+
+                run.Run("tap UIViewBarPostsInfoPanel.OnClickReturnHandler");
+                run.Run("tap UIViewMoreBarPostsPanel.OnReturnClickHandler");
+                Search(run, "测试吧");
+                run.Run("tap UIViewSearchPanel.OnSearchBar");
+                run.Run("drag UIViewMoreBarPostsPanel.ScrollView up");
+                run.Run("drag UIViewMoreBarPostsPanel.ScrollView up");
+                screen = run.Run("show");
+                Assert.Contains("测试吧20", Labels(screen.Substring(screen.IndexOf("UIViewMoreBarPostsPanel#1")), "UIViewItemBarPosts", "NameLabel"));
+                run.Run("drag UIViewMoreBarPostsPanel.ScrollView down");
+                screen = run.Run("show");
+                Assert.Contains("测试吧0", Labels(screen.Substring(screen.IndexOf("UIViewMoreBarPostsPanel#1")), "UIViewItemBarPosts", "NameLabel"));
             }
         }
     }

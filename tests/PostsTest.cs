@@ -448,6 +448,12 @@ namespace E.Tests
                 string screen = run.Run("show");
                 Assert.Equal(post.Pictures.Select(u => "  texture UITexture \"" + run.Server.BaseUrl + u + "\""),
                     Regex.Matches(screen, "^UIViewItemBigTexture#\\d+\n(.*)", RegexOptions.Multiline).Select(m => m.Groups[1].Value));
+                // the pictures are named by their place: the second one is centred, a drag to the right brings the first
+                Assert.Contains("scrollview UIScrollView \"1\"", View(screen, "UiViewEnlargeTexturePanel#1"));
+                run.Run("drag UiViewEnlargeTexturePanel.scrollview right");
+                Assert.Contains("scrollview UIScrollView \"0\"", View(run.Run("show"), "UiViewEnlargeTexturePanel#1"));
+                run.Run("drag UiViewEnlargeTexturePanel.scrollview left");
+                Assert.Contains("scrollview UIScrollView \"1\"", View(run.Run("show"), "UiViewEnlargeTexturePanel#1"));
 
                 run.Run("pinch UIViewItemBigTexture#2 out");
                 Assert.Contains("UIViewItemBigTexture#2 scale 1.5\n", run.Run("show"));

@@ -75,6 +75,10 @@ namespace E.Tests
                 Assert.Equal(newest.Select(p => data.UserById(p.UserId).Name), Labels(screen, "UIViewItemDongtaiList", "NameLabel"));
                 Assert.Equal(newest.Select(p => Comments(data, p) == 0 ? "评论" : Comments(data, p).ToString()), Labels(screen, "UIViewItemDongtaiList", "CommentLabel"));
                 Assert.Contains("ShowTexture[0] UITexture \"" + run.Server.BaseUrl + newest[0].Pictures[0] + "\"", screen);
+                // an uploaded head picture, else the built-in icon the user chose
+                Assert.Contains("ImageTexture UITexture \"" + run.Server.BaseUrl + data.UserById(newest[0].UserId).Avatar + "\"", View(screen, "UIViewItemDongtaiList#1"));
+                Post builtIn = newest.First(p => data.UserById(p.UserId).Avatar.Length == 0);
+                Assert.Contains("ImageSprite UISprite \"" + data.UserById(builtIn.UserId).Image + "UserIcon\"", View(screen, "UIViewItemDongtaiList#" + (newest.IndexOf(builtIn) + 1)));
                 Activity ad = data.Activities.Single(a => a.Slot == "small" && a.SmallType == (int)ESmallAdvType.Dongtai);
                 Assert.Contains("Texture UITexture \"" + run.Server.BaseUrl + ad.BigPhoto + "\"", View(screen, "UIViewItemSmallAdvTexture#1"));
 

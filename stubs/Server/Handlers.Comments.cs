@@ -81,7 +81,7 @@ namespace StandIn
                 ["userid"] = author.Id,
                 ["username"] = author.Name,
                 ["image"] = author.Image,
-                ["newimage"] = r.Url(author.Avatar),
+                ["newimage"] = HeadImage(r, author),
                 ["adr"] = author.Address,
                 ["isdav"] = author.Dl > 0,
                 ["davimage"] = string.Empty,

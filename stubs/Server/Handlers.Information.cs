@@ -192,7 +192,7 @@ namespace StandIn
                     ["commentNum"] = c.Comments,
                     ["readNum"] = c.Views,
                     ["image"] = author.Image.ToString(),
-                    ["newimage"] = r.Url(author.Avatar),
+                    ["newimage"] = HeadImage(r, author),
                     ["adr"] = author.Address,
                     ["v"] = author.Dl > 0,
                     ["dl"] = author.Dl,

@@ -314,7 +314,7 @@ namespace StandIn
                 ["commentNum"] = p.Comments + Data.CommentsOn(p.Type, p.Id).Count,
                 ["readNum"] = p.Reads,
                 ["click"] = 0,
-                ["newimage"] = r.Url(author.Avatar),
+                ["newimage"] = HeadImage(r, author),
                 ["image"] = author.Image.ToString(),
                 ["adr"] = author.Address,
                 ["v"] = author.Dl > 0,

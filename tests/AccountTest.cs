@@ -2,16 +2,12 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using StandIn;
 using Xunit;
+using static E.Tests.Show;
 
 namespace E.Tests
 {
     public class AccountTest
     {
-        static string Label(string field, string text)
-        {
-            return field + " UILabel \"" + text + "\"";
-        }
-
         static string SmsCode(AppRun run, string phone)
         {
             lock (run.Server.Data)
@@ -27,16 +23,16 @@ namespace E.Tests
             {
                 User user = run.Server.Data.Users.First(u => u.Follows.Count > 0);
 
-                string screen = run.Login(user.Phone, user.Password);
+                string screen = run.Login(user);
 
-                Assert.Contains("UIViewUserInfo#1\n  " + Label("NameLabel", user.Name), screen);
+                Assert.Contains("UIViewUserInfo#1\n" + Label("NameLabel", user.Name), screen);
                 Assert.Contains(Label("introduction", "简介：" + user.Intro), screen);
                 Assert.Contains(Label("AttentionNumLabel", user.Follows.Count.ToString()), screen);
                 Assert.DoesNotContain("UIViewLogin#1", screen);
 
                 run.Restart();
                 run.Run("tap UIViewMainTag.OnMyClickHandler");
-                Assert.Contains("UIViewUserInfo#1\n  " + Label("NameLabel", user.Name), run.Run("show"));
+                Assert.Contains("UIViewUserInfo#1\n" + Label("NameLabel", user.Name), run.Run("show"));
             }
         }
 
@@ -47,7 +43,7 @@ namespace E.Tests
             {
                 User user = run.Server.Data.Users[1];
                 run.Run("tap UIViewMarketIndexPanel.OnClickMyNewsButton");
-                Assert.Contains(Label("TipsLabel", "您还没有登录,请先登录"), run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
 
                 run.Run("tap UIViewCommonTips.OnToLogin");
                 run.Run("type UIViewLogin2.PhoneInput " + user.Phone);
@@ -84,7 +80,7 @@ namespace E.Tests
             using (AppRun run = new AppRun())
             {
                 User user = run.Server.Data.Users[0];
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
 
                 run.Run("tap UIViewUserInfo.OnSettingClickHandler");
                 run.Run("tap UIViewSetting.OnLogout");
@@ -115,7 +111,7 @@ namespace E.Tests
                 run.Run("tap UIViewRegister.OnSubmit");
 
                 string screen = run.Run("show");
-                Assert.Contains("UIViewUserInfo#1\n  " + Label("NameLabel", "新邮友"), screen);
+                Assert.Contains("UIViewUserInfo#1\n" + Label("NameLabel", "新邮友"), screen);
                 Assert.Equal("pw9999", run.Server.Data.UserByPhone("13900000009").Password);
             }
         }
@@ -218,9 +214,9 @@ namespace E.Tests
             {
                 User user = run.Server.Data.Users.First(u => u.Dl > 0 && u.Answerer && u.Renzheng == 2);
 
-                string screen = run.Login(user.Phone, user.Password);
+                string screen = run.Login(user);
 
-                Assert.Contains("  " + Label("NameLabel", user.Name) + "\n  v UISprite \"v" + user.Dl + "\"\n  ar UISprite\n  rzState UISprite \"realname2\"", screen);
+                Assert.Contains(Label("NameLabel", user.Name) + "\n  v UISprite \"v" + user.Dl + "\"\n  ar UISprite\n  rzState UISprite \"realname2\"", screen);
                 Assert.Contains(Label("rzLabel", "[fea001]已认证"), screen);
                 Assert.Contains(Label("duration", "[fea001ff]" + user.RegisterDays + "[e2e2e2ff]天"), screen);
                 Assert.Contains(Label("DongtaiNumLabel", run.Server.Data.Posts.Count(p => p.UserId == user.Id).ToString()), screen);
@@ -237,7 +233,7 @@ namespace E.Tests
             using (AppRun run = new AppRun())
             {
                 User user = run.Server.Data.Users[0];
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 string[][] subPages =
                 {
                     new[] { "OnPreWarningHandler", "UIViewPrewarningPanel", "OnReturnClickHandler" },
@@ -286,7 +282,7 @@ namespace E.Tests
             using (AppRun run = new AppRun())
             {
                 User user = run.Server.Data.Users[0];
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 run.Run("tap UIViewUserInfo.OnClickIntroduction");
                 run.Run("type UIViewIntroductionPanel.ContentInput 只收生肖票");
                 Assert.Contains(Label("contentNum", "[999999FF](5/50)"), run.Run("show"));
@@ -308,7 +304,7 @@ namespace E.Tests
                 User user = run.Server.Data.Users[0];
                 string intro = user.Intro;
                 string text = new string('邮', 51);
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 run.Run("tap UIViewUserInfo.OnClickIntroduction");
                 run.Run("type UIViewIntroductionPanel.ContentInput " + text);
                 run.Run("tap UIViewIntroductionPanel.OnSubmitClickHandler");
@@ -327,7 +323,7 @@ namespace E.Tests
             using (AppRun run = new AppRun())
             {
                 User user = run.Server.Data.Users[0];
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 run.Run("tap UIViewUserInfo.OnChangeImageClickHandler");
                 Assert.Contains("UIViewItemChooseImage#24\n  GoodsNameLabel UILabel \"\"\n  Image UISprite \"36UserIcon\"", run.Run("show"));
 
@@ -350,7 +346,7 @@ namespace E.Tests
             using (AppRun run = new AppRun())
             {
                 User user = run.Server.Data.Users[0];
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 run.Run("tap UIViewUserInfo.OnSettingClickHandler");
                 string screen = run.Run("show");
                 Assert.Matches("projectId UILabel \"当前版本：[0-9.]+\"", screen);
@@ -413,7 +409,7 @@ namespace E.Tests
             using (AppRun run = new AppRun())
             {
                 User user = run.Server.Data.Users[0];
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 run.Run("tap UIViewUserInfo.OnRecommendkHandler");
 
                 Assert.Contains("texture UITexture \"" + run.Server.BaseUrl + "/img/qr/" + user.Id + "_200x200.png\"", run.Run("show"));
@@ -430,13 +426,13 @@ namespace E.Tests
             {
                 User user = run.Server.Data.Users[1];
                 User[] fans = run.Server.Data.Users.Where(u => u.Follows.Contains(user.Id)).ToArray();
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 run.Run("tap UIViewUserInfo.OnFansListClickHandler");
                 string screen = run.Run("show");
-                Assert.Contains(Label("TitleLabel", "粉丝") + "\n  " + Label("AttentionNumLabel", "共有" + fans.Length + "粉丝"), screen);
+                Assert.Contains(Label("TitleLabel", "粉丝") + "\n" + Label("AttentionNumLabel", "共有" + fans.Length + "粉丝"), screen);
                 Assert.All(fans, fan => Assert.Contains(Label("NameLabel", fan.Name), screen));
 
-                string name = Regex.Match(screen, "UIViewItemUserInfo#1\n(?:  .*\n)*?  NameLabel UILabel \"(.*)\"").Groups[1].Value;
+                string name = Text(screen, "UIViewItemUserInfo#1", "NameLabel");
                 User fan = fans.Single(u => u.Name == name);
                 run.Run("tap UIViewItemUserInfo#1.OnGuanzhuClickHandler");
                 Assert.Matches("UIViewItemUserInfo#1\n(  .*\n)*  QuxiaoGuanzhuGo GameObject\nUIViewItemUserInfo#2", run.Run("show"));
@@ -451,7 +447,7 @@ namespace E.Tests
                 run.Run("back");
                 run.Run("tap UIViewUserInfo.OnAttentionListClickHandler");
                 screen = run.Run("show");
-                Assert.Contains(Label("TitleLabel", "关注") + "\n  " + Label("AttentionNumLabel", "共关注" + user.Follows.Count + "人"), screen);
+                Assert.Contains(Label("TitleLabel", "关注") + "\n" + Label("AttentionNumLabel", "共关注" + user.Follows.Count + "人"), screen);
                 Assert.Contains(Label("NameLabel", run.Server.Data.UserById(user.Follows[0]).Name), screen);
             }
         }
@@ -470,7 +466,7 @@ namespace E.Tests
                 User user = run.Server.Data.Users[1];
                 User newcomer = run.Server.Data.Users.First(u => u.Id != user.Id && !u.Follows.Contains(user.Id));
                 User firstFan = run.Server.Data.Users.First(u => u.Follows.Contains(user.Id));
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 run.Run("tap UIViewUserInfo.OnFansListClickHandler");
                 string screen = run.Run("show");
                 Assert.Contains(Label("NameLabel", "粉丝24"), screen);
@@ -505,17 +501,17 @@ namespace E.Tests
             using (AppRun run = new AppRun())
             {
                 User me = run.Server.Data.Users[0];
-                run.Login(me.Phone, me.Password);
+                run.Login(me);
                 run.Run("tap UIViewMainTag.OnHangqingClickHandler");
                 run.Run("tap UIViewMarketIndexPanel.StampsPopularList[1]");
                 string screen = run.Run("show");
-                string name = Regex.Match(screen, "UIViewOtherUserInfo#1\n(?:  .*\n)*?  NameLabel UILabel \"(.*)\"").Groups[1].Value;
+                string name = Text(screen, "UIViewOtherUserInfo#1", "NameLabel");
                 User user = run.Server.Data.Users.Single(u => u.Name == name);
                 int fans = run.Server.Data.Users.Count(u => u.Follows.Contains(user.Id));
                 Assert.Contains(user.Id, me.Follows);
                 Assert.Contains("  v UISprite \"v" + user.Dl + "\"", screen);
                 Assert.Contains(Label("introduction", "简介：" + user.Intro), screen);
-                Assert.Contains(Label("GuanzhuNumLabel", user.Follows.Count.ToString()) + "\n  " + Label("FensiNumLabel", fans.ToString()), screen);
+                Assert.Contains(Label("GuanzhuNumLabel", user.Follows.Count.ToString()) + "\n" + Label("FensiNumLabel", fans.ToString()), screen);
                 Assert.Contains(Label("DongtaiNumLabel", "动态(" + run.Server.Data.Posts.Count(p => p.UserId == user.Id) + ")"), screen);
                 Assert.Contains(Label("SelfOptionNumLabel", user.Options.Count.ToString()), screen);
                 Assert.All(run.Server.Data.Posts.Where(p => p.UserId == user.Id), p => Assert.Contains(p.Title.Substring(0, 4), screen));
@@ -540,7 +536,7 @@ namespace E.Tests
                 run.Run("tap UIViewOtherUserInfo.OnOtherUserTalking");
                 screen = run.Run("show");
                 Assert.DoesNotContain("UIViewOtherUserInfo", screen);
-                Assert.Contains("UIViewUserInfo#1\n  " + Label("NameLabel", me.Name), screen);
+                Assert.Contains("UIViewUserInfo#1\n" + Label("NameLabel", me.Name), screen);
             }
         }
 
@@ -565,7 +561,7 @@ namespace E.Tests
                 Assert.Contains(Label("ContentLabel", "帖子24"), run.Run("show"));
 
                 run.Run("tap UIViewOtherUserInfo.OnGuanzhuClickHandler");
-                Assert.Contains(Label("TipsLabel", "您还没有登录,请先登录"), run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
             }
         }
 
@@ -575,7 +571,7 @@ namespace E.Tests
             using (AppRun run = new AppRun())
             {
                 User user = run.Server.Data.Users.First(u => u.Renzheng == 0);
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 Assert.Contains(Label("rzLabel", "[ababab]未认证"), run.Run("show"));
                 run.Run("tap UIViewUserInfo.OnClickRenzhengHandler");
                 Assert.Contains("WebView \"" + run.Server.BaseUrl + "/realname.html?t=1\"", run.Run("show"));
@@ -604,7 +600,7 @@ namespace E.Tests
             {
                 User user = run.Server.Data.Users[0];
                 Activity ad = run.Server.Data.Activities.Single(a => a.Slot == "small" && a.SmallType == 3);
-                Assert.Contains(Label("activityLabel", ad.Title), run.Login(user.Phone, user.Password));
+                Assert.Contains(Label("activityLabel", ad.Title), run.Login(user));
 
                 run.Run("tap UIViewUserInfo.OnClickMyActivity");
 

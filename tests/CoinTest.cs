@@ -1,33 +1,23 @@
 using System.Linq;
-using System.Text.RegularExpressions;
 using StandIn;
 using Xunit;
+using static E.Tests.Show;
 
 namespace E.Tests
 {
     /// <summary>The red-coin wallet, sign-in, coin history, the shop, addresses and exchanges (我的 → 我的红币).</summary>
     public class CoinTest
     {
-        /// <summary>Logs in as the user of the phone and opens 我的红币; coins is the user's balance before.</summary>
-        static AppRun OpenWallet(string phone, out User user, out int coins)
+        /// <summary>Logs in as the first user who made an exchange (or who made none) and opens 我的红币; coins is the balance before.</summary>
+        static AppRun OpenWallet(bool exchanged, out User user, out int coins)
         {
             AppRun run = new AppRun();
-            user = run.Server.Data.UserByPhone(phone);
+            ServerData data = run.Server.Data;
+            user = data.Users.First(u => data.ShopOrders.Any(o => o.UserId == u.Id) == exchanged);
             coins = user.Coins;
-            run.Login(user.Phone, user.Password);
+            run.Login(user);
             run.Run("tap UIViewUserInfo.OnMyCoinClickHandler");
             return run;
-        }
-
-        /// <summary>The widgets of the first row of a list.</summary>
-        static string FirstRow(string screen, string row)
-        {
-            return screen.Substring(screen.IndexOf(row + "#1\n")).Split(row + "#2")[0];
-        }
-
-        static string Label(string field, object text)
-        {
-            return "  " + field + " UILabel \"" + text + "\"";
         }
 
         /// <summary>Opens the shop goods of the grid's row and adds num of it.</summary>
@@ -46,13 +36,13 @@ namespace E.Tests
         {
             User user;
             int coins;
-            using (AppRun run = OpenWallet("13800000001", out user, out coins))
+            using (AppRun run = OpenWallet(false, out user, out coins))
             {
                 ServerData data = run.Server.Data;
                 string screen = run.Run("show");
                 Assert.Contains(Label("myCoinNum", coins), screen);
                 Assert.Contains("  sign UISprite", screen);
-                Assert.Equal(data.ShopGoods.Count, Regex.Matches(screen, "UIViewItemHBGoodsList#").Count);
+                Assert.Equal(data.ShopGoods.Count, Count(screen, "UIViewItemHBGoodsList"));
                 Assert.Contains(run.Server.BaseUrl + data.ShopGoods[0].Image, screen);
                 Activity ad = data.Activities.Single(a => a.Slot == "small" && a.SmallType == (int)ESmallAdvType.MyCoin);
                 Assert.Contains("  Image UITexture \"" + run.Server.BaseUrl + ad.BigPhoto + "\"", screen);
@@ -73,7 +63,7 @@ namespace E.Tests
         {
             User user;
             int coins;
-            using (AppRun run = OpenWallet("13800000001", out user, out coins))
+            using (AppRun run = OpenWallet(false, out user, out coins))
             {
                 run.Run("tap UIViewMyCoinPanel.OnClickSigninHandler");
                 run.Run("tap UIViewCommonTips.OnSureClick");
@@ -93,7 +83,7 @@ namespace E.Tests
         {
             User user;
             int coins;
-            using (AppRun run = OpenWallet("13800000005", out user, out coins))
+            using (AppRun run = OpenWallet(true, out user, out coins))
             {
                 run.Run("tap UIViewMyCoinPanel.OnClickSigninHandler");
                 run.Run("tap UIViewCommonTips.OnSureClick");
@@ -101,13 +91,13 @@ namespace E.Tests
                 string screen = run.Run("show");
                 CoinRecord signIn = run.Server.Data.CoinRecords.Last();
                 string time = run.Server.Now.AddMinutes(-signIn.MinutesAgo).ToString("yyyy-MM-dd  HH:mm");
-                Assert.Equal("UIViewItemCoinDetailList#1\n" + Label("time", time) + "\n" + Label("content", signIn.Title) + "\n" + Label("changNum", "[fb6362]+" + signIn.Change) + "\n",
-                    FirstRow(screen, "UIViewItemCoinDetailList"));
-                Assert.Equal(10, Regex.Matches(screen, "UIViewItemCoinDetailList#").Count);
+                Assert.Equal(Label("time", time) + "\n" + Label("content", signIn.Title) + "\n" + Label("changNum", "[fb6362]+" + signIn.Change) + "\n",
+                    View(screen, "UIViewItemCoinDetailList#1"));
+                Assert.Equal(10, Count(screen, "UIViewItemCoinDetailList"));
 
                 run.Run("drag UIViewMyDetailPanel.ScrollView up");
                 screen = run.Run("show");
-                Assert.Equal(run.Server.Data.CoinRecords.Count(c => c.UserId == user.Id), Regex.Matches(screen, "UIViewItemCoinDetailList#").Count);
+                Assert.Equal(run.Server.Data.CoinRecords.Count(c => c.UserId == user.Id), Count(screen, "UIViewItemCoinDetailList"));
                 CoinRecord spent = run.Server.Data.CoinRecords.First(c => c.UserId == user.Id && c.Change < 0);
                 Assert.Contains(Label("content", spent.Title + spent.Content) + "\n" + Label("changNum", "[008f89]" + spent.Change), screen);
             }
@@ -118,7 +108,7 @@ namespace E.Tests
         {
             User user;
             int coins;
-            using (AppRun run = OpenWallet("13800000005", out user, out coins))
+            using (AppRun run = OpenWallet(true, out user, out coins))
             {
                 ShopGoods goods = run.Server.Data.ShopGoods[0];
                 string screen = OpenGoods(run, 1, 2);
@@ -141,7 +131,7 @@ namespace E.Tests
         {
             User user;
             int coins;
-            using (AppRun run = OpenWallet("13800000001", out user, out coins))
+            using (AppRun run = OpenWallet(false, out user, out coins))
             {
                 ShopGoods[] goods = run.Server.Data.ShopGoods.OrderBy(g => g.Id).ToArray();
                 int dear = System.Array.FindIndex(goods, g => g.Price > coins && !g.Down && g.Stock > 0);
@@ -163,7 +153,7 @@ namespace E.Tests
         {
             User user;
             int coins;
-            using (AppRun run = OpenWallet("13800000005", out user, out coins))
+            using (AppRun run = OpenWallet(true, out user, out coins))
             {
                 ServerData data = run.Server.Data;
                 ShopGoods goods = data.ShopGoods[0];
@@ -193,7 +183,7 @@ namespace E.Tests
 
                 run.Run("tap UIViewMyCoinPanel.OnClickDetailHandler");
                 Assert.Contains(Label("content", "兑换" + goods.Title) + "\n" + Label("changNum", "[008f89]-" + 2 * goods.Price),
-                    FirstRow(run.Run("show"), "UIViewItemCoinDetailList"));
+                    View(run.Run("show"), "UIViewItemCoinDetailList#1"));
             }
         }
 
@@ -202,7 +192,7 @@ namespace E.Tests
         {
             User user;
             int coins;
-            using (AppRun run = OpenWallet("13800000005", out user, out coins))
+            using (AppRun run = OpenWallet(true, out user, out coins))
             {
                 ShopGoods goods = run.Server.Data.ShopGoods[0];
                 OpenGoods(run, 1, 1);
@@ -216,7 +206,7 @@ namespace E.Tests
                 string screen = run.Run("show");
                 Assert.Contains(Label("TipsLabel", "红币兑换商品失败"), screen);
                 Assert.Contains(Label("myCoinNum", coins), screen);
-                Assert.Empty(run.Server.Data.ShopOrders.Where(o => o.UserId == user.Id && o.MinutesAgo <= 0));
+                Assert.DoesNotContain(run.Server.Data.ShopOrders, o => o.UserId == user.Id && o.MinutesAgo <= 0);
             }
         }
 
@@ -225,21 +215,21 @@ namespace E.Tests
         {
             User user;
             int coins;
-            using (AppRun run = OpenWallet("13800000001", out user, out coins))
+            using (AppRun run = OpenWallet(false, out user, out coins))
             {
                 ServerData data = run.Server.Data;
                 OpenGoods(run, data.ShopGoods.FindIndex(g => g.Price <= coins && g.Stock > 0 && !g.Down) + 1, 1);
                 run.Run("tap UIViewHBGoodsDetailsPanel.OnClickSureHandler");
                 Address[] addresses = data.Addresses.Where(a => a.UserId == user.Id).OrderByDescending(a => a.Default).ToArray();
                 string screen = run.Run("show");
-                Assert.Contains(Label("userName", addresses[0].Name) + "\n" + Label("userPhone", addresses[0].Phone), FirstRow(screen, "UIViewItemAddressList"));
-                Assert.Contains(Label("defaultLabel", "默认地址") + "\n  defaultButton UIButton \"disabled\"", FirstRow(screen, "UIViewItemAddressList"));
-                Assert.Contains(Label("defaultLabel", "设为默认"), screen.Split("UIViewItemAddressList#2")[1]);
+                Assert.Contains(Label("userName", addresses[0].Name) + "\n" + Label("userPhone", addresses[0].Phone), View(screen, "UIViewItemAddressList#1"));
+                Assert.Contains(Label("defaultLabel", "默认地址") + "\n  defaultButton UIButton \"disabled\"", View(screen, "UIViewItemAddressList#1"));
+                Assert.Contains(Label("defaultLabel", "设为默认"), View(screen, "UIViewItemAddressList#2"));
 
                 run.Run("tap UIViewItemAddressList#2.OnClickSetDefaultHandler");
                 screen = run.Run("show");
-                Assert.Contains(Label("userName", addresses[1].Name), FirstRow(screen, "UIViewItemAddressList"));
-                Assert.Contains(Label("defaultLabel", "默认地址"), FirstRow(screen, "UIViewItemAddressList"));
+                Assert.Contains(Label("userName", addresses[1].Name), View(screen, "UIViewItemAddressList#1"));
+                Assert.Contains(Label("defaultLabel", "默认地址"), View(screen, "UIViewItemAddressList#1"));
 
                 run.Run("tap UIViewItemAddressList#2.OnClickDeleteHandler");
                 screen = run.Run("show");
@@ -252,9 +242,9 @@ namespace E.Tests
                 run.Run("tap UIViewEditorAddressPanel.OnClickSureHandler");
                 run.Run("wait 1");
                 screen = run.Run("show");
-                Assert.Contains(Label("address", "南京市秦淮区夫子庙1号 & 2号"), FirstRow(screen, "UIViewItemAddressList"));
+                Assert.Contains(Label("address", "南京市秦淮区夫子庙1号 & 2号"), View(screen, "UIViewItemAddressList#1"));
                 Assert.Contains("UIViewHBGoodsInfortionPanel#1", screen);
-                Assert.Contains(Label("address", "南京市秦淮区夫子庙1号 & 2号"), screen.Split("UIViewHBGoodsInfortionPanel#1")[1]);
+                Assert.Contains(Label("address", "南京市秦淮区夫子庙1号 & 2号"), View(screen, "UIViewHBGoodsInfortionPanel#1"));
                 Assert.Equal("南京市秦淮区夫子庙1号 & 2号", addresses[1].Text);
             }
         }
@@ -264,7 +254,7 @@ namespace E.Tests
         {
             User user;
             int coins;
-            using (AppRun run = OpenWallet("13800000005", out user, out coins))
+            using (AppRun run = OpenWallet(true, out user, out coins))
             {
                 OpenGoods(run, 1, 1);
                 run.Run("tap UIViewHBGoodsDetailsPanel.OnClickSureHandler");
@@ -283,7 +273,7 @@ namespace E.Tests
                 string screen = run.Run("show");
                 Assert.DoesNotContain("UIViewEditorAddressPanel", screen);
                 Assert.Contains(Label("userName", "李四") + "\n" + Label("telephone", "13700000000") + "\n" + Label("zipcode", "100000") + "\n" + Label("address", "北京市东城区长安街1号"),
-                    screen.Split("UIViewHBGoodsInfortionPanel#1")[1]);
+                    View(screen, "UIViewHBGoodsInfortionPanel#1"));
                 Address added = run.Server.Data.Addresses.Last();
                 Assert.Equal((user.Id, "李四", "13700000000", "100000", "北京市东城区长安街1号"), (added.UserId, added.Name, added.Phone, added.Zipcode, added.Text));
             }
@@ -294,17 +284,17 @@ namespace E.Tests
         {
             User user;
             int coins;
-            using (AppRun run = OpenWallet("13800000005", out user, out coins))
+            using (AppRun run = OpenWallet(true, out user, out coins))
             {
                 ShopOrder order = run.Server.Data.ShopOrders.Single(o => o.UserId == user.Id);
                 ShopGoods goods = run.Server.Data.ShopGoodsById(order.GoodsId);
                 run.Run("tap UIViewMyCoinPanel.OnClickExchangeHistoryHandler");
-                Assert.Equal("UIViewExchangeHistoryList#1\n  image UITexture \"" + run.Server.BaseUrl + goods.Image + "\"\n" + Label("title", goods.Title) + "\n" + Label("jiage", order.Price) + "\n"
-                    + Label("num", "[808080ff]已兑换[e03e3fff]" + order.Num + "[808080ff]个"), FirstRow(run.Run("show"), "UIViewExchangeHistoryList").TrimEnd());
+                Assert.Equal("  image UITexture \"" + run.Server.BaseUrl + goods.Image + "\"\n" + Label("title", goods.Title) + "\n" + Label("jiage", order.Price) + "\n"
+                    + Label("num", "[808080ff]已兑换[e03e3fff]" + order.Num + "[808080ff]个"), View(run.Run("show"), "UIViewExchangeHistoryList#1").TrimEnd());
 
                 run.Run("tap UIViewExchangeHistoryList#1.OnClickItemHandler");
                 System.DateTime t = run.Server.Now.AddMinutes(-order.MinutesAgo);
-                string details = run.Run("show").Split("UIViewExchangeDetailsPanel#1")[1];
+                string details = View(run.Run("show"), "UIViewExchangeDetailsPanel#1");
                 Assert.Contains(Label("goodsName", goods.Title) + "\n" + Label("price", order.Price) + "\n" + Label("num", order.Num) + "\n"
                     + Label("exchangeTime", t.Year + "-" + t.Month + "-" + t.Day + " " + t.Hour + ":" + t.Minute + ":" + t.Second) + "\n"
                     + Label("userName", order.Name) + "\n" + Label("telephone", order.Phone) + "\n" + Label("zipcode", order.Zipcode) + "\n" + Label("address", order.Address), details);
@@ -322,7 +312,7 @@ namespace E.Tests
         {
             User user;
             int coins;
-            using (AppRun run = OpenWallet("13800000001", out user, out coins))
+            using (AppRun run = OpenWallet(false, out user, out coins))
             {
                 run.Run("tap UIViewMyCoinPanel.OnClickExchangeHistoryHandler");
                 string screen = run.Run("show");

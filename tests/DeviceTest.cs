@@ -2,6 +2,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using StandIn;
 using Xunit;
+using static E.Tests.Show;
 
 namespace E.Tests
 {
@@ -55,9 +56,9 @@ namespace E.Tests
                 run.Run("tap UIViewCommonTips.OnCancelClick");
 
                 User user = run.Server.Data.Users.First();
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
-                string name = Regex.Match(run.Run("show"), "UIViewItemDongtaiList#1\n(  .*\n)*?  NameLabel UILabel \"(.*)\"").Groups[2].Value;
+                string name = Text(run.Run("show"), "UIViewItemDongtaiList#1", "NameLabel");
 
                 run.Run("tap UIViewItemDongtaiList#1.OnCommentClickHandler");
                 Match page = Regex.Match(run.Run("show"), "WebView \".*/comm_a.html\\?orderid=(\\d+)&type=(\\d+)\"");
@@ -66,7 +67,7 @@ namespace E.Tests
                 Assert.Equal(run.Server.Data.UserById(post.UserId).Name, name);
 
                 run.Run("page sendcomment comment=");
-                Assert.Contains("TipsLabel UILabel \"内容不能为空\"", run.Run("show"));
+                Assert.Contains(Label("TipsLabel", "内容不能为空"), run.Run("show"));
                 run.Run("tap UIViewCommonTips.OnSureClick");
                 Assert.Equal(stored, run.Server.Data.Comments.Count);
 
@@ -89,10 +90,10 @@ namespace E.Tests
                 run.Run("tap UIViewItemDongtaiList#" + row.Groups[1].Value + ".OnClickUserHandler");
                 run.Run("tap UIViewOtherUserInfo.ImageTexture");
                 string picture = "  Texture UITexture \"" + run.Server.BaseUrl + author.Avatar + "\"";
-                Assert.Contains(picture + "\n", Preview(run));
+                Assert.Contains(picture + "\n", View(run.Run("show"), "UIViewPicPreview#1"));
 
                 run.Run("pinch UIViewPicPreview.Texture out");
-                Match zoomed = Regex.Match(Preview(run), Regex.Escape(picture) + " scale (.*)\n");
+                Match zoomed = Regex.Match(View(run.Run("show"), "UIViewPicPreview#1"), Regex.Escape(picture) + " scale (.*)\n");
                 Assert.True(float.Parse(zoomed.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) > 1f);
 
                 run.Run("tap UIViewPicPreview.Bg");
@@ -106,7 +107,7 @@ namespace E.Tests
             using (AppRun run = new AppRun())
             {
                 run.Run("tap UIViewItemItemDzpName#1.OnButtonClickHandler");
-                string name = Regex.Match(run.Run("show"), "UIViewGoodsMarket#1\n(  .*\n)*?  NameLabel UILabel \"(.*)\"").Groups[2].Value;
+                string name = Text(run.Run("show"), "UIViewGoodsMarket#1", "NameLabel");
                 Goods goods = run.Server.Data.Goods.Single(g => g.Name == name);
                 run.Run("press UIViewGoodsMarket");
                 Assert.DoesNotContain("GraphDataGo", run.Run("show"));
@@ -139,12 +140,6 @@ namespace E.Tests
                 run.Run("tap " + row + ".OnOpenMainUrlUser");
                 Assert.Matches("UIViewGoodsMarket#1\n(  .*\n)*?  NameLabel UILabel \"" + goods.Name + "\"", run.Run("show"));
             }
-        }
-
-        static string Preview(AppRun run)
-        {
-            string screen = run.Run("show");
-            return screen.Substring(screen.IndexOf("UIViewPicPreview#1"));
         }
     }
 }

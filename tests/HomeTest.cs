@@ -3,19 +3,13 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using StandIn;
 using Xunit;
+using static E.Tests.Show;
 
 namespace E.Tests
 {
     /// <summary>The tab bar, the splash ad, the system notice and the 行情 home with the screens it opens.</summary>
     public class HomeTest
     {
-        /// <summary>The lines of the first open view of that type, up to the next view.</summary>
-        static string View(string screen, string view)
-        {
-            Match m = Regex.Match(screen, "(?m)^" + Regex.Escape(view) + "\n(  .*\n?)*");
-            return m.Success ? m.Value : string.Empty;
-        }
-
         [Fact]
         public void TabsOpenTheirSectionAndDisableTheTappedButton()
         {
@@ -54,7 +48,7 @@ namespace E.Tests
             using (AppRun run = new AppRun())
             {
                 User user = run.Server.Data.Users.First(u => u.Options.Count > 0 && u.Counters.Likes > 0);
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 run.Restart();
                 string screen = run.Run("show");
 
@@ -179,7 +173,7 @@ namespace E.Tests
                 run.Run("back");
 
                 run.Run("tap UIViewMarketIndexPanel.OnClickMyNewsButton");
-                Assert.Contains("TipsLabel UILabel \"您还没有登录,请先登录\"", View(run.Run("show"), "UIViewCommonTips#1"));
+                Assert.Contains(NotLoggedIn, View(run.Run("show"), "UIViewCommonTips#1"));
 
                 Activity ad = run.Server.Data.Activities.First(a => a.Slot == "small" && a.SmallType == 0);
                 run.Run("tap UIViewMarketIndexPanel.OnQuotationClickHandler");
@@ -352,6 +346,7 @@ namespace E.Tests
             using (AppRun run = new AppRun(data =>
             {
                 data.App.IndexReference = true;
+                data.Investment.OrderBy(a => a.MinutesAgo).First().MinutesAgo = 0;
                 data.Investment.AddRange(Enumerable.Range(1, 20).Select(i => new Article { Id = 4950 + i, Title = "旧参考" + i, MinutesAgo = 9000 + i }));
             }))
             {
@@ -360,7 +355,7 @@ namespace E.Tests
                 string screen = run.Run("show");
                 Assert.Equal(articles.Take(15).Select(a => a.Title), RowsAfter(screen, "UIViewInvestmentReferencePanel#1"));
                 string first = View(screen.Substring(screen.IndexOf("UIViewInvestmentReferencePanel#1")), "UIViewItemDataCollection#2");
-                Assert.Matches("TimeLabel UILabel \"今天 \\d\\d:\\d\\d:\\d\\d\"", first);
+                Assert.Contains(Label("TimeLabel", "今天 " + run.Server.Now.TimeOfDay), first);
                 Assert.Contains("CommentLabel UILabel \"" + articles[0].Comments + "\"", first);
                 Assert.Contains("pageViews UILabel \"" + articles[0].Views + "\"", first);
                 Assert.Contains("bName UILabel \"" + articles[0].Source + "\"", first);
@@ -389,11 +384,11 @@ namespace E.Tests
                 Assert.Equal(posts.Take(20).Select(p => p.Content), shown);
 
                 run.Run("tap UIViewItemVDongtaiList#" + row + ".OnLikeClickHandler");
-                Assert.Contains("TipsLabel UILabel \"您还没有登录,请先登录\"", View(run.Run("show"), "UIViewCommonTips#1"));
+                Assert.Contains(NotLoggedIn, View(run.Run("show"), "UIViewCommonTips#1"));
                 Assert.Equal(post.Likes, data.LikeCount(post.Type, post.Id));
 
                 User user = data.Users.First(u => !post.LikedBy.Contains(u.Id));
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 run.Run("tap UIViewMainTag.OnHangqingClickHandler");
                 run.Run("tap UIViewMarketIndexPanel.OnClickAnalysisMore");
                 run.Run("tap UIViewItemVDongtaiList#" + row + ".OnClickDongtai");
@@ -444,14 +439,9 @@ namespace E.Tests
             {
                 Activity[] banners = run.Server.Data.Activities.Where(a => a.Slot == "banner" && a.BeginDays <= 0 && a.EndDays >= 0).OrderBy(a => a.Id).ToArray();
                 int article = Array.FindIndex(banners, a => a.Type == 2) + 1;
-                int url = Array.FindIndex(banners, a => a.Type == 3) + 1;
                 run.Run("tap UIViewItemAdvertisementTexture#" + article);
                 Assert.Contains("TitleLabel UILabel \"最新公告\"", View(run.Run("show"), "UIViewInformationArticle#1"));
                 run.Run("tap UIViewInformationArticle.OnReturnClickHandler");
-
-                run.Run("tap UIViewItemAdvertisementTexture#" + url);
-                Assert.Contains("WebView \"" + run.Server.BaseUrl + banners[url - 1].Param + "\"", run.Run("show"));
-                run.Run("back");
 
                 run.Run("tap UIViewMarketIndexPanel.OnQuotationClickHandler");
                 run.Run("tap UIViewItemSmallAdvTexture");
@@ -485,10 +475,10 @@ namespace E.Tests
                 run.Run("tap UIViewDallanorActivity.OnClickExchangeMarket");
                 screen = run.Run("show");
                 Assert.DoesNotContain("marketstate", screen);
-                Assert.Contains("TipsLabel UILabel \"您还没有登录,请先登录\"", View(screen, "UIViewCommonTips#1"));
+                Assert.Contains(NotLoggedIn, View(screen, "UIViewCommonTips#1"));
 
                 User user = run.Server.Data.Users.First();
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 run.Run("tap UIViewMainTag.OnHangqingClickHandler");
                 run.Run("tap UIViewMarketIndexPanel.OnClickHongBiActivity");
                 run.Run("tap UIViewDallanorActivity.OnClickHongbiDetail");

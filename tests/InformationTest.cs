@@ -2,20 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using StandIn;
 using Xunit;
+using static E.Tests.Show;
 
 namespace E.Tests
 {
     public class InformationTest
     {
-        /// <summary>The lines of the first open view named, up to the next view.</summary>
-        static string View(string screen, string name)
-        {
-            int start = screen.IndexOf(name + "\n");
-            Assert.True(start >= 0, name + " is not open:\n" + screen);
-            int end = screen.IndexOf("\nUIView", start + name.Length);
-            return end < 0 ? screen.Substring(start) : screen.Substring(start, end - start);
-        }
-
         static List<Activity> SpecialBanners(AppRun run)
         {
             return run.Server.Data.Activities.Where(a => a.Slot == "special" && a.BeginDays <= 0 && a.EndDays >= 0).OrderBy(a => a.Id).ToList();
@@ -30,12 +22,10 @@ namespace E.Tests
             return run.Run("show");
         }
 
-        static void OpenArticle(AppRun run, int articleId)
+        /// <summary>The article of the special banner of an article.</summary>
+        static Article BannerArticle(ServerData data)
         {
-            int n = SpecialBanners(run).FindIndex(a => a.Type == (int)EActivityType.Article && a.Param == articleId.ToString()) + 1;
-            Assert.True(n > 0);
-            run.Run("tap UIViewMainTag.OnZixunClickHandler");
-            run.Run("tap UIViewItemSpecialBanner#" + n + ".OnClick");
+            return data.Articles.Single(a => a.Id.ToString() == data.Activities.First(b => b.Slot == "special" && b.Type == (int)EActivityType.Article).Param);
         }
 
         [Fact]
@@ -138,13 +128,13 @@ namespace E.Tests
         {
             using (AppRun run = new AppRun())
             {
-                User me = run.Server.Data.UserByPhone("13800000001");
-                Article article = run.Server.Data.Articles.Single(a => a.Id == 3001);
+                User me = run.Server.Data.Users[0];
+                Article article = BannerArticle(run.Server.Data);
                 User author = run.Server.Data.UserById(article.AuthorId);
                 int myCoins = me.Coins;
                 int authorCoins = author.Coins;
-                run.Login(me.Phone, me.Password);
-                OpenArticle(run, article.Id);
+                run.Login(me);
+                TapBanner(run, EActivityType.Article);
 
                 run.Run("tap UIViewInformationArticle.OnClickDashangHandler");
                 string panel = View(run.Run("show"), "UIViewDaShangPanel#1");
@@ -174,10 +164,10 @@ namespace E.Tests
         [Fact]
         public void ReaderShowsThePageListsTheTippersSharesAndOpensTheCommentPage()
         {
-            using (AppRun run = new AppRun(data => data.Tips.AddRange(Enumerable.Range(1, 15).Select(i => new Tip { Id = 900 + i, Type = 1, ContentId = 3001, UserId = 1002, Coins = 100 + i, MinutesAgo = 9000 + i }))))
+            using (AppRun run = new AppRun(data => data.Tips.AddRange(Enumerable.Range(1, 15).Select(i => new Tip { Id = 900 + i, Type = 1, ContentId = BannerArticle(data).Id, UserId = data.Users[1].Id, Coins = 100 + i, MinutesAgo = 9000 + i }))))
             {
-                Article article = run.Server.Data.Articles.Single(a => a.Id == 3001);
-                OpenArticle(run, article.Id);
+                Article article = BannerArticle(run.Server.Data);
+                TapBanner(run, EActivityType.Article);
                 Assert.Contains("WebView \"" + run.Server.BaseUrl + "/gabitj?ad=" + article.Id + "&title=1\"", run.Run("show"));
 
                 run.Run("page rewardlist");
@@ -196,16 +186,16 @@ namespace E.Tests
 
                 run.Run("tap UIViewInformationArticle.OnPingLunClickHandler");
                 Assert.Contains("commentCount UILabel \"" + run.Server.Data.CommentsOn(1, article.Id).Count + "\"", run.Run("show"));
-                User me = run.Server.Data.Users.First();
-                run.Login(me.Phone, me.Password);
-                OpenArticle(run, article.Id);
+                run.Login(run.Server.Data.Users[0]);
+                TapBanner(run, EActivityType.Article);
                 run.Run("tap UIViewInformationArticle.OnCommentClickHandler");
                 Assert.Contains("/comm_a.html?orderid=" + article.Id + "&type=1\"", run.Run("show"));
                 run.Run("back");
+                int likes = run.Server.Data.LikeCount(1, article.Id);
                 run.Run("tap UIViewInformationArticle.OnLikeClickHandler");
                 string reader = View(run.Run("show"), "UIViewInformationArticle#1");
                 Assert.Contains("likeImage UISprite", reader);
-                Assert.Contains("likeNum UILabel \"1\"", reader);
+                Assert.Contains(Label("likeNum", likes + 1), reader);
             }
         }
 
@@ -214,27 +204,26 @@ namespace E.Tests
         {
             using (AppRun run = new AppRun())
             {
-                OpenArticle(run, 3001);
+                TapBanner(run, EActivityType.Article);
                 run.Run("tap UIViewInformationArticle.OnClickDashangHandler");
-                Assert.Contains("您还没有登录,请先登录", run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
                 run.Run("tap UIViewCommonTips.OnCancelClick");
                 run.Run("tap UIViewInformationArticle.OnLikeClickHandler");
-                Assert.Contains("您还没有登录,请先登录", run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
 
                 User poor = run.Server.Data.Users.First(u => u.Coins == 0);
-                run.Login(poor.Phone, poor.Password);
-                OpenArticle(run, 3001);
+                run.Login(poor);
+                TapBanner(run, EActivityType.Article);
                 run.Run("tap UIViewInformationArticle.OnClickDashangHandler");
                 run.Run("tap UIViewDaShangPanel.SendDashangContent");
-                Assert.Contains("tipsLabel UILabel \"0\"", View(run.Run("show"), "UIViewDaShangPanel#1"));
+                Assert.Contains(Label("tipsLabel", poor.Coins), View(run.Run("show"), "UIViewDaShangPanel#1"));
                 Assert.DoesNotContain(run.Server.Data.Tips, t => t.UserId == poor.Id);
             }
 
-            using (AppRun run = new AppRun(data => data.Activities.Single(a => a.Id == 21).Param = "3002"))
+            using (AppRun run = new AppRun(data => data.Activities.First(b => b.Slot == "special" && b.Type == (int)EActivityType.Article).Param = data.Articles.First(a => a.NoTip).Id.ToString()))
             {
-                Assert.True(run.Server.Data.Articles.Single(a => a.Id == 3002).NoTip);
-                run.Login("13800000001", "123456");
-                OpenArticle(run, 3002);
+                run.Login(run.Server.Data.Users[0]);
+                TapBanner(run, EActivityType.Article);
                 run.Run("tap UIViewInformationArticle.OnClickDashangHandler");
                 Assert.Contains("TipsLabel UILabel \"该内容不能被打赏\"", run.Run("show"));
             }
@@ -245,10 +234,10 @@ namespace E.Tests
         {
             using (AppRun run = new AppRun())
             {
-                User me = run.Server.Data.UserByPhone("13800000002");
-                run.Login(me.Phone, me.Password);
                 Activity banner = SpecialBanners(run).First(a => a.Type == (int)EActivityType.Dav);
                 Post post = run.Server.Data.Posts.Single(p => p.Id.ToString() == banner.Param);
+                User me = run.Server.Data.Users.First(u => !post.LikedBy.Contains(u.Id) && !u.CollectedPosts.Contains(post.Id));
+                run.Login(me);
                 string reader = View(TapBanner(run, EActivityType.Dav), "UIViewInformationArticle#1");
                 Assert.Contains("likeNum UILabel \"" + post.Likes + "\"", reader);
 

@@ -2,6 +2,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using StandIn;
 using Xunit;
+using static E.Tests.Show;
 
 namespace E.Tests
 {
@@ -20,21 +21,8 @@ namespace E.Tests
             OpenBoard(run);
             run.Run("tap UIViewItemCangpin#1");
             run.Run("tap UIViewItemGoodsInfo#" + row);
-            string name = Label(run.Run("show"), "UIViewGoodsMarket#1", "NameLabel");
+            string name = Text(run.Run("show"), "UIViewGoodsMarket#1", "NameLabel");
             return run.Server.Data.Goods.Single(g => g.Name == name);
-        }
-
-        /// <summary>The text of a view's label in a show.</summary>
-        static string Label(string screen, string view, string field)
-        {
-            Match m = Regex.Match(screen, Regex.Escape(view) + "\n(  .*\n)*?  " + Regex.Escape(field) + " UI\\w+ \"(.*)\"");
-            Assert.True(m.Success, view + "." + field + " in\n" + screen);
-            return m.Groups[2].Value;
-        }
-
-        static int Count(string screen, string view)
-        {
-            return Regex.Matches(screen, "^" + view + "#", RegexOptions.Multiline).Count;
         }
 
         [Fact]
@@ -46,15 +34,15 @@ namespace E.Tests
                 string screen = run.Run("show");
                 Exchange first = run.Server.Data.Exchanges.OrderBy(e => e.Order).First();
                 Goods index = run.Server.Data.GoodsById(first.IndexGoodsId);
-                Assert.Equal(first.Name, Label(screen, "UIViewItemCangpin#1", "TitleLabel"));
-                Assert.Equal(((float)index.Recent).ToString(), Label(screen, "UIViewItemCangpin#1", "CurPriceLabel"));
-                Assert.Equal("交易中", Label(screen, "UIViewItemCangpin#1", "StateLabel"));
+                Assert.Equal(first.Name, Text(screen, "UIViewItemCangpin#1", "TitleLabel"));
+                Assert.Equal(((float)index.Recent).ToString(), Text(screen, "UIViewItemCangpin#1", "CurPriceLabel"));
+                Assert.Equal("交易中", Text(screen, "UIViewItemCangpin#1", "StateLabel"));
                 Exchange closed = run.Server.Data.Exchanges.First(e => !e.Open);
                 Assert.Contains("TitleLabel UILabel \"" + closed.Name + "\"\n  DealpriceLabel UILabel \"成交额:", screen);
 
-                string before = Label(screen, "UIViewItemCangpin#1", "CurPriceLabel");
+                string before = Text(screen, "UIViewItemCangpin#1", "CurPriceLabel");
                 run.Run("wait 4");
-                string after = Label(run.Run("show"), "UIViewItemCangpin#1", "CurPriceLabel");
+                string after = Text(run.Run("show"), "UIViewItemCangpin#1", "CurPriceLabel");
                 Assert.NotEqual(before, after);
                 Assert.Equal(((float)index.Recent).ToString(), after);
             }
@@ -65,7 +53,8 @@ namespace E.Tests
         {
             using (AppRun run = new AppRun())
             {
-                run.Login("13800000001", "123456");
+                User user = run.Server.Data.Users[0];
+                run.Login(user);
                 OpenBoard(run);
                 run.Run("tap UIViewNewOneMarketIndexPanel.OnClickEditButton");
                 Exchange last = run.Server.Data.Exchanges.OrderBy(e => e.Order).Last();
@@ -74,9 +63,8 @@ namespace E.Tests
                 Assert.DoesNotContain("UIViewGoodsInfo#1", run.Run("show"));
 
                 run.Run("tap UIViewDzpEditPanel.OnClickCompleteButton");
-                User user = run.Server.Data.UserByPhone("13800000001");
                 Assert.Equal(last.Id, user.DzpOrder[0].DzpId);
-                Assert.Equal(last.Name, Label(run.Run("show"), "UIViewItemCangpin#1", "TitleLabel"));
+                Assert.Equal(last.Name, Text(run.Run("show"), "UIViewItemCangpin#1", "TitleLabel"));
             }
         }
 
@@ -91,17 +79,17 @@ namespace E.Tests
                 string screen = run.Run("show");
                 int dzp = run.Server.Data.Exchanges.OrderBy(e => e.Order).First().Id;
                 Goods cheapest = run.Server.Data.Goods.Where(g => g.DzpId == dzp).OrderBy(g => g.Recent).First();
-                Assert.Equal(cheapest.Name, Label(screen, "UIViewItemGoodsInfo#1", "NameLabel"));
-                Assert.Equal(((float)cheapest.Recent).ToString(), Label(screen, "UIViewItemGoodsInfo#1", "RecentPriceLabel"));
+                Assert.Equal(cheapest.Name, Text(screen, "UIViewItemGoodsInfo#1", "NameLabel"));
+                Assert.Equal(((float)cheapest.Recent).ToString(), Text(screen, "UIViewItemGoodsInfo#1", "RecentPriceLabel"));
 
                 run.Run("tap UIViewItemGoodsInfo#1.OnItemClickHandler");
                 screen = run.Run("show");
-                Assert.Equal("涨跌", Label(screen, "UIViewGoodsInfo#1", "GoodsInfoTypeLabel"));
-                Assert.Equal(System.Math.Round(cheapest.Recent - cheapest.YdClose, 2).ToString(), Label(screen, "UIViewItemGoodsInfo#1", "TopdownLabel"));
+                Assert.Equal("涨跌", Text(screen, "UIViewGoodsInfo#1", "GoodsInfoTypeLabel"));
+                Assert.Equal(System.Math.Round(cheapest.Recent - cheapest.YdClose, 2).ToString(), Text(screen, "UIViewItemGoodsInfo#1", "TopdownLabel"));
 
                 run.Run("tap UIViewGoodsInfo.OnNextHangqingClickHandler");
                 Exchange next = run.Server.Data.Exchanges.Where(e => e.Market).OrderBy(e => e.Order).ElementAt(1);
-                Assert.Equal(next.Name, Label(run.Run("show"), "UIViewGoodsInfo#1", "DzpNameLabel"));
+                Assert.Equal(next.Name, Text(run.Run("show"), "UIViewGoodsInfo#1", "DzpNameLabel"));
             }
         }
 
@@ -112,10 +100,10 @@ namespace E.Tests
             {
                 Goods goods = OpenGoods(run, 2);
                 string screen = run.Run("show");
-                Assert.Equal(((float)goods.Recent).ToString(), Label(screen, "UIViewGoodsMarket#1", "RecentPriceLabel"));
-                Assert.Equal(((float)goods.YdClose).ToString(), Label(screen, "UIViewGoodsMarket#1", "YsPriceLabel"));
-                Assert.Equal(goods.DealCount.ToString(), Label(screen, "UIViewGoodsMarket#1", "DealCountLabel"));
-                Assert.Equal(goods.Sprites[0].Info, Label(screen, "UIViewItemGoodsInfo#2", "spriteInfo"));
+                Assert.Equal(((float)goods.Recent).ToString(), Text(screen, "UIViewGoodsMarket#1", "RecentPriceLabel"));
+                Assert.Equal(((float)goods.YdClose).ToString(), Text(screen, "UIViewGoodsMarket#1", "YsPriceLabel"));
+                Assert.Equal(goods.DealCount.ToString(), Text(screen, "UIViewGoodsMarket#1", "DealCountLabel"));
+                Assert.Equal(goods.Sprites[0].Info, Text(screen, "UIViewItemGoodsInfo#2", "spriteInfo"));
                 int minutes = Count(screen, "UIViewItemMinCountLine");
                 Assert.True(minutes > 1);
 
@@ -129,7 +117,7 @@ namespace E.Tests
 
                 run.Run("tap UIViewGoodsMarket.OnNextHangqingClickHandler");
                 Goods next = run.Server.Data.Goods.Where(g => g.DzpId == goods.DzpId).OrderBy(g => g.Code, System.StringComparer.Ordinal).SkipWhile(g => g != goods).ElementAt(1);
-                Assert.Equal(next.Name, Label(run.Run("show"), "UIViewGoodsMarket#1", "NameLabel"));
+                Assert.Equal(next.Name, Text(run.Run("show"), "UIViewGoodsMarket#1", "NameLabel"));
             }
         }
 
@@ -140,18 +128,18 @@ namespace E.Tests
             {
                 Goods goods = OpenGoods(run, 3);
                 run.Run("tap UIViewGoodsMarket.OnCollectClickHandler");
-                Assert.Equal("您还没有登录,请先登录", Label(run.Run("show"), "UIViewCommonTips#1", "TipsLabel"));
+                Assert.Equal("您还没有登录,请先登录", Text(run.Run("show"), "UIViewCommonTips#1", "TipsLabel"));
 
                 run.Run("tap UIViewCommonTips.OnSureClick");
-                run.Login("13800000001", "123456");
+                User user = run.Server.Data.Users[0];
+                run.Login(user);
                 Assert.Equal(goods, OpenGoods(run, 3));
                 run.Run("tap UIViewGoodsMarket.OnCollectClickHandler");
-                User user = run.Server.Data.UserByPhone("13800000001");
                 Assert.Contains(goods.Id, user.Options);
                 Assert.Contains("  UncollectButton UIButton", run.Run("show"));
 
                 run.Run("tap UIViewGoodsMarket.OnUncollectClickHandler");
-                Assert.Equal("确定删除自选吗？", Label(run.Run("show"), "UIViewCommonTips#1", "TipsLabel"));
+                Assert.Equal("确定删除自选吗？", Text(run.Run("show"), "UIViewCommonTips#1", "TipsLabel"));
                 run.Run("tap UIViewCommonTips.OnSureClick");
                 Assert.DoesNotContain(goods.Id, user.Options);
                 Assert.Contains("  CollectButton UIButton", run.Run("show"));
@@ -163,22 +151,23 @@ namespace E.Tests
         {
             using (AppRun run = new AppRun())
             {
-                run.Login("13800000001", "123456");
+                User user = run.Server.Data.Users[0];
+                run.Login(user);
                 Goods goods = OpenGoods(run, 3);
                 run.Run("tap UIViewGoodsMarket.OnPreWarningClickHandler");
                 run.Run("tap UIViewAddPreWarming.SaveButtonClickHandler");
-                Assert.Equal("请选择预警类型", Label(run.Run("show"), "UIViewCommonTips#1", "TipsLabel"));
+                Assert.Equal("请选择预警类型", Text(run.Run("show"), "UIViewCommonTips#1", "TipsLabel"));
                 run.Run("tap UIViewAddPreWarming.ProgramCheckBox");
                 run.Run("tap UIViewAddPreWarming.SaveButtonClickHandler");
-                Assert.Equal("请设置至少一种预警值", Label(run.Run("show"), "UIViewCommonTips#1", "TipsLabel"));
+                Assert.Equal("请设置至少一种预警值", Text(run.Run("show"), "UIViewCommonTips#1", "TipsLabel"));
                 run.Run("type UIViewAddPreWarming.UpPriceInput 1");
                 run.Run("tap UIViewAddPreWarming.SaveButtonClickHandler");
-                Assert.StartsWith("上涨到价格应该大于现价：", Label(run.Run("show"), "UIViewCommonTips#1", "TipsLabel"));
+                Assert.StartsWith("上涨到价格应该大于现价：", Text(run.Run("show"), "UIViewCommonTips#1", "TipsLabel"));
 
                 run.Run("type UIViewAddPreWarming.UpPriceInput 1000");
                 run.Run("type UIViewAddPreWarming.DownRateInput -9");
                 run.Run("tap UIViewAddPreWarming.SaveButtonClickHandler");
-                Warning warning = run.Server.Data.Warnings.Single(w => w.UserId == 1001 && w.GoodsId == goods.Id);
+                Warning warning = run.Server.Data.Warnings.Single(w => w.UserId == user.Id && w.GoodsId == goods.Id);
                 Assert.Equal(1000, warning.TopPrice);
                 Assert.Equal(-9, warning.DownRate);
                 Assert.Equal(1, warning.Type);
@@ -186,8 +175,8 @@ namespace E.Tests
                 run.Run("tap UIViewAddPreWarming.OnReturnClickHandler");
                 run.Run("tap UIViewMainTag.OnMyClickHandler");
                 run.Run("tap UIViewUserInfo.OnPreWarningHandler");
-                int mine = run.Server.Data.Warnings.Count(w => w.UserId == 1001);
-                Assert.Equal(goods.Name, Label(run.Run("show"), "UIViewItemPreWarning#" + mine, "GoodsNameLabel"));
+                int mine = run.Server.Data.Warnings.Count(w => w.UserId == user.Id);
+                Assert.Equal(goods.Name, Text(run.Run("show"), "UIViewItemPreWarning#" + mine, "GoodsNameLabel"));
                 run.Run("tap UIViewItemPreWarning#" + mine + ".OnDeleteClickHandler");
                 Assert.DoesNotContain(run.Server.Data.Warnings, w => w.Id == warning.Id);
                 Assert.Equal(mine - 1, Count(run.Run("show"), "UIViewItemPreWarning"));
@@ -203,10 +192,10 @@ namespace E.Tests
                 run.Run("tap UIViewGoodsMarket.OnClickMagnifier");
                 string screen = run.Run("show");
                 Assert.DoesNotContain("UIViewGoodsMarket#1", screen);
-                Assert.Equal(goods.Name, Label(screen, "UIViewGoodsMarketMagnifier#1", "NameLabel"));
-                Assert.Equal(((float)goods.Recent).ToString(), Label(screen, "UIViewGoodsMarketMagnifier#1", "RecentPriceLabel"));
+                Assert.Equal(goods.Name, Text(screen, "UIViewGoodsMarketMagnifier#1", "NameLabel"));
+                Assert.Equal(((float)goods.Recent).ToString(), Text(screen, "UIViewGoodsMarketMagnifier#1", "RecentPriceLabel"));
                 run.Run("tap UIViewGoodsMarketMagnifier.OnReturnMagnifier");
-                Assert.Equal(goods.Name, Label(run.Run("show"), "UIViewGoodsMarket#1", "NameLabel"));
+                Assert.Equal(goods.Name, Text(run.Run("show"), "UIViewGoodsMarket#1", "NameLabel"));
             }
         }
 
@@ -220,8 +209,8 @@ namespace E.Tests
                 run.Run("tap UIViewGoodsMarket.MinDealGraph/DetailButton");
                 string screen = run.Run("show");
                 Assert.Equal(Count(screen, "UIViewItemMinCountLine") + 1, Count(screen, "UIViewItemDetailData"));
-                string first = Label(screen, "UIViewItemDetailData#1", "time");
-                string second = Label(screen, "UIViewItemDetailData#2", "time");
+                string first = Text(screen, "UIViewItemDetailData#1", "time");
+                string second = Text(screen, "UIViewItemDetailData#2", "time");
                 Assert.True(string.CompareOrdinal(first, second) > 0, first + " " + second);
                 run.Run("tap UIViewItemDetailData#2");
                 Assert.Equal(0, Count(run.Run("show"), "UIViewItemDetailData"));
@@ -237,18 +226,18 @@ namespace E.Tests
                 run.Run("tap UIViewGoodsMarket.OnPingLunSceneClickHandler");
                 string screen = run.Run("show");
                 System.Collections.Generic.List<Comment> comments = run.Server.Data.CommentsOn(4, goods.Id);
-                Assert.Equal(comments.Count.ToString(), Label(screen, "UIViewGoodsMarket#1", "CommentCountLabel"));
-                Assert.Equal(comments[0].Content, Label(screen, "UIViewSubItemComment#1", "ContentLabel"));
+                Assert.Equal(comments.Count.ToString(), Text(screen, "UIViewGoodsMarket#1", "CommentCountLabel"));
+                Assert.Equal(comments[0].Content, Text(screen, "UIViewSubItemComment#1", "ContentLabel"));
                 Assert.Equal(comments.Count, Count(screen, "UIViewSubItemComment"));
 
                 run.Run("tap UIViewGoodsMarket.OnF10SceneClickHandler");
                 screen = run.Run("show");
                 string key = goods.F10.Para.Keys.First();
-                Assert.Equal(key, Label(screen, "UIViewItemF10#1", "TitleLabel"));
-                Assert.Equal(goods.F10.Para[key], Label(screen, "UIViewItemF10#1", "TitleLabel1"));
+                Assert.Equal(key, Text(screen, "UIViewItemF10#1", "TitleLabel"));
+                Assert.Equal(goods.F10.Para[key], Text(screen, "UIViewItemF10#1", "TitleLabel1"));
                 Assert.Contains(run.Server.BaseUrl + goods.F10.Images[0], screen);
                 run.Run("tap UIViewItemF10Texture#1.Texture");
-                Assert.Equal(run.Server.BaseUrl + goods.F10.Images[0], Label(run.Run("show"), "UIViewPicPreview#1", "Texture"));
+                Assert.Equal(run.Server.BaseUrl + goods.F10.Images[0], Text(run.Run("show"), "UIViewPicPreview#1", "Texture"));
                 run.Run("tap UIViewPicPreview.Bg");
 
                 run.Run("tap UIViewGoodsMarket.OnAnnouncementSecneClickHandler");
@@ -269,16 +258,16 @@ namespace E.Tests
                 run.Run("tap UIViewGoodsMarket.OnClickLargeSingleButton");
                 run.Run("tap UIViewLargeSinglePanel.OnClickCountSort");
                 string screen = run.Run("show");
-                Assert.Equal(goods.Name, Label(screen, "UIViewLargeSinglePanel#1", "title"));
-                Assert.Equal("成交量≥50", Label(screen, "UIViewLargeSinglePanel#1", "ShowListTitle"));
-                int first = int.Parse(Label(screen, "UIViewItemLargeSingleList#1", "countLabel"));
-                int second = int.Parse(Label(screen, "UIViewItemLargeSingleList#2", "countLabel"));
+                Assert.Equal(goods.Name, Text(screen, "UIViewLargeSinglePanel#1", "title"));
+                Assert.Equal("成交量≥50", Text(screen, "UIViewLargeSinglePanel#1", "ShowListTitle"));
+                int first = int.Parse(Text(screen, "UIViewItemLargeSingleList#1", "countLabel"));
+                int second = int.Parse(Text(screen, "UIViewItemLargeSingleList#2", "countLabel"));
                 Assert.True(first >= second && second >= 50, first + " " + second);
 
                 run.Run("tap UIViewLargeSinglePanel.ONClickShowListButton");
                 run.Run("tap UIViewLargeSinglePanel.showListObj/volume/5000");
                 screen = run.Run("show");
-                Assert.Equal("成交量≥5000", Label(screen, "UIViewLargeSinglePanel#1", "ShowListTitle"));
+                Assert.Equal("成交量≥5000", Text(screen, "UIViewLargeSinglePanel#1", "ShowListTitle"));
                 Assert.DoesNotContain("  showListObj GameObject", screen);
                 Assert.All(Regex.Matches(screen, "countLabel UILabel \"(\\d+)\""), m => Assert.True(int.Parse(m.Groups[1].Value) >= 5000));
                 run.Run("tap UIViewLargeSinglePanel.ONClickShowListButton");
@@ -300,10 +289,10 @@ namespace E.Tests
                 Assert.Contains(" title=\"【" + run.Server.Data.Exchanges.Single(e => e.Id == goods.DzpId).Name + "】" + goods.Name, screen);
                 Assert.Contains("ShareSheet content=\"当前价：", screen);
                 run.Run("tap UIViewGoodsMarket.OnCommentClickHandler");
-                Assert.Equal("您还没有登录,请先登录", Label(run.Run("show"), "UIViewCommonTips#1", "TipsLabel"));
+                Assert.Equal("您还没有登录,请先登录", Text(run.Run("show"), "UIViewCommonTips#1", "TipsLabel"));
 
                 run.Run("tap UIViewCommonTips.OnSureClick");
-                run.Login("13800000001", "123456");
+                run.Login(run.Server.Data.Users[0]);
                 OpenGoods(run, 3);
                 run.Run("tap UIViewGoodsMarket.OnClickMagnifier");
                 run.Run("tap UIViewGoodsMarketMagnifier.OnCommentClickHandler");
@@ -312,8 +301,8 @@ namespace E.Tests
                 run.Run("tap UIViewGoodsMarketMagnifier.OnReturnMagnifier");
                 run.Run("tap UIViewGoodsMarket.OnPingLunSceneClickHandler");
                 screen = run.Run("show");
-                Assert.Equal("梅兰芳 值得收藏", Label(screen, "UIViewSubItemComment#1", "ContentLabel"));
-                Assert.Equal(run.Server.Data.CommentsOn(4, goods.Id).Count.ToString(), Label(screen, "UIViewGoodsMarket#1", "CommentCountLabel"));
+                Assert.Equal("梅兰芳 值得收藏", Text(screen, "UIViewSubItemComment#1", "ContentLabel"));
+                Assert.Equal(run.Server.Data.CommentsOn(4, goods.Id).Count.ToString(), Text(screen, "UIViewGoodsMarket#1", "CommentCountLabel"));
             }
         }
 
@@ -325,9 +314,9 @@ namespace E.Tests
                 Goods goods = OpenGoods(run, 2);
                 run.Run("tap UIViewGoodsMarket.OnClickMovementCapital");
                 string screen = run.Run("show");
-                Assert.Equal(goods.Name, Label(screen, "UIViewMovementOfcapitallPanel#1", "title"));
-                Assert.Matches("^[0-9.]+%$", Label(screen, "UIViewMovementOfcapitallPanel#1", "maininfllowlabel"));
-                Assert.Equal(run.Server.Now.ToString("yyyy-MM-dd"), Label(screen, "UIViewMovementOfcapitallPanel#1", "time3"));
+                Assert.Equal(goods.Name, Text(screen, "UIViewMovementOfcapitallPanel#1", "title"));
+                Assert.Matches("^[0-9.]+%$", Text(screen, "UIViewMovementOfcapitallPanel#1", "maininfllowlabel"));
+                Assert.Equal(run.Server.Now.ToString("yyyy-MM-dd"), Text(screen, "UIViewMovementOfcapitallPanel#1", "time3"));
             }
         }
 
@@ -355,8 +344,8 @@ namespace E.Tests
                 run.Run("tap UIViewGoodsMarket.OnClickStubSprite");
                 string screen = run.Run("show");
                 GoodsSprite sprite = goods.Sprites[0];
-                Assert.Equal(run.Server.Now.AddDays(-sprite.DaysAgo).ToString("yyyy-MM-dd") + " " + sprite.Time, Label(screen, "UIViewItemStubSprite#1", "date"));
-                Assert.Equal(sprite.Color + sprite.Info, Label(screen, "UIViewItemStubSprite#1", "info"));
+                Assert.Equal(run.Server.Now.AddDays(-sprite.DaysAgo).ToString("yyyy-MM-dd") + " " + sprite.Time, Text(screen, "UIViewItemStubSprite#1", "date"));
+                Assert.Equal(sprite.Color + sprite.Info, Text(screen, "UIViewItemStubSprite#1", "info"));
                 Assert.Equal(goods.Sprites.Count, Count(screen, "UIViewItemStubSprite"));
             }
         }

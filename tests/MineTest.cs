@@ -1,27 +1,20 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.RegularExpressions;
 using StandIn;
 using Xunit;
+using static E.Tests.Show;
 
 namespace E.Tests
 {
     /// <summary>我的: memos, messages and related-to-me, favorites, my posts, posts I liked and tips.</summary>
     public class MineTest
     {
-        /// <summary>The texts of one label of every open view of a type, in order.</summary>
-        static List<string> Labels(string screen, string view, string label)
-        {
-            return Regex.Matches(screen, "^" + view + "#\\d+\n(?:  .*\n)*?  " + label + " UILabel \"(.*)\"", RegexOptions.Multiline)
-                .Select(m => m.Groups[1].Value).ToList();
-        }
-
-        /// <summary>Logs in as the user of the phone and taps the handler of my page.</summary>
-        static AppRun Open(string phone, string handler, out User user, System.Action<ServerData> prepare = null)
+        /// <summary>Logs in as the user picked from the data and taps the handler of my page.</summary>
+        static AppRun Open(System.Func<ServerData, User> pick, string handler, out User user, System.Action<ServerData> prepare = null)
         {
             AppRun run = new AppRun(prepare);
-            user = run.Server.Data.UserByPhone(phone);
-            run.Login(user.Phone, user.Password);
+            user = pick(run.Server.Data);
+            run.Login(user);
             run.Run("tap UIViewUserInfo." + handler);
             return run;
         }
@@ -35,7 +28,7 @@ namespace E.Tests
         public void MemosAreListedAddedEditedAndDeleted()
         {
             User user;
-            using (AppRun run = Open("13800000001", "OnMemoClickHandler", out user))
+            using (AppRun run = Open(d => d.Users.First(u => d.Memos.Count(m => m.UserId == u.Id) > 1), "OnMemoClickHandler", out user))
             {
                 ServerData data = run.Server.Data;
                 Assert.Equal(MemoContents(data, user), Labels(run.Run("show"), "UIViewItemMyMemoList", "contentLabel"));
@@ -73,7 +66,7 @@ namespace E.Tests
         public void EmptyMemoIsRefusedAndAUserWithoutMemosSeesNoMemoAndMoreLoadsOlderOnes()
         {
             User user;
-            using (AppRun run = Open("13800000007", "OnMemoClickHandler", out user))
+            using (AppRun run = Open(AppRun.Newcomer, "OnMemoClickHandler", out user))
             {
                 Assert.Contains("  NOMemoSprite Transform", run.Run("show"));
                 run.Run("tap UIViewGetMyMemoPanel.OnAddMemoClickHandler");
@@ -82,8 +75,8 @@ namespace E.Tests
                 Assert.Contains("TipsLabel UILabel \"备忘信息不能为空。\"", run.Run("show"));
                 Assert.Empty(MemoContents(run.Server.Data, user));
             }
-            using (AppRun run = Open("13800000007", "OnMemoClickHandler", out user,
-                data => data.Memos.AddRange(Enumerable.Range(1, 12).Select(i => new Memo { Id = 100 + i, UserId = 1007, Content = "备忘" + i, MinutesAgo = i * 60 }))))
+            using (AppRun run = Open(AppRun.Newcomer, "OnMemoClickHandler", out user,
+                data => data.Memos.AddRange(Enumerable.Range(1, 12).Select(i => new Memo { Id = 100 + i, UserId = AppRun.Newcomer(data).Id, Content = "备忘" + i, MinutesAgo = i * 60 }))))
             {
                 List<string> all = MemoContents(run.Server.Data, user);
                 Assert.Equal(all.Take(10), Labels(run.Run("show"), "UIViewItemMyMemoList", "contentLabel"));
@@ -98,13 +91,6 @@ namespace E.Tests
                 .OrderBy(m => m.MinutesAgo).Select(m => m.Content).ToList();
         }
 
-        /// <summary>The widgets of the n-th (from 1) open view of a type, up to the next view.</summary>
-        static string Row(string screen, string view, int n)
-        {
-            Match m = Regex.Match(screen, "^" + view + "#" + n + "\n((?:  .*\n?)*)", RegexOptions.Multiline);
-            return m.Success ? m.Groups[1].Value : null;
-        }
-
         [Fact]
         public void SystemMessagesShowCategoriesTheirMessagesAndOpenWhatTheyName()
         {
@@ -112,7 +98,7 @@ namespace E.Tests
             {
                 ServerData data = run.Server.Data;
                 User user = data.Users.First(u => data.NewsMessages.Any(m => m.UserId == u.Id && !m.ReadBy.Contains(u.Id)));
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 run.Run("tap UIViewMainTag.OnHangqingClickHandler");
                 run.Run("tap UIViewMarketIndexPanel.OnClickMyNewsButton");
                 string screen = run.Run("show");
@@ -120,7 +106,7 @@ namespace E.Tests
                 Assert.Equal(categories.Select(c => c.Title), Labels(screen, "UIViewItemMyNews", "TitleLabel"));
                 Assert.Equal(categories.Select(c => MessageContents(data, user, c.Id)[0]), Labels(screen, "UIViewItemMyNews", "CommentLabel"));
                 int unread = categories.FindIndex(c => data.NewsMessages.Any(m => m.Category == c.Id && m.UserId == user.Id && !m.ReadBy.Contains(user.Id)));
-                Assert.Contains("  tips UIViewMainTagTishi", Row(screen, "UIViewItemMyNews", unread + 1));
+                Assert.Contains("  tips UIViewMainTagTishi", View(screen, "UIViewItemMyNews#" + (unread + 1)));
 
                 run.Run("tap UIViewItemMyNews#" + (unread + 1));
                 screen = run.Run("show");
@@ -132,7 +118,7 @@ namespace E.Tests
                 Assert.Contains(data.GoodsById(goods.Parameter).Name, run.Run("show"));
                 run.Run("tap UIViewGoodsMarket.OnReturnEvent");
                 run.Run("tap UIViewGetMyMessagepanel.OnReturnHandler");
-                Assert.DoesNotContain("  tips UIViewMainTagTishi", Row(run.Run("show"), "UIViewItemMyNews", unread + 1));
+                Assert.DoesNotContain("  tips UIViewMainTagTishi", View(run.Run("show"), "UIViewItemMyNews#" + (unread + 1)));
 
                 NewsMessage web = data.NewsMessages.First(m => m.Type == (int)EMyMessageType.other && m.Url.Length > 0);
                 run.Run("tap UIViewItemMyNews#" + (categories.FindIndex(c => c.Id == web.Category) + 1));
@@ -145,15 +131,16 @@ namespace E.Tests
         public void PullingAMessageListLoadsOlderMessages()
         {
             using (AppRun run = new AppRun(data => data.NewsMessages.AddRange(Enumerable.Range(1, 12).Select(i =>
-                new NewsMessage { Id = 100 + i, Category = 1, Content = "通知" + i, MinutesAgo = 100000 + i }))))
+                new NewsMessage { Id = 100 + i, Category = data.NewsCategories[0].Id, Content = "通知" + i, MinutesAgo = 100000 + i }))))
             {
                 ServerData data = run.Server.Data;
                 User user = data.Users[0];
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 run.Run("tap UIViewMainTag.OnHangqingClickHandler");
                 run.Run("tap UIViewMarketIndexPanel.OnClickMyNewsButton");
-                run.Run("tap UIViewItemMyNews#" + (data.NewsCategories.OrderBy(c => c.Order).ToList().FindIndex(c => c.Id == 1) + 1));
-                List<string> all = MessageContents(data, user, 1);
+                int category = data.NewsCategories[0].Id;
+                run.Run("tap UIViewItemMyNews#" + (data.NewsCategories.OrderBy(c => c.Order).ToList().FindIndex(c => c.Id == category) + 1));
+                List<string> all = MessageContents(data, user, category);
                 Assert.Equal(all.Take(10), Labels(run.Run("show"), "UIViewItemMyMessageList", "ContentLabel"));
                 run.Run("drag UIViewGetMyMessagepanel.ScrollView down");
                 Assert.Equal(all, Labels(run.Run("show"), "UIViewItemMyMessageList", "ContentLabel"));
@@ -177,14 +164,14 @@ namespace E.Tests
         {
             using (AppRun run = new AppRun(data =>
             {
-                UserCounters c = data.UserByPhone("13800000001").Counters;
+                UserCounters c = data.Users[0].Counters;
                 c.ToMe = 1;
                 c.Comments = 2;
                 c.Likes = 3;
             }))
             {
-                User user = run.Server.Data.UserByPhone("13800000001");
-                run.Login(user.Phone, user.Password);
+                User user = run.Server.Data.Users[0];
+                run.Login(user);
                 run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
                 string screen = run.Run("show");
                 Assert.Contains(Tishi("tomeNum") + "\n    TishiLabel UILabel \"1\"", screen);
@@ -216,7 +203,7 @@ namespace E.Tests
             {
                 ServerData data = run.Server.Data;
                 User user = data.Users.First(u => data.Posts.Any(p => p.Title.Contains("[url=" + u.Id + "]")));
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
                 run.Run("tap UIViewRelatedToMePanel.OnClickRelatedTome");
                 string screen = run.Run("show");
@@ -227,8 +214,9 @@ namespace E.Tests
             }
             using (AppRun run = new AppRun())
             {
-                User user = run.Server.Data.UserByPhone("13800000007");
-                run.Login(user.Phone, user.Password);
+                ServerData data = run.Server.Data;
+                User user = data.Users.First(u => !data.Posts.Any(p => p.Title.Contains("[url=" + u.Id + "]")));
+                run.Login(user);
                 run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
                 run.Run("tap UIViewRelatedToMePanel.OnClickRelatedTome");
                 string screen = run.Run("show");
@@ -241,12 +229,14 @@ namespace E.Tests
         [Fact]
         public void CommentsIReceivedShowTheCommentAndWhatItAnswersAndLoadMore()
         {
-            using (AppRun run = new AppRun(data => data.Comments.AddRange(Enumerable.Range(1, 20).Select(i =>
-                new Comment { Id = 900 + i, Type = 5, ContentId = 5004, UserId = 1004, Content = "评论" + i, MinutesAgo = 50000 + i }))))
+            using (AppRun run = new AppRun(data => data.Comments.AddRange(Enumerable.Range(1, 20).Select(i => new Comment
+            {
+                Id = 900 + i, Type = 5, ContentId = data.Posts.First(p => p.Type == 5 && p.UserId == data.Users[0].Id).Id, UserId = data.Users[1].Id, Content = "评论" + i, MinutesAgo = 50000 + i,
+            }))))
             {
                 ServerData data = run.Server.Data;
-                User user = data.UserByPhone("13800000001");
-                run.Login(user.Phone, user.Password);
+                User user = data.Users[0];
+                run.Login(user);
                 run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
                 run.Run("tap UIViewRelatedToMePanel.OnClickGetComment");
                 List<Comment> received = data.Comments.Where(c => c.UserId != user.Id && CommentedUser(data, c) == user.Id).OrderBy(c => c.MinutesAgo).ToList();
@@ -254,8 +244,8 @@ namespace E.Tests
                 Assert.Equal(received.Take(20).Select(c => data.UserById(c.UserId).Name), Labels(screen, "UIViewItemDongtaiList", "NameLabel"));
                 Comment first = received[0];
                 string answered = first.Type == 3 ? data.Comments.Find(x => x.Id == first.ContentId).Content : data.Posts.Find(p => p.Id == first.ContentId).Title;
-                Assert.Contains("  MyCommentGo GameObject", Row(screen, "UIViewItemDongtaiList", 1));
-                Assert.Equal(answered, Labels(screen, "UIViewItemDongtaiList", "linkName")[0].Replace("\\n", ""));
+                Assert.Contains("  MyCommentGo GameObject", View(screen, "UIViewItemDongtaiList#1"));
+                Assert.Equal(answered, Labels(screen, "UIViewItemDongtaiList", "linkName")[0]);
 
                 run.Run("drag UIViewGetCommentPanel.ScrollView up");
                 Assert.Equal(received.Count, Labels(run.Run("show"), "UIViewItemDongtaiList", "NameLabel").Count);
@@ -265,7 +255,7 @@ namespace E.Tests
                 int likes = data.LikeCount(3, first.Id);
                 run.Run("tap UIViewItemDongtaiList#1.OnLikeClickHandler");
                 screen = run.Run("show");
-                Assert.Contains("  MyCommentUnLikeButton GameObject", Row(screen, "UIViewItemDongtaiList", 1));
+                Assert.Contains("  MyCommentUnLikeButton GameObject", View(screen, "UIViewItemDongtaiList#1"));
                 Assert.Equal((likes + 1).ToString(), Labels(screen, "UIViewItemDongtaiList", "MyCommentLikeLabel")[0]);
                 Assert.Contains(user.Id, data.LikedBy(3, first.Id));
             }
@@ -277,8 +267,8 @@ namespace E.Tests
             using (AppRun run = new AppRun())
             {
                 ServerData data = run.Server.Data;
-                User user = data.UserByPhone("13800000001");
-                run.Login(user.Phone, user.Password);
+                User user = data.Users.First(u => data.LikeRecords.Any(l => data.Posts.Find(p => p.Id == l.PostId).UserId == u.Id));
+                run.Login(user);
                 run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
                 run.Run("tap UIViewRelatedToMePanel.OnClickLikeMeHandler");
                 List<LikeRecord> likes = data.LikeRecords.Where(l => data.Posts.Find(p => p.Id == l.PostId).UserId == user.Id).OrderByDescending(l => l.Id).ToList();
@@ -287,10 +277,10 @@ namespace E.Tests
                 Assert.Equal(likes.Select(l => data.Posts.Find(p => p.Id == l.PostId).Title), Labels(screen, "UIViewItemLikeMeInfoList", "linkName"));
                 Assert.All(Labels(screen, "UIViewItemLikeMeInfoList", "ContentLabel"), text => Assert.Equal("赞了我", text));
                 User liker = data.UserById(likes[0].UserId);
-                Assert.Contains("  duration UILabel \"[fea001ff]" + liker.RegisterDays + "[717171FF]天\"", Row(screen, "UIViewItemLikeMeInfoList", 1));
+                Assert.Contains("  duration UILabel \"[fea001ff]" + liker.RegisterDays + "[717171FF]天\"", View(screen, "UIViewItemLikeMeInfoList#1"));
 
                 run.Run("tap UIViewItemLikeMeInfoList#1.OnClickButtonHandler");
-                Assert.Contains("NameLabel UILabel \"" + liker.Name + "\"", Row(run.Run("show"), "UIViewOtherUserInfo", 1));
+                Assert.Contains("NameLabel UILabel \"" + liker.Name + "\"", View(run.Run("show"), "UIViewOtherUserInfo#1"));
                 run.Run("tap UIViewOtherUserInfo.OnReturnClickHandler");
                 run.Run("tap UIViewItemLikeMeInfoList#1.OnOpenUrlUser");
                 Assert.Contains("UIViewDongtaiArticle#1", run.Run("show"));
@@ -306,7 +296,7 @@ namespace E.Tests
         {
             data.Posts.AddRange(Enumerable.Range(1, count).Select(i => new Post
             {
-                Id = 9100 + i, UserId = liked ? 1005 : user, Type = 5, Title = "动态" + i, Content = "内容" + i, MinutesAgo = 60000 + i,
+                Id = 9100 + i, UserId = liked ? data.Users.First(u => u.Id != user).Id : user, Type = 5, Title = "动态" + i, Content = "内容" + i, MinutesAgo = 60000 + i,
                 LikedBy = liked ? new List<int> { user } : new List<int>(),
             }));
         }
@@ -315,12 +305,12 @@ namespace E.Tests
         public void MyPostsAreListedWithTheirCountsAndPullAndMoreLoadThem()
         {
             User user;
-            using (AppRun run = Open("13800000001", "OnMyDongtaiClickHandler", out user, data => AddPosts(data, 1001, 20, false)))
+            using (AppRun run = Open(d => d.Users[0], "OnMyDongtaiClickHandler", out user, data => AddPosts(data, data.Users[0].Id, 20, false)))
             {
                 ServerData data = run.Server.Data;
                 List<Post> mine = data.Posts.Where(p => p.UserId == user.Id).OrderBy(p => p.MinutesAgo).ToList();
                 string screen = run.Run("show");
-                Assert.Equal(mine.Take(20).Select(p => p.Title), Labels(screen, "UIViewItemDongtaiList", "ContentLabel").Select(t => t.Replace("\\n", "")));
+                Assert.Equal(mine.Take(20).Select(p => p.Title), Labels(screen, "UIViewItemDongtaiList", "ContentLabel"));
                 Assert.Equal((mine[0].Likes + mine[0].LikedBy.Count).ToString(), Labels(screen, "UIViewItemDongtaiList", "LikeLabel")[0]);
                 run.Run("drag UIViewMyDongtaiListPanel.ScrollView up");
                 Assert.Equal(mine.Count, Labels(run.Run("show"), "UIViewItemDongtaiList", "NameLabel").Count);
@@ -337,20 +327,20 @@ namespace E.Tests
         public void PostsILikedAreListedAndMoreLoadsThemAndBackGoesToMyPage()
         {
             User user;
-            using (AppRun run = Open("13800000001", "OnMyLikeClickHandler", out user, data => AddPosts(data, 1001, 20, true)))
+            using (AppRun run = Open(d => d.Users[0], "OnMyLikeClickHandler", out user, data => AddPosts(data, data.Users[0].Id, 20, true)))
             {
                 List<Post> liked = run.Server.Data.Posts.Where(p => p.LikedBy.Contains(user.Id)).OrderBy(p => p.MinutesAgo).ToList();
                 string screen = run.Run("show");
-                Assert.Equal(liked.Take(20).Select(p => p.Title), Labels(screen, "UIViewItemDongtaiList", "ContentLabel").Select(t => t.Replace("\\n", "")));
+                Assert.Equal(liked.Take(20).Select(p => p.Title), Labels(screen, "UIViewItemDongtaiList", "ContentLabel"));
                 Assert.DoesNotContain("UIViewJiaZaiTips", screen);
                 run.Run("drag UIViewMeLikeListPanel.ScrollView up");
-                Assert.Equal(liked.Select(p => p.Title), Labels(run.Run("show"), "UIViewItemDongtaiList", "ContentLabel").Select(t => t.Replace("\\n", "")));
+                Assert.Equal(liked.Select(p => p.Title), Labels(run.Run("show"), "UIViewItemDongtaiList", "ContentLabel"));
                 run.Run("tap UIViewMeLikeListPanel.OnReturnHandler");
                 screen = run.Run("show");
                 Assert.Contains("UIViewUserInfo#1", screen);
                 Assert.DoesNotContain("UIViewMeLikeListPanel", screen);
             }
-            using (AppRun run = Open("13800000007", "OnMyLikeClickHandler", out user))
+            using (AppRun run = Open(d => d.Users.First(u => !d.Posts.Any(p => p.LikedBy.Contains(u.Id))), "OnMyLikeClickHandler", out user))
             {
                 string screen = run.Run("show");
                 Assert.Contains("UIViewMeLikeListPanel#1", screen);
@@ -367,14 +357,20 @@ namespace E.Tests
             return a != null ? (a.Title, a.AuthorId) : topic != null ? (topic.Title, topic.UserId) : (p.Title, p.UserId);
         }
 
+        /// <summary>The first big V whose content was tipped.</summary>
+        static User TippedV(ServerData data)
+        {
+            return data.Users.First(u => u.Dl > 0 && data.Tips.Any(t => Tipped(data, t).Author == u.Id));
+        }
+
         [Fact]
         public void TipsToMeShowTheTipperAndTheContentAndMyTipsTheAuthor()
         {
-            using (AppRun run = new AppRun(data => data.Users.Find(u => u.Phone == "13800000005").Counters.Dashang = 2))
+            using (AppRun run = new AppRun(data => TippedV(data).Counters.Dashang = 2))
             {
                 ServerData data = run.Server.Data;
-                User user = data.UserByPhone("13800000005");
-                run.Login(user.Phone, user.Password);
+                User user = TippedV(data);
+                run.Login(user);
                 run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
                 string screen = run.Run("show");
                 Assert.Contains("  dashangMeTrans Transform", screen);
@@ -388,7 +384,7 @@ namespace E.Tests
                 Assert.Equal(tips.Select(t => Tipped(data, t).Title), Labels(screen, "UIViewItemDaShangList", "TitleLabel"));
                 Assert.Equal(tips.Select(t => "打赏" + t.Coins), Labels(screen, "UIViewItemDaShangList", "num"));
                 run.Run("tap UIViewItemDaShangList#1.OnClickButtonHandler");
-                Assert.Contains("NameLabel UILabel \"" + data.UserById(tips[0].UserId).Name + "\"", Row(run.Run("show"), "UIViewOtherUserInfo", 1));
+                Assert.Contains("NameLabel UILabel \"" + data.UserById(tips[0].UserId).Name + "\"", View(run.Run("show"), "UIViewOtherUserInfo#1"));
                 run.Run("tap UIViewOtherUserInfo.OnReturnClickHandler");
                 run.Run("tap UIViewItemDaShangList#1.OnLinkClickHandler");
                 Assert.Contains("UIViewInformationArticle#1", run.Run("show"));
@@ -396,7 +392,7 @@ namespace E.Tests
                 Assert.DoesNotContain(Tishi("dashangMeNum"), run.Run("show"));
             }
             User tipper;
-            using (AppRun run = Open("13800000006", "OnClickDashangHandler", out tipper))
+            using (AppRun run = Open(d => d.Users.First(u => d.Tips.Any(t => t.UserId == u.Id)), "OnClickDashangHandler", out tipper))
             {
                 ServerData data = run.Server.Data;
                 List<Tip> tips = data.Tips.Where(t => t.UserId == tipper.Id).OrderBy(t => t.MinutesAgo).ToList();
@@ -411,7 +407,7 @@ namespace E.Tests
         public void FavoritesListMyCollectedArticlesAndPostsAndOpenThem()
         {
             User user;
-            using (AppRun run = Open("13800000001", "OnMyFavoriteClickHandler", out user))
+            using (AppRun run = Open(d => d.Users.First(u => u.CollectedArticles.Count > 0 && u.CollectedPosts.Count > 0), "OnMyFavoriteClickHandler", out user))
             {
                 ServerData data = run.Server.Data;
                 List<Article> articles = user.CollectedArticles.Select(id => data.Articles.Find(a => a.Id == id)).ToList();
@@ -427,7 +423,7 @@ namespace E.Tests
                 Assert.Contains("UIViewInformationArticle#1", run.Run("show"));
                 run.Run("tap UIViewInformationArticle.OnReturnClickHandler");
                 run.Run("tap UIViewItemVList#1");
-                Assert.Contains("TitleLabel UILabel \"大盘分析\"", Row(run.Run("show"), "UIViewInformationArticle", 1));
+                Assert.Contains("TitleLabel UILabel \"大盘分析\"", View(run.Run("show"), "UIViewInformationArticle#1"));
             }
         }
     }

@@ -3,28 +3,13 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using StandIn;
 using Xunit;
+using static E.Tests.Show;
 
 namespace E.Tests
 {
     /// <summary>动态 (the post feeds) and 贴吧 (the bars): the feed, its sections, the switch and the bar screens.</summary>
     public class PostsTest
     {
-        const string Unlogin = "TipsLabel UILabel \"您还没有登录,请先登录\"";
-
-        /// <summary>The texts of one label of every open view of a type, in order, as the label wraps them taken back.</summary>
-        static List<string> Labels(string screen, string view, string label)
-        {
-            return Regex.Matches(screen, "^" + view + "#\\d+\n(?:  .*\n)*?  " + label + " UILabel \"(.*)\"", RegexOptions.Multiline)
-                .Select(m => m.Groups[1].Value.Replace("\\n", string.Empty)).ToList();
-        }
-
-        /// <summary>The lines of one open view in a show, up to the next view.</summary>
-        static string View(string screen, string view)
-        {
-            Match m = Regex.Match(screen, "^" + Regex.Escape(view) + "\n((?:  .*\n?)*)", RegexOptions.Multiline);
-            return m.Success ? m.Groups[1].Value : null;
-        }
-
         static List<string> Titles(IEnumerable<Post> posts)
         {
             return posts.Select(p => p.Title).ToList();
@@ -51,7 +36,7 @@ namespace E.Tests
         {
             for (int i = 0; i < count; i++)
             {
-                data.Posts.Add(new Post { Id = 9100 + i, UserId = 1007, DzpId = 1, BarId = bar, Type = 5, Title = "旧帖" + i, Content = string.Empty, MinutesAgo = 90000 + i });
+                data.Posts.Add(new Post { Id = 9100 + i, UserId = AppRun.Newcomer(data).Id, DzpId = data.Exchanges[0].Id, BarId = bar, Type = 5, Title = "旧帖" + i, Content = string.Empty, MinutesAgo = 90000 + i });
             }
         }
 
@@ -84,7 +69,7 @@ namespace E.Tests
 
                 lock (data)
                 {
-                    data.Posts.Add(new Post { Id = 9001, UserId = 1007, DzpId = 1, Type = 5, Title = "刚发的帖子", Content = string.Empty });
+                    data.Posts.Add(new Post { Id = 9001, UserId = AppRun.Newcomer(data).Id, DzpId = data.Exchanges[0].Id, Type = 5, Title = "刚发的帖子", Content = string.Empty });
                 }
                 run.Run("drag UIViewDongtaiIndexPanel.ScrollView down");
                 Assert.Equal("刚发的帖子", Labels(run.Run("show"), "UIViewItemDongtaiList", "ContentLabel")[0]);
@@ -114,10 +99,10 @@ namespace E.Tests
         public void FollowingFeedShowsThePostsOfTheUsersIFollowOrAboutMySelfSelectGoods()
         {
             using (AppRun run = new AppRun(data => data.Posts.AddRange(Enumerable.Range(0, 25).Select(i =>
-                new Post { Id = 9100 + i, UserId = data.UserByPhone("13800000001").Follows[0], DzpId = 1, Type = 5, Title = "旧帖" + i, Content = string.Empty, MinutesAgo = 90000 + i }))))
+                new Post { Id = 9100 + i, UserId = data.Users[0].Follows[0], DzpId = data.Exchanges[0].Id, Type = 5, Title = "旧帖" + i, Content = string.Empty, MinutesAgo = 90000 + i }))))
             {
-                User user = run.Server.Data.UserByPhone("13800000001");
-                run.Login(user.Phone, user.Password);
+                User user = run.Server.Data.Users[0];
+                run.Login(user);
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewDongtaiIndexPanel.OnGuanzhuDongtaiClickHandler");
                 string screen = run.Run("show");
@@ -146,10 +131,10 @@ namespace E.Tests
             {
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewDongtaiIndexPanel.OnGuanzhuDongtaiClickHandler");
-                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
 
                 User user = run.Server.Data.Users.First(u => u.Follows.Count == 0 && u.Options.Count == 0);
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewDongtaiIndexPanel.OnGuanzhuDongtaiClickHandler");
                 Assert.Contains("UnGuanzhuLabel UILabel \"您还没有关注的人\\n赶紧去关注吧\"", run.Run("show"));
@@ -162,7 +147,7 @@ namespace E.Tests
         public void HotFeedRanksThePostsOfTheDayAndOfTheWeekAndAskSwapsForPublish()
         {
             using (AppRun run = new AppRun(data => data.Posts.AddRange(Enumerable.Range(0, 25).Select(i =>
-                new Post { Id = 9100 + i, UserId = data.Users[0].Id, DzpId = 1, Type = 5, Title = "今天的帖" + i, Content = string.Empty, MinutesAgo = 1000 + i }))))
+                new Post { Id = 9100 + i, UserId = data.Users[0].Id, DzpId = data.Exchanges[0].Id, Type = 5, Title = "今天的帖" + i, Content = string.Empty, MinutesAgo = 1000 + i }))))
             {
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewDongtaiIndexPanel.OnHotClickHandler");
@@ -250,7 +235,7 @@ namespace E.Tests
                 List<Tip> tips = data.Tips.Where(t => t.Type == post.Type && t.ContentId == post.Id).ToList();
                 string screen = OpenPost(run, post);
                 Assert.Contains("DsLabel UILabel \"[ff0000ff]" + tips.Count + "[636363ff]人已打赏，共[ff0000ff]" + tips.Sum(t => t.Coins) + "红币\"", screen);
-                Assert.Equal(tips.Count, Regex.Matches(screen, "^UIViewItemHeadImage#", RegexOptions.Multiline).Count);
+                Assert.Equal(tips.Count, Count(screen, "UIViewItemHeadImage"));
                 run.Run("tap UIViewDongtaiArticle.OnOpenHeadImagePanel");
                 Assert.Equal(tips.Select(t => data.UserById(t.UserId).Name).OrderBy(n => n), Labels(run.Run("show"), "UIViewItemDaShangList", "NameLabel").OrderBy(n => n));
                 run.Run("tap UIViewHeadImagePanel.OnReturnClickHandler");
@@ -271,15 +256,20 @@ namespace E.Tests
             }
         }
 
+        /// <summary>The first post nobody liked or commented on.</summary>
+        static Post Quiet(ServerData data)
+        {
+            return data.Posts.First(p => p.Type == (int)EContentType.Dongtai && p.Comments == 0 && p.Likes == 0 && p.LikedBy.Count == 0);
+        }
+
         [Fact]
         public void PostPageLoadsMoreCommentsAndTakesACommentAndALikeBehindLogin()
         {
-            const int PostId = 5102;
             using (AppRun run = new AppRun(d => d.Comments.AddRange(Enumerable.Range(0, 25).Select(i =>
-                new Comment { Id = 9200 + i, Type = (int)EContentType.Dongtai, ContentId = PostId, UserId = 1003, Content = "评论" + i, MinutesAgo = 100 + i }))))
+                new Comment { Id = 9200 + i, Type = (int)EContentType.Dongtai, ContentId = Quiet(d).Id, UserId = d.Users[2].Id, Content = "评论" + i, MinutesAgo = 100 + i }))))
             {
                 ServerData data = run.Server.Data;
-                Post post = data.Posts.Single(p => p.Id == PostId);
+                Post post = Quiet(data);
                 List<string> comments = data.CommentsOn(post.Type, post.Id).Select(c => c.Content).ToList();
                 string screen = OpenPost(run, post);
                 Assert.Equal(comments.Take(10), Labels(screen, "UIViewSubItemComment", "ContentLabel"));
@@ -292,13 +282,13 @@ namespace E.Tests
                 Assert.Contains(comments[0], Labels(run.Run("show"), "UIViewSubItemComment", "ContentLabel"));
 
                 run.Run("tap UIViewDongtaiArticle.OnCommentClickHandler");
-                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
                 run.Run("tap UIViewCommonTips.OnCancelClick");
                 run.Run("tap UIViewDongtaiArticle.OnLikeClickHandler");
-                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
 
-                User user = data.UserByPhone("13800000001");
-                run.Login(user.Phone, user.Password);
+                User user = data.Users[0];
+                run.Login(user);
                 OpenPost(run, post);
                 run.Run("tap UIViewDongtaiArticle.OnLikeClickHandler");
                 screen = View(run.Run("show"), "UIViewDongtaiArticle#1");
@@ -317,17 +307,17 @@ namespace E.Tests
         [Fact]
         public void TipAPostOnceAndNotOneThatTakesNoTipsNorLoggedOut()
         {
-            using (AppRun run = new AppRun(d => d.Posts.Single(p => p.Id == 5102).NoTip = true))
+            using (AppRun run = new AppRun(d => Quiet(d).NoTip = true))
             {
                 ServerData data = run.Server.Data;
                 Post post = data.Posts.First(p => p.LinkType == (int)EContentType.Comment);
                 OpenPost(run, post);
                 run.Run("tap UIViewDongtaiArticle.OnClickDashangHandler");
-                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
 
-                User user = data.UserByPhone("13800000001");
+                User user = data.Users[0];
                 int coins = user.Coins;
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 OpenPost(run, post);
                 run.Run("tap UIViewDongtaiArticle.OnClickDashangHandler");
                 Assert.Contains("userName UILabel \"" + data.UserById(post.UserId).Name + "\"", View(run.Run("show"), "UIViewDaShangPanel#1"));
@@ -345,7 +335,7 @@ namespace E.Tests
                 run.Run("tap UIViewCommonTips.OnSureClick");
                 run.Run("tap UIViewDongtaiArticle.OnReturnClickHandler");
 
-                OpenPost(run, data.Posts.Single(p => p.Id == 5102));
+                OpenPost(run, Quiet(data));
                 run.Run("tap UIViewDongtaiArticle.OnClickDashangHandler");
                 Assert.Contains("TipsLabel UILabel \"该内容不能被打赏\"", run.Run("show"));
                 Assert.Equal(coins - 2, user.Coins);
@@ -362,10 +352,10 @@ namespace E.Tests
                 Post post = Newest(data.Posts).First(p => p.Likes == 0 && p.LikedBy.Count == 0);
                 string row = "UIViewItemDongtaiList#" + (Newest(data.Posts).ToList().IndexOf(post) + 1);
                 run.Run("tap " + row + ".OnLikeClickHandler");
-                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
 
-                User user = data.UserByPhone("13800000001");
-                run.Login(user.Phone, user.Password);
+                User user = data.Users[0];
+                run.Login(user);
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap " + row + ".OnLikeClickHandler");
                 string screen = View(run.Run("show"), row);
@@ -411,15 +401,15 @@ namespace E.Tests
             {
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewDongtaiIndexPanel.OnWriteDongtaiClickHandler");
-                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
                 run.Run("tap UIViewCommonTips.OnCancelClick");
                 run.Run("tap UIViewDongtaiManager.OnChangeAddDongtaiPanel");
                 run.Run("type UIViewAddDongtaiPanel.CommentInput 没登录也想发");
                 run.Run("tap UIViewAddDongtaiPanel.OnSendClickHandler");
-                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
 
-                User user = run.Server.Data.UserByPhone("13800000001");
-                run.Login(user.Phone, user.Password);
+                User user = run.Server.Data.Users[0];
+                run.Login(user);
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewDongtaiIndexPanel.OnWriteDongtaiClickHandler");
                 Assert.Contains("WebView \"" + run.Server.BaseUrl + "/mobile/publish_dynamic.jsp?dzpid=0\"", run.Run("show"));
@@ -556,16 +546,16 @@ namespace E.Tests
         {
             using (AppRun run = new AppRun())
             {
-                User user = run.Server.Data.UserByPhone("13800000001");
-                run.Login(user.Phone, user.Password);
+                User user = run.Server.Data.Users[0];
+                run.Login(user);
                 string screen = OpenBars(run);
                 List<Bar> mine = run.Server.Data.Bars.Where(b => b.Followers.Contains(user.Id)).ToList();
                 Assert.Equal(mine.Select(b => b.Name), Labels(screen, "UIViewItemBarPosts", "NameLabel"));
                 Assert.Contains("NoGuanzhuGo GameObject", View(screen, "UIViewItemBarPosts#1"));
 
                 run.Run("tap UIViewGoToBarPanel.OnClickRecomHotBar");
-                int row = Labels(run.Run("show"), "UIViewItemBarPosts", "NameLabel").IndexOf("奥运福娃吧") + 1;
-                Bar bar = run.Server.Data.Bars.Single(b => b.Name == "奥运福娃吧");
+                Bar bar = run.Server.Data.Bars.First(b => !b.Followers.Contains(user.Id));
+                int row = Labels(run.Run("show"), "UIViewItemBarPosts", "NameLabel").IndexOf(bar.Name) + 1;
                 int followers = bar.Followers.Count;
                 run.Run("tap UIViewItemBarPosts#" + row + ".OnGuanzhuClickHandler");
                 Assert.Contains("NoGuanzhuGo GameObject", View(run.Run("show"), "UIViewItemBarPosts#" + row));
@@ -586,12 +576,12 @@ namespace E.Tests
                 OpenBars(run);
                 run.Run("tap UIViewItemBarPosts#1.OnGuanzhuClickHandler");
                 string screen = run.Run("show");
-                Assert.Contains(Unlogin, screen);
+                Assert.Contains(NotLoggedIn, screen);
                 Assert.Contains("GuanzhuGo GameObject", View(screen, "UIViewItemBarPosts#1"));
                 run.Run("tap UIViewCommonTips.OnCancelClick");
 
                 run.Run("tap UIViewGoToBarPanel.OnClickAttenBarPosts");
-                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
                 Assert.All(run.Server.Data.Bars, b => Assert.DoesNotContain(0, b.Followers));
             }
         }
@@ -599,7 +589,7 @@ namespace E.Tests
         [Fact]
         public void BarHomeShowsTheBarAndItsPostsLoadsMoreAndFollowsBehindLogin()
         {
-            using (AppRun run = new AppRun(data => AddPosts(data, 10, 7001)))
+            using (AppRun run = new AppRun(data => AddPosts(data, 10, data.Bars.OrderByDescending(b => b.Followers.Count).ThenBy(b => b.Id).First().Id)))
             {
                 OpenBars(run);
                 ServerData data = run.Server.Data;
@@ -617,16 +607,16 @@ namespace E.Tests
                 Assert.Equal(Titles(posts), Labels(run.Run("show"), "UIViewItemBarDongtaiList", "title"));
 
                 run.Run("tap UIViewBarPostsInfoPanel.OnClickGuanzhu");
-                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
                 run.Run("tap UIViewCommonTips.OnCancelClick");
                 run.Run("tap UIViewBarPostsInfoPanel.OnClickPublish");
-                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
                 Assert.DoesNotContain("UIViewUniWebView#1", run.Run("show"));
                 run.Run("tap UIViewCommonTips.OnCancelClick");
                 run.Run("tap UIViewBarPostsInfoPanel.OnClickReturnHandler");
 
                 User user = data.Users.First(u => !bar.Followers.Contains(u.Id));
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewGoToBarPanel.OnClickRecomHotBar");
                 run.Run("tap UIViewItemBarPosts#1.OnClickHandler");

@@ -4,18 +4,24 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using StandIn;
 using Xunit;
+using static E.Tests.Show;
 
 namespace E.Tests
 {
     /// <summary>自选 and simulated profit: the self-select list, the profit pages and the trade records behind them.</summary>
     public class ProfitTest
     {
-        const string Phone = "13800000001";
+        /// <summary>The first user with trade records.</summary>
+        static User Trader(ServerData data)
+        {
+            return data.Users.First(u => data.TradesOf(u.Id).Count > 0);
+        }
 
-        static AppRun LoggedIn()
+        static AppRun LoggedIn(out User me)
         {
             AppRun run = new AppRun();
-            run.Login(Phone, run.Server.Data.UserByPhone(Phone).Password);
+            me = Trader(run.Server.Data);
+            run.Login(me);
             run.Run("tap UIViewMainTag.OnSelfOptionClickHandler");
             return run;
         }
@@ -45,10 +51,10 @@ namespace E.Tests
         [Fact]
         public void SelfSelectListSortsByPriceCyclesItsColumnAndRefreshes()
         {
-            using (AppRun run = LoggedIn())
+            using (AppRun run = LoggedIn(out User me))
             {
                 run.Run("tap UIViewCangpin.OnNowPriceClickHandler");
-                List<Goods> goods = run.Server.Data.UserByPhone(Phone).Options.Select(run.Server.Data.GoodsById).OrderBy(g => g.Recent).ToList();
+                List<Goods> goods = me.Options.Select(run.Server.Data.GoodsById).OrderBy(g => g.Recent).ToList();
                 string screen = run.Run("show");
                 Assert.Equal(goods.Select(g => g.Name), Texts(screen, "TitleLabel"));
                 Assert.Equal(goods.Select(g => g.Recent.ToString()), Texts(screen, "CurPriceLabel"));
@@ -72,10 +78,10 @@ namespace E.Tests
         [Fact]
         public void ProfitOverviewTotalsTheTradeRecordsAtCurrentPrices()
         {
-            using (AppRun run = LoggedIn())
+            using (AppRun run = LoggedIn(out User me))
             {
                 run.Run("tap UIViewSelfOption.OnGainLossClick");
-                List<KeyValuePair<Goods, int>> held = Held(run.Server.Data, run.Server.Data.UserByPhone(Phone).Id);
+                List<KeyValuePair<Goods, int>> held = Held(run.Server.Data, me.Id);
                 string screen = From(run.Run("show"), "UIViewProfit");
                 Assert.Equal(Math.Truncate(held.Sum(h => h.Value * h.Key.Recent)).ToString(), Texts(screen, "intValue")[0]);
                 Assert.Equal(held.Select(h => h.Key.DzpId).Distinct().Select(id => run.Server.Data.ExchangeById(id).Name), Texts(screen, "dzpName"));
@@ -94,11 +100,11 @@ namespace E.Tests
         [Fact]
         public void ExchangeHoldingsLoseADeletedRowAndCloseWithTheLast()
         {
-            using (AppRun run = LoggedIn())
+            using (AppRun run = LoggedIn(out User me))
             {
                 run.Run("tap UIViewSelfOption.OnGainLossClick");
                 ServerData data = run.Server.Data;
-                List<KeyValuePair<Goods, int>> held = Held(data, data.UserByPhone(Phone).Id);
+                List<KeyValuePair<Goods, int>> held = Held(data, me.Id);
                 List<Goods> first = held.Where(h => h.Key.DzpId == held[0].Key.DzpId).Select(h => h.Key).ToList();
                 run.Run("tap UIViewItemDzpProfit#1");
                 string screen = From(run.Run("show"), "UIViewDzpProfitIndex");
@@ -110,12 +116,12 @@ namespace E.Tests
                 run.Run("tap UIViewItemDeleteGoodsProfit#2.OnButtonClickHandler");
                 run.Run("tap UIViewDzpProfitIndex.OnClickSure");
                 Assert.Equal(new[] { first[0].Name, first[0].Name }, Texts(From(run.Run("show"), "UIViewDzpProfitIndex"), "GoodsName"));
-                Assert.Empty(data.TradesOf(data.UserByPhone(Phone).Id, first[1].Id));
+                Assert.Empty(data.TradesOf(me.Id, first[1].Id));
 
                 List<Trade> kept;
                 lock (data)
                 {
-                    kept = data.TradesOf(data.UserByPhone(Phone).Id, first[0].Id);
+                    kept = data.TradesOf(me.Id, first[0].Id);
                     data.Trades.RemoveAll(kept.Contains);
                 }
                 run.Run("tap UIViewItemDeleteGoodsProfit#1.OnButtonClickHandler");
@@ -138,12 +144,12 @@ namespace E.Tests
         [Fact]
         public void GoodsPositionShowsItsFiguresRecordsAndQuotePage()
         {
-            using (AppRun run = LoggedIn())
+            using (AppRun run = LoggedIn(out User me))
             {
                 run.Run("tap UIViewSelfOption.OnGainLossClick");
                 run.Run("tap UIViewItemGoodsProfit#1");
-                KeyValuePair<Goods, int> held = Held(run.Server.Data, run.Server.Data.UserByPhone(Phone).Id)[0];
-                List<Trade> trades = run.Server.Data.TradesOf(run.Server.Data.UserByPhone(Phone).Id, held.Key.Id).OrderBy(t => t.DaysAgo).ToList();
+                KeyValuePair<Goods, int> held = Held(run.Server.Data, me.Id)[0];
+                List<Trade> trades = run.Server.Data.TradesOf(me.Id, held.Key.Id).OrderBy(t => t.DaysAgo).ToList();
                 string screen = From(run.Run("show"), "UIViewGoodsProfitIndex");
                 Assert.Equal(held.Key.Name, Texts(screen, "goodsName")[0]);
                 Assert.Equal(held.Key.Recent.ToString(), Texts(screen, "curPriceLabel")[0]);
@@ -158,11 +164,11 @@ namespace E.Tests
         [Fact]
         public void TradeRecordedForASearchedGoodsEntersTheProfit()
         {
-            using (AppRun run = LoggedIn())
+            using (AppRun run = LoggedIn(out User me))
             {
                 run.Run("tap UIViewSelfOption.OnGainLossClick");
                 ServerData data = run.Server.Data;
-                Goods goods = data.UserByPhone(Phone).Options.Select(data.GoodsById).First(g => data.TradesOf(data.UserByPhone(Phone).Id, g.Id).Count == 0);
+                Goods goods = me.Options.Select(data.GoodsById).First(g => data.TradesOf(me.Id, g.Id).Count == 0);
                 run.Run("tap UIViewProfit.OnClickAccretion");
                 run.Run("type UIViewSelfGoodsProfit.searchInputText " + goods.Code);
                 run.Run("tap UIViewSelfGoodsProfit.SearchTextChange");
@@ -184,7 +190,7 @@ namespace E.Tests
                 run.Run("type UIViewGoodsProfitChangeInfo.inputCount 300");
                 run.Run("tap UIViewGoodsProfitChangeInfo.OnClickOKButton");
                 Assert.Equal("添加成功", Texts(From(run.Run("show"), "UIViewGoodsProfitChangeInfo"), "tipsLabel")[0]);
-                Trade trade = data.TradesOf(data.UserByPhone(Phone).Id, goods.Id).Single();
+                Trade trade = data.TradesOf(me.Id, goods.Id).Single();
                 Assert.Equal(new object[] { 0, 9.5, 300, date }, new object[] { trade.Type, trade.Price, trade.Count, trade.Date });
 
                 run.Run("tap UIViewGoodsProfitChangeInfo.OnClickTipsButton");
@@ -197,17 +203,17 @@ namespace E.Tests
         [Fact]
         public void EditedTradeRecordIsStoredAndListed()
         {
-            using (AppRun run = LoggedIn())
+            using (AppRun run = LoggedIn(out User me))
             {
                 run.Run("tap UIViewSelfOption.OnGainLossClick");
                 run.Run("tap UIViewItemGoodsProfit#1");
-                Trade oldest = run.Server.Data.TradesOf(run.Server.Data.UserByPhone(Phone).Id, Held(run.Server.Data, run.Server.Data.UserByPhone(Phone).Id)[0].Key.Id)
+                Trade oldest = run.Server.Data.TradesOf(me.Id, Held(run.Server.Data, me.Id)[0].Key.Id)
                     .OrderBy(t => t.DaysAgo).Last();
                 run.Run("tap UIViewItemGoodsProfitdaily#" + run.Server.Data.TradesOf(oldest.UserId, oldest.GoodsId).Count);
                 string screen = From(run.Run("show"), "UIViewGoodsProfitChangeInfo");
                 Assert.Equal(oldest.Count.ToString(), Texts(screen, "inputCount")[0]);
                 Assert.Equal(oldest.Price.ToString(), Texts(screen, "inputPrice")[0]);
-                Assert.Equal(DateTime.Today.AddDays(-oldest.DaysAgo).ToString("yyyy-MM-dd"), Texts(screen, "time")[0]);
+                Assert.Equal(run.Server.Now.Date.AddDays(-oldest.DaysAgo).ToString("yyyy-MM-dd"), Texts(screen, "time")[0]);
 
                 run.Run("type UIViewGoodsProfitChangeInfo.inputCount " + (oldest.Count + 500));
                 run.Run("tap UIViewGoodsProfitChangeInfo.OnClickOKButton");
@@ -223,13 +229,13 @@ namespace E.Tests
         [Fact]
         public void DeletedTradeRecordsLeaveTheListUnlessASaleWouldOutgrowTheHolding()
         {
-            using (AppRun run = LoggedIn())
+            using (AppRun run = LoggedIn(out User me))
             {
                 run.Run("tap UIViewSelfOption.OnGainLossClick");
                 run.Run("tap UIViewItemGoodsProfit#1");
                 ServerData data = run.Server.Data;
-                Goods goods = Held(data, data.UserByPhone(Phone).Id)[0].Key;
-                List<Trade> trades = data.TradesOf(data.UserByPhone(Phone).Id, goods.Id).OrderBy(t => t.DaysAgo).ToList();
+                Goods goods = Held(data, me.Id)[0].Key;
+                List<Trade> trades = data.TradesOf(me.Id, goods.Id).OrderBy(t => t.DaysAgo).ToList();
                 int buy = trades.FindIndex(t => t.Type == 0) + 1;
                 run.Run("tap UIViewGoodsProfitIndex.OnClickEditButton");
                 run.Run("tap UIViewGoodsProfitIndex.OnClickDeleteButton");
@@ -237,7 +243,7 @@ namespace E.Tests
                 run.Run("tap UIViewGoodsProfitIndex.OnClickTopDeleteButton");
                 run.Run("tap UIViewGoodsProfitIndex.OnClickSure");
                 Assert.Equal("持仓数量有误  删除失败", Texts(From(run.Run("show"), "UIViewGoodsProfitIndex"), "tipLabel")[0]);
-                Assert.Equal(trades.Count, data.TradesOf(data.UserByPhone(Phone).Id, goods.Id).Count);
+                Assert.Equal(trades.Count, data.TradesOf(me.Id, goods.Id).Count);
 
                 run.Run("tap UIViewGoodsProfitIndex.OnClickTipsButton");
                 run.Run("tap UIViewGoodsProfitIndex.OnClickEditButton");
@@ -249,7 +255,7 @@ namespace E.Tests
                 run.Run("tap UIViewGoodsProfitIndex.OnClickTopDeleteButton");
                 run.Run("tap UIViewGoodsProfitIndex.OnClickSure");
                 string screen = run.Run("show");
-                Assert.Empty(data.TradesOf(data.UserByPhone(Phone).Id, goods.Id));
+                Assert.Empty(data.TradesOf(me.Id, goods.Id));
                 Assert.DoesNotContain("UIViewGoodsProfitIndex", screen);
                 Assert.DoesNotContain(goods.Name, Texts(screen, "GoodsName"));
             }
@@ -262,9 +268,9 @@ namespace E.Tests
             {
                 run.Run("tap UIViewMainTag.OnSelfOptionClickHandler");
                 run.Run("tap UIViewSelfOption.OnGainLossClick");
-                Assert.Contains("您还没有登录,请先登录", Texts(run.Run("show"), "TipsLabel"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
             }
-            using (AppRun run = LoggedIn())
+            using (AppRun run = LoggedIn(out User me))
             {
                 run.Run("tap UIViewSelfOption.OnGainLossClick");
                 run.Run("tap UIViewItemGoodsProfit#1");
@@ -291,7 +297,7 @@ namespace E.Tests
         [Fact]
         public void AnotherUsersProfitAndSelfSelectAreTheirs()
         {
-            using (AppRun run = LoggedIn())
+            using (AppRun run = LoggedIn(out User me))
             {
                 ServerData data = run.Server.Data;
                 User other = data.Users.Where(u => u.Popular).OrderBy(u => u.Id).ElementAt(1);

@@ -3,31 +3,13 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using StandIn;
 using Xunit;
+using static E.Tests.Show;
 
 namespace E.Tests
 {
     /// <summary>问答: the question lists, a question with its answers, answer and reply, accept, add reward, delete, my questions and answers.</summary>
     public class QuestionsTest
     {
-        /// <summary>The texts of one label of every open view of a type, in order.</summary>
-        static List<string> Labels(string screen, string view, string label)
-        {
-            return Regex.Matches(screen, "^" + view + "#\\d+\n(?:  .*\n)*?  " + label + " UILabel \"(.*)\"", RegexOptions.Multiline)
-                .Select(m => m.Groups[1].Value).ToList();
-        }
-
-        /// <summary>The lines of one open view in a show, up to the next view.</summary>
-        static string View(string screen, string view)
-        {
-            Match m = Regex.Match(screen, "^" + Regex.Escape(view) + "\n((?:  .*\n?)*)", RegexOptions.Multiline);
-            return m.Success ? m.Groups[1].Value : null;
-        }
-
-        static string Label(string field, object text)
-        {
-            return "  " + field + " UILabel \"" + text + "\"";
-        }
-
         static List<Question> Newest(ServerData data)
         {
             return data.Questions.OrderBy(q => q.MinutesAgo).ThenByDescending(q => q.Id).ToList();
@@ -41,12 +23,12 @@ namespace E.Tests
             return run.Run("show");
         }
 
-        /// <summary>Opens the question from the newest questions list (logged in as phone when given).</summary>
-        static string OpenQuestion(AppRun run, int qid, string phone = null)
+        /// <summary>Opens the question from the newest questions list (logged in as the user when given).</summary>
+        static string OpenQuestion(AppRun run, int qid, User user = null)
         {
-            if (phone != null)
+            if (user != null)
             {
-                run.Login(phone, run.Server.Data.UserByPhone(phone).Password);
+                run.Login(user);
             }
             OpenQuestions(run);
             int row = Newest(run.Server.Data).FindIndex(q => q.Id == qid) + 1;
@@ -54,21 +36,34 @@ namespace E.Tests
             return run.Run("show");
         }
 
-        static Question Asked(ServerData data, string phone)
+        /// <summary>The first open question with answers.</summary>
+        static Question Asked(ServerData data)
         {
-            return data.Questions.First(q => q.UserId == data.UserByPhone(phone).Id && q.AcceptedAnswerId == 0 && q.Answers.Count > 0);
+            return data.Questions.First(q => q.AcceptedAnswerId == 0 && q.Answers.Count > 0);
+        }
+
+        /// <summary>The first user who may answer (慧答).</summary>
+        static User Answerer(ServerData data)
+        {
+            return data.Users.First(u => u.Answerer);
         }
 
         [Fact]
         public void ListsShowNewestAndHotQuestionsAndARowOpensItsQuestion()
         {
-            using (AppRun run = new AppRun(data => data.Questions.AddRange(Enumerable.Range(1, 15).Select(i => new Question { Id = 6900 + i, UserId = 1007, Content = "旧提问" + i, MinutesAgo = 9000 + i }))))
+            using (AppRun run = new AppRun(data => data.Questions.AddRange(Enumerable.Range(1, 15).Select(i => new Question { Id = 6900 + i, UserId = AppRun.Newcomer(data).Id, Content = "旧提问" + i, MinutesAgo = 9000 + i }))))
             {
                 ServerData data = run.Server.Data;
                 string screen = OpenQuestions(run);
                 List<Question> newest = Newest(data);
                 Assert.Equal(newest.Take(20).Select(q => data.UserById(q.UserId).Name), Labels(screen, "UIViewItemNewQuestionList", "userName"));
                 Assert.Equal(newest.Take(20).Select(q => q.Reward.ToString()), Labels(screen, "UIViewItemNewQuestionList", "price"));
+                lock (data)
+                {
+                    data.Questions.Add(new Question { Id = 6900, UserId = AppRun.Newcomer(data).Id, Content = "刚提的问题", Reward = 5, MinutesAgo = -1 });
+                }
+                run.Run("drag UIViewInterlocutionPanel.ScrollView down");
+                Assert.Equal("[00000000]空.5[4f4f4fff]刚提的问题", Labels(run.Run("show"), "UIViewItemNewQuestionList", "content")[0]);
                 run.Run("drag UIViewInterlocutionPanel.ScrollView up");
                 Assert.Contains("[4f4f4fff]" + newest[20].Content + "\"", run.Run("show").Replace("\\n", string.Empty));
                 run.Run("drag UIViewInterlocutionPanel.ScrollView down");
@@ -96,7 +91,7 @@ namespace E.Tests
 
                 run.Run("tap UIViewInterlocutionArticle.OnReturnEvent");
                 run.Run("tap UIViewInterlocutionPanel.OnWriteAnswerHandler");
-                Assert.Contains(Label("TipsLabel", "您还没有登录,请先登录"), run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
             }
         }
 
@@ -116,21 +111,6 @@ namespace E.Tests
 
                 run.Run("tap UIViewMarketIndexPanel.OnClickInterlocutionHandler");
                 Assert.Equal(hot.Select(q => run.Server.Data.UserById(q.UserId).Name), Labels(run.Run("show"), "UIViewItemNewQuestionList", "userName"));
-            }
-        }
-
-        [Fact]
-        public void PullingTheListShowsAQuestionAskedMeanwhile()
-        {
-            using (AppRun run = new AppRun())
-            {
-                OpenQuestions(run);
-                lock (run.Server.Data)
-                {
-                    run.Server.Data.Questions.Add(new Question { Id = 6900, UserId = 1007, Content = "刚提的问题", Reward = 5, MinutesAgo = -1 });
-                }
-                run.Run("drag UIViewInterlocutionPanel.ScrollView down");
-                Assert.Equal("[00000000]空.5[4f4f4fff]刚提的问题", Labels(run.Run("show"), "UIViewItemNewQuestionList", "content")[0].Replace("\\n", string.Empty));
             }
         }
 
@@ -177,15 +157,15 @@ namespace E.Tests
         [Fact]
         public void MoreAnswersShowsTheNextPage()
         {
-            using (AppRun run = new AppRun(d => d.Questions[0].Answers.AddRange(Enumerable.Range(1, 10).Select(i => new Answer { Id = 7900 + i, UserId = 1005, Content = "补充" + i, MinutesAgo = i }))))
+            using (AppRun run = new AppRun(d => d.Questions[0].Answers.AddRange(Enumerable.Range(1, 10).Select(i => new Answer { Id = 7900 + i, UserId = Answerer(d).Id, Content = "补充" + i, MinutesAgo = i }))))
             {
                 Question q = run.Server.Data.Questions[0];
                 string screen = OpenQuestion(run, q.Id);
-                Assert.Equal(10, Regex.Matches(screen, "UIViewOtherUserAnswerList#").Count);
+                Assert.Equal(10, Count(screen, "UIViewOtherUserAnswerList"));
                 Assert.Contains("  AnswerMore Transform", screen);
                 run.Run("tap UIViewInterlocutionArticle.OnClickMoreAnswer");
                 screen = run.Run("show");
-                Assert.Equal(q.Answers.Count, Regex.Matches(screen, "UIViewOtherUserAnswerList#").Count);
+                Assert.Equal(q.Answers.Count, Count(screen, "UIViewOtherUserAnswerList"));
                 Assert.DoesNotContain("  AnswerMore Transform", screen);
             }
         }
@@ -206,9 +186,9 @@ namespace E.Tests
                 string writer = data.UserById(answer.UserId).Name;
                 Assert.Equal(comments.Select(c => "[aeaeaeff]评论" + writer + ":[4f4f4fff]" + c.Content), Labels(run.Run("show"), "UIViewItemAskCommentList", "ContentLabel").Take(comments.Count));
                 run.Run("tap UIViewItemAskCommentList#1.OnReplyClickHandler");
-                Assert.Contains(Label("TipsLabel", "您还没有登录,请先登录"), run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
 
-                run.Login("13800000002", "654321");
+                run.Login(Answerer(data));
                 OpenQuestion(run, q.Id);
                 run.Run("tap " + row + ".OnTaoLunClickHandler");
                 run.Run("tap UIViewItemAskCommentList#1.OnReplyClickHandler");
@@ -216,7 +196,7 @@ namespace E.Tests
                 run.Run("tap " + row + ".OnTaoLunClickHandler");
                 Assert.Equal("[aeaeaeff]评论" + data.UserById(comments[0].UserId).Name + ":[4f4f4fff]再等等", Labels(run.Run("show"), "UIViewItemAskCommentList", "ContentLabel")[0]);
                 run.Run("tap UIViewItemAskCommentList#1.OnUpCommentClickHandler");
-                Assert.Equal(data.CommentsOn(ServerData.ContentInterlocution, q.Id).Count, Regex.Matches(run.Run("show"), "UIViewItemAskCommentList#").Count);
+                Assert.Equal(data.CommentsOn(ServerData.ContentInterlocution, q.Id).Count, Count(run.Run("show"), "UIViewItemAskCommentList"));
             }
         }
 
@@ -225,8 +205,8 @@ namespace E.Tests
         {
             using (AppRun run = new AppRun())
             {
-                Question q = Asked(run.Server.Data, "13800000001");
-                run.Login("13800000002", "654321");
+                Question q = Asked(run.Server.Data);
+                run.Login(Answerer(run.Server.Data));
                 OpenQuestions(run);
                 string row = "UIViewItemNewQuestionList#" + (Newest(run.Server.Data).IndexOf(q) + 1);
                 run.Run("tap " + row + ".OnLikeClickHandler");
@@ -248,13 +228,13 @@ namespace E.Tests
             using (AppRun run = new AppRun())
             {
                 ServerData data = run.Server.Data;
-                Question q = Asked(data, "13800000001");
+                Question q = Asked(data);
                 int count = data.CommentsOn(ServerData.ContentInterlocution, q.Id).Count;
                 OpenQuestion(run, q.Id);
                 run.Run("tap UIViewInterlocutionArticle.OnCommentClickHandler");
-                Assert.Contains(Label("TipsLabel", "您还没有登录,请先登录"), run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
 
-                OpenQuestion(run, q.Id, "13800000002");
+                OpenQuestion(run, q.Id, Answerer(data));
                 run.Run("tap UIViewInterlocutionArticle.OnCommentClickHandler");
                 Assert.Contains("WebView \"" + run.Server.BaseUrl + "/comm_a.html?orderid=" + q.Id + "&type=6\"", run.Run("show"));
                 run.Run("page sendcomment comment=先观望");
@@ -271,9 +251,9 @@ namespace E.Tests
             using (AppRun run = new AppRun())
             {
                 ServerData data = run.Server.Data;
-                Question q = data.Questions.First(x => x.AcceptedAnswerId == 0 && x.UserId != data.UserByPhone("13800000002").Id);
+                Question q = data.Questions.First(x => x.AcceptedAnswerId == 0 && x.UserId != Answerer(data).Id);
                 int answers = q.Answers.Count(a => a.ReplyTo == 0);
-                OpenQuestion(run, q.Id, "13800000002");
+                OpenQuestion(run, q.Id, Answerer(data));
                 run.Run("tap UIViewInterlocutionArticle.OnWriteAnswerClickHandler");
                 Assert.Contains(Label("publish", "悬赏" + q.Reward + "红币"), run.Run("show"));
                 run.Run("type UIViewAddAnswerPanel.CommentInput 可以长期持有");
@@ -284,14 +264,14 @@ namespace E.Tests
                 Assert.Equal("[4f4f4fff]可以长期持有", Labels(screen, "UIViewOtherUserAnswerList", "content")[0]);
                 lock (data)
                 {
-                    Assert.Equal(("可以长期持有", 1002, 0), q.Answers.Select(a => (a.Content, a.UserId, a.ReplyTo)).Last());
+                    Assert.Equal(("可以长期持有", Answerer(data).Id, 0), q.Answers.Select(a => (a.Content, a.UserId, a.ReplyTo)).Last());
                 }
             }
             using (AppRun run = new AppRun())
             {
                 ServerData data = run.Server.Data;
-                Question q = Asked(data, "13800000001");
-                OpenQuestion(run, q.Id, "13800000001");
+                Question q = Asked(data);
+                OpenQuestion(run, q.Id, data.UserById(q.UserId));
                 List<Answer> rows = q.Answers.OrderBy(a => a.MinutesAgo).ToList();
                 Answer answer = rows.First(a => a.ReplyTo == 0);
                 run.Run("tap UIViewOtherUserAnswerList#" + (rows.IndexOf(answer) + 1) + ".OnClickHuiFuHandler");
@@ -308,9 +288,10 @@ namespace E.Tests
         {
             using (AppRun run = new AppRun())
             {
-                Question q = run.Server.Data.Questions.First(x => x.AcceptedAnswerId == 0 && x.UserId != 1002);
+                ServerData data = run.Server.Data;
+                Question q = data.Questions.First(x => x.AcceptedAnswerId == 0 && x.UserId != Answerer(data).Id);
                 int count = q.Answers.Count;
-                OpenQuestion(run, q.Id, "13800000002");
+                OpenQuestion(run, q.Id, Answerer(data));
                 run.Run("tap UIViewInterlocutionArticle.OnWriteAnswerClickHandler");
                 run.Run("tap UIViewAddAnswerPanel.SendQuestionOrAnswer");
                 Assert.Contains(Label("TipsLabel", "内容不能为空"), run.Run("show"));
@@ -335,8 +316,8 @@ namespace E.Tests
             using (AppRun run = new AppRun())
             {
                 ServerData data = run.Server.Data;
-                Question q = Asked(data, "13800000001");
-                OpenQuestion(run, q.Id, "13800000001");
+                Question q = Asked(data);
+                OpenQuestion(run, q.Id, data.UserById(q.UserId));
                 List<Answer> rows = q.Answers.OrderBy(a => a.MinutesAgo).ToList();
                 Answer answer = rows.Last(a => a.ReplyTo == 0);
                 User answerer = data.UserById(answer.UserId);
@@ -360,12 +341,12 @@ namespace E.Tests
         [Fact]
         public void AddRewardTakesOnlyAffordableCoinsIntoThePrice()
         {
-            using (AppRun run = new AppRun(d => d.UserByPhone("13800000001").Coins = 14))
+            using (AppRun run = new AppRun(d => d.UserById(Asked(d).UserId).Coins = 14))
             {
                 ServerData data = run.Server.Data;
-                Question q = Asked(data, "13800000001");
+                Question q = Asked(data);
                 int reward = q.Reward;
-                OpenQuestion(run, q.Id, "13800000001");
+                OpenQuestion(run, q.Id, data.UserById(q.UserId));
                 run.Run("tap UIViewInterlocutionArticle.OnClickMoreHandler");
                 run.Run("tap UIViewInterlocutionArticle.OnClickAddCoinHandler");
                 Assert.Contains(Label("coinNum", 14), run.Run("show"));
@@ -377,7 +358,7 @@ namespace E.Tests
                 Assert.Contains(Label("askContent", "[00000000]周" + (reward + 10) + "[4f4f4fff]" + q.Content), screen);
                 lock (data)
                 {
-                    Assert.Equal((reward + 10, 4), (q.Reward, data.UserByPhone("13800000001").Coins));
+                    Assert.Equal((reward + 10, 4), (q.Reward, data.UserById(q.UserId).Coins));
                 }
 
                 run.Run("tap UIViewInterlocutionArticle.OnClickMoreHandler");
@@ -391,8 +372,8 @@ namespace E.Tests
             using (AppRun run = new AppRun())
             {
                 ServerData data = run.Server.Data;
-                User me = data.UserByPhone("13800000001");
-                run.Login(me.Phone, me.Password);
+                User me = data.Users.First(u => data.Questions.Any(q => q.UserId == u.Id));
+                run.Login(me);
                 run.Run("tap UIViewUserInfo.OnMyAskClickHandler");
                 Question q = Newest(data).First(x => x.UserId == me.Id);
                 run.Run("tap UIViewItemMyAskList#1.OnClickHandler");
@@ -412,18 +393,24 @@ namespace E.Tests
             }
         }
 
+        /// <summary>The first user whose answer was accepted.</summary>
+        static User Accepted(ServerData data)
+        {
+            return data.Users.First(u => data.Questions.Any(q => q.Answers.Any(a => a.Id == q.AcceptedAnswerId && a.UserId == u.Id)));
+        }
+
         [Fact]
         public void MyQuestionsAndAnswersShowStateAndNewCounts()
         {
             using (AppRun run = new AppRun(data => data.Questions.AddRange(Enumerable.Range(1, 15).Select(i => new Question
             {
-                Id = 6900 + i, UserId = 1007, Content = "旧问" + i, MinutesAgo = 9000 + i,
-                Answers = { new Answer { Id = 7900 + i, UserId = data.UserByPhone("13800000005").Id, Content = "旧答" + i, MinutesAgo = 9000 + i } },
+                Id = 6900 + i, UserId = AppRun.Newcomer(data).Id, Content = "旧问" + i, MinutesAgo = 9000 + i,
+                Answers = { new Answer { Id = 7900 + i, UserId = Accepted(data).Id, Content = "旧答" + i, MinutesAgo = 9000 + i } },
             }))))
             {
                 ServerData data = run.Server.Data;
-                User me = data.UserByPhone("13800000005");
-                run.Login(me.Phone, me.Password);
+                User me = Accepted(data);
+                run.Login(me);
                 run.Run("tap UIViewUserInfo.OnMyAnswerClickHandler");
                 var mine = data.Questions.SelectMany(q => q.Answers.Where(a => a.UserId == me.Id).Select(a => (q, a))).OrderBy(x => x.a.MinutesAgo).ToList();
                 string screen = run.Run("show");
@@ -439,10 +426,10 @@ namespace E.Tests
             using (AppRun run = new AppRun())
             {
                 ServerData data = run.Server.Data;
-                Question q = Asked(data, "13800000001");
+                Question q = Asked(data);
                 Answer answer = q.Answers.First(a => q.Answers.Any(r => r.ReplyTo == a.Id));
                 User answerer = data.UserById(answer.UserId);
-                run.Login(answerer.Phone, answerer.Password);
+                run.Login(answerer);
                 run.Run("tap UIViewUserInfo.OnMyAnswerClickHandler");
                 Assert.Equal(new[] { q.Answers.Count(r => r.ReplyTo == answer.Id).ToString() }, Labels(run.Run("show"), "UIViewItemMyAskList", "answerNum"));
                 run.Run("tap UIViewMyAskPanel.OnClickInterlocutionHandler");

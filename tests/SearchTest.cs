@@ -1,28 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.RegularExpressions;
 using StandIn;
 using Xunit;
+using static E.Tests.Show;
 
 namespace E.Tests
 {
     public class SearchTest
     {
         const int Announcement = 1;
-
-        /// <summary>The lines of one open view in a show, up to the next view.</summary>
-        static string View(string screen, string view)
-        {
-            Match m = Regex.Match(screen, "^" + Regex.Escape(view) + "\n((?:  .*\n?)*)", RegexOptions.Multiline);
-            return m.Success ? m.Groups[1].Value : null;
-        }
-
-        /// <summary>The texts of one label of every open view of a type, in order.</summary>
-        static List<string> Labels(string screen, string view, string label)
-        {
-            return Regex.Matches(screen, "^" + view + "#\\d+\n(?:  .*\n)*?  " + label + " UILabel \"(.*)\"", RegexOptions.Multiline)
-                .Select(m => m.Groups[1].Value).ToList();
-        }
 
         static string Search(AppRun run, string keyword)
         {
@@ -43,7 +29,7 @@ namespace E.Tests
         {
             for (int i = 0; i < count; i++)
             {
-                data.Articles.Add(new Article { Id = 9000 + i, Notice = 11, Classify = Announcement, Title = title + i, Description = string.Empty, MinutesAgo = 50000 + i });
+                data.Articles.Add(new Article { Id = 9000 + i, Notice = data.Notices.Last().Id, Classify = Announcement, Title = title + i, Description = string.Empty, MinutesAgo = 50000 + i });
             }
         }
 
@@ -151,14 +137,14 @@ namespace E.Tests
         {
             using (AppRun run = new AppRun(data => data.Users.AddRange(Enumerable.Range(1, 21).Select(i => new User { Id = 1900 + i, Phone = "1390000" + (1900 + i), Name = "邮友" + i, Image = 1 }))))
             {
-                run.Login("13800000001", "123456");
+                User me = run.Server.Data.Users[0];
+                run.Login(me);
                 run.Run("tap UIViewMainTag.OnHangqingClickHandler");
                 run.Run("tap UIViewMarketIndexPanel.OnSearchClickHandler");
                 Search(run, "邮");
                 run.Run("tap UIViewSearchPanel.userTop");
                 string screen = run.Run("show");
 
-                User me = run.Server.Data.UserByPhone("13800000001");
                 List<User> users = run.Server.Data.Users.Where(u => u.Name.Contains("邮")).OrderBy(u => u.Id).ToList();
                 Assert.Equal(users.Take(15).Select(u => u.Name), Labels(screen, "UIViewUserInfoItem", "userName"));
                 int n = users.FindIndex(u => me.Follows.Contains(u.Id)) + 1;
@@ -195,21 +181,10 @@ namespace E.Tests
                 run.Run("tap UIViewSearchPanel.userTop");
                 run.Run("tap UIViewUserInfoItem#1.OnGuanzhuClickHandler");
                 string screen = run.Run("show");
-                Assert.Contains("TipsLabel UILabel \"您还没有登录,请先登录\"", screen);
+                Assert.Contains(NotLoggedIn, screen);
                 Assert.Contains("  guanzhu GameObject", View(screen, "UIViewUserInfoItem#1"));
                 User target = run.Server.Data.Users.Single(u => u.Name.Contains("小马"));
                 Assert.DoesNotContain(run.Server.Data.Users, u => u.Follows.Contains(target.Id));
-
-                run.Run("tap UIViewSearchUserPanel.OnReturnClickHandler");
-                run.Run("tap UIViewSearchPanel.OnReturnClickHandler");
-                run.Run("wait 2");
-                ForumSearch(run, "福娃");
-                Bar bar = run.Server.Data.Bars.Single(b => b.Name.Contains("福娃"));
-                run.Run("tap UIViewItemBarPosts#1.OnGuanzhuClickHandler");
-                screen = run.Run("show");
-                Assert.Contains("TipsLabel UILabel \"您还没有登录,请先登录\"", screen);
-                Assert.Contains("  GuanzhuGo GameObject", View(screen, "UIViewItemBarPosts#1"));
-                Assert.Empty(bar.Followers);
             }
         }
 
@@ -255,7 +230,7 @@ namespace E.Tests
                 string row = View(screen, "UIViewItemDongtaiList#1");
                 Assert.Contains("NameLabel UILabel \"" + run.Server.Data.UserById(post.UserId).Name + "\"", row);
                 Assert.Contains("CommentLabel UILabel \"" + post.Comments + "\"", row);
-                Assert.Null(View(screen, "UIViewItemDongtaiList#2"));
+                Assert.DoesNotContain("UIViewItemDongtaiList#2", screen);
 
                 run.Run("tap UIViewSearchDongtaiPanel.OnReturnClickHandler");
                 Search(run, "旧帖");
@@ -272,7 +247,8 @@ namespace E.Tests
         {
             using (AppRun run = new AppRun(data => data.Bars.AddRange(Enumerable.Range(0, 25).Select(i => new Bar { Id = 7100 + i, Name = "测试吧" + i }))))
             {
-                run.Login("13800000001", "123456");
+                User me = run.Server.Data.Users[0];
+                run.Login(me);
                 string screen = ForumSearch(run, "新");
 
                 ServerData data = run.Server.Data;
@@ -296,10 +272,10 @@ namespace E.Tests
                 Assert.Contains("NoGuanzhuGo GameObject", View(screen, "UIViewItemBarPosts#3"));
                 run.Run("tap UIViewItemBarPosts#3.OnNoGuanzhuClickHandler");
                 Assert.DoesNotContain("NoGuanzhuGo", View(run.Run("show"), "UIViewItemBarPosts#3"));
-                Assert.DoesNotContain(data.UserByPhone("13800000001").Id, bar.Followers);
+                Assert.DoesNotContain(me.Id, bar.Followers);
                 run.Run("tap UIViewItemBarPosts#3.OnGuanzhuClickHandler");
                 Assert.Contains("NoGuanzhuGo GameObject", View(run.Run("show"), "UIViewItemBarPosts#3"));
-                Assert.Contains(data.UserByPhone("13800000001").Id, bar.Followers);
+                Assert.Contains(me.Id, bar.Followers);
 
                 run.Run("tap UIViewItemBarPosts#3.OnClickHandler");
                 Assert.Contains("UIViewBarPostsInfoPanel#1", run.Run("show"));

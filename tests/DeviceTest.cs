@@ -22,11 +22,11 @@ namespace E.Tests
                 Assert.Contains(webView, run.Run("show"));
 
                 run.Run("page title name=" + banner.Title);
-                Assert.Contains("TitleLabel UILabel \"" + banner.Title + "\"", run.Run("show"));
+                Assert.Contains(Label("TitleLabel", banner.Title), run.Run("show"));
 
                 run.Run("page tips tip=报名成功");
                 string screen = run.Run("show");
-                Assert.Contains("TipsLabel UILabel \"报名成功\"", screen);
+                Assert.Contains(Label("TipsLabel", "报名成功"), screen);
                 Assert.DoesNotContain(webView, screen);
                 run.Run("tap UIViewCommonTips.OnSureClick");
                 Assert.Contains(webView, run.Run("show"));

@@ -91,7 +91,7 @@ namespace E.Tests
                 run.Run("tap UIViewStartGuangGaoPanel.OnCloseClickHandler");
                 string screen = run.Run("show");
                 Assert.DoesNotContain("UIViewStartGuangGaoPanel#1", screen);
-                Assert.Contains("title UILabel \"交易提醒\"", View(screen, "UIViewOneButtonMsg#1"));
+                Assert.Contains(Label("title", "交易提醒"), View(screen, "UIViewOneButtonMsg#1"));
             }
         }
 
@@ -102,8 +102,8 @@ namespace E.Tests
             {
                 SystemNotice notice = run.Server.Data.SystemNotices.First(n => n.Enabled);
                 string dialog = View(run.Run("show"), "UIViewOneButtonMsg#1");
-                Assert.Contains("TipsLabel UILabel \"" + notice.Content + "\"", dialog);
-                Assert.Contains("title UILabel \"" + notice.Title + "\"", dialog);
+                Assert.Contains(Label("TipsLabel", notice.Content), dialog);
+                Assert.Contains(Label("title", notice.Title), dialog);
 
                 run.Run("tap UIViewOneButtonMsg.OnCancelClickHandler");
                 Assert.DoesNotContain("UIViewOneButtonMsg#1", run.Run("show"));
@@ -127,21 +127,21 @@ namespace E.Tests
                 Article[] notices = data.Articles.Where(a => a.Classify == 1).OrderBy(a => a.MinutesAgo).Take(3).ToArray();
                 for (int i = 0; i < 3; i++)
                 {
-                    Assert.Contains("TitleLabel UILabel \"" + notices[i].Title + "\"", View(screen, "UIViewItemInformationListItem#" + (i + 1)));
+                    Assert.Contains(Label("TitleLabel", notices[i].Title), View(screen, "UIViewItemInformationListItem#" + (i + 1)));
                 }
                 Question hot = data.Questions.Where(q => q.Hot).OrderBy(q => q.MinutesAgo).First();
                 Assert.Matches("indexHotAnswer IndexHotWiseAnswer\n    content UILabel \".*" + Regex.Escape(hot.Content) + "\"", home);
                 Post comment = data.Posts.Where(p => data.UserById(p.UserId).Dl > 0).OrderBy(p => p.MinutesAgo).First();
-                Assert.Contains("ContentLabel UILabel \"" + comment.Content + "\"", View(screen, "UIViewItemVDongtaiList#1"));
+                Assert.Contains(Label("ContentLabel", comment.Content), View(screen, "UIViewItemVDongtaiList#1"));
                 Quiz[] quizzes = data.Quizzes.OrderBy(q => q.Id).ToArray();
                 for (int i = 0; i < quizzes.Length; i++)
                 {
                     string card = View(screen, "UIViewItemIndexQuiz#" + (i + 1));
                     Exchange exchange = data.ExchangeById(quizzes[i].DzpId);
                     Assert.Matches("actual UILabel \"\\d+(\\.\\d+)?\"", card);
-                    Assert.Contains("bName UILabel \"" + exchange.Name + "\"", card);
+                    Assert.Contains(Label("bName", exchange.Name), card);
                     Assert.Contains("]" + quizzes[i].Prize + "[", card);
-                    Assert.Contains(quizzes[i].Long.Count + quizzes[i].Short.Count == 0 ? "culate UILabel \"暂无\"" : "culate UILabel \"", card);
+                    Assert.Contains(quizzes[i].Long.Count + quizzes[i].Short.Count == 0 ? Label("culate", "暂无") : "culate UILabel \"", card);
                 }
 
                 run.Run("tap UIViewMarketIndexPanel.OnClickChangeStammpsPopular");
@@ -209,7 +209,7 @@ namespace E.Tests
                 run.Run("tap UIViewRankPanel.OnStrikeMoreButton");
                 run.Run("tap UIViewRankPanel.OnMoreLabel1");
                 string screen = run.Run("show");
-                Assert.Contains("strikeLabel UILabel \"成交量\"", screen);
+                Assert.Contains(Label("strikeLabel", "成交量"), screen);
                 Assert.Equal(goods.OrderByDescending(g => g.DealCount).First().Name, RankRows(screen)[15]);
 
                 run.Run("tap UIViewRankPanel.OnChangeMoreButton");
@@ -217,9 +217,9 @@ namespace E.Tests
                 run.Run("tap UIViewRankPanel.OnTopMoreButton");
                 run.Run("tap UIViewRankPanel.OnMoreLabel2");
                 screen = run.Run("show");
-                Assert.Contains("changeLabel UILabel \"一周内\"", screen);
+                Assert.Contains(Label("changeLabel", "一周内"), screen);
                 Assert.Equal(goods.OrderByDescending(g => (double)g.DealCountWeek / g.Stock).Take(5).Select(g => g.Name), RankRows(screen).Skip(5).Take(5));
-                Assert.Contains("topLabel UILabel \"五分钟\"", screen);
+                Assert.Contains(Label("topLabel", "五分钟"), screen);
                 Assert.Equal(goods.OrderByDescending(g => (g.Recent - g.FiveMinPrice) / g.FiveMinPrice).First().Name, RankRows(screen)[10]);
 
                 Assert.Contains("  strikeLine Transform", screen);
@@ -268,11 +268,11 @@ namespace E.Tests
                 run.Run("tap UIViewBuyNewGoodsPanel.DoneNewGoodsButton");
                 screen = run.Run("show");
                 Assert.Equal(done.Select(n => n.Name), IssueRows(screen));
-                Assert.Contains("Title1Label UILabel \"中签率\"", screen);
+                Assert.Contains(Label("Title1Label", "中签率"), screen);
                 Assert.Contains("CountLabel UILabel \"" + done[0].SuccessRate + "%\"", screen);
 
                 run.Run("tap UIViewItemReadyNewGoods");
-                Assert.Contains("TitleLabel UILabel \"最新公告\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+                Assert.Contains(Label("TitleLabel", "最新公告"), View(run.Run("show"), "UIViewInformationArticle#1"));
             }
         }
 
@@ -333,10 +333,10 @@ namespace E.Tests
                 run.Run("drag UIViewDataCollectionPanel.ScrollView down");
                 string screen = run.Run("show");
                 Assert.Contains(added.Title, RowsAfter(screen, "UIViewDataCollectionPanel#1"));
-                Assert.Contains("pageViews UILabel \"" + newest.Views + "\"", View(screen.Substring(screen.IndexOf("UIViewDataCollectionPanel#1")), "UIViewItemDataCollection#2"));
+                Assert.Contains(Label("pageViews", newest.Views), View(screen.Substring(screen.IndexOf("UIViewDataCollectionPanel#1")), "UIViewItemDataCollection#2"));
 
                 run.Run("tap UIViewItemDataCollection#3");
-                Assert.Contains("TitleLabel UILabel \"数据精选\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+                Assert.Contains(Label("TitleLabel", "数据精选"), View(run.Run("show"), "UIViewInformationArticle#1"));
             }
         }
 
@@ -356,13 +356,13 @@ namespace E.Tests
                 Assert.Equal(articles.Take(15).Select(a => a.Title), RowsAfter(screen, "UIViewInvestmentReferencePanel#1"));
                 string first = View(screen.Substring(screen.IndexOf("UIViewInvestmentReferencePanel#1")), "UIViewItemDataCollection#2");
                 Assert.Contains(Label("TimeLabel", "今天 " + run.Server.Now.TimeOfDay), first);
-                Assert.Contains("CommentLabel UILabel \"" + articles[0].Comments + "\"", first);
-                Assert.Contains("pageViews UILabel \"" + articles[0].Views + "\"", first);
-                Assert.Contains("bName UILabel \"" + articles[0].Source + "\"", first);
+                Assert.Contains(Label("CommentLabel", articles[0].Comments), first);
+                Assert.Contains(Label("pageViews", articles[0].Views), first);
+                Assert.Contains(Label("bName", articles[0].Source), first);
                 Assert.Contains("image UITexture \"" + run.Server.BaseUrl + articles[0].Image + "\"", first);
 
                 run.Run("tap UIViewItemDataCollection#2");
-                Assert.Contains("TitleLabel UILabel \"投资干货\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+                Assert.Contains(Label("TitleLabel", "投资干货"), View(run.Run("show"), "UIViewInformationArticle#1"));
                 run.Run("back");
                 run.Run("drag UIViewInvestmentReferencePanel.ScrollView up");
                 Assert.Contains(articles[20].Title, RowsAfter(run.Run("show"), "UIViewInvestmentReferencePanel#1"));
@@ -392,11 +392,11 @@ namespace E.Tests
                 run.Run("tap UIViewMainTag.OnHangqingClickHandler");
                 run.Run("tap UIViewMarketIndexPanel.OnClickAnalysisMore");
                 run.Run("tap UIViewItemVDongtaiList#" + row + ".OnClickDongtai");
-                Assert.Contains("likeNumLabel UILabel \"" + post.Likes + "\"", run.Run("show"));
+                Assert.Contains(Label("likeNumLabel", post.Likes), run.Run("show"));
                 run.Run("tap UIViewDongtaiArticle.OnLikeClickHandler");
-                Assert.Contains("likeNumLabel UILabel \"" + (post.Likes + 1) + "\"\n  unlikebutton2", run.Run("show"));
+                Assert.Contains(Label("likeNumLabel", post.Likes + 1) + "\n  unlikebutton2", run.Run("show"));
                 run.Run("tap UIViewDongtaiArticle.OnUnLikeClickHandler");
-                Assert.Contains("likeNumLabel UILabel \"" + post.Likes + "\"\n  likebutton2", run.Run("show"));
+                Assert.Contains(Label("likeNumLabel", post.Likes) + "\n  likebutton2", run.Run("show"));
 
                 run.Run("tap UIViewDongtaiArticle.OnReturnClickHandler");
                 run.Run("tap UIViewItemVDongtaiList#" + row + ".OnCommentClickHandler");
@@ -404,7 +404,7 @@ namespace E.Tests
                 run.Run("page sendcomment comment=看好福娃");
                 run.Run("tap UIViewMarketAnalysisPanel.OnRerutnHandler");
                 run.Run("tap UIViewMarketIndexPanel.OnClickAnalysisMore");
-                Assert.Contains("Commentlabel UILabel \"" + (post.Comments + 1) + "\"", View(run.Run("show"), "UIViewItemVDongtaiList#" + row));
+                Assert.Contains(Label("Commentlabel", post.Comments + 1), View(run.Run("show"), "UIViewItemVDongtaiList#" + row));
 
                 run.Run("tap UIViewItemVDongtaiList#" + row + ".OnShareClickHandler");
                 Assert.Contains("ShareSheet content=\"" + post.Content + "\"", run.Run("show"));
@@ -416,7 +416,7 @@ namespace E.Tests
                 run.Run("tap UIViewOtherUserInfo.OnReturnClickHandler");
                 run.Run("drag UIViewMarketAnalysisPanel.ScrollView up");
                 screen = run.Run("show");
-                Assert.Contains("ContentLabel UILabel \"" + posts[20].Content + "\"", screen.Substring(screen.IndexOf("UIViewMarketAnalysisPanel#1")));
+                Assert.Contains(Label("ContentLabel", posts[20].Content), screen.Substring(screen.IndexOf("UIViewMarketAnalysisPanel#1")));
                 Post added = new Post { Id = 5999, UserId = post.UserId, Type = 2, Title = "新点评", Content = "新点评", MinutesAgo = -1 };
                 lock (data)
                 {
@@ -424,7 +424,7 @@ namespace E.Tests
                 }
                 run.Run("drag UIViewMarketAnalysisPanel.ScrollView down");
                 screen = run.Run("show");
-                Assert.Contains("ContentLabel UILabel \"" + added.Content + "\"", screen.Substring(screen.IndexOf("UIViewMarketAnalysisPanel#1")));
+                Assert.Contains(Label("ContentLabel", added.Content), screen.Substring(screen.IndexOf("UIViewMarketAnalysisPanel#1")));
             }
         }
         [Fact]
@@ -440,13 +440,13 @@ namespace E.Tests
                 Activity[] banners = run.Server.Data.Activities.Where(a => a.Slot == "banner" && a.BeginDays <= 0 && a.EndDays >= 0).OrderBy(a => a.Id).ToArray();
                 int article = Array.FindIndex(banners, a => a.Type == 2) + 1;
                 run.Run("tap UIViewItemAdvertisementTexture#" + article);
-                Assert.Contains("TitleLabel UILabel \"最新公告\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+                Assert.Contains(Label("TitleLabel", "最新公告"), View(run.Run("show"), "UIViewInformationArticle#1"));
                 run.Run("tap UIViewInformationArticle.OnReturnClickHandler");
 
                 run.Run("tap UIViewMarketIndexPanel.OnQuotationClickHandler");
                 run.Run("tap UIViewItemSmallAdvTexture");
                 // a V article's reader is titled by its open type (VData.UpdateArticle): a V post reads 大盘分析
-                Assert.Contains("TitleLabel UILabel \"大盘分析\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+                Assert.Contains(Label("TitleLabel", "大盘分析"), View(run.Run("show"), "UIViewInformationArticle#1"));
             }
         }
 
@@ -464,7 +464,7 @@ namespace E.Tests
                 Assert.Contains("  deadlinetip GameObject\n  days UILabel \"0\"", View(screen, "UIViewItemActivityZone#" + ended));
 
                 run.Run("tap UIViewItemActivityZone#" + ended);
-                Assert.Contains("TipsLabel UILabel \"该活动已结束\"", View(run.Run("show"), "UIViewCommonTips#1"));
+                Assert.Contains(Label("TipsLabel", "该活动已结束"), View(run.Run("show"), "UIViewCommonTips#1"));
                 run.Run("tap UIViewItemActivityZone#" + running);
                 Assert.Contains("WebView \"" + run.Server.BaseUrl + list[running - 1].Link + "\"", run.Run("show"));
                 run.Run("back");

@@ -44,7 +44,7 @@ namespace E.Tests
                 Assert.Contains("UIViewTopicInformationPanel#1", TapBanner(run, EActivityType.TodayTopic));
                 Assert.Contains("UIViewInformationIndexPanel#1", TapBanner(run, EActivityType.NewGongGao));
                 string user = TapBanner(run, EActivityType.Dav);
-                Assert.Contains("TitleLabel UILabel \"大盘分析\"", View(user, "UIViewInformationArticle#1"));
+                Assert.Contains(Label("TitleLabel", "大盘分析"), View(user, "UIViewInformationArticle#1"));
 
                 run.Run("tap UIViewSpecialTopicPanel.ClickLatestAnnouncement");
                 Assert.Contains("UIViewInformationIndexPanel#1", run.Run("show"));
@@ -61,18 +61,18 @@ namespace E.Tests
                 string screen = run.Run("show");
                 Topic first = run.Server.Data.Topics.OrderBy(t => t.Order).First();
                 string row = View(screen, "UIViewItemTopicList#1");
-                Assert.Contains("CommentLabel UILabel \"" + first.Comments + "\"", row);
-                Assert.Contains("bName UILabel \"" + run.Server.Data.UserById(first.UserId).Name + "\"", row);
-                Assert.Contains("reward UILabel \"" + first.Hb + "\"", row);
+                Assert.Contains(Label("CommentLabel", first.Comments), row);
+                Assert.Contains(Label("bName", run.Server.Data.UserById(first.UserId).Name), row);
+                Assert.Contains(Label("reward", first.Hb), row);
 
                 Topic[] topics = run.Server.Data.Topics.OrderBy(t => t.Order).ToArray();
                 run.Run("drag UIViewTopicInformationPanel.ScrollView up");
-                Assert.Contains("TitleLabel UILabel \"" + topics[10].Title + "\"", run.Run("show").Replace("\\n", string.Empty));
+                Assert.Contains(Label("TitleLabel", topics[10].Title), run.Run("show").Replace("\\n", string.Empty));
                 run.Run("drag UIViewTopicInformationPanel.ScrollView down");
-                Assert.Contains("TitleLabel UILabel \"" + first.Title + "\"", run.Run("show").Replace("\\n", string.Empty));
+                Assert.Contains(Label("TitleLabel", first.Title), run.Run("show").Replace("\\n", string.Empty));
 
                 run.Run("tap UIViewItemTopicList#1.OnClickHandler");
-                Assert.Contains("TitleLabel UILabel \"今日话题\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+                Assert.Contains(Label("TitleLabel", "今日话题"), View(run.Run("show"), "UIViewInformationArticle#1"));
             }
         }
 
@@ -94,13 +94,13 @@ namespace E.Tests
                 run.Run("tap UIViewMoreGonggaoTitle#3.OnMoreClickHandler");
                 screen = run.Run("show");
                 Article[] articles = run.Server.Data.Articles.Where(a => a.Notice == tags[2].Id && a.Classify == 1).OrderBy(a => a.MinutesAgo).ToArray();
-                Assert.Contains("TitleLabel UILabel \"" + articles[0].Title + "\"", View(screen, "UIViewItemInformationListItem#1"));
+                Assert.Contains(Label("TitleLabel", articles[0].Title), View(screen, "UIViewItemInformationListItem#1"));
                 Assert.DoesNotContain(run.Server.Data.Articles.First(a => a.Notice != tags[2].Id).Title, screen);
                 Assert.Contains("LineSprite", View(screen, "UIViewItemInformationListButton#3"));
                 Assert.DoesNotContain("LineSprite", View(screen, "UIViewItemInformationListButton#1"));
 
                 run.Run("drag UIViewInformationIndexPanel.ScrollView up");
-                Assert.Contains("TitleLabel UILabel \"" + articles[15].Title + "\"", run.Run("show"));
+                Assert.Contains(Label("TitleLabel", articles[15].Title), run.Run("show"));
             }
         }
 
@@ -111,15 +111,15 @@ namespace E.Tests
             {
                 string screen = TapBanner(run, EActivityType.CustomTopic);
                 CustomTopic custom = run.Server.Data.CustomTopics.Single(c => c.Id == SpecialBanners(run).First(a => a.Type == (int)EActivityType.CustomTopic).Id);
-                Assert.Contains("nameLabel UILabel \"" + custom.Title + "\"", screen);
+                Assert.Contains(Label("nameLabel", custom.Title), screen);
                 for (int i = 0; i < custom.Topics.Count; i++)
                 {
                     Topic topic = run.Server.Data.Topics.Single(t => t.Id == custom.Topics[i]);
-                    Assert.Contains("pageViews UILabel \"" + topic.Views + "\"", View(screen, "UIViewItemTopicList#" + (i + 1)));
+                    Assert.Contains(Label("pageViews", topic.Views), View(screen, "UIViewItemTopicList#" + (i + 1)));
                 }
 
                 run.Run("tap UIViewItemTopicList#1.OnClickHandler");
-                Assert.Contains("TitleLabel UILabel \"" + custom.Title + "\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+                Assert.Contains(Label("TitleLabel", custom.Title), View(run.Run("show"), "UIViewInformationArticle#1"));
             }
         }
 
@@ -138,7 +138,7 @@ namespace E.Tests
 
                 run.Run("tap UIViewInformationArticle.OnClickDashangHandler");
                 string panel = View(run.Run("show"), "UIViewDaShangPanel#1");
-                Assert.Contains("userName UILabel \"" + author.Name + "\"", panel);
+                Assert.Contains(Label("userName", author.Name), panel);
                 run.Run("tap UIViewDaShangPanel.OnClickSelece2");
                 run.Run("tap UIViewDaShangPanel.SendDashangContent");
                 Assert.Contains("可用红币[e03e3fff]" + (myCoins - 2), View(run.Run("show"), "UIViewDaShangPanel#1"));
@@ -148,7 +148,7 @@ namespace E.Tests
 
                 run.Run("tap UIViewDaShangPanel.OnReturnClickHandler");
                 run.Run("tap UIViewInformationArticle.OnClickDashangHandler");
-                Assert.Contains("TipsLabel UILabel \"已打赏过，不能重复打赏\"", run.Run("show"));
+                Assert.Contains(Label("TipsLabel", "已打赏过，不能重复打赏"), run.Run("show"));
                 Assert.Equal(myCoins - 2, me.Coins);
 
                 run.Run("tap UIViewCommonTips.OnSureClick");
@@ -175,7 +175,7 @@ namespace E.Tests
                 string screen = run.Run("show");
                 foreach (Tip tip in run.Server.Data.Tips.Where(t => t.Type == 1 && t.ContentId == article.Id))
                 {
-                    Assert.Contains("NameLabel UILabel \"" + run.Server.Data.UserById(tip.UserId).Name + "\"", screen);
+                    Assert.Contains(Label("NameLabel", run.Server.Data.UserById(tip.UserId).Name), screen);
                     Assert.Contains("num UILabel \"已打赏" + tip.Coins + "\"", screen);
                 }
                 run.Run("tap UIViewHeadImagePanel.OnReturnClickHandler");
@@ -185,7 +185,7 @@ namespace E.Tests
                 Assert.Contains("title=\"" + article.Title + "\"", run.Run("show"));
 
                 run.Run("tap UIViewInformationArticle.OnPingLunClickHandler");
-                Assert.Contains("commentCount UILabel \"" + run.Server.Data.CommentsOn(1, article.Id).Count + "\"", run.Run("show"));
+                Assert.Contains(Label("commentCount", run.Server.Data.CommentsOn(1, article.Id).Count), run.Run("show"));
                 run.Login(run.Server.Data.Users[0]);
                 TapBanner(run, EActivityType.Article);
                 run.Run("tap UIViewInformationArticle.OnCommentClickHandler");
@@ -225,7 +225,7 @@ namespace E.Tests
                 run.Login(run.Server.Data.Users[0]);
                 TapBanner(run, EActivityType.Article);
                 run.Run("tap UIViewInformationArticle.OnClickDashangHandler");
-                Assert.Contains("TipsLabel UILabel \"该内容不能被打赏\"", run.Run("show"));
+                Assert.Contains(Label("TipsLabel", "该内容不能被打赏"), run.Run("show"));
             }
         }
 
@@ -239,10 +239,10 @@ namespace E.Tests
                 User me = run.Server.Data.Users.First(u => !post.LikedBy.Contains(u.Id) && !u.CollectedPosts.Contains(post.Id));
                 run.Login(me);
                 string reader = View(TapBanner(run, EActivityType.Dav), "UIViewInformationArticle#1");
-                Assert.Contains("likeNum UILabel \"" + post.Likes + "\"", reader);
+                Assert.Contains(Label("likeNum", post.Likes), reader);
 
                 run.Run("tap UIViewInformationArticle.OnLikeClickHandler");
-                Assert.Contains("likeNum UILabel \"" + (post.Likes + 1) + "\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+                Assert.Contains(Label("likeNum", post.Likes + 1), View(run.Run("show"), "UIViewInformationArticle#1"));
 
                 run.Run("tap UIViewInformationArticle.SendCollectClickHandler");
                 Assert.Contains("UnCollectButton GameObject", View(run.Run("show"), "UIViewInformationArticle#1"));

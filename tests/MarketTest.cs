@@ -38,7 +38,7 @@ namespace E.Tests
                 Assert.Equal(((float)index.Recent).ToString(), Text(screen, "UIViewItemCangpin#1", "CurPriceLabel"));
                 Assert.Equal("交易中", Text(screen, "UIViewItemCangpin#1", "StateLabel"));
                 Exchange closed = run.Server.Data.Exchanges.First(e => !e.Open);
-                Assert.Contains("TitleLabel UILabel \"" + closed.Name + "\"\n  DealpriceLabel UILabel \"成交额:", screen);
+                Assert.Contains(Label("TitleLabel", closed.Name) + "\n  DealpriceLabel UILabel \"成交额:", screen);
 
                 string before = Text(screen, "UIViewItemCangpin#1", "CurPriceLabel");
                 run.Run("wait 4");
@@ -244,7 +244,7 @@ namespace E.Tests
                 screen = run.Run("show");
                 foreach (int id in goods.Announcements)
                 {
-                    Assert.Contains("TitleLabel UILabel \"" + run.Server.Data.Articles.Single(a => a.Id == id).Title + "\"", screen);
+                    Assert.Contains(Label("TitleLabel", run.Server.Data.Articles.Single(a => a.Id == id).Title), screen);
                 }
             }
         }

@@ -34,11 +34,11 @@ namespace E.Tests
                 Assert.Equal(MemoContents(data, user), Labels(run.Run("show"), "UIViewItemMyMemoList", "contentLabel"));
 
                 run.Run("tap UIViewGetMyMemoPanel.OnAddMemoClickHandler");
-                Assert.Contains("topName UILabel \"添加备忘\"", run.Run("show"));
+                Assert.Contains(Label("topName", "添加备忘"), run.Run("show"));
                 run.Run("type UIViewAddMemoPanel.titleInput 买票");
                 run.Run("type UIViewAddMemoPanel.memoconcentInput 明天买两版猴票");
                 run.Run("tap UIViewAddMemoPanel.OnLoadAddClickHandler");
-                Assert.Contains("TipsLabel UILabel \"保存成功\"", run.Run("show"));
+                Assert.Contains(Label("TipsLabel", "保存成功"), run.Run("show"));
                 run.Run("wait 2");
                 string screen = run.Run("show");
                 Assert.Equal("明天买两版猴票", Labels(screen, "UIViewItemMyMemoList", "contentLabel")[0]);
@@ -49,14 +49,14 @@ namespace E.Tests
                 Assert.Contains("memoconcentInput UIInput \"" + MemoContents(data, user)[1] + "\"", run.Run("show"));
                 run.Run("type UIViewAddMemoPanel.memoconcentInput 改过的备忘");
                 run.Run("tap UIViewAddMemoPanel.OnLoadAddClickHandler");
-                Assert.Contains("TipsLabel UILabel \"修改成功\"", run.Run("show"));
+                Assert.Contains(Label("TipsLabel", "修改成功"), run.Run("show"));
                 run.Run("wait 2");
                 Assert.Equal("改过的备忘", Labels(run.Run("show"), "UIViewItemMyMemoList", "contentLabel")[1]);
 
                 List<string> before = MemoContents(data, user);
                 run.Run("tap UIViewItemMyMemoList#1.OnClickDeleteHandler");
                 screen = run.Run("show");
-                Assert.Contains("TipsLabel UILabel \"删除成功\"", screen);
+                Assert.Contains(Label("TipsLabel", "删除成功"), screen);
                 Assert.Equal(before.Skip(1), Labels(screen, "UIViewItemMyMemoList", "contentLabel"));
                 Assert.Equal(before.Skip(1), MemoContents(data, user));
             }
@@ -72,7 +72,7 @@ namespace E.Tests
                 run.Run("tap UIViewGetMyMemoPanel.OnAddMemoClickHandler");
                 run.Run("type UIViewAddMemoPanel.titleInput 只有标题");
                 run.Run("tap UIViewAddMemoPanel.OnLoadAddClickHandler");
-                Assert.Contains("TipsLabel UILabel \"备忘信息不能为空。\"", run.Run("show"));
+                Assert.Contains(Label("TipsLabel", "备忘信息不能为空。"), run.Run("show"));
                 Assert.Empty(MemoContents(run.Server.Data, user));
             }
             using (AppRun run = Open(AppRun.Newcomer, "OnMemoClickHandler", out user,
@@ -110,7 +110,7 @@ namespace E.Tests
 
                 run.Run("tap UIViewItemMyNews#" + (unread + 1));
                 screen = run.Run("show");
-                Assert.Contains("titleName UILabel \"" + categories[unread].Title + "\"", screen);
+                Assert.Contains(Label("titleName", categories[unread].Title), screen);
                 Assert.Equal(MessageContents(data, user, categories[unread].Id), Labels(screen, "UIViewItemMyMessageList", "ContentLabel"));
                 NewsMessage goods = data.NewsMessages.First(m => m.Category == categories[unread].Id && m.Type == (int)EMyMessageType.Goods);
                 run.Run("tap UIViewItemMyMessageList#1.OnClickLookHander");
@@ -280,7 +280,7 @@ namespace E.Tests
                 Assert.Contains("  duration UILabel \"[fea001ff]" + liker.RegisterDays + "[717171FF]天\"", View(screen, "UIViewItemLikeMeInfoList#1"));
 
                 run.Run("tap UIViewItemLikeMeInfoList#1.OnClickButtonHandler");
-                Assert.Contains("NameLabel UILabel \"" + liker.Name + "\"", View(run.Run("show"), "UIViewOtherUserInfo#1"));
+                Assert.Contains(Label("NameLabel", liker.Name), View(run.Run("show"), "UIViewOtherUserInfo#1"));
                 run.Run("tap UIViewOtherUserInfo.OnReturnClickHandler");
                 run.Run("tap UIViewItemLikeMeInfoList#1.OnOpenUrlUser");
                 Assert.Contains("UIViewDongtaiArticle#1", run.Run("show"));
@@ -379,12 +379,12 @@ namespace E.Tests
                 run.Run("tap UIViewRelatedToMePanel.OnClickDashangMeHandler");
                 List<Tip> tips = data.Tips.Where(t => Tipped(data, t).Author == user.Id).OrderBy(t => t.MinutesAgo).ToList();
                 screen = run.Run("show");
-                Assert.Contains("topname UILabel \"打赏我的\"", screen);
+                Assert.Contains(Label("topname", "打赏我的"), screen);
                 Assert.Equal(tips.Select(t => data.UserById(t.UserId).Name), Labels(screen, "UIViewItemDaShangList", "NameLabel"));
                 Assert.Equal(tips.Select(t => Tipped(data, t).Title), Labels(screen, "UIViewItemDaShangList", "TitleLabel"));
                 Assert.Equal(tips.Select(t => "打赏" + t.Coins), Labels(screen, "UIViewItemDaShangList", "num"));
                 run.Run("tap UIViewItemDaShangList#1.OnClickButtonHandler");
-                Assert.Contains("NameLabel UILabel \"" + data.UserById(tips[0].UserId).Name + "\"", View(run.Run("show"), "UIViewOtherUserInfo#1"));
+                Assert.Contains(Label("NameLabel", data.UserById(tips[0].UserId).Name), View(run.Run("show"), "UIViewOtherUserInfo#1"));
                 run.Run("tap UIViewOtherUserInfo.OnReturnClickHandler");
                 run.Run("tap UIViewItemDaShangList#1.OnLinkClickHandler");
                 Assert.Contains("UIViewInformationArticle#1", run.Run("show"));
@@ -397,7 +397,7 @@ namespace E.Tests
                 ServerData data = run.Server.Data;
                 List<Tip> tips = data.Tips.Where(t => t.UserId == tipper.Id).OrderBy(t => t.MinutesAgo).ToList();
                 string screen = run.Run("show");
-                Assert.Contains("topname UILabel \"我的打赏\"", screen);
+                Assert.Contains(Label("topname", "我的打赏"), screen);
                 Assert.Equal(tips.Select(t => data.UserById(Tipped(data, t).Author).Name), Labels(screen, "UIViewItemDaShangList", "NameLabel"));
                 Assert.Equal(tips.Select(t => Tipped(data, t).Title), Labels(screen, "UIViewItemDaShangList", "TitleLabel"));
             }
@@ -423,7 +423,7 @@ namespace E.Tests
                 Assert.Contains("UIViewInformationArticle#1", run.Run("show"));
                 run.Run("tap UIViewInformationArticle.OnReturnClickHandler");
                 run.Run("tap UIViewItemVList#1");
-                Assert.Contains("TitleLabel UILabel \"大盘分析\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+                Assert.Contains(Label("TitleLabel", "大盘分析"), View(run.Run("show"), "UIViewInformationArticle#1"));
             }
         }
     }

@@ -137,9 +137,9 @@ namespace E.Tests
                 run.Login(user);
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewDongtaiIndexPanel.OnGuanzhuDongtaiClickHandler");
-                Assert.Contains("UnGuanzhuLabel UILabel \"您还没有关注的人\\n赶紧去关注吧\"", run.Run("show"));
+                Assert.Contains(Label("UnGuanzhuLabel", "您还没有关注的人\\n赶紧去关注吧"), run.Run("show"));
                 run.Run("tap UIViewLikeDongtaiPanel.OnClickSelfButton");
-                Assert.Contains("UnGuanzhuLabel UILabel \"您还没有添加自选\\n赶紧去添加吧\"", run.Run("show"));
+                Assert.Contains(Label("UnGuanzhuLabel", "您还没有添加自选\\n赶紧去添加吧"), run.Run("show"));
             }
         }
 
@@ -198,11 +198,11 @@ namespace E.Tests
                 Comment first = data.Comments.Single(c => c.Id == answered.ContentId);
                 Post main = data.Posts.Single(p => p.Type == first.Type && p.Id == first.ContentId);
                 string page = View(OpenPost(run, post), "UIViewDongtaiArticle#1");
-                Assert.Contains("TitleLabel UILabel \"" + data.UserById(post.UserId).Name + "\"", page);
-                Assert.Contains("ContentLabel UILabel \"" + post.Title + "\"", page);
+                Assert.Contains(Label("TitleLabel", data.UserById(post.UserId).Name), page);
+                Assert.Contains(Label("ContentLabel", post.Title), page);
                 Assert.Contains("UpContentLabel UILabel \"[4f4f4fff]" + quoted.Content, page.Replace("\\n", string.Empty));
                 Assert.Contains("[507daf00]" + data.UserById(quoted.UserId).Name + "[00000000]i[4f4f4fff]回复[00000000]i[4f4f4fff]" + data.UserById(answered.UserId).Name + ":", page);
-                Assert.Contains("linkName UILabel \"" + main.Title + "\"", page.Replace("\\n", string.Empty));
+                Assert.Contains(Label("linkName", main.Title), page.Replace("\\n", string.Empty));
 
                 run.Run("tap UIViewDongtaiArticle.OnOpenCommentClickHandler");
                 string screen = run.Run("show");
@@ -216,11 +216,11 @@ namespace E.Tests
 
                 run.Run("tap UIViewDongtaiArticle.OnLinkClickHandler");
                 page = View(run.Run("show"), "UIViewDongtaiArticle#1");
-                Assert.Contains("ContentLabel UILabel \"" + quoted.Content + "\"", page);
-                Assert.Contains("UpContentUserName UILabel \"" + data.UserById(answered.UserId).Name + "\"", page);
+                Assert.Contains(Label("ContentLabel", quoted.Content), page);
+                Assert.Contains(Label("UpContentUserName", data.UserById(answered.UserId).Name), page);
                 run.Run("tap UIViewDongtaiArticle.OnMainLinkClickHandler");
                 screen = run.Run("show");
-                Assert.Contains("ContentLabel UILabel \"" + main.Title + "\"", View(screen, "UIViewDongtaiArticle#1"));
+                Assert.Contains(Label("ContentLabel", main.Title), View(screen, "UIViewDongtaiArticle#1"));
                 Assert.Equal(data.CommentsOn(main.Type, main.Id).Select(c => c.Content), Labels(screen, "UIViewSubItemComment", "ContentLabel"));
             }
         }
@@ -240,7 +240,7 @@ namespace E.Tests
                 Assert.Equal(tips.Select(t => data.UserById(t.UserId).Name).OrderBy(n => n), Labels(run.Run("show"), "UIViewItemDaShangList", "NameLabel").OrderBy(n => n));
                 run.Run("tap UIViewHeadImagePanel.OnReturnClickHandler");
                 run.Run("tap UIViewDongtaiArticle.OnUserClickHandler");
-                Assert.Contains("NameLabel UILabel \"" + data.UserById(post.UserId).Name + "\"", View(run.Run("show"), "UIViewOtherUserInfo#1"));
+                Assert.Contains(Label("NameLabel", data.UserById(post.UserId).Name), View(run.Run("show"), "UIViewOtherUserInfo#1"));
             }
             using (AppRun run = new AppRun())
             {
@@ -249,7 +249,7 @@ namespace E.Tests
                 int mentioned = int.Parse(Regex.Match(post.Title, "\\[url=(\\d+)\\]").Groups[1].Value);
                 OpenPost(run, post);
                 run.Run("link UIViewDongtaiArticle.ContentLabel 1 OnOpenContentUrlUser");
-                Assert.Contains("NameLabel UILabel \"" + data.UserById(mentioned).Name + "\"", View(run.Run("show"), "UIViewOtherUserInfo#1"));
+                Assert.Contains(Label("NameLabel", data.UserById(mentioned).Name), View(run.Run("show"), "UIViewOtherUserInfo#1"));
                 run.Run("back");
                 run.Run("tap UIViewDongtaiArticle.OnMainLinkClickHandler");
                 Assert.Contains("UIViewGoodsMarket#1", run.Run("show"));
@@ -273,7 +273,7 @@ namespace E.Tests
                 List<string> comments = data.CommentsOn(post.Type, post.Id).Select(c => c.Content).ToList();
                 string screen = OpenPost(run, post);
                 Assert.Equal(comments.Take(10), Labels(screen, "UIViewSubItemComment", "ContentLabel"));
-                Assert.Contains("CommentNumLabel UILabel \"" + comments.Count + "\"", screen);
+                Assert.Contains(Label("CommentNumLabel", comments.Count), screen);
                 run.Run("drag UIViewDongtaiArticle.ScrollView up");
                 Assert.Equal(comments.Take(20), Labels(run.Run("show"), "UIViewSubItemComment", "ContentLabel"));
                 run.Run("drag UIViewDongtaiArticle.ScrollView up");
@@ -292,13 +292,13 @@ namespace E.Tests
                 OpenPost(run, post);
                 run.Run("tap UIViewDongtaiArticle.OnLikeClickHandler");
                 screen = View(run.Run("show"), "UIViewDongtaiArticle#1");
-                Assert.Contains("likeNumLabel UILabel \"" + data.LikeCount(post.Type, post.Id) + "\"", screen);
+                Assert.Contains(Label("likeNumLabel", data.LikeCount(post.Type, post.Id)), screen);
                 Assert.Contains("unlikebutton2 GameObject", screen);
 
                 run.Run("tap UIViewDongtaiArticle.OnCommentClickHandler");
                 Assert.Contains("WebView \"" + run.Server.BaseUrl + "/comm_a.html?orderid=" + post.Id + "&type=" + post.Type + "\"", run.Run("show"));
                 run.Run("page sendcomment comment=我也来说两句");
-                Assert.Contains("CommentNumLabel UILabel \"" + (comments.Count + 1) + "\"", run.Run("show"));
+                Assert.Contains(Label("CommentNumLabel", comments.Count + 1), run.Run("show"));
                 run.Run("tap UIViewDongtaiArticle.OnReturnClickHandler");
                 Assert.Equal("我也来说两句", Labels(OpenPost(run, post), "UIViewSubItemComment", "ContentLabel")[0]);
             }
@@ -320,7 +320,7 @@ namespace E.Tests
                 run.Login(user);
                 OpenPost(run, post);
                 run.Run("tap UIViewDongtaiArticle.OnClickDashangHandler");
-                Assert.Contains("userName UILabel \"" + data.UserById(post.UserId).Name + "\"", View(run.Run("show"), "UIViewDaShangPanel#1"));
+                Assert.Contains(Label("userName", data.UserById(post.UserId).Name), View(run.Run("show"), "UIViewDaShangPanel#1"));
                 run.Run("tap UIViewDaShangPanel.OnClickSelece2");
                 run.Run("tap UIViewDaShangPanel.SendDashangContent");
                 Assert.Contains("可用红币[e03e3fff]" + (coins - 2), View(run.Run("show"), "UIViewDaShangPanel#1"));
@@ -331,13 +331,13 @@ namespace E.Tests
 
                 OpenPost(run, post);
                 run.Run("tap UIViewDongtaiArticle.OnClickDashangHandler");
-                Assert.Contains("TipsLabel UILabel \"已打赏过，不能重复打赏\"", run.Run("show"));
+                Assert.Contains(Label("TipsLabel", "已打赏过，不能重复打赏"), run.Run("show"));
                 run.Run("tap UIViewCommonTips.OnSureClick");
                 run.Run("tap UIViewDongtaiArticle.OnReturnClickHandler");
 
                 OpenPost(run, Quiet(data));
                 run.Run("tap UIViewDongtaiArticle.OnClickDashangHandler");
-                Assert.Contains("TipsLabel UILabel \"该内容不能被打赏\"", run.Run("show"));
+                Assert.Contains(Label("TipsLabel", "该内容不能被打赏"), run.Run("show"));
                 Assert.Equal(coins - 2, user.Coins);
             }
         }
@@ -359,19 +359,19 @@ namespace E.Tests
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap " + row + ".OnLikeClickHandler");
                 string screen = View(run.Run("show"), row);
-                Assert.Contains("LikeLabel UILabel \"1\"", screen);
+                Assert.Contains(Label("LikeLabel", 1), screen);
                 Assert.Contains("UnLikeButton GameObject", screen);
                 Assert.Contains(user.Id, data.LikedBy(post.Type, post.Id));
                 run.Run("tap " + row + ".OnUnLikeClickHandler");
                 screen = View(run.Run("show"), row);
-                Assert.Contains("LikeLabel UILabel \"赞\"", screen);
+                Assert.Contains(Label("LikeLabel", "赞"), screen);
                 Assert.Contains("  LikeButton GameObject", screen);
 
                 run.Run("tap UIViewDynamicButton.OnClickDynamicButton");
                 run.Run("tap UIViewVelleNoPostBarManager.OnClickBarSquare");
                 Post barPost = Newest(data.Posts.Where(p => p.BarId != 0)).First();
                 run.Run("tap UIViewItemBarDongtaiList#1.OnLikeClickHandler");
-                Assert.Contains("LikeLabel UILabel \"" + data.LikeCount(barPost.Type, barPost.Id) + "\"", View(run.Run("show"), "UIViewItemBarDongtaiList#1"));
+                Assert.Contains(Label("LikeLabel", data.LikeCount(barPost.Type, barPost.Id)), View(run.Run("show"), "UIViewItemBarDongtaiList#1"));
                 Assert.Contains(user.Id, data.LikedBy(barPost.Type, barPost.Id));
             }
         }
@@ -417,11 +417,11 @@ namespace E.Tests
 
                 run.Run("tap UIViewDongtaiManager.OnChangeAddDongtaiPanel");
                 run.Run("tap UIViewAddDongtaiPanel.OnSendClickHandler");
-                Assert.Contains("TipsLabel UILabel \"内容不能为空\"", run.Run("show"));
+                Assert.Contains(Label("TipsLabel", "内容不能为空"), run.Run("show"));
                 run.Run("type UIViewAddDongtaiPanel.CommentInput 今天入了一版生肖鸡");
                 run.Run("tap UIViewAddDongtaiPanel.OnSendClickHandler");
                 string screen = run.Run("show");
-                Assert.Contains("TipsLabel UILabel \"发表成功\"", screen);
+                Assert.Contains(Label("TipsLabel", "发表成功"), screen);
                 Assert.DoesNotContain("UIViewAddDongtaiPanel#1", screen);
                 run.Run("drag UIViewDongtaiIndexPanel.ScrollView down");
                 screen = run.Run("show");
@@ -473,7 +473,7 @@ namespace E.Tests
                 string screen = OpenBars(run);
                 Assert.Contains("UIViewVelleNoPostBarManager#1", screen);
                 Assert.DoesNotContain("UIViewDongtaiIndexPanel#1", screen);
-                Assert.Contains("title UILabel \"动态\"", View(screen, "UIViewDynamicButton#1"));
+                Assert.Contains(Label("title", "动态"), View(screen, "UIViewDynamicButton#1"));
 
                 run.Run("tap UIViewMainTag.OnHangqingClickHandler");
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
@@ -482,7 +482,7 @@ namespace E.Tests
                 run.Run("tap UIViewDynamicButton.OnClickDynamicButton");
                 screen = run.Run("show");
                 Assert.Contains("UIViewDongtaiIndexPanel#1", screen);
-                Assert.Contains("title UILabel \"贴吧\"", View(screen, "UIViewDynamicButton#1"));
+                Assert.Contains(Label("title", "贴吧"), View(screen, "UIViewDynamicButton#1"));
             }
         }
 
@@ -508,10 +508,10 @@ namespace E.Tests
                 Assert.Equal(Titles(square.Take(10)), Labels(screen, "UIViewItemBarDongtaiList", "title"));
                 Assert.Equal(square.Take(10).Select(p => data.BarById(p.BarId).Name), Labels(screen, "UIViewItemBarDongtaiList", "source"));
                 run.Run("tap UIViewItemBarDongtaiList#1.OnClickContentHandler");
-                Assert.Contains("ContentLabel UILabel \"" + square[0].Title + "\"", View(run.Run("show"), "UIViewDongtaiArticle#1"));
+                Assert.Contains(Label("ContentLabel", square[0].Title), View(run.Run("show"), "UIViewDongtaiArticle#1"));
                 run.Run("tap UIViewDongtaiArticle.OnReturnClickHandler");
                 run.Run("tap UIViewItemBarDongtaiList#2.OnClickUserHandler");
-                Assert.Contains("NameLabel UILabel \"" + data.UserById(square[1].UserId).Name + "\"", View(run.Run("show"), "UIViewOtherUserInfo#1"));
+                Assert.Contains(Label("NameLabel", data.UserById(square[1].UserId).Name), View(run.Run("show"), "UIViewOtherUserInfo#1"));
                 run.Run("back");
                 run.Run("drag UIViewBarSquarePanel.ScrollView up");
                 run.Run("drag UIViewBarSquarePanel.ScrollView up");
@@ -537,7 +537,7 @@ namespace E.Tests
                 Assert.Contains(hot[0], Labels(run.Run("show"), "UIViewItemBarDongtaiList", "title"));
 
                 run.Run("tap UIViewItemBarDongtaiList#1.OnClickHandler");
-                Assert.Contains("barName UILabel \"" + data.BarById(Hottest(data, data.Posts.Where(p => p.BarId != 0)).First().BarId).Name + "\"", run.Run("show"));
+                Assert.Contains(Label("barName", data.BarById(Hottest(data, data.Posts.Where(p => p.BarId != 0)).First().BarId).Name), run.Run("show"));
             }
         }
 
@@ -598,7 +598,7 @@ namespace E.Tests
                 string screen = run.Run("show");
                 List<Post> posts = Newest(data.Posts.Where(p => p.BarId == bar.Id)).ToList();
                 string home = View(screen, "UIViewBarPostsInfoPanel#1");
-                Assert.Contains("barName UILabel \"" + bar.Name + "\"", home);
+                Assert.Contains(Label("barName", bar.Name), home);
                 Assert.Contains("barTexture UITexture \"" + run.Server.BaseUrl + bar.Image + "\"", home);
                 Assert.Contains("infoLabel UILabel \"关注:" + bar.Followers.Count + "   帖子:" + posts.Count + "\"", home);
                 Assert.Contains("  guanzhu GameObject", home);

@@ -53,7 +53,7 @@ namespace E.Tests
                 run.Run("tap UIViewSearchUserItem#1");
                 Assert.Contains("UIViewOtherUserInfo#1", run.Run("show"));
                 run.Run("tap UIViewSearchArticleItem#1");
-                Assert.Contains("TitleLabel UILabel \"最新公告\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+                Assert.Contains(Label("TitleLabel", "最新公告"), View(run.Run("show"), "UIViewInformationArticle#1"));
 
                 run.Run("tap UIViewSearchPanel.OnReturnClickHandler");
                 run.Run("wait 2");
@@ -198,7 +198,7 @@ namespace E.Tests
                 run.Run("tap UIViewSearchPanel.articleTop");
                 string screen = run.Run("show");
                 string more = screen.Substring(screen.IndexOf("UIViewMoreArticlePanel#1"));
-                Assert.Contains("topName UILabel \"更多公告\"", more);
+                Assert.Contains(Label("topName", "更多公告"), more);
                 List<string> titles = run.Server.Data.Articles.Where(a => a.Title.StartsWith("测试公告")).OrderBy(a => a.MinutesAgo).Select(a => a.Title).ToList();
                 Assert.Equal(titles.Take(15), Labels(more, "UIViewSearchArticleItem", "TitleLabel"));
 
@@ -228,8 +228,8 @@ namespace E.Tests
                 string panel = View(screen, "UIViewSearchDongtaiPanel#1");
                 Assert.DoesNotContain("noneLabel", panel);
                 string row = View(screen, "UIViewItemDongtaiList#1");
-                Assert.Contains("NameLabel UILabel \"" + run.Server.Data.UserById(post.UserId).Name + "\"", row);
-                Assert.Contains("CommentLabel UILabel \"" + post.Comments + "\"", row);
+                Assert.Contains(Label("NameLabel", run.Server.Data.UserById(post.UserId).Name), row);
+                Assert.Contains(Label("CommentLabel", post.Comments), row);
                 Assert.DoesNotContain("UIViewItemDongtaiList#2", screen);
 
                 run.Run("tap UIViewSearchDongtaiPanel.OnReturnClickHandler");
@@ -261,10 +261,10 @@ namespace E.Tests
 
                 run.Run("tap UIViewSearchPanel.OnSearchTiezi");
                 screen = run.Run("show");
-                Assert.Contains("topName UILabel \"更多帖子\"", View(screen, "UIViewMoreArticlePanel#1"));
+                Assert.Contains(Label("topName", "更多帖子"), View(screen, "UIViewMoreArticlePanel#1"));
                 Assert.Equal(new[] { post.Title, post.Title }, Labels(screen, "UIViewSearchArticleItem", "TitleLabel"));
                 run.Run("tap UIViewSearchArticleItem#2");
-                Assert.Contains("ContentLabel UILabel \"" + post.Title + "\"", View(run.Run("show"), "UIViewDongtaiArticle#1"));
+                Assert.Contains(Label("ContentLabel", post.Title), View(run.Run("show"), "UIViewDongtaiArticle#1"));
 
                 run.Run("tap UIViewSearchPanel.OnSearchBar");
                 screen = run.Run("show");

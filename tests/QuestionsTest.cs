@@ -136,9 +136,10 @@ namespace E.Tests
         }
 
         [Fact]
-        public void QuestionShowsItsAnswersAndRepliesNewestFirst()
+        public void QuestionShowsItsAnswersAndRepliesNewestFirstAndMoreAnswersShowsTheNextPage()
         {
-            using (AppRun run = new AppRun())
+            using (AppRun run = new AppRun(d => d.Questions.First(x => x.Answers.Any(a => a.ReplyTo != 0)).Answers.AddRange(Enumerable.Range(1, 10).Select(i =>
+                new Answer { Id = 7900 + i, UserId = Answerer(d).Id, Content = "补充" + i, MinutesAgo = i }))))
             {
                 ServerData data = run.Server.Data;
                 Question q = data.Questions.First(x => x.Answers.Any(a => a.ReplyTo != 0));
@@ -147,26 +148,16 @@ namespace E.Tests
                 Assert.Contains(Label("AskName", data.UserById(q.UserId).Name), screen);
                 Assert.Contains(Label("answerNum", q.Answers.Count(a => a.ReplyTo == 0) + "条慧答"), screen);
                 List<Answer> rows = q.Answers.OrderBy(a => a.MinutesAgo).ToList();
+                Assert.Equal(rows.Take(10).Select(a => data.UserById(a.UserId).Name), Labels(screen, "UIViewOtherUserAnswerList", "userName"));
+                Assert.Contains("  AnswerMore Transform", screen);
+
+                run.Run("tap UIViewInterlocutionArticle.OnClickMoreAnswer");
+                screen = run.Run("show");
+                Assert.DoesNotContain("  AnswerMore Transform", screen);
                 Assert.Equal(rows.Select(a => data.UserById(a.UserId).Name), Labels(screen, "UIViewOtherUserAnswerList", "userName"));
                 Answer reply = rows.First(a => a.ReplyTo != 0);
                 string to = data.UserById(q.Answers.Single(a => a.Id == reply.ReplyTo).UserId).Name;
                 Assert.Equal("[aeaeaeff]回复" + to + ":[4f4f4fff]" + reply.Content, Labels(screen, "UIViewOtherUserAnswerList", "content")[rows.IndexOf(reply)]);
-            }
-        }
-
-        [Fact]
-        public void MoreAnswersShowsTheNextPage()
-        {
-            using (AppRun run = new AppRun(d => d.Questions[0].Answers.AddRange(Enumerable.Range(1, 10).Select(i => new Answer { Id = 7900 + i, UserId = Answerer(d).Id, Content = "补充" + i, MinutesAgo = i }))))
-            {
-                Question q = run.Server.Data.Questions[0];
-                string screen = OpenQuestion(run, q.Id);
-                Assert.Equal(10, Count(screen, "UIViewOtherUserAnswerList"));
-                Assert.Contains("  AnswerMore Transform", screen);
-                run.Run("tap UIViewInterlocutionArticle.OnClickMoreAnswer");
-                screen = run.Run("show");
-                Assert.Equal(q.Answers.Count, Count(screen, "UIViewOtherUserAnswerList"));
-                Assert.DoesNotContain("  AnswerMore Transform", screen);
             }
         }
 

@@ -51,7 +51,7 @@ namespace E.Tests
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewItemDongtaiList#1.OnCommentClickHandler");
                 run.Run("page sendcomment comment=好文");
-                Assert.Contains("UIViewCommonTips#1", run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
                 Assert.Equal(stored, run.Server.Data.Comments.Count);
                 run.Run("tap UIViewCommonTips.OnCancelClick");
 
@@ -135,10 +135,10 @@ namespace E.Tests
                 string row = "UIViewItemDongtaiList#" + Regex.Match(run.Run("show"), "UIViewItemDongtaiList#(\\d+)\n(  .*\n)*?  linkName UILabel \"" + goods.Name + "\"").Groups[1].Value;
 
                 run.Run("link " + row + ".ContentLabel 1 OnOpenContentUrlUser");
-                Assert.Matches("UIViewOtherUserInfo#1\n(  .*\n)*?  NameLabel UILabel \"" + mentioned.Name + "\"", run.Run("show"));
+                Assert.Equal(mentioned.Name, Text(run.Run("show"), "UIViewOtherUserInfo#1", "NameLabel"));
 
                 run.Run("tap " + row + ".OnOpenMainUrlUser");
-                Assert.Matches("UIViewGoodsMarket#1\n(  .*\n)*?  NameLabel UILabel \"" + goods.Name + "\"", run.Run("show"));
+                Assert.Equal(goods.Name, Text(run.Run("show"), "UIViewGoodsMarket#1", "NameLabel"));
             }
         }
     }

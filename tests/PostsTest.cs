@@ -3,28 +3,13 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using StandIn;
 using Xunit;
+using static E.Tests.Show;
 
 namespace E.Tests
 {
     /// <summary>动态 (the post feeds) and 贴吧 (the bars): the feed, its sections, the switch and the bar screens.</summary>
     public class PostsTest
     {
-        const string Unlogin = "TipsLabel UILabel \"您还没有登录,请先登录\"";
-
-        /// <summary>The texts of one label of every open view of a type, in order, as the label wraps them taken back.</summary>
-        static List<string> Labels(string screen, string view, string label)
-        {
-            return Regex.Matches(screen, "^" + view + "#\\d+\n(?:  .*\n)*?  " + label + " UILabel \"(.*)\"", RegexOptions.Multiline)
-                .Select(m => m.Groups[1].Value.Replace("\\n", string.Empty)).ToList();
-        }
-
-        /// <summary>The lines of one open view in a show, up to the next view.</summary>
-        static string View(string screen, string view)
-        {
-            Match m = Regex.Match(screen, "^" + Regex.Escape(view) + "\n((?:  .*\n?)*)", RegexOptions.Multiline);
-            return m.Success ? m.Groups[1].Value : null;
-        }
-
         static List<string> Titles(IEnumerable<Post> posts)
         {
             return posts.Select(p => p.Title).ToList();
@@ -51,7 +36,7 @@ namespace E.Tests
         {
             for (int i = 0; i < count; i++)
             {
-                data.Posts.Add(new Post { Id = 9100 + i, UserId = 1007, DzpId = 1, BarId = bar, Type = 5, Title = "旧帖" + i, Content = string.Empty, MinutesAgo = 90000 + i });
+                data.Posts.Add(new Post { Id = 9100 + i, UserId = AppRun.Newcomer(data).Id, DzpId = data.Exchanges[0].Id, BarId = bar, Type = 5, Title = "旧帖" + i, Content = string.Empty, MinutesAgo = 90000 + i });
             }
         }
 
@@ -84,7 +69,7 @@ namespace E.Tests
 
                 lock (data)
                 {
-                    data.Posts.Add(new Post { Id = 9001, UserId = 1007, DzpId = 1, Type = 5, Title = "刚发的帖子", Content = string.Empty });
+                    data.Posts.Add(new Post { Id = 9001, UserId = AppRun.Newcomer(data).Id, DzpId = data.Exchanges[0].Id, Type = 5, Title = "刚发的帖子", Content = string.Empty });
                 }
                 run.Run("drag UIViewDongtaiIndexPanel.ScrollView down");
                 Assert.Equal("刚发的帖子", Labels(run.Run("show"), "UIViewItemDongtaiList", "ContentLabel")[0]);
@@ -114,10 +99,10 @@ namespace E.Tests
         public void FollowingFeedShowsThePostsOfTheUsersIFollowOrAboutMySelfSelectGoods()
         {
             using (AppRun run = new AppRun(data => data.Posts.AddRange(Enumerable.Range(0, 25).Select(i =>
-                new Post { Id = 9100 + i, UserId = data.UserByPhone("13800000001").Follows[0], DzpId = 1, Type = 5, Title = "旧帖" + i, Content = string.Empty, MinutesAgo = 90000 + i }))))
+                new Post { Id = 9100 + i, UserId = data.Users[0].Follows[0], DzpId = data.Exchanges[0].Id, Type = 5, Title = "旧帖" + i, Content = string.Empty, MinutesAgo = 90000 + i }))))
             {
-                User user = run.Server.Data.UserByPhone("13800000001");
-                run.Login(user.Phone, user.Password);
+                User user = run.Server.Data.Users[0];
+                run.Login(user);
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewDongtaiIndexPanel.OnGuanzhuDongtaiClickHandler");
                 string screen = run.Run("show");
@@ -146,15 +131,15 @@ namespace E.Tests
             {
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewDongtaiIndexPanel.OnGuanzhuDongtaiClickHandler");
-                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
 
                 User user = run.Server.Data.Users.First(u => u.Follows.Count == 0 && u.Options.Count == 0);
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewDongtaiIndexPanel.OnGuanzhuDongtaiClickHandler");
-                Assert.Contains("UnGuanzhuLabel UILabel \"您还没有关注的人\\n赶紧去关注吧\"", run.Run("show"));
+                Assert.Contains(Label("UnGuanzhuLabel", "您还没有关注的人\\n赶紧去关注吧"), run.Run("show"));
                 run.Run("tap UIViewLikeDongtaiPanel.OnClickSelfButton");
-                Assert.Contains("UnGuanzhuLabel UILabel \"您还没有添加自选\\n赶紧去添加吧\"", run.Run("show"));
+                Assert.Contains(Label("UnGuanzhuLabel", "您还没有添加自选\\n赶紧去添加吧"), run.Run("show"));
             }
         }
 
@@ -162,7 +147,7 @@ namespace E.Tests
         public void HotFeedRanksThePostsOfTheDayAndOfTheWeekAndAskSwapsForPublish()
         {
             using (AppRun run = new AppRun(data => data.Posts.AddRange(Enumerable.Range(0, 25).Select(i =>
-                new Post { Id = 9100 + i, UserId = data.Users[0].Id, DzpId = 1, Type = 5, Title = "今天的帖" + i, Content = string.Empty, MinutesAgo = 1000 + i }))))
+                new Post { Id = 9100 + i, UserId = data.Users[0].Id, DzpId = data.Exchanges[0].Id, Type = 5, Title = "今天的帖" + i, Content = string.Empty, MinutesAgo = 1000 + i }))))
             {
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewDongtaiIndexPanel.OnHotClickHandler");
@@ -213,11 +198,11 @@ namespace E.Tests
                 Comment first = data.Comments.Single(c => c.Id == answered.ContentId);
                 Post main = data.Posts.Single(p => p.Type == first.Type && p.Id == first.ContentId);
                 string page = View(OpenPost(run, post), "UIViewDongtaiArticle#1");
-                Assert.Contains("TitleLabel UILabel \"" + data.UserById(post.UserId).Name + "\"", page);
-                Assert.Contains("ContentLabel UILabel \"" + post.Title + "\"", page);
+                Assert.Contains(Label("TitleLabel", data.UserById(post.UserId).Name), page);
+                Assert.Contains(Label("ContentLabel", post.Title), page);
                 Assert.Contains("UpContentLabel UILabel \"[4f4f4fff]" + quoted.Content, page.Replace("\\n", string.Empty));
                 Assert.Contains("[507daf00]" + data.UserById(quoted.UserId).Name + "[00000000]i[4f4f4fff]回复[00000000]i[4f4f4fff]" + data.UserById(answered.UserId).Name + ":", page);
-                Assert.Contains("linkName UILabel \"" + main.Title + "\"", page.Replace("\\n", string.Empty));
+                Assert.Contains(Label("linkName", main.Title), page.Replace("\\n", string.Empty));
 
                 run.Run("tap UIViewDongtaiArticle.OnOpenCommentClickHandler");
                 string screen = run.Run("show");
@@ -231,11 +216,11 @@ namespace E.Tests
 
                 run.Run("tap UIViewDongtaiArticle.OnLinkClickHandler");
                 page = View(run.Run("show"), "UIViewDongtaiArticle#1");
-                Assert.Contains("ContentLabel UILabel \"" + quoted.Content + "\"", page);
-                Assert.Contains("UpContentUserName UILabel \"" + data.UserById(answered.UserId).Name + "\"", page);
+                Assert.Contains(Label("ContentLabel", quoted.Content), page);
+                Assert.Contains(Label("UpContentUserName", data.UserById(answered.UserId).Name), page);
                 run.Run("tap UIViewDongtaiArticle.OnMainLinkClickHandler");
                 screen = run.Run("show");
-                Assert.Contains("ContentLabel UILabel \"" + main.Title + "\"", View(screen, "UIViewDongtaiArticle#1"));
+                Assert.Contains(Label("ContentLabel", main.Title), View(screen, "UIViewDongtaiArticle#1"));
                 Assert.Equal(data.CommentsOn(main.Type, main.Id).Select(c => c.Content), Labels(screen, "UIViewSubItemComment", "ContentLabel"));
             }
         }
@@ -250,12 +235,12 @@ namespace E.Tests
                 List<Tip> tips = data.Tips.Where(t => t.Type == post.Type && t.ContentId == post.Id).ToList();
                 string screen = OpenPost(run, post);
                 Assert.Contains("DsLabel UILabel \"[ff0000ff]" + tips.Count + "[636363ff]人已打赏，共[ff0000ff]" + tips.Sum(t => t.Coins) + "红币\"", screen);
-                Assert.Equal(tips.Count, Regex.Matches(screen, "^UIViewItemHeadImage#", RegexOptions.Multiline).Count);
+                Assert.Equal(tips.Count, Count(screen, "UIViewItemHeadImage"));
                 run.Run("tap UIViewDongtaiArticle.OnOpenHeadImagePanel");
                 Assert.Equal(tips.Select(t => data.UserById(t.UserId).Name).OrderBy(n => n), Labels(run.Run("show"), "UIViewItemDaShangList", "NameLabel").OrderBy(n => n));
                 run.Run("tap UIViewHeadImagePanel.OnReturnClickHandler");
                 run.Run("tap UIViewDongtaiArticle.OnUserClickHandler");
-                Assert.Contains("NameLabel UILabel \"" + data.UserById(post.UserId).Name + "\"", View(run.Run("show"), "UIViewOtherUserInfo#1"));
+                Assert.Contains(Label("NameLabel", data.UserById(post.UserId).Name), View(run.Run("show"), "UIViewOtherUserInfo#1"));
             }
             using (AppRun run = new AppRun())
             {
@@ -264,26 +249,31 @@ namespace E.Tests
                 int mentioned = int.Parse(Regex.Match(post.Title, "\\[url=(\\d+)\\]").Groups[1].Value);
                 OpenPost(run, post);
                 run.Run("link UIViewDongtaiArticle.ContentLabel 1 OnOpenContentUrlUser");
-                Assert.Contains("NameLabel UILabel \"" + data.UserById(mentioned).Name + "\"", View(run.Run("show"), "UIViewOtherUserInfo#1"));
+                Assert.Contains(Label("NameLabel", data.UserById(mentioned).Name), View(run.Run("show"), "UIViewOtherUserInfo#1"));
                 run.Run("back");
                 run.Run("tap UIViewDongtaiArticle.OnMainLinkClickHandler");
                 Assert.Contains("UIViewGoodsMarket#1", run.Run("show"));
             }
         }
 
+        /// <summary>The first post nobody liked or commented on.</summary>
+        static Post Quiet(ServerData data)
+        {
+            return data.Posts.First(p => p.Type == (int)EContentType.Dongtai && p.Comments == 0 && p.Likes == 0 && p.LikedBy.Count == 0);
+        }
+
         [Fact]
         public void PostPageLoadsMoreCommentsAndTakesACommentAndALikeBehindLogin()
         {
-            const int PostId = 5102;
             using (AppRun run = new AppRun(d => d.Comments.AddRange(Enumerable.Range(0, 25).Select(i =>
-                new Comment { Id = 9200 + i, Type = (int)EContentType.Dongtai, ContentId = PostId, UserId = 1003, Content = "评论" + i, MinutesAgo = 100 + i }))))
+                new Comment { Id = 9200 + i, Type = (int)EContentType.Dongtai, ContentId = Quiet(d).Id, UserId = d.Users[2].Id, Content = "评论" + i, MinutesAgo = 100 + i }))))
             {
                 ServerData data = run.Server.Data;
-                Post post = data.Posts.Single(p => p.Id == PostId);
+                Post post = Quiet(data);
                 List<string> comments = data.CommentsOn(post.Type, post.Id).Select(c => c.Content).ToList();
                 string screen = OpenPost(run, post);
                 Assert.Equal(comments.Take(10), Labels(screen, "UIViewSubItemComment", "ContentLabel"));
-                Assert.Contains("CommentNumLabel UILabel \"" + comments.Count + "\"", screen);
+                Assert.Contains(Label("CommentNumLabel", comments.Count), screen);
                 run.Run("drag UIViewDongtaiArticle.ScrollView up");
                 Assert.Equal(comments.Take(20), Labels(run.Run("show"), "UIViewSubItemComment", "ContentLabel"));
                 run.Run("drag UIViewDongtaiArticle.ScrollView up");
@@ -292,23 +282,23 @@ namespace E.Tests
                 Assert.Contains(comments[0], Labels(run.Run("show"), "UIViewSubItemComment", "ContentLabel"));
 
                 run.Run("tap UIViewDongtaiArticle.OnCommentClickHandler");
-                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
                 run.Run("tap UIViewCommonTips.OnCancelClick");
                 run.Run("tap UIViewDongtaiArticle.OnLikeClickHandler");
-                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
 
-                User user = data.UserByPhone("13800000001");
-                run.Login(user.Phone, user.Password);
+                User user = data.Users[0];
+                run.Login(user);
                 OpenPost(run, post);
                 run.Run("tap UIViewDongtaiArticle.OnLikeClickHandler");
                 screen = View(run.Run("show"), "UIViewDongtaiArticle#1");
-                Assert.Contains("likeNumLabel UILabel \"" + data.LikeCount(post.Type, post.Id) + "\"", screen);
+                Assert.Contains(Label("likeNumLabel", data.LikeCount(post.Type, post.Id)), screen);
                 Assert.Contains("unlikebutton2 GameObject", screen);
 
                 run.Run("tap UIViewDongtaiArticle.OnCommentClickHandler");
                 Assert.Contains("WebView \"" + run.Server.BaseUrl + "/comm_a.html?orderid=" + post.Id + "&type=" + post.Type + "\"", run.Run("show"));
                 run.Run("page sendcomment comment=我也来说两句");
-                Assert.Contains("CommentNumLabel UILabel \"" + (comments.Count + 1) + "\"", run.Run("show"));
+                Assert.Contains(Label("CommentNumLabel", comments.Count + 1), run.Run("show"));
                 run.Run("tap UIViewDongtaiArticle.OnReturnClickHandler");
                 Assert.Equal("我也来说两句", Labels(OpenPost(run, post), "UIViewSubItemComment", "ContentLabel")[0]);
             }
@@ -317,20 +307,20 @@ namespace E.Tests
         [Fact]
         public void TipAPostOnceAndNotOneThatTakesNoTipsNorLoggedOut()
         {
-            using (AppRun run = new AppRun(d => d.Posts.Single(p => p.Id == 5102).NoTip = true))
+            using (AppRun run = new AppRun(d => Quiet(d).NoTip = true))
             {
                 ServerData data = run.Server.Data;
                 Post post = data.Posts.First(p => p.LinkType == (int)EContentType.Comment);
                 OpenPost(run, post);
                 run.Run("tap UIViewDongtaiArticle.OnClickDashangHandler");
-                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
 
-                User user = data.UserByPhone("13800000001");
+                User user = data.Users[0];
                 int coins = user.Coins;
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 OpenPost(run, post);
                 run.Run("tap UIViewDongtaiArticle.OnClickDashangHandler");
-                Assert.Contains("userName UILabel \"" + data.UserById(post.UserId).Name + "\"", View(run.Run("show"), "UIViewDaShangPanel#1"));
+                Assert.Contains(Label("userName", data.UserById(post.UserId).Name), View(run.Run("show"), "UIViewDaShangPanel#1"));
                 run.Run("tap UIViewDaShangPanel.OnClickSelece2");
                 run.Run("tap UIViewDaShangPanel.SendDashangContent");
                 Assert.Contains("可用红币[e03e3fff]" + (coins - 2), View(run.Run("show"), "UIViewDaShangPanel#1"));
@@ -341,13 +331,13 @@ namespace E.Tests
 
                 OpenPost(run, post);
                 run.Run("tap UIViewDongtaiArticle.OnClickDashangHandler");
-                Assert.Contains("TipsLabel UILabel \"已打赏过，不能重复打赏\"", run.Run("show"));
+                Assert.Contains(Label("TipsLabel", "已打赏过，不能重复打赏"), run.Run("show"));
                 run.Run("tap UIViewCommonTips.OnSureClick");
                 run.Run("tap UIViewDongtaiArticle.OnReturnClickHandler");
 
-                OpenPost(run, data.Posts.Single(p => p.Id == 5102));
+                OpenPost(run, Quiet(data));
                 run.Run("tap UIViewDongtaiArticle.OnClickDashangHandler");
-                Assert.Contains("TipsLabel UILabel \"该内容不能被打赏\"", run.Run("show"));
+                Assert.Contains(Label("TipsLabel", "该内容不能被打赏"), run.Run("show"));
                 Assert.Equal(coins - 2, user.Coins);
             }
         }
@@ -362,26 +352,26 @@ namespace E.Tests
                 Post post = Newest(data.Posts).First(p => p.Likes == 0 && p.LikedBy.Count == 0);
                 string row = "UIViewItemDongtaiList#" + (Newest(data.Posts).ToList().IndexOf(post) + 1);
                 run.Run("tap " + row + ".OnLikeClickHandler");
-                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
 
-                User user = data.UserByPhone("13800000001");
-                run.Login(user.Phone, user.Password);
+                User user = data.Users[0];
+                run.Login(user);
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap " + row + ".OnLikeClickHandler");
                 string screen = View(run.Run("show"), row);
-                Assert.Contains("LikeLabel UILabel \"1\"", screen);
+                Assert.Contains(Label("LikeLabel", 1), screen);
                 Assert.Contains("UnLikeButton GameObject", screen);
                 Assert.Contains(user.Id, data.LikedBy(post.Type, post.Id));
                 run.Run("tap " + row + ".OnUnLikeClickHandler");
                 screen = View(run.Run("show"), row);
-                Assert.Contains("LikeLabel UILabel \"赞\"", screen);
+                Assert.Contains(Label("LikeLabel", "赞"), screen);
                 Assert.Contains("  LikeButton GameObject", screen);
 
                 run.Run("tap UIViewDynamicButton.OnClickDynamicButton");
                 run.Run("tap UIViewVelleNoPostBarManager.OnClickBarSquare");
                 Post barPost = Newest(data.Posts.Where(p => p.BarId != 0)).First();
                 run.Run("tap UIViewItemBarDongtaiList#1.OnLikeClickHandler");
-                Assert.Contains("LikeLabel UILabel \"" + data.LikeCount(barPost.Type, barPost.Id) + "\"", View(run.Run("show"), "UIViewItemBarDongtaiList#1"));
+                Assert.Contains(Label("LikeLabel", data.LikeCount(barPost.Type, barPost.Id)), View(run.Run("show"), "UIViewItemBarDongtaiList#1"));
                 Assert.Contains(user.Id, data.LikedBy(barPost.Type, barPost.Id));
             }
         }
@@ -411,15 +401,15 @@ namespace E.Tests
             {
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewDongtaiIndexPanel.OnWriteDongtaiClickHandler");
-                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
                 run.Run("tap UIViewCommonTips.OnCancelClick");
                 run.Run("tap UIViewDongtaiManager.OnChangeAddDongtaiPanel");
                 run.Run("type UIViewAddDongtaiPanel.CommentInput 没登录也想发");
                 run.Run("tap UIViewAddDongtaiPanel.OnSendClickHandler");
-                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
 
-                User user = run.Server.Data.UserByPhone("13800000001");
-                run.Login(user.Phone, user.Password);
+                User user = run.Server.Data.Users[0];
+                run.Login(user);
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewDongtaiIndexPanel.OnWriteDongtaiClickHandler");
                 Assert.Contains("WebView \"" + run.Server.BaseUrl + "/mobile/publish_dynamic.jsp?dzpid=0\"", run.Run("show"));
@@ -427,11 +417,11 @@ namespace E.Tests
 
                 run.Run("tap UIViewDongtaiManager.OnChangeAddDongtaiPanel");
                 run.Run("tap UIViewAddDongtaiPanel.OnSendClickHandler");
-                Assert.Contains("TipsLabel UILabel \"内容不能为空\"", run.Run("show"));
+                Assert.Contains(Label("TipsLabel", "内容不能为空"), run.Run("show"));
                 run.Run("type UIViewAddDongtaiPanel.CommentInput 今天入了一版生肖鸡");
                 run.Run("tap UIViewAddDongtaiPanel.OnSendClickHandler");
                 string screen = run.Run("show");
-                Assert.Contains("TipsLabel UILabel \"发表成功\"", screen);
+                Assert.Contains(Label("TipsLabel", "发表成功"), screen);
                 Assert.DoesNotContain("UIViewAddDongtaiPanel#1", screen);
                 run.Run("drag UIViewDongtaiIndexPanel.ScrollView down");
                 screen = run.Run("show");
@@ -483,7 +473,7 @@ namespace E.Tests
                 string screen = OpenBars(run);
                 Assert.Contains("UIViewVelleNoPostBarManager#1", screen);
                 Assert.DoesNotContain("UIViewDongtaiIndexPanel#1", screen);
-                Assert.Contains("title UILabel \"动态\"", View(screen, "UIViewDynamicButton#1"));
+                Assert.Contains(Label("title", "动态"), View(screen, "UIViewDynamicButton#1"));
 
                 run.Run("tap UIViewMainTag.OnHangqingClickHandler");
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
@@ -492,7 +482,7 @@ namespace E.Tests
                 run.Run("tap UIViewDynamicButton.OnClickDynamicButton");
                 screen = run.Run("show");
                 Assert.Contains("UIViewDongtaiIndexPanel#1", screen);
-                Assert.Contains("title UILabel \"贴吧\"", View(screen, "UIViewDynamicButton#1"));
+                Assert.Contains(Label("title", "贴吧"), View(screen, "UIViewDynamicButton#1"));
             }
         }
 
@@ -518,10 +508,10 @@ namespace E.Tests
                 Assert.Equal(Titles(square.Take(10)), Labels(screen, "UIViewItemBarDongtaiList", "title"));
                 Assert.Equal(square.Take(10).Select(p => data.BarById(p.BarId).Name), Labels(screen, "UIViewItemBarDongtaiList", "source"));
                 run.Run("tap UIViewItemBarDongtaiList#1.OnClickContentHandler");
-                Assert.Contains("ContentLabel UILabel \"" + square[0].Title + "\"", View(run.Run("show"), "UIViewDongtaiArticle#1"));
+                Assert.Contains(Label("ContentLabel", square[0].Title), View(run.Run("show"), "UIViewDongtaiArticle#1"));
                 run.Run("tap UIViewDongtaiArticle.OnReturnClickHandler");
                 run.Run("tap UIViewItemBarDongtaiList#2.OnClickUserHandler");
-                Assert.Contains("NameLabel UILabel \"" + data.UserById(square[1].UserId).Name + "\"", View(run.Run("show"), "UIViewOtherUserInfo#1"));
+                Assert.Contains(Label("NameLabel", data.UserById(square[1].UserId).Name), View(run.Run("show"), "UIViewOtherUserInfo#1"));
                 run.Run("back");
                 run.Run("drag UIViewBarSquarePanel.ScrollView up");
                 run.Run("drag UIViewBarSquarePanel.ScrollView up");
@@ -547,7 +537,7 @@ namespace E.Tests
                 Assert.Contains(hot[0], Labels(run.Run("show"), "UIViewItemBarDongtaiList", "title"));
 
                 run.Run("tap UIViewItemBarDongtaiList#1.OnClickHandler");
-                Assert.Contains("barName UILabel \"" + data.BarById(Hottest(data, data.Posts.Where(p => p.BarId != 0)).First().BarId).Name + "\"", run.Run("show"));
+                Assert.Contains(Label("barName", data.BarById(Hottest(data, data.Posts.Where(p => p.BarId != 0)).First().BarId).Name), run.Run("show"));
             }
         }
 
@@ -556,16 +546,16 @@ namespace E.Tests
         {
             using (AppRun run = new AppRun())
             {
-                User user = run.Server.Data.UserByPhone("13800000001");
-                run.Login(user.Phone, user.Password);
+                User user = run.Server.Data.Users[0];
+                run.Login(user);
                 string screen = OpenBars(run);
                 List<Bar> mine = run.Server.Data.Bars.Where(b => b.Followers.Contains(user.Id)).ToList();
                 Assert.Equal(mine.Select(b => b.Name), Labels(screen, "UIViewItemBarPosts", "NameLabel"));
                 Assert.Contains("NoGuanzhuGo GameObject", View(screen, "UIViewItemBarPosts#1"));
 
                 run.Run("tap UIViewGoToBarPanel.OnClickRecomHotBar");
-                int row = Labels(run.Run("show"), "UIViewItemBarPosts", "NameLabel").IndexOf("奥运福娃吧") + 1;
-                Bar bar = run.Server.Data.Bars.Single(b => b.Name == "奥运福娃吧");
+                Bar bar = run.Server.Data.Bars.First(b => !b.Followers.Contains(user.Id));
+                int row = Labels(run.Run("show"), "UIViewItemBarPosts", "NameLabel").IndexOf(bar.Name) + 1;
                 int followers = bar.Followers.Count;
                 run.Run("tap UIViewItemBarPosts#" + row + ".OnGuanzhuClickHandler");
                 Assert.Contains("NoGuanzhuGo GameObject", View(run.Run("show"), "UIViewItemBarPosts#" + row));
@@ -586,12 +576,12 @@ namespace E.Tests
                 OpenBars(run);
                 run.Run("tap UIViewItemBarPosts#1.OnGuanzhuClickHandler");
                 string screen = run.Run("show");
-                Assert.Contains(Unlogin, screen);
+                Assert.Contains(NotLoggedIn, screen);
                 Assert.Contains("GuanzhuGo GameObject", View(screen, "UIViewItemBarPosts#1"));
                 run.Run("tap UIViewCommonTips.OnCancelClick");
 
                 run.Run("tap UIViewGoToBarPanel.OnClickAttenBarPosts");
-                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
                 Assert.All(run.Server.Data.Bars, b => Assert.DoesNotContain(0, b.Followers));
             }
         }
@@ -599,7 +589,7 @@ namespace E.Tests
         [Fact]
         public void BarHomeShowsTheBarAndItsPostsLoadsMoreAndFollowsBehindLogin()
         {
-            using (AppRun run = new AppRun(data => AddPosts(data, 10, 7001)))
+            using (AppRun run = new AppRun(data => AddPosts(data, 10, data.Bars.OrderByDescending(b => b.Followers.Count).ThenBy(b => b.Id).First().Id)))
             {
                 OpenBars(run);
                 ServerData data = run.Server.Data;
@@ -608,7 +598,7 @@ namespace E.Tests
                 string screen = run.Run("show");
                 List<Post> posts = Newest(data.Posts.Where(p => p.BarId == bar.Id)).ToList();
                 string home = View(screen, "UIViewBarPostsInfoPanel#1");
-                Assert.Contains("barName UILabel \"" + bar.Name + "\"", home);
+                Assert.Contains(Label("barName", bar.Name), home);
                 Assert.Contains("barTexture UITexture \"" + run.Server.BaseUrl + bar.Image + "\"", home);
                 Assert.Contains("infoLabel UILabel \"关注:" + bar.Followers.Count + "   帖子:" + posts.Count + "\"", home);
                 Assert.Contains("  guanzhu GameObject", home);
@@ -617,16 +607,16 @@ namespace E.Tests
                 Assert.Equal(Titles(posts), Labels(run.Run("show"), "UIViewItemBarDongtaiList", "title"));
 
                 run.Run("tap UIViewBarPostsInfoPanel.OnClickGuanzhu");
-                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
                 run.Run("tap UIViewCommonTips.OnCancelClick");
                 run.Run("tap UIViewBarPostsInfoPanel.OnClickPublish");
-                Assert.Contains(Unlogin, run.Run("show"));
+                Assert.Contains(NotLoggedIn, run.Run("show"));
                 Assert.DoesNotContain("UIViewUniWebView#1", run.Run("show"));
                 run.Run("tap UIViewCommonTips.OnCancelClick");
                 run.Run("tap UIViewBarPostsInfoPanel.OnClickReturnHandler");
 
                 User user = data.Users.First(u => !bar.Followers.Contains(u.Id));
-                run.Login(user.Phone, user.Password);
+                run.Login(user);
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewGoToBarPanel.OnClickRecomHotBar");
                 run.Run("tap UIViewItemBarPosts#1.OnClickHandler");

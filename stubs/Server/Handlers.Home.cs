@@ -63,15 +63,8 @@ namespace StandIn
         JsonNode InvestmentReference(Request r)
         {
             bool more;
-            List<Article> page = Page(Data.Investment.OrderBy(a => a.MinutesAgo).ThenByDescending(a => a.Id), a => a.Id, r.Int("id"), r.Int("num", 15), out more);
             JsonObject msg = Msg(94);
-            // a row shows its url as its picture (UICtrlItemDataCollection)
-            msg["list"] = Items(page, a =>
-            {
-                JsonObject item = ArticleItem(r, a, a.Notice);
-                item["url"] = r.Url(a.Image);
-                return item;
-            });
+            msg["list"] = PictureArticlePage(r, Data.Investment, out more);
             msg["hasmore"] = more;
             return msg;
         }

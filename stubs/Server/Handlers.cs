@@ -421,17 +421,23 @@ namespace StandIn
         JsonNode DataCollectionList(Request r)
         {
             bool more;
-            List<Article> page = Page(Data.DataCollection.OrderBy(a => a.MinutesAgo).ThenByDescending(a => a.Id), a => a.Id, r.Int("id"), r.Int("num", 15), out more);
             JsonObject msg = Msg(124);
-            // a data collection row shows its url as its picture (UICtrlItemDataCollection)
-            msg["list"] = Items(page, a =>
+            msg["list"] = PictureArticlePage(r, Data.DataCollection, out more);
+            msg["hasMore"] = more;
+            return msg;
+        }
+
+        /// <summary>Articles newest first after the one whose id the request names (0 = first page), as rows that show their
+        /// url as their picture (UICtrlItemDataCollection).</summary>
+        JsonArray PictureArticlePage(Request r, IEnumerable<Article> articles, out bool more)
+        {
+            List<Article> page = Page(articles.OrderBy(a => a.MinutesAgo).ThenByDescending(a => a.Id), a => a.Id, r.Int("id"), r.Int("num", 15), out more);
+            return Items(page, a =>
             {
                 JsonObject item = ArticleItem(r, a, a.Notice);
                 item["url"] = r.Url(a.Image);
                 return item;
             });
-            msg["hasMore"] = more;
-            return msg;
         }
 
         /// <summary>

@@ -169,39 +169,16 @@ namespace StandIn
             {
                 return new JsonArray();
             }
+            // an article or topic is listed as a post of its own type, with its own comment count
             Post post = type == ContentArticle ? null : Data.Posts.Find(p => p.Id == id);
-            JsonObject item;
-            if (post != null)
+            JsonObject item = PostItem(r, post ?? new Post
             {
-                item = PostItem(r, post);
-            }
-            else
+                Id = id, UserId = c.AuthorId, Type = type, Title = c.Title, Content = c.Text, MinutesAgo = c.MinutesAgo, Reads = c.Views,
+                LikedBy = Data.LikedBy(type, id),
+            });
+            if (post == null)
             {
-                User author = Data.UserById(c.AuthorId) ?? new User { Name = string.Empty };
-                item = new JsonObject
-                {
-                    ["id"] = id,
-                    ["username"] = author.Name,
-                    ["user_id"] = author.Id,
-                    ["content"] = c.Title,
-                    ["newContent"] = c.Text,
-                    ["type"] = type,
-                    ["publishtime"] = Millis(c.MinutesAgo),
-                    ["pointNum"] = Data.LikeCount(type, id),
-                    ["ispoint"] = r.User != null && Data.LikedBy(type, id).Contains(r.User.Id) ? 1 : 0,
-                    ["commentNum"] = c.Comments,
-                    ["readNum"] = c.Views,
-                    ["image"] = author.Image.ToString(),
-                    ["newimage"] = HeadImage(r, author),
-                    ["adr"] = author.Address,
-                    ["v"] = author.Dl > 0,
-                    ["dl"] = author.Dl,
-                    ["ar"] = author.Ar,
-                    ["renzheng"] = author.Renzheng,
-                    ["force"] = author.Force,
-                    ["old"] = author.RegisterDays,
-                    ["list"] = new JsonArray(),
-                };
+                item["commentNum"] = c.Comments;
             }
             List<Tip> tips = TipsOn(type, id).ToList();
             item["send"] = TipState(r, type, id);

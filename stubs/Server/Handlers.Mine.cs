@@ -70,7 +70,6 @@ namespace StandIn
             item["linkType"] = c.Type;
             item["linkName"] = c.Type == CommentType ? Data.Comments.Find(x => x.Id == c.ContentId)?.Content
                 : Data.Posts.Find(p => p.Type == c.Type && p.Id == c.ContentId)?.Title;
-            item["commentNum"] = Data.CommentsOn(CommentType, c.Id).Count;
             return item;
         }
 

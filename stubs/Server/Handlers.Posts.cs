@@ -202,7 +202,7 @@ namespace StandIn
             return PostItem(r, new Post
             {
                 Id = c.Id, UserId = c.UserId, Type = CommentType, Title = c.Content, Content = c.Content, MinutesAgo = c.MinutesAgo,
-                Likes = c.Likes, LinkType = c.Type, LinkId = c.ContentId,
+                Likes = c.Likes, LikedBy = Data.LikedBy(CommentType, c.Id), LinkType = c.Type, LinkId = c.ContentId,
             });
         }
 

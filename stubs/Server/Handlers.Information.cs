@@ -19,7 +19,6 @@ namespace StandIn
         const int TipGone = 2;
         const int TipClosed = 3;
 
-        const int CoinNotEnough = 14;
         /// <summary>The upordown of a request for more (1), as against the newest page (2).</summary>
         const int UpOrDownMore = 1;
         /// <summary>Interlocutioncomment.Dashang: PK_SC_InterlocutionCommon of a tip that went through.</summary>
@@ -325,7 +324,7 @@ namespace StandIn
             }
             if (r.User.Coins < coins)
             {
-                return Common(CoinNotEnough);
+                return Common(ResultCode.CoinNotEnough);
             }
             ContentInfo c = FindContent(type, id);
             User author = Data.UserById(c.AuthorId);

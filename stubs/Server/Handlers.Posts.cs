@@ -31,11 +31,8 @@ namespace StandIn
         /// <summary>Comments of a quoted thread a getmore answers.</summary>
         const int ThreadPageSize = 5;
 
-        /// <summary>EResult of a stored post; EContentType of an article, a post and a question.</summary>
+        /// <summary>EResult of a stored post.</summary>
         const int AddDongtaiSuccess = 11;
-        const int ArticleType = 1;
-        const int DongtaiType = 5;
-        const int QuestionType = 6;
 
         static bool FeedNeedsLogin(int type)
         {
@@ -187,9 +184,9 @@ namespace StandIn
                     return Data.GoodsById(id)?.Name ?? string.Empty;
                 case CommentType:
                     return Data.Comments.Find(c => c.Id == id)?.Content ?? string.Empty;
-                case ArticleType:
+                case ContentArticle:
                     return Data.Articles.Find(a => a.Id == id)?.Title ?? string.Empty;
-                case QuestionType:
+                case ServerData.ContentInterlocution:
                     return Data.Questions.Find(q => q.Id == id)?.Content ?? string.Empty;
                 default:
                     return Data.Posts.Find(p => p.Type == type && p.Id == id)?.Title ?? string.Empty;
@@ -242,7 +239,7 @@ namespace StandIn
             {
                 Id = Data.Posts.Select(p => p.Id).DefaultIfEmpty(0).Max() + 1,
                 UserId = r.User.Id,
-                Type = DongtaiType,
+                Type = ContentPost,
                 Title = text,
                 Content = text,
             });

@@ -49,11 +49,6 @@ namespace StandIn
             return (Now - DateTime.Now).TotalMinutes;
         }
 
-        long Millis(double minutesAgo)
-        {
-            return Millis(Now.AddMinutes(-minutesAgo));
-        }
-
         JsonNode MyCoin(Request r)
         {
             if (r.User == null)

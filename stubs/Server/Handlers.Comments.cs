@@ -65,7 +65,6 @@ namespace StandIn
         {
             User author = Data.UserById(c.UserId) ?? new User { Name = string.Empty };
             User up = UpUser(c);
-            List<int> likedBy = Data.LikedBy(CommentType, c.Id);
             return new JsonObject
             {
                 ["id"] = c.Id,
@@ -73,8 +72,8 @@ namespace StandIn
                 ["orderId"] = c.ContentId,
                 ["content"] = c.Content,
                 ["publishtime"] = Millis(c.MinutesAgo),
-                ["pointNum"] = c.Likes + likedBy.Count,
-                ["ispoint"] = r.User != null && likedBy.Contains(r.User.Id) ? 1 : 0,
+                ["pointNum"] = Data.LikeCount(CommentType, c.Id),
+                ["ispoint"] = r.User != null && Data.LikedBy(CommentType, c.Id).Contains(r.User.Id) ? 1 : 0,
                 ["upUserName"] = up?.Name ?? string.Empty,
                 ["upUserId"] = up?.Id ?? 0,
                 ["commentNum"] = Data.CommentsOn(CommentType, c.Id).Count,

@@ -68,12 +68,12 @@ namespace StandIn
             return 0;
         }
 
-        DateTime Ago(int minutes)
+        DateTime Ago(double minutes)
         {
             return Now.AddMinutes(-minutes);
         }
 
-        long Millis(int minutesAgo)
+        long Millis(double minutesAgo)
         {
             return Millis(Ago(minutesAgo));
         }

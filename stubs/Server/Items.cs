@@ -457,7 +457,8 @@ namespace StandIn
             return msg;
         }
 
-        /// <summary>What a client gets on logging in: its user, V images, self-option goods and badges.</summary>
+        /// <summary>What a client gets on logging in: its user, V images, self-option goods, price alerts, board order, collected
+        /// articles and posts, badges and its user info.</summary>
         JsonArray LoginMessages(Request r, User u, bool closeLogin)
         {
             JsonObject info = Msg(3);

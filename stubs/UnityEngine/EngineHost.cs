@@ -1,4 +1,5 @@
-// Stand-in for the Unity player's own side of the engine: the host steps frames, presses the back key and sees whether HTTP is in flight.
+// Stand-in for the Unity player's own side of the engine: the host steps frames, presses the back key, puts a finger down and
+// lifts it, and sees whether HTTP is in flight and the last URL opened in the browser.
 using System.Collections.Generic;
 
 namespace UnityEngine

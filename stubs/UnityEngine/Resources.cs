@@ -164,8 +164,7 @@ namespace UnityEngine
 
         // What a prefab file says: the root's component types (a type listed twice is added twice), "Field = N" counts for
         // array and list fields, "Field = Name" the name of a field's child object where the code reads it (else the field's
-        // name), "Field = Value" for an enum field, "Field.active = false" for a field's child object that starts
-        // inactive, and "Field: Type, Type" for components a field's child carries besides the field's own type.
+        // name), and "Field: Type, Type" for components a field's child carries besides the field's own type.
         // Fields of components on children are named "Parent.Field" (e.g. "StampsPopularList.stars = 5"). "Field/Name: Type" gives
         // the field's child object a child of its own named Name (in file order), for code that walks the children ("Field/A/B":
         // B under A); "/Name: Type" gives the root such a child, before the fields' children (a field of that
@@ -173,7 +172,7 @@ namespace UnityEngine
         // root's are.
         // "Field = @Path" makes the field hold an object filled in before it (see Linked); "Field = "text"" gives its label a text.
         // "Path.member = Value" sets what the inspector sets on the object at Path (see Wire): its active box, an event list
-        // (onChange = a root view's method) or an enum.
+        // (onChange = a root view's method) or an enum (of a widget or an app component).
         // "Field[i] = Name" names the i-th child of an array or list field (a number too), where the code reads it.
         sealed class PrefabSpec
         {
@@ -351,10 +350,6 @@ namespace UnityEngine
                             list.Add(MakeChild(holder, ElementName(spec, key, f.Name, i), ft.GetGenericArguments()[0], key, spec, depth));
                     }
                 }
-                else if (ft.IsEnum && spec.Names.ContainsKey(key))
-                {
-                    f.SetValue(c, Enum.Parse(ft, spec.Names[key]));
-                }
             }
         }
 
@@ -480,9 +475,6 @@ namespace UnityEngine
                     spec.SubChildObjects.Add(new KeyValuePair<string, GameObject>(sub.Key, go));
                 }
             }
-            string active;
-            if (spec.Names.TryGetValue(key + ".active", out active) && active == "false")
-                child.SetActive(false);
             Object result = child;
             if (type == typeof(Transform) || type == typeof(Component))
                 result = child.transform;

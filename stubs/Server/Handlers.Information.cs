@@ -41,12 +41,18 @@ namespace StandIn
             public bool NoTip;
         }
 
-        /// <summary>An article (announcement, data collection or topic, type 1) or a post (type 2 or 5); null if none.</summary>
+        /// <summary>An article of any list (announcement, data collection, investment reference) by id, or null.</summary>
+        Article AnyArticle(int id)
+        {
+            return Data.Articles.Find(x => x.Id == id) ?? Data.DataCollection.Find(x => x.Id == id) ?? Data.Investment.Find(x => x.Id == id);
+        }
+
+        /// <summary>An article (announcement, data collection, investment reference or topic, type 1) or a post (type 2 or 5); null if none.</summary>
         ContentInfo FindContent(int type, int id)
         {
             if (type == ContentArticle)
             {
-                Article a = Data.Articles.Find(x => x.Id == id) ?? Data.DataCollection.Find(x => x.Id == id);
+                Article a = AnyArticle(id);
                 if (a != null)
                 {
                     return new ContentInfo
@@ -231,10 +237,10 @@ namespace StandIn
             return msg;
         }
 
-        /// <summary>A collected id as an article row: an article, a data collection or a topic.</summary>
+        /// <summary>A collected id as an article row: an article of any list or a topic.</summary>
         Article CollectedArticle(int id)
         {
-            Article a = Data.Articles.Find(x => x.Id == id) ?? Data.DataCollection.Find(x => x.Id == id);
+            Article a = AnyArticle(id);
             Topic t = a == null ? Data.Topics.Find(x => x.Id == id) : null;
             return t == null ? a : new Article
             {

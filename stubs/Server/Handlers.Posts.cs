@@ -185,7 +185,7 @@ namespace StandIn
                 case CommentType:
                     return Data.Comments.Find(c => c.Id == id)?.Content ?? string.Empty;
                 case ContentArticle:
-                    return Data.Articles.Find(a => a.Id == id)?.Title ?? string.Empty;
+                    return AnyArticle(id)?.Title ?? string.Empty;
                 case ServerData.ContentInterlocution:
                     return Data.Questions.Find(q => q.Id == id)?.Content ?? string.Empty;
                 default:

@@ -367,7 +367,9 @@ namespace E.Tests
                 Assert.Contains("image UITexture \"" + run.Server.BaseUrl + articles[0].Image + "\"", first);
 
                 run.Run("tap UIViewItemDataCollection#2");
-                Assert.Contains("TitleLabel UILabel \"投资干货\"", View(run.Run("show"), "UIViewInformationArticle#1"));
+                screen = run.Run("show");
+                Assert.Contains("TitleLabel UILabel \"投资干货\"", View(screen, "UIViewInformationArticle#1"));
+                Assert.DoesNotContain("UIViewCommonTips", screen);
                 run.Run("back");
                 run.Run("drag UIViewInvestmentReferencePanel.ScrollView up");
                 Assert.Contains(articles[20].Title, RowsAfter(run.Run("show"), "UIViewInvestmentReferencePanel#1"));

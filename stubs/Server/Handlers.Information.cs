@@ -19,7 +19,6 @@ namespace StandIn
         const int TipGone = 2;
         const int TipClosed = 3;
 
-        const int CoinNotEnough = 14;
         /// <summary>The upordown of a request for more (1), as against the newest page (2).</summary>
         const int UpOrDownMore = 1;
         /// <summary>Interlocutioncomment.Dashang: PK_SC_InterlocutionCommon of a tip that went through.</summary>
@@ -42,12 +41,18 @@ namespace StandIn
             public bool NoTip;
         }
 
-        /// <summary>An article (announcement, data collection or topic, type 1) or a post (type 2 or 5); null if none.</summary>
+        /// <summary>An article of any list (announcement, data collection, investment reference) by id, or null.</summary>
+        Article AnyArticle(int id)
+        {
+            return Data.Articles.Find(x => x.Id == id) ?? Data.DataCollection.Find(x => x.Id == id) ?? Data.Investment.Find(x => x.Id == id);
+        }
+
+        /// <summary>An article (announcement, data collection, investment reference or topic, type 1) or a post (type 2 or 5); null if none.</summary>
         ContentInfo FindContent(int type, int id)
         {
             if (type == ContentArticle)
             {
-                Article a = Data.Articles.Find(x => x.Id == id) ?? Data.DataCollection.Find(x => x.Id == id);
+                Article a = AnyArticle(id);
                 if (a != null)
                 {
                     return new ContentInfo
@@ -169,39 +174,16 @@ namespace StandIn
             {
                 return new JsonArray();
             }
+            // an article or topic is listed as a post of its own type, with its own comment count
             Post post = type == ContentArticle ? null : Data.Posts.Find(p => p.Id == id);
-            JsonObject item;
-            if (post != null)
+            JsonObject item = PostItem(r, post ?? new Post
             {
-                item = PostItem(r, post);
-            }
-            else
+                Id = id, UserId = c.AuthorId, Type = type, Title = c.Title, Content = c.Text, MinutesAgo = c.MinutesAgo, Reads = c.Views,
+                LikedBy = Data.LikedBy(type, id),
+            });
+            if (post == null)
             {
-                User author = Data.UserById(c.AuthorId) ?? new User { Name = string.Empty };
-                item = new JsonObject
-                {
-                    ["id"] = id,
-                    ["username"] = author.Name,
-                    ["user_id"] = author.Id,
-                    ["content"] = c.Title,
-                    ["newContent"] = c.Text,
-                    ["type"] = type,
-                    ["publishtime"] = Millis(c.MinutesAgo),
-                    ["pointNum"] = Data.LikeCount(type, id),
-                    ["ispoint"] = r.User != null && Data.LikedBy(type, id).Contains(r.User.Id) ? 1 : 0,
-                    ["commentNum"] = c.Comments,
-                    ["readNum"] = c.Views,
-                    ["image"] = author.Image.ToString(),
-                    ["newimage"] = HeadImage(r, author),
-                    ["adr"] = author.Address,
-                    ["v"] = author.Dl > 0,
-                    ["dl"] = author.Dl,
-                    ["ar"] = author.Ar,
-                    ["renzheng"] = author.Renzheng,
-                    ["force"] = author.Force,
-                    ["old"] = author.RegisterDays,
-                    ["list"] = new JsonArray(),
-                };
+                item["commentNum"] = c.Comments;
             }
             List<Tip> tips = TipsOn(type, id).ToList();
             item["send"] = TipState(r, type, id);
@@ -255,10 +237,10 @@ namespace StandIn
             return msg;
         }
 
-        /// <summary>A collected id as an article row: an article, a data collection or a topic.</summary>
+        /// <summary>A collected id as an article row: an article of any list or a topic.</summary>
         Article CollectedArticle(int id)
         {
-            Article a = Data.Articles.Find(x => x.Id == id) ?? Data.DataCollection.Find(x => x.Id == id);
+            Article a = AnyArticle(id);
             Topic t = a == null ? Data.Topics.Find(x => x.Id == id) : null;
             return t == null ? a : new Article
             {
@@ -348,7 +330,7 @@ namespace StandIn
             }
             if (r.User.Coins < coins)
             {
-                return Common(CoinNotEnough);
+                return Common(ResultCode.CoinNotEnough);
             }
             ContentInfo c = FindContent(type, id);
             User author = Data.UserById(c.AuthorId);

@@ -68,12 +68,12 @@ namespace StandIn
             return 0;
         }
 
-        DateTime Ago(int minutes)
+        DateTime Ago(double minutes)
         {
             return Now.AddMinutes(-minutes);
         }
 
-        long Millis(int minutesAgo)
+        long Millis(double minutesAgo)
         {
             return Millis(Ago(minutesAgo));
         }
@@ -457,7 +457,8 @@ namespace StandIn
             return msg;
         }
 
-        /// <summary>What a client gets on logging in: its user, V images, self-option goods and badges.</summary>
+        /// <summary>What a client gets on logging in: its user, V images, self-option goods, price alerts, board order, collected
+        /// articles and posts, badges and its user info.</summary>
         JsonArray LoginMessages(Request r, User u, bool closeLogin)
         {
             JsonObject info = Msg(3);

@@ -191,7 +191,8 @@ namespace StandIn
             item["hb"] = tips.Sum(t => t.Coins);
             JsonObject msg = Msg(41);
             msg["dt"] = item;
-            msg["list"] = Items(tips.Take(6), t => TipItem(r, t));
+            // the newest six, oldest first: the app puts each one it hasn't got at the head of its list
+            msg["list"] = Items(tips.Take(6).Reverse(), t => TipItem(r, t));
             return msg;
         }
 

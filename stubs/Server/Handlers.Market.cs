@@ -321,19 +321,12 @@ namespace StandIn
             int count = r.Int("count");
             List<JsonObject> deals = Deals(g);
             List<JsonObject> big = deals.Where(d => count >= 0 ? DealCount(d) >= count : DealPrice(d) * DealCount(d) >= -count).ToList();
-            int buy = 0, sell = 0;
-            foreach (JsonObject d in big)
+            Func<JsonObject, int> side = d =>
             {
-                int index = deals.IndexOf(d);
-                if (index + 1 < deals.Count && DealPrice(d) > DealPrice(deals[index + 1]))
-                {
-                    buy++;
-                }
-                else if (index + 1 < deals.Count && DealPrice(d) < DealPrice(deals[index + 1]))
-                {
-                    sell++;
-                }
-            }
+                int before = deals.IndexOf(d) + 1;
+                return before < deals.Count ? Math.Sign(DealPrice(d) - DealPrice(deals[before])) : 0;
+            };
+            int buy = big.Count(d => side(d) > 0), sell = big.Count(d => side(d) < 0);
             JsonObject msg = Msg(89);
             msg["yescloseprice"] = g.YdClose;
             msg["buy"] = buy;
@@ -345,7 +338,13 @@ namespace StandIn
                 ["bigprice"] = Round2(big.Sum(d => DealPrice(d) * DealCount(d))),
                 ["totalprice"] = Round2(deals.Sum(d => DealPrice(d) * DealCount(d))),
             };
-            msg["infos"] = Items(big, d => d);
+            // a buy goes out with a negative count, as the big-trade rows read it
+            msg["infos"] = Items(big, d =>
+            {
+                JsonObject deal = (JsonObject)d.DeepClone();
+                deal["dealcount"] = side(d) > 0 ? -DealCount(d) : DealCount(d);
+                return deal;
+            });
             return msg;
         }
 

@@ -357,7 +357,7 @@ namespace StandIn
                 ["dzpid"] = tag,
                 ["description"] = a.Description,
                 ["articleclassify"] = a.Classify,
-                ["num"] = a.Comments,
+                ["num"] = a.Comments + Data.CommentsOn(ContentArticle, a.Id).Count,
                 ["istoday"] = time.Date == Now.Date,
                 ["pubtime"] = Millis(time),
                 ["pageviews"] = a.Views,

@@ -171,8 +171,8 @@ namespace UnityEngine
         // name is that child). The fields of app components on such children are named "Field/Name.Field" and filled once the
         // root's are.
         // "Field = @Path" makes the field hold an object filled in before it (see Linked); "Field = "text"" gives its label a text.
-        // "Path.member = Value" sets what the inspector sets on the object at Path (see Wire): its active box, an event list
-        // (onChange = a root view's method) or an enum (of a widget or an app component).
+        // "Path.member = Value" sets what the inspector sets on the object at Path (see Wire): its active box, position or
+        // enabled box, an event list (onChange = a root view's method), an enum, a position or a number (of a widget or an app component).
         // "Field[i] = Name" names the i-th child of an array or list field (a number too), where the code reads it.
         sealed class PrefabSpec
         {
@@ -261,7 +261,8 @@ namespace UnityEngine
         }
 
         // "Path.member = Value" sets what the inspector sets on the object at Path (a link's path from the root, see Linked):
-        // activeSelf its active box; on a widget there, an enum member the value named Value, an EventDelegate list the method
+        // activeSelf its active box, localPosition its position ("x,y,z"), enabled its first behaviour's box; on a widget there, a
+        // position field ("x,y,z") or a number, an enum member the value named Value, an EventDelegate list the method
         // Value of the nearest object from there up to the root that has it.
         static void Wire(GameObject root, string key, string value, PrefabSpec spec)
         {
@@ -275,6 +276,16 @@ namespace UnityEngine
                 go.SetActive(bool.Parse(value));
                 return;
             }
+            if (name == "localPosition")
+            {
+                go.transform.localPosition = ParseVector(value);
+                return;
+            }
+            if (name == "enabled")
+            {
+                go.m_Components.OfType<Behaviour>().First().enabled = bool.Parse(value);
+                return;
+            }
             Component widget = go.m_Components.FirstOrDefault(w => w.GetType().GetField(name) != null);
             FieldInfo member = widget == null ? null : widget.GetType().GetField(name);
             MonoBehaviour target = null;
@@ -282,8 +293,19 @@ namespace UnityEngine
                 target = t.gameObject.m_Components.OfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(value) != null);
             if (member != null && member.FieldType.IsEnum)
                 member.SetValue(widget, Enum.Parse(member.FieldType, value));
+            else if (member != null && member.FieldType == typeof(Vector3))
+                member.SetValue(widget, ParseVector(value));
+            else if (member != null && member.FieldType == typeof(float))
+                member.SetValue(widget, float.Parse(value, System.Globalization.CultureInfo.InvariantCulture));
             else if (member != null && member.FieldType == typeof(List<EventDelegate>) && target != null)
                 ((List<EventDelegate>)member.GetValue(widget)).Add(new EventDelegate(target, value));
+        }
+
+        // "x,y,z" as the inspector shows a position.
+        static Vector3 ParseVector(string value)
+        {
+            float[] v = value.Split(',').Select(x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            return new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0f);
         }
 
         static bool IsStandIn(Type t)

@@ -954,6 +954,10 @@ namespace E
         {
             if (msg.detailDataInfo.Count != 0)
             {
+                if (goodsId != msg.detailDataInfo[0].goodsId)
+                {
+                    _detaildataList = new List<DetailDataInfo>();
+                }
                 goodsId = msg.detailDataInfo[0].goodsId;
                 if (goodsInfoDic.ContainsKey(msg.detailDataInfo[0].goodsId))
                 {

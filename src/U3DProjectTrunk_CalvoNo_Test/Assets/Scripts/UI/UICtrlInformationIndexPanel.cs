@@ -254,10 +254,7 @@ namespace E
 
             for (int i = 0; i < itemList.Count; ++i)
             {
-                if (i < itemsInfo.Count)
-                {
-                    itemList[i].Visible = false;
-                }
+                itemList[i].Visible = false;
             }
 
             int startIndex = 0;

@@ -90,7 +90,7 @@ namespace E
         {
             UICtrlItemStubSprite removeItem = itemList[itemList.Count - 1];
             UICtrlItemStubSprite topItem = itemList[0];
-            if (itemsInfo.IndexOf(topItem.Data) == 0)
+            if (itemsInfo.IndexOf(topItem.Data) <= 0)
             {
                 return;
             }
@@ -129,10 +129,7 @@ namespace E
             _cachedView.ScrollView.ResetPosition();
             for (int i = 0; i < itemList.Count; i++)
             {
-                if (i < itemsInfo.Count)
-                {
-                    itemList[i].Visible = false;
-                }
+                itemList[i].Visible = false;
             }
             int index = 0;
             if (itemList.Count > 0 && (itemList[0].Data != null))

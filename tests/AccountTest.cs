@@ -394,6 +394,7 @@ namespace E.Tests
                 run.Run("tap UIViewProposalPanel.OnSubmitClickHandler");
                 Assert.Empty(run.Server.Data.Feedbacks);
                 Assert.DoesNotContain("UIViewCommonTips", run.Run("show"));
+                Assert.DoesNotContain("sucessTips", run.Run("show"));
 
                 run.Run("type UIViewProposalPanel.ContentInput 希望增加夜间模式");
                 run.Run("tap UIViewProposalPanel.OnSubmitClickHandler");

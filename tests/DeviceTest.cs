@@ -120,6 +120,13 @@ namespace E.Tests
                 string released = run.Run("show");
                 Assert.DoesNotContain("GraphDataGo", released);
                 Assert.DoesNotContain("GraphPriceLabel", released);
+                run.Run("tap UIViewGoodsMarket.OnFiveMinDataClickHandler");
+                run.Run("press UIViewGoodsMarket.FiveMinGraph");
+                Assert.Contains("    GraphTimeLabel UILabel \"9:30\"", run.Run("show"));
+                run.Run("release");
+                run.Run("tap UIViewGoodsMarket.OnDailyDataClickHandler");
+                run.Run("press UIViewGoodsMarket.KDealGraph");
+                Assert.Matches("    GraphTimeLabel UILabel \"\\d{8}\"", run.Run("show"));
             }
         }
 

@@ -89,6 +89,7 @@ namespace E.Tests
                 {
                     Assert.Contains("UIViewItemInformationListButton#" + (i + 1) + "\n  TitleLabel UILabel \"" + tags[i].Name + "\"", screen);
                 }
+                Assert.DoesNotContain("UIViewMoreGonggaoTitle", screen);
 
                 run.Run("tap UIViewInformationIndexPanel.OnMoreitemClickhandler");
                 run.Run("tap UIViewMoreGonggaoTitle#3.OnMoreClickHandler");
@@ -101,6 +102,8 @@ namespace E.Tests
 
                 run.Run("drag UIViewInformationIndexPanel.ScrollView up");
                 Assert.Contains(Label("TitleLabel", articles[15].Title), run.Run("show"));
+                run.Run("tap UIViewItemInformationListButton#2");
+                Assert.Equal(run.Server.Data.Articles.Count(a => a.Notice == tags[1].Id && a.Classify == 1), Count(run.Run("show"), "UIViewItemInformationListItem"));
             }
         }
 
@@ -173,6 +176,8 @@ namespace E.Tests
                 run.Run("page rewardlist");
                 run.Run("drag UIViewHeadImagePanel.ScrollView up");
                 string screen = run.Run("show");
+                Tip newest = run.Server.Data.Tips.Where(t => t.Type == 1 && t.ContentId == article.Id).OrderBy(t => t.MinutesAgo).First();
+                Assert.Contains(Label("NameLabel", run.Server.Data.UserById(newest.UserId).Name), View(screen, "UIViewItemDaShangList#1"));
                 foreach (Tip tip in run.Server.Data.Tips.Where(t => t.Type == 1 && t.ContentId == article.Id))
                 {
                     Assert.Contains(Label("NameLabel", run.Server.Data.UserById(tip.UserId).Name), screen);
@@ -186,6 +191,10 @@ namespace E.Tests
 
                 run.Run("tap UIViewInformationArticle.OnPingLunClickHandler");
                 Assert.Contains(Label("commentCount", run.Server.Data.CommentsOn(1, article.Id).Count), run.Run("show"));
+                run.Run("back");
+                Assert.Contains("WebView", run.Run("show"));
+                run.Run("back");
+                Assert.DoesNotContain("UIViewInformationArticle", run.Run("show"));
                 run.Login(run.Server.Data.Users[0]);
                 TapBanner(run, EActivityType.Article);
                 run.Run("tap UIViewInformationArticle.OnCommentClickHandler");

@@ -214,6 +214,9 @@ namespace E.Tests
                 Assert.True(string.CompareOrdinal(first, second) > 0, first + " " + second);
                 run.Run("tap UIViewItemDetailData#2");
                 Assert.Equal(0, Count(run.Run("show"), "UIViewItemDetailData"));
+                run.Run("tap UIViewGoodsMarket.OnNextHangqingClickHandler");
+                run.Run("tap UIViewGoodsMarket.MinDealGraph/DetailButton");
+                Assert.NotEqual(Text(screen, "UIViewItemDetailData#1", "price"), Text(run.Run("show"), "UIViewItemDetailData#1", "price"));
             }
         }
 
@@ -263,6 +266,7 @@ namespace E.Tests
                 int first = int.Parse(Text(screen, "UIViewItemLargeSingleList#1", "countLabel"));
                 int second = int.Parse(Text(screen, "UIViewItemLargeSingleList#2", "countLabel"));
                 Assert.True(first >= second && second >= 50, first + " " + second);
+                Assert.Contains("property UILabel \"买盘\"", screen);
 
                 run.Run("tap UIViewLargeSinglePanel.ONClickShowListButton");
                 run.Run("tap UIViewLargeSinglePanel.showListObj/volume/5000");
@@ -347,6 +351,12 @@ namespace E.Tests
                 Assert.Equal(run.Server.Now.AddDays(-sprite.DaysAgo).ToString("yyyy-MM-dd") + " " + sprite.Time, Text(screen, "UIViewItemStubSprite#1", "date"));
                 Assert.Equal(sprite.Color + sprite.Info, Text(screen, "UIViewItemStubSprite#1", "info"));
                 Assert.Equal(goods.Sprites.Count, Count(screen, "UIViewItemStubSprite"));
+                run.Run("tap UIViewStubSpritePanel.OnClickReturnButton");
+                run.Run("tap UIViewGoodsMarket.OnNextHangqingClickHandler");
+                run.Run("tap UIViewGoodsMarket.OnClickStubSprite");
+                screen = run.Run("show");
+                Goods next = run.Server.Data.Goods.Single(g => g.Name == Text(screen, "UIViewGoodsMarket#1", "NameLabel"));
+                Assert.Equal(next.Sprites.Count, Count(screen, "UIViewItemStubSprite"));
             }
         }
     }

@@ -241,6 +241,9 @@ namespace E.Tests
                 run.Run("tap UIViewHeadImagePanel.OnReturnClickHandler");
                 run.Run("tap UIViewDongtaiArticle.OnUserClickHandler");
                 Assert.Contains(Label("NameLabel", data.UserById(post.UserId).Name), View(run.Run("show"), "UIViewOtherUserInfo#1"));
+                run.Run("back");
+                run.Run("tap UIViewDongtaiArticle.OnReturnClickHandler");
+                Assert.DoesNotContain("DsLabel", OpenPost(run, Quiet(data)));
             }
             using (AppRun run = new AppRun())
             {

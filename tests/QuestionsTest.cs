@@ -78,6 +78,7 @@ namespace E.Tests
                 screen = run.Run("show");
                 List<Question> hot = newest.Where(q => q.Hot).ToList();
                 Assert.Equal(hot.Select(q => data.UserById(q.UserId).Name), Labels(screen, "UIViewItemNewQuestionList", "userName"));
+                Assert.DoesNotContain("AnswerContent", View(screen, "UIViewItemNewQuestionList#" + (hot.FindIndex(q => q.AcceptedAnswerId == 0) + 1)));
 
                 run.Run("tap UIViewItemNewQuestionList#2.OnShareClickClick");
                 Assert.Contains("ShareSheet content=\"" + hot[1].Content + "\"", run.Run("show"));

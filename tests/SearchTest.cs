@@ -81,6 +81,7 @@ namespace E.Tests
                 Assert.Contains("noneUser GameObject", panel);
                 Assert.Contains("noneArticle GameObject", panel);
                 Assert.DoesNotContain("moreGoods", panel);
+                Assert.DoesNotContain("nonebar", panel);
                 Assert.DoesNotContain("UIViewSearchUserItem", screen);
                 Assert.DoesNotContain("UIViewSearchArticleItem", screen);
 

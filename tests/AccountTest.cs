@@ -57,6 +57,29 @@ namespace E.Tests
         }
 
         [Fact]
+        public void RegisterFromTheFullScreenLoginClosesIt()
+        {
+            using (AppRun run = new AppRun())
+            {
+                run.Run("tap UIViewMarketIndexPanel.OnClickMyNewsButton");
+                run.Run("tap UIViewCommonTips.OnToLogin");
+                run.Run("tap UIViewLogin2.OnRegisterClickHandler");
+                run.Run("type UIViewRegister2.PhoneNoInput 13900000008");
+                run.Run("tap UIViewRegister2.OnSendSNSMsgHandler");
+                run.Run("type UIViewRegister2.UsernameInput 新邮友");
+                run.Run("type UIViewRegister2.PasswordInput pw8888");
+                run.Run("type UIViewRegister2.CodeInput " + SmsCode(run, "13900000008"));
+                run.Run("tap UIViewRegister2.OnSubmit");
+                string screen = run.Run("show");
+                Assert.DoesNotContain("UIViewLogin2", screen);
+                Assert.DoesNotContain("UIViewRegister2", screen);
+
+                run.Run("tap UIViewMainTag.OnMyClickHandler");
+                Assert.Contains("UIViewUserInfo#1\n" + Label("NameLabel", "新邮友"), run.Run("show"));
+            }
+        }
+
+        [Fact]
         public void WrongPasswordOrUnknownPhoneGetsTheServersMessage()
         {
             using (AppRun run = new AppRun())
@@ -563,6 +586,16 @@ namespace E.Tests
 
                 run.Run("tap UIViewOtherUserInfo.OnGuanzhuClickHandler");
                 Assert.Contains(NotLoggedIn, run.Run("show"));
+
+                run.Run("tap UIViewCommonTips.OnSureClick");
+                run.Run("tap UIViewOtherUserInfo.OnReturnClickHandler");
+                run.Run("tap UIViewMarketIndexPanel.OnSearchClickHandler");
+                run.Run("type UIViewSearchPanel.searchInput " + AppRun.Newcomer(run.Server.Data).Name);
+                run.Run("tap UIViewSearchPanel.OnSearchTextChange");
+                run.Run("tap UIViewSearchUserItem#1");
+                screen = run.Run("show");
+                Assert.Contains(Label("DongtaiNumLabel", "动态(0)"), screen);
+                Assert.DoesNotContain("UIViewJiaZaiTips", screen);
             }
         }
 

@@ -307,6 +307,13 @@ namespace E.Tests
                 screen = run.Run("show");
                 Assert.Equal("梅兰芳 值得收藏", Text(screen, "UIViewSubItemComment#1", "ContentLabel"));
                 Assert.Equal(run.Server.Data.CommentsOn(4, goods.Id).Count.ToString(), Text(screen, "UIViewGoodsMarket#1", "CommentCountLabel"));
+
+                run.Run("tap UIViewGoodsMarket.OnClickMagnifier");
+                run.Run("tap UIViewGoodsMarketMagnifier.OnShareClickHandler");
+                run.Run("tap UIViewGoodsMarketMagnifier.OnNextHangqingClickHandler");
+                run.Run("tap UIViewGoodsMarketMagnifier.OnShareClickHandler");
+                screen = run.Run("show");
+                Assert.Contains("】" + Text(screen, "UIViewGoodsMarketMagnifier#1", "NameLabel"), screen);
             }
         }
 

@@ -170,6 +170,17 @@ namespace E.Tests
                 ServerData data = run.Server.Data;
                 Goods goods = me.Options.Select(data.GoodsById).First(g => data.TradesOf(me.Id, g.Id).Count == 0);
                 run.Run("tap UIViewProfit.OnClickAccretion");
+                for (int i = 0; i < 20; i++)
+                {
+                    data.Goods.Add(new Goods { Id = 900 + i, DzpId = 1, Name = "测试藏品" + i, Code = "T" + i, YdClose = 10, Recent = 10 + i });
+                }
+                run.Run("type UIViewSelfGoodsProfit.searchInputText 测试");
+                run.Run("tap UIViewSelfGoodsProfit.SearchTextChange");
+                run.Run("type UIViewSelfGoodsProfit.searchInputText 测试藏品");
+                run.Run("tap UIViewSelfGoodsProfit.SearchTextChange");
+                run.Run("drag UIViewSelfGoodsProfit.scrollView up");
+                Assert.Equal(data.Goods.Count(g => g.Name.Contains("测试藏品")), Texts(From(run.Run("show"), "UIViewSelfGoodsProfit"), "TitleLabel").Count);
+
                 run.Run("type UIViewSelfGoodsProfit.searchInputText " + goods.Code);
                 run.Run("tap UIViewSelfGoodsProfit.SearchTextChange");
                 Assert.Equal(new[] { goods.Name }, Texts(From(run.Run("show"), "UIViewSelfGoodsProfit"), "TitleLabel"));

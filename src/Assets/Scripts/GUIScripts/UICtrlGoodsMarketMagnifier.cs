@@ -603,6 +603,7 @@ namespace E
 
         private void ShareCallBack()
         {
+            isCanShare = true;
             if (ShareManager.Instance != null && _goodsinfo != null)
             {
                 string topdownstr = string.Empty;

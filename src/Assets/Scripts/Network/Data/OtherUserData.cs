@@ -106,7 +106,7 @@ namespace E
         /// <param name="msg">消息</param>
         public void UpdateUserDongtaiList(PK_SC_DongtaiList msg)
         {
-            if (msg.list == null || msg.list.Count == 0)
+            if (msg.list == null)
                 return;
 
             if (!_dongtaiDic.ContainsKey(msg.userId))

@@ -77,6 +77,7 @@ namespace E
             reg.Password = pwd;
             reg.PhoneNo = phoneNo;
             reg.Username = username;
+            reg.IsCloseLogin = true;
             reg.MsgBackAction = closeLoading;
             HttpNetworkManager.Instance.SendHttpRequest(reg);
             UITipsManager.Instance.OpenLoading("提交中...");

@@ -227,7 +227,7 @@ namespace E
             _cachedView.scrollView.ResetPosition();
             AppManager.Instance.SearchData.ClearGoodsInfo();
             AppManager.Instance.SearchData.SendSearchRequest(_searchText, 0, 15, SearchType.Goods, RecieveDataCallBack);
-            page++;
+            page = 1;
             CanSearchRequestAgain = false;
         }
 

@@ -167,7 +167,11 @@ namespace E.Tests
         [Fact]
         public void ReaderShowsThePageListsTheTippersSharesAndOpensTheCommentPage()
         {
-            using (AppRun run = new AppRun(data => data.Tips.AddRange(Enumerable.Range(1, 15).Select(i => new Tip { Id = 900 + i, Type = 1, ContentId = BannerArticle(data).Id, UserId = data.Users[1].Id, Coins = 100 + i, MinutesAgo = 9000 + i }))))
+            using (AppRun run = new AppRun(data =>
+            {
+                data.Tips.AddRange(Enumerable.Range(1, 15).Select(i => new Tip { Id = 900 + i, Type = 1, ContentId = BannerArticle(data).Id, UserId = data.Users[1].Id, Coins = 100 + i, MinutesAgo = 9000 + i }));
+                data.Comments.AddRange(Enumerable.Range(1, 12).Select(i => new Comment { Id = 900 + i, Type = 1, ContentId = BannerArticle(data).Id, UserId = data.Users[1].Id, Content = "评论" + i, MinutesAgo = 9000 + i }));
+            }))
             {
                 Article article = BannerArticle(run.Server.Data);
                 TapBanner(run, EActivityType.Article);
@@ -191,6 +195,12 @@ namespace E.Tests
 
                 run.Run("tap UIViewInformationArticle.OnPingLunClickHandler");
                 Assert.Contains(Label("commentCount", run.Server.Data.CommentsOn(1, article.Id).Count), run.Run("show"));
+                run.Run("drag UIViewInformationArticle.commentScrollView up");
+                Assert.Equal(run.Server.Data.CommentsOn(1, article.Id).Count, Count(run.Run("show"), "UIViewSubItemComment"));
+                Comment latest = new Comment { Id = 999, Type = 1, ContentId = article.Id, UserId = run.Server.Data.Users[2].Id, Content = "最新评论" };
+                run.Server.Data.Comments.Add(latest);
+                run.Run("drag UIViewInformationArticle.commentScrollView down");
+                Assert.Contains(Label("ContentLabel", latest.Content), View(run.Run("show"), "UIViewSubItemComment#1"));
                 run.Run("back");
                 Assert.Contains("WebView", run.Run("show"));
                 run.Run("back");

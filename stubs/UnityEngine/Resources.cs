@@ -322,9 +322,10 @@ namespace UnityEngine
 
         // Gives each null object field of an app component a child of owner (arrays and lists: N children under a holder
         // named after the field), as the prefab's own children would be; components on those children are filled in turn.
+        // Linked fields ("Field = @Path") come after the component's others, so they may name a child of a later field.
         static void FillFields(GameObject owner, Component c, string prefix, PrefabSpec spec, int depth)
         {
-            foreach (FieldInfo f in Engine.SerializedFields(c.GetType()))
+            foreach (FieldInfo f in Engine.SerializedFields(c.GetType()).OrderBy(f => spec.Names.TryGetValue(prefix + f.Name, out string at) && at.StartsWith("@", StringComparison.Ordinal)))
             {
                 if (IsStandIn(f.DeclaringType))
                     continue;

@@ -60,6 +60,7 @@ namespace E.Tests
                 run.Run("tap UIViewMarketIndexPanel.OnSearchClickHandler");
                 screen = run.Run("show");
                 Assert.Contains("searchInput UIInput \"\"", View(screen, "UIViewSearchPanel#1"));
+                Assert.DoesNotContain("moreUser", View(screen, "UIViewSearchPanel#1"));
                 Assert.DoesNotContain("UIViewSearchGoodsItem", screen);
             }
         }
@@ -84,6 +85,8 @@ namespace E.Tests
                 Assert.DoesNotContain("nonebar", panel);
                 Assert.DoesNotContain("UIViewSearchUserItem", screen);
                 Assert.DoesNotContain("UIViewSearchArticleItem", screen);
+                Assert.DoesNotContain("noneUser", View(Search(run, string.Empty), "UIViewSearchPanel#1"));
+                Search(run, "无此藏品");
 
                 run.Run("tap UIViewSearchPanel.goodsTop");
                 Assert.DoesNotContain("UIViewSearchMoreGoodsPanel", run.Run("show"));

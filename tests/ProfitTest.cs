@@ -94,6 +94,8 @@ namespace E.Tests
                 }
                 run.Run("drag UIViewProfit.Scrollview down");
                 Assert.All(new[] { "intValue", "floatProfit", "accumuProfit" }, f => Assert.Equal("--", Texts(From(run.Run("show"), "UIViewProfit"), f)[0]));
+                screen = run.Run("show");
+                Assert.Empty(Texts(screen, "dzpName").Concat(Texts(screen, "GoodsName")));
             }
         }
 
@@ -316,6 +318,12 @@ namespace E.Tests
                 Assert.DoesNotContain("UIViewGoodsProfitIndex", screen);
 
                 run.Run("tap UIViewOtherUserProfit.OnClickReturn");
+                run.Run("tap UIViewMarketIndexPanel.StampsPopularList[" + data.Users.Where(u => u.Popular).OrderBy(u => u.Id).ToList().FindIndex(u => data.TradesOf(u.Id).Count == 0) + "]");
+                run.Run("tap UIViewOtherUserInfo.OnClickProfit");
+                screen = run.Run("show");
+                Assert.Empty(Texts(screen, "dzpName").Concat(Texts(screen, "GoodsName")));
+                run.Run("tap UIViewOtherUserProfit.OnClickReturn");
+                run.Run("tap UIViewMarketIndexPanel.StampsPopularList[1]");
                 run.Run("tap UIViewOtherUserInfo.OnOpenUserSelfOptionClickHandler");
                 List<Goods> options = other.Options.Select(data.GoodsById).ToList();
                 screen = From(run.Run("show"), "UIViewUserSelfOption");

@@ -177,6 +177,9 @@ namespace E.Tests
                 run.Run("tap UIViewUserInfo.OnPreWarningHandler");
                 int mine = run.Server.Data.Warnings.Count(w => w.UserId == user.Id);
                 Assert.Equal(goods.Name, Text(run.Run("show"), "UIViewItemPreWarning#" + mine, "GoodsNameLabel"));
+                Assert.DoesNotContain("FinishButton", View(run.Run("show"), "UIViewPrewarningPanel#1"));
+                Assert.DoesNotContain("DeleteButton", View(run.Run("show"), "UIViewItemPreWarning#" + mine));
+                run.Run("tap UIViewPrewarningPanel.OnEditClickHandler");
                 run.Run("tap UIViewItemPreWarning#" + mine + ".OnDeleteClickHandler");
                 Assert.DoesNotContain(run.Server.Data.Warnings, w => w.Id == warning.Id);
                 Assert.Equal(mine - 1, Count(run.Run("show"), "UIViewItemPreWarning"));

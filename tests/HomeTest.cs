@@ -222,6 +222,15 @@ namespace E.Tests
                 Assert.Contains(Label("topLabel", "五分钟"), screen);
                 Assert.Equal(goods.OrderByDescending(g => (g.Recent - g.FiveMinPrice) / g.FiveMinPrice).First().Name, RankRows(screen)[10]);
 
+                string[] signs = { "swingSign", "changeSign", "fiveMinSign", "strikeSign", "downSign", "fangwenSign", "taolunSign" };
+                rows = RankRows(screen);
+                for (int i = 0; i < signs.Length; i++)
+                {
+                    run.Run("tap UIViewRankPanel." + signs[i]);
+                    Assert.Equal(rows.Take(5 * i).Concat(rows.Skip(5 * i + 5)), RankRows(run.Run("show")));
+                    run.Run("tap UIViewRankPanel." + signs[i]);
+                    Assert.Equal(rows, RankRows(run.Run("show")));
+                }
                 Assert.Contains("  strikeLine Transform", screen);
                 run.Run("tap UIViewRankPanel.OnChangeStrikeSign");
                 Assert.DoesNotContain("  strikeLine Transform", run.Run("show"));

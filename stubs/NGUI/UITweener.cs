@@ -50,6 +50,12 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
+    /// <summary>Where the tween stands: 0 at its start, 1 at its end.</summary>
+    public float tweenFactor
+    {
+        get { return mFactor; }
+    }
+
     protected virtual void Start()
     {
         Update();

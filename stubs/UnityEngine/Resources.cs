@@ -249,7 +249,7 @@ namespace UnityEngine
                 }
                 foreach (KeyValuePair<string, string> name in spec.Names)
                 {
-                    if (name.Key.IndexOf('.') > 0 && !name.Value.StartsWith("@", StringComparison.Ordinal))
+                    if (name.Key.IndexOf('.') > 0)
                         Wire(go, name.Key, name.Value, spec);
                 }
                 return go;
@@ -263,7 +263,7 @@ namespace UnityEngine
         // "Path.member = Value" sets what the inspector sets on the object at Path (a link's path from the root, see Linked):
         // activeSelf its active box, localPosition its position ("x,y,z"), enabled its first behaviour's box; on a widget there, a
         // position field ("x,y,z") or a number, an enum member the value named Value, an EventDelegate list the method
-        // Value of the nearest object from there up to the root that has it.
+        // Value of the nearest object from there up to the root that has it, an object field "@Path" (a link's path from the root).
         static void Wire(GameObject root, string key, string value, PrefabSpec spec)
         {
             int dot = key.LastIndexOf('.');
@@ -299,6 +299,8 @@ namespace UnityEngine
                 member.SetValue(widget, float.Parse(value, System.Globalization.CultureInfo.InvariantCulture));
             else if (member != null && member.FieldType == typeof(List<EventDelegate>) && target != null)
                 ((List<EventDelegate>)member.GetValue(widget)).Add(new EventDelegate(target, value));
+            else if (member != null && value.StartsWith("@", StringComparison.Ordinal) && IsStandIn(member.DeclaringType))
+                member.SetValue(widget, Linked(root.transform, "/" + value.Substring(1), member.FieldType, spec));
         }
 
         // "x,y,z" as the inspector shows a position.

@@ -197,6 +197,10 @@ namespace E.Tests
                 Assert.DoesNotContain("UIViewGoodsMarket#1", screen);
                 Assert.Equal(goods.Name, Text(screen, "UIViewGoodsMarketMagnifier#1", "NameLabel"));
                 Assert.Equal(((float)goods.Recent).ToString(), Text(screen, "UIViewGoodsMarketMagnifier#1", "RecentPriceLabel"));
+                run.Run("press UIViewGoodsMarketMagnifier.MinDealGraph");
+                Assert.Matches("  GraphDataGo GameObject\n  TimeLabel UILabel \"\\d+:\\d+\"\n  GraphPriceLabel UILabel \"" + goods.Open + "\"", run.Run("show"));
+                run.Run("release");
+                Assert.DoesNotContain("GraphDataGo", run.Run("show"));
                 run.Run("tap UIViewGoodsMarketMagnifier.OnReturnMagnifier");
                 Assert.Equal(goods.Name, Text(run.Run("show"), "UIViewGoodsMarket#1", "NameLabel"));
             }

@@ -200,6 +200,7 @@ namespace E.Tests
                 string page = View(OpenPost(run, post), "UIViewDongtaiArticle#1");
                 Assert.Contains(Label("TitleLabel", data.UserById(post.UserId).Name), page);
                 Assert.Contains(Label("ContentLabel", post.Title), page);
+                Assert.DoesNotContain("moreHead", page);
                 Assert.Contains("UpContentLabel UILabel \"[4f4f4fff]" + quoted.Content, page.Replace("\\n", string.Empty));
                 Assert.Contains("[507daf00]" + data.UserById(quoted.UserId).Name + "[00000000]i[4f4f4fff]回复[00000000]i[4f4f4fff]" + data.UserById(answered.UserId).Name + ":", page);
                 Assert.Contains(Label("linkName", main.Title), page.Replace("\\n", string.Empty));

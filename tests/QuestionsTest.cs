@@ -102,8 +102,9 @@ namespace E.Tests
             using (AppRun run = new AppRun())
             {
                 List<Question> hot = Newest(run.Server.Data).Where(q => q.Hot).ToList();
-                foreach (Question q in hot.Take(2))
+                foreach (Question q in hot.Take(3))
                 {
+                    Assert.Equal(q.AcceptedAnswerId != 0, View(run.Run("show"), "UIViewMarketIndexPanel#1").Contains("answerContent"));
                     run.Run("tap UIViewMarketIndexPanel.indexHotAnswer.OnClickButtonHandler");
                     Assert.Contains(Label("askContent", "[00000000]周" + q.Reward + "[4f4f4fff]" + q.Content), run.Run("show"));
                     run.Run("tap UIViewInterlocutionArticle.OnReturnEvent");

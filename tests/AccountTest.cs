@@ -607,6 +607,10 @@ namespace E.Tests
 
                 Assert.Contains("WebView \"" + run.Server.BaseUrl + ad.Param + "\"", run.Run("show"));
             }
+            using (AppRun run = new AppRun(data => data.Activities.RemoveAll(a => a.Slot == "small" && a.SmallType == 3)))
+            {
+                Assert.DoesNotContain("activity", View(run.Login(run.Server.Data.Users[0]), "UIViewUserInfo#1"));
+            }
         }
     }
 }

@@ -64,6 +64,11 @@ namespace E
         {
             if (string.IsNullOrEmpty(url))
             {
+                if (texture != null)
+                {
+                    texture.mainTexture = null;
+                    _textureUrl.Remove(texture);
+                }
                 if (failCallback != null)
                 {
                     failCallback();
@@ -99,7 +104,7 @@ namespace E
             if (texture != null)
             {
                 string wanted;
-                if (_textureUrl.TryGetValue(texture, out wanted) && wanted != url)
+                if (!_textureUrl.TryGetValue(texture, out wanted) || wanted != url)
                 {
                     return;
                 }

@@ -566,6 +566,7 @@ namespace E
             }
             ChangeShowObj();
             IsJiaZai = true;
+            ismove = false;
             this.UpdateLargeSingleInfo();
         }
         public void OnClickPriceSort()
@@ -580,6 +581,7 @@ namespace E
             }
             ChangeShowObj();
             IsJiaZai = true;
+            ismove = false;
             this.UpdateLargeSingleInfo();
         }
         public void OnClickCountSort()
@@ -594,6 +596,7 @@ namespace E
             }
             ChangeShowObj();
             IsJiaZai = true;
+            ismove = false;
             this.UpdateLargeSingleInfo();
         }
         public void OnClickTotalSort()
@@ -608,6 +611,7 @@ namespace E
             }
             ChangeShowObj();
             IsJiaZai = true;
+            ismove = false;
             this.UpdateLargeSingleInfo();
         }
 

@@ -593,6 +593,7 @@ namespace E
 		public void ClearUserInterlocution()
 		{
 			AppManager.Instance.CommentData.AnswerDic = new Dictionary<int, List<EAnswerInfo>>();
+			_interlocutionDic.Clear();
 		}
 
 		public void ClearAllDongtai()

@@ -711,7 +711,7 @@ namespace E
                     break;
                 }
             }
-            MarketManager.Instance.OpenGoodsPanel(goodsId);
+            this.OpenNearGoods(goodsId);
         }
 
         public void OnBeforeHangqingClickHandler()
@@ -734,7 +734,39 @@ namespace E
                     }
                 }
             }
+            this.OpenNearGoods(goodsId);
+        }
+
+        /// <summary>
+        /// 打开前/后一个商品: 重新打开界面(三档、资金异动、评论按新商品请求),再选回当前的图表
+        /// </summary>
+        private void OpenNearGoods(int goodsId)
+        {
+            EKDealData kind = this._curDealData;
+            GUIFrontUIManager.Instance.CloseUI<UICtrlGoodsMarket>(true);
             MarketManager.Instance.OpenGoodsPanel(goodsId);
+            switch (kind)
+            {
+                case EKDealData.Min:
+                    this.OnMinDataClickHandler();
+                    break;
+
+                case EKDealData.Daily:
+                    this.OnDailyDataClickHandler();
+                    break;
+
+                case EKDealData.Week:
+                    this.OnWeekDataClickHandler();
+                    break;
+
+                case EKDealData.Month:
+                    this.OnMonthDataClickHandler();
+                    break;
+
+                case EKDealData.FiveMin:
+                    this.OnFiveMinDataClickHandler();
+                    break;
+            }
         }
 
         private void OnSelfOptionGoodsUpdate()

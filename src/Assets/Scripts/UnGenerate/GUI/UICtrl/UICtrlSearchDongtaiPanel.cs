@@ -108,13 +108,13 @@ namespace E
             {
                 return;
             }
-            float y = _cachedView.ScrollView.transform.localPosition.y + dongtaiItemPool.GetItem(0).UITrans.localPosition.y;
+            float y = _cachedView.ScrollView.transform.localPosition.y + dongtaiItemPool.GetUnItem(0).UITrans.localPosition.y;
             if (y > 3000)
             {
                 if (IsUnDown) return;
                 MoveDown();
             }
-            y = _cachedView.ScrollView.transform.localPosition.y + dongtaiItemPool.GetItem(1).UITrans.localPosition.y + 300;
+            y = _cachedView.ScrollView.transform.localPosition.y + dongtaiItemPool.GetUnItem(1).UITrans.localPosition.y + 300;
             if (y < 1000)
             {
                 if (IsUnUp) return;
@@ -191,7 +191,7 @@ namespace E
             dongtaiList = AppManager.Instance.SearchData.SearchEDongtai;
             int j = 0;
             dongtaiItemPool.SetActive(false);
-            if (dongtaiItemPool.Count > 0 && dongtaiItemPool.GetItem(0).Data != null)
+            if (dongtaiItemPool.Count > 0 && dongtaiItemPool.GetUnItem(0).Data != null)
             {
 
                 foreach (EDongtaiItem item in dongtaiList)

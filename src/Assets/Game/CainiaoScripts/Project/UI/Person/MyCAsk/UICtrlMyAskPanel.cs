@@ -93,7 +93,7 @@ namespace E
             itemlist = AppManager.Instance.UserData.GetAskistByType(_type);
             int j = 0;
             _askItemPool.SetActive(false);
-            if (_askItemPool.Count > 0 && _askItemPool.GetItem(0).Data != null)
+            if (_askItemPool.Count > 0 && _askItemPool.GetUnItem(0).Data != null)
             {
                 foreach (var i in itemlist)
                 {

@@ -69,7 +69,14 @@ namespace E.Tests
                 run.Run("drag UIViewTopicInformationPanel.ScrollView up");
                 Assert.Contains(Label("TitleLabel", topics[10].Title), run.Run("show").Replace("\\n", string.Empty));
                 run.Run("drag UIViewTopicInformationPanel.ScrollView down");
-                Assert.Contains(Label("TitleLabel", first.Title), run.Run("show").Replace("\\n", string.Empty));
+                screen = run.Run("show");
+                Assert.Contains(Label("TitleLabel", first.Title), screen.Replace("\\n", string.Empty));
+                for (int i = 1; i <= Count(screen, "UIViewItemTopicList"); i++)
+                {
+                    row = View(screen, "UIViewItemTopicList#" + i);
+                    User writer = run.Server.Data.Users.Single(u => row.Contains(Label("bName", u.Name)));
+                    Assert.Contains("  btexture UITexture" + (writer.Avatar.Length > 0 ? " \"" + run.Server.BaseUrl + writer.Avatar + "\"" : string.Empty) + "\n", row);
+                }
 
                 run.Run("tap UIViewItemTopicList#1.OnClickHandler");
                 Assert.Contains(Label("TitleLabel", "今日话题"), View(run.Run("show"), "UIViewInformationArticle#1"));

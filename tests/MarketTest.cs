@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using StandIn;
@@ -115,9 +116,15 @@ namespace E.Tests
                 run.Run("tap UIViewGoodsMarket.OnFiveMinDataClickHandler");
                 Assert.Equal(5 * minutes, Count(run.Run("show"), "UIViewItemMinCountLine"));
 
+                run.Run("tap UIViewGoodsMarket.OnDailyDataClickHandler");
                 run.Run("tap UIViewGoodsMarket.OnNextHangqingClickHandler");
                 Goods next = run.Server.Data.Goods.Where(g => g.DzpId == goods.DzpId).OrderBy(g => g.Code, System.StringComparer.Ordinal).SkipWhile(g => g != goods).ElementAt(1);
-                Assert.Equal(next.Name, Text(run.Run("show"), "UIViewGoodsMarket#1", "NameLabel"));
+                string nextScreen = run.Run("show");
+                Assert.Equal(next.Name, Text(nextScreen, "UIViewGoodsMarket#1", "NameLabel"));
+                Assert.Equal(run.Server.Data.CommentsOn(4, next.Id).Count.ToString(), Text(nextScreen, "UIViewGoodsMarket#1", "CommentCountLabel"));
+                Assert.NotEqual(Text(screen, "UIViewGoodsMarket#1", "infllowLabel"), Text(nextScreen, "UIViewGoodsMarket#1", "infllowLabel"));
+                Assert.Equal(60, Count(nextScreen, "UIViewItemKLine"));
+                Assert.NotEqual(candle, Regex.Match(nextScreen, "UIViewItemKLine#60\n(  .*\n)*?  Date string \"(.*)\"").Groups[2].Value);
             }
         }
 
@@ -267,6 +274,11 @@ namespace E.Tests
                 int second = int.Parse(Text(screen, "UIViewItemLargeSingleList#2", "countLabel"));
                 Assert.True(first >= second && second >= 50, first + " " + second);
                 Assert.Contains("property UILabel \"买盘\"", screen);
+                List<string> times = Regex.Matches(screen, "timeLabel UILabel \"(.*)\"").Select(m => m.Groups[1].Value).ToList();
+                run.Run("drag UIViewLargeSinglePanel.ScrollView up");
+                Assert.NotEmpty(Regex.Matches(run.Run("show"), "timeLabel UILabel \"(.*)\"").Select(m => m.Groups[1].Value).Except(times));
+                run.Run("tap UIViewLargeSinglePanel.OnClickCountSort");
+                Assert.Equal(Count(screen, "UIViewItemLargeSingleList"), Count(run.Run("show"), "UIViewItemLargeSingleList"));
 
                 run.Run("tap UIViewLargeSinglePanel.ONClickShowListButton");
                 run.Run("tap UIViewLargeSinglePanel.showListObj/volume/5000");

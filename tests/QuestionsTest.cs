@@ -382,6 +382,13 @@ namespace E.Tests
                     Assert.Equal(left.Count, rows.Count);
                     Assert.All(rows.Zip(left), x => Assert.StartsWith(x.First, x.Second.Content));
                 }
+
+                run.Run("tap UIViewMyAskPanel.OnReturnClickHandler");
+                run.Run("tap UIViewUserInfo.OnSettingClickHandler");
+                run.Run("tap UIViewSetting.OnLogout");
+                run.Login(data.Users.First(u => !data.Questions.Any(x => x.UserId == u.Id)));
+                run.Run("tap UIViewUserInfo.OnMyAskClickHandler");
+                Assert.Equal(0, Count(run.Run("show"), "UIViewItemMyAskList"));
             }
         }
 

@@ -240,6 +240,13 @@ namespace E.Tests
                 Assert.Contains("旧帖15", Labels(run.Run("show"), "UIViewItemDongtaiList", "ContentLabel"));
                 run.Run("drag UIViewSearchDongtaiPanel.ScrollView down");
                 Assert.Contains("旧帖0", Labels(run.Run("show"), "UIViewItemDongtaiList", "ContentLabel"));
+                foreach (string word in new[] { "福娃", "无此藏品" })
+                {
+                    run.Run("tap UIViewSearchDongtaiPanel.OnReturnClickHandler");
+                    Search(run, word);
+                    run.Run("tap UIViewSearchPanel.dongtaiTop");
+                    Assert.Equal(run.Server.Data.Posts.Count(p => p.Title.Contains(word) || p.Content.Contains(word)), Count(run.Run("show"), "UIViewItemDongtaiList"));
+                }
             }
         }
 

@@ -119,7 +119,7 @@ namespace StandIn
             return user == r.User ? LoginMessages(r, user, false) : UserInfoMessage(r, user);
         }
 
-        /// <summary>aoc: follow (1) or unfollow (2) a user; the user's new counts, then whether they are followed now.</summary>
+        /// <summary>aoc: follow (1) or unfollow (2) a user; the user's and the follower's new counts, then whether they are followed now.</summary>
         JsonNode Attention(Request r)
         {
             if (r.User == null)
@@ -135,10 +135,13 @@ namespace StandIn
             JsonObject msg = Msg(53);
             msg["ui"] = target.Id;
             msg["aoc"] = r.User.Follows.Contains(target.Id);
-            return new JsonArray { UserInfoMessage(r, target), msg };
+            return new JsonArray { UserInfoMessage(r, target), UserInfoMessage(r, r.User), msg };
         }
 
-        /// <summary>gal: whom a user follows (attentionOrfans 1) or their fans (2), latest follow first; id is the last row's attentionid.</summary>
+        /// <summary>
+        /// gal: whom a user follows (attentionOrfans 1) or their fans (2), latest follow first; id is the last row's attentionid. My own
+        /// fans are seen now.
+        /// </summary>
         JsonNode AttentionList(Request r)
         {
             User owner = Data.UserById(r.Int("ui"));
@@ -151,6 +154,10 @@ namespace StandIn
             else if (owner != null)
             {
                 rows.AddRange(Data.Users.Where(f => f.Follows.Contains(owner.Id)).Select(f => new KeyValuePair<int, User>(Data.FollowId(f.Id, owner.Id), f)));
+                if (owner == r.User)
+                {
+                    owner.Seen.Fans.UnionWith(rows.Select(row => row.Value.Id));
+                }
             }
             int cursor = r.Int("id");
             int num = r.Int("num", 20);

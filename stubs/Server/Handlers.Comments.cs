@@ -13,7 +13,13 @@ namespace StandIn
         const int CommentType = 3;
         const int GoodsType = 4;
 
-        /// <summary>Comments of a content, newest first, with the user's tip state for it; id is the last comment the client has (0 = first page).</summary>
+        /// <summary>The most liked comments of a content shown as 精彩评论 above its comments.</summary>
+        const int HotComments = 3;
+
+        /// <summary>
+        /// Comments of a content, newest first, with its most liked ones and the user's tip state for it; id is the last comment the
+        /// client has (0 = first page).
+        /// </summary>
         JsonNode CommentList(Request r)
         {
             int type = r.Int("type");
@@ -23,7 +29,8 @@ namespace StandIn
             List<Comment> page = Page(all, c => c.Id, r.Int("id"), r.Int("num", 10), out more);
             JsonObject msg = Msg(31);
             msg["comments"] = Items(page, c => CommentItem(r, c));
-            msg["newhotComments"] = new JsonArray();
+            msg["newhotComments"] = Items(all.Where(c => Data.LikeCount(CommentType, c.Id) > 0).OrderByDescending(c => Data.LikeCount(CommentType, c.Id))
+                .Take(HotComments), c => CommentItem(r, c));
             msg["hasMore"] = more ? 1 : 0;
             msg["commentCount"] = all.Count;
             msg["state"] = TipState(r, type, id);

@@ -36,7 +36,6 @@ namespace StandIn
             public string Image;
             public int AuthorId;
             public int MinutesAgo;
-            public int Comments;
             public int Views;
             public bool NoTip;
         }
@@ -58,7 +57,7 @@ namespace StandIn
                     return new ContentInfo
                     {
                         Title = a.Title, Text = a.Description, Source = a.Source, Topic = "公告", Image = a.Image, AuthorId = a.AuthorId,
-                        MinutesAgo = a.MinutesAgo, Comments = a.Comments, Views = a.Views, NoTip = a.NoTip,
+                        MinutesAgo = a.MinutesAgo, Views = a.Views, NoTip = a.NoTip,
                     };
                 }
                 Topic t = Data.Topics.Find(x => x.Id == id);
@@ -67,7 +66,7 @@ namespace StandIn
                     return new ContentInfo
                     {
                         Title = t.Title, Text = t.Title, Source = Data.UserById(t.UserId)?.Name ?? string.Empty, Topic = "话题", Image = t.BigImage,
-                        AuthorId = t.UserId, MinutesAgo = t.MinutesAgo, Comments = t.Comments, Views = t.Views,
+                        AuthorId = t.UserId, MinutesAgo = t.MinutesAgo, Views = t.Views,
                     };
                 }
             }
@@ -78,7 +77,7 @@ namespace StandIn
                 {
                     Title = p.Title, Text = p.Content, Source = Data.UserById(p.UserId)?.Name ?? string.Empty, Topic = string.Empty,
                     Image = p.Pictures.FirstOrDefault() ?? string.Empty, AuthorId = p.UserId, MinutesAgo = p.MinutesAgo,
-                    Comments = p.Comments, Views = p.Reads, NoTip = p.NoTip,
+                    Views = p.Reads, NoTip = p.NoTip,
                 };
             }
             return null;
@@ -109,7 +108,7 @@ namespace StandIn
             msg["description"] = c.Text;
             msg["articlecontent"] = c.Text;
             msg["click"] = c.Views;
-            msg["num"] = c.Comments;
+            msg["num"] = Data.CommentsOn(ContentArticle, id).Count;
             msg["topic"] = c.Topic;
             return msg;
         }
@@ -136,7 +135,7 @@ namespace StandIn
                 ["content"] = p.Content,
                 ["time"] = Millis(p.MinutesAgo),
                 ["smallimage"] = r.Url(p.Pictures.FirstOrDefault()),
-                ["num"] = p.Comments,
+                ["num"] = Data.CommentsOn(p.Type, p.Id).Count,
                 ["openType"] = p.Type == ContentPost ? OpenTypePost : p.Type,
                 ["type"] = p.Type,
             };
@@ -174,17 +173,13 @@ namespace StandIn
             {
                 return new JsonArray();
             }
-            // an article or topic is listed as a post of its own type, with its own comment count
+            // an article or topic is listed as a post of its own type
             Post post = type == ContentArticle ? null : Data.Posts.Find(p => p.Id == id);
             JsonObject item = PostItem(r, post ?? new Post
             {
                 Id = id, UserId = c.AuthorId, Type = type, Title = c.Title, Content = c.Text, MinutesAgo = c.MinutesAgo, Reads = c.Views,
                 LikedBy = Data.LikedBy(type, id),
             });
-            if (post == null)
-            {
-                item["commentNum"] = c.Comments;
-            }
             List<Tip> tips = TipsOn(type, id).ToList();
             item["send"] = TipState(r, type, id);
             item["people"] = tips.Select(t => t.UserId).Distinct().Count();
@@ -246,7 +241,7 @@ namespace StandIn
             return t == null ? a : new Article
             {
                 Id = t.Id, Title = t.Title, Source = Data.UserById(t.UserId)?.Name ?? string.Empty, Description = t.Title,
-                MinutesAgo = t.MinutesAgo, Comments = t.Comments, Views = t.Views, Image = t.SmallImage, AuthorId = t.UserId,
+                MinutesAgo = t.MinutesAgo, Views = t.Views, Image = t.SmallImage, AuthorId = t.UserId,
             };
         }
 
@@ -339,7 +334,6 @@ namespace StandIn
             if (author != null)
             {
                 ChangeCoins(author, coins, "收到打赏", c.Title);
-                author.Counters.Dashang++;
             }
             Data.Tips.Add(new Tip
             {

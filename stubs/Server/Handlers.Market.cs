@@ -123,7 +123,7 @@ namespace StandIn
                 sum += price;
                 points.Add(new JsonObject
                 {
-                    ["pricechangeratio"] = bar.PrevClose > 0 ? Round2((price - bar.PrevClose) / bar.PrevClose * 100) : 0,
+                    ["pricechangeratio"] = Round2(price - bar.PrevClose),
                     ["transactionprice"] = price,
                     ["transactioncount"] = bar.Amount / DayPoints * Volumes[(i + g.Id) % Volumes.Length] / 7,
                     ["mean"] = Round2(sum / (i + 1)),

@@ -31,16 +31,15 @@ namespace StandIn
 
         /// <summary>
         /// gdtl GetComment: the comments others wrote on my posts and comments, newest first, num after pointid (up: from the
-        /// newest); the comment count is read.
+        /// newest); they are seen now.
         /// </summary>
         JsonNode ReceivedComments(Request r)
         {
             bool up = r.Bool("up");
             bool more;
-            IEnumerable<Comment> received = Data.Comments.Where(c => c.UserId != r.User.Id && CommentedUser(c) == r.User.Id)
-                .OrderBy(c => c.MinutesAgo).ThenByDescending(c => c.Id);
+            IEnumerable<Comment> received = CommentsTo(r.User).OrderBy(c => c.MinutesAgo).ThenByDescending(c => c.Id);
             List<Comment> page = Page(received, c => c.Id, up ? 0 : r.Int("pointid"), r.Int("num", 10), out more);
-            r.User.Counters.Comments = 0;
+            r.User.Seen.Comments.UnionWith(received.Select(c => c.Id));
             JsonObject msg = Msg(40);
             msg["cl"] = Items(page, c => ReceivedCommentItem(r, c));
             msg["m"] = more;
@@ -49,6 +48,12 @@ namespace StandIn
             msg["ui"] = r.Int("ui");
             msg["dzpid"] = r.Int("dzpid");
             return msg;
+        }
+
+        /// <summary>The comments others wrote on the user's posts and comments.</summary>
+        IEnumerable<Comment> CommentsTo(User u)
+        {
+            return Data.Comments.Where(c => c.UserId != u.Id && CommentedUser(c) == u.Id);
         }
 
         /// <summary>The user whose post or comment a comment answers, 0 for other content.</summary>
@@ -182,7 +187,6 @@ namespace StandIn
             foreach (NewsMessage m in page.Where(m => !m.ReadBy.Contains(r.User.Id)))
             {
                 m.ReadBy.Add(r.User.Id);
-                r.User.Counters.News = Math.Max(0, r.User.Counters.News - 1);
             }
             JsonObject msg = Msg(58);
             msg["list"] = Items(page, m => new JsonObject
@@ -201,8 +205,8 @@ namespace StandIn
         }
     
         /// <summary>
-        /// wpm: the likes others gave my posts, newest first; updown 2 the newest num (and the like count is read), 1 the num
-        /// before like id. A like first seen here is dated now.
+        /// wpm: the likes others gave my posts, newest first; updown 2 the newest num, 1 the num before like id. A like first seen
+        /// here is dated now, and is new no more.
         /// </summary>
         JsonNode LikesToMe(Request r)
         {
@@ -213,7 +217,7 @@ namespace StandIn
             List<Post> mine = Data.Posts.Where(p => p.UserId == r.User.Id).ToList();
             foreach (Post p in mine)
             {
-                foreach (int user in p.LikedBy.Where(u => u != r.User.Id && !Data.LikeRecords.Exists(l => l.PostId == p.Id && l.UserId == u)).ToList())
+                foreach (int user in NewLikers(p).ToList())
                 {
                     Data.LikeRecords.Add(new LikeRecord
                     {
@@ -229,10 +233,6 @@ namespace StandIn
                 .Where(l => mine.Exists(p => p.Id == l.PostId && p.LikedBy.Contains(l.UserId))).OrderByDescending(l => l.Id);
             bool more;
             List<LikeRecord> page = Page(likes, l => l.Id, newest ? 0 : r.Int("id"), r.Int("num", 10), out more);
-            if (newest)
-            {
-                r.User.Counters.Likes = 0;
-            }
             JsonObject msg = Msg(42);
             msg["points"] = Items(page, l =>
             {
@@ -243,9 +243,21 @@ namespace StandIn
             return msg;
         }
 
+        /// <summary>The users whose like of a post its writer has not seen in 赞我的: no like record of it yet.</summary>
+        IEnumerable<int> NewLikers(Post p)
+        {
+            return p.LikedBy.Where(u => u != p.UserId && !Data.LikeRecords.Exists(l => l.PostId == p.Id && l.UserId == u));
+        }
+
+        /// <summary>The tips others gave the user's content.</summary>
+        IEnumerable<Tip> TipsTo(User u)
+        {
+            return Data.Tips.Where(t => FindContent(t.Type, t.ContentId)?.AuthorId == u.Id);
+        }
+
         /// <summary>
         /// getsendhbinfo: type DashangMe the tips others gave my content, with the tipper; MyDashang the tips I gave, with the
-        /// content's author. Newest first; upordown 2 the newest num (and the tip count is read), 1 the num after tip id.
+        /// content's author. Newest first; upordown 2 the newest num (and they are seen), 1 the num after tip id.
         /// </summary>
         JsonNode TipsOfMine(Request r)
         {
@@ -256,14 +268,13 @@ namespace StandIn
             int me = r.User.Id;
             int type = r.Int("type");
             bool toMe = type == DashangMe;
-            IEnumerable<Tip> tips = Data.Tips.Where(t => toMe ? FindContent(t.Type, t.ContentId)?.AuthorId == me : t.UserId == me)
-                .OrderBy(t => t.MinutesAgo).ThenByDescending(t => t.Id);
+            IEnumerable<Tip> tips = (toMe ? TipsTo(r.User) : Data.Tips.Where(t => t.UserId == me)).OrderBy(t => t.MinutesAgo).ThenByDescending(t => t.Id);
             bool newest = r.Int("upordown") == UpOrDownUp;
             bool more;
             List<Tip> page = Page(tips, t => t.Id, newest ? 0 : r.Int("id"), r.Int("num", 15), out more);
             if (newest && toMe)
             {
-                r.User.Counters.Dashang = 0;
+                r.User.Seen.Tips.UnionWith(tips.Select(t => t.Id));
             }
             JsonObject msg = Msg(130);
             msg["list"] = Items(page, t =>

@@ -34,6 +34,9 @@ namespace StandIn
         /// <summary>EResult of a stored post.</summary>
         const int AddDongtaiSuccess = 11;
 
+        /// <summary>EContentType of a topic a post links.</summary>
+        const int ContentTopic = 8;
+
         static bool FeedNeedsLogin(int type)
         {
             return type == DongtaiGuanZhu || type == DongtaiSelfGoods || IsMineFeed(type);
@@ -57,14 +60,17 @@ namespace StandIn
                 case DongtaiUser:
                     return newest.Where(p => p.UserId == r.Int("ui"));
                 case DongtaiGuanZhu:
-                    return newest.Where(p => r.User.Follows.Contains(p.UserId));
+                    IEnumerable<Post> followed = newest.Where(p => r.User.Follows.Contains(p.UserId));
+                    r.User.Seen.Followed.UnionWith(followed.Select(p => p.Id));
+                    return followed;
                 case DongtaiSelfGoods:
                     return newest.Where(p => p.LinkType == GoodsType && r.User.Options.Contains(p.LinkId));
                 case DongtaiMy:
                     return newest.Where(p => p.UserId == r.User.Id);
                 case DongtaiTome:
-                    r.User.Counters.ToMe = 0;
-                    return newest.Where(p => p.Title.Contains("[url=" + r.User.Id + "]") || p.Content.Contains("[url=" + r.User.Id + "]"));
+                    IEnumerable<Post> toMe = newest.Where(p => Mentions(p, r.User));
+                    r.User.Seen.ToMe.UnionWith(toMe.Select(p => p.Id));
+                    return toMe;
                 case DongtaiMeLike:
                     return newest.Where(p => p.LikedBy.Contains(r.User.Id));
                 case DongtaiDay:
@@ -77,10 +83,17 @@ namespace StandIn
             }
         }
 
+        /// <summary>Whether a post @s the user: [url=the user's id] in its title or text.</summary>
+        static bool Mentions(Post p, User u)
+        {
+            string link = "[url=" + u.Id + "]";
+            return p.Title.Contains(link) || p.Content.Contains(link);
+        }
+
         /// <summary>Most liked and commented first.</summary>
         IEnumerable<Post> Hottest(IEnumerable<Post> posts)
         {
-            return posts.OrderByDescending(p => p.Likes + p.LikedBy.Count + p.Comments + Data.CommentsOn(p.Type, p.Id).Count).ThenByDescending(p => p.Id);
+            return posts.OrderByDescending(p => p.Likes + p.LikedBy.Count + Data.CommentsOn(p.Type, p.Id).Count).ThenByDescending(p => p.Id);
         }
 
         /// <summary>
@@ -188,6 +201,10 @@ namespace StandIn
                     return AnyArticle(id)?.Title ?? string.Empty;
                 case ServerData.ContentInterlocution:
                     return Data.Questions.Find(q => q.Id == id)?.Content ?? string.Empty;
+                case ServerData.ContentAnswer:
+                    return Data.Questions.SelectMany(q => q.Answers).FirstOrDefault(a => a.Id == id)?.Content ?? string.Empty;
+                case ContentTopic:
+                    return Data.Topics.Find(t => t.Id == id)?.Title ?? string.Empty;
                 default:
                     return Data.Posts.Find(p => p.Type == type && p.Id == id)?.Title ?? string.Empty;
             }
@@ -265,7 +282,7 @@ namespace StandIn
                 ["updatetime"] = Millis(p.MinutesAgo),
                 ["pointNum"] = p.Likes + p.LikedBy.Count,
                 ["ispoint"] = r.User != null && p.LikedBy.Contains(r.User.Id),
-                ["commentNum"] = p.Comments + Data.CommentsOn(p.Type, p.Id).Count,
+                ["commentNum"] = Data.CommentsOn(p.Type, p.Id).Count,
                 ["readNum"] = p.Reads,
                 ["image"] = r.Url(author.Avatar),
                 ["power"] = author.Force,

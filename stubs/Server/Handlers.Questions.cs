@@ -36,6 +36,18 @@ namespace StandIn
             return answer == null ? null : Data.UserById(answer.UserId);
         }
 
+        /// <summary>The answers to a question its asker has not seen.</summary>
+        static int NewAnswers(Question q)
+        {
+            return q.Answers.Count(a => a.ReplyTo == 0) - q.SeenAnswers;
+        }
+
+        /// <summary>The replies to an answer its writer has not seen.</summary>
+        static int NewReplies(Question q, Answer a)
+        {
+            return q.Answers.Count(x => x.ReplyTo == a.Id) - a.SeenReplies;
+        }
+
         /// <summary>Questions, newest first; id is the last one the client has (0 = first page).</summary>
         JsonNode NewQuestions(Request r)
         {
@@ -245,7 +257,7 @@ namespace StandIn
             msg["list"] = Items(page, q =>
             {
                 JsonObject item = QuestionItem(r, q);
-                item["hasnew"] = q.Answers.Count(a => a.ReplyTo == 0) > q.SeenAnswers;
+                item["hasnew"] = NewAnswers(q) > 0;
                 return item;
             });
             msg["hasmore"] = more;
@@ -272,7 +284,7 @@ namespace StandIn
             JsonObject msg = Msg(80);
             msg["list"] = Items(page, x =>
             {
-                int fresh = x.Question.Answers.Count(a => a.ReplyTo == x.Answer.Id) - x.Answer.SeenReplies;
+                int fresh = NewReplies(x.Question, x.Answer);
                 JsonObject item = QuestionItem(r, x.Question);
                 item["aid"] = x.Answer.Id;
                 item["isanswer"] = x.Question.AcceptedAnswerId == x.Answer.Id;

@@ -82,13 +82,13 @@ namespace StandIn
         /// <summary>An announcement as a search row (SearchArticleItem: its title travels as summary).</summary>
         JsonNode SearchArticleItem(Article a)
         {
-            return SearchRow(a.Id, a.Title, a.Source, a.MinutesAgo, a.Notice, a.Description, a.Classify, a.Comments);
+            return SearchRow(a.Id, a.Title, a.Source, a.MinutesAgo, a.Notice, a.Description, a.Classify, Data.CommentsOn(ContentArticle, a.Id).Count);
         }
 
         /// <summary>A bar post as a search row.</summary>
         JsonNode SearchPostItem(Post p)
         {
-            return SearchRow(p.Id, p.Title, Data.BarById(p.BarId)?.Name, p.MinutesAgo, p.DzpId, p.Content, p.Type, p.Comments);
+            return SearchRow(p.Id, p.Title, Data.BarById(p.BarId)?.Name, p.MinutesAgo, p.DzpId, p.Content, p.Type, Data.CommentsOn(p.Type, p.Id).Count);
         }
 
         JsonObject SearchRow(int id, string title, string source, int minutesAgo, int dzpid, string description, int classify, int comments)

@@ -285,7 +285,7 @@ namespace StandIn
                 ["smallimage"] = r.Url(t.SmallImage),
                 ["title"] = t.Title,
                 ["order"] = t.Order,
-                ["commentnum"] = t.Comments,
+                ["commentnum"] = Data.CommentsOn(ContentArticle, t.Id).Count,
                 ["pageviews"] = t.Views,
                 ["hb"] = t.Hb,
                 ["username"] = author?.Name ?? string.Empty,
@@ -311,7 +311,7 @@ namespace StandIn
                 ["publishtime"] = Millis(p.MinutesAgo),
                 ["pointNum"] = p.Likes + p.LikedBy.Count,
                 ["ispoint"] = r.User != null && p.LikedBy.Contains(r.User.Id) ? 1 : 0,
-                ["commentNum"] = p.Comments + Data.CommentsOn(p.Type, p.Id).Count,
+                ["commentNum"] = Data.CommentsOn(p.Type, p.Id).Count,
                 ["readNum"] = p.Reads,
                 ["click"] = 0,
                 ["newimage"] = HeadImage(r, author),
@@ -357,7 +357,7 @@ namespace StandIn
                 ["dzpid"] = tag,
                 ["description"] = a.Description,
                 ["articleclassify"] = a.Classify,
-                ["num"] = a.Comments + Data.CommentsOn(ContentArticle, a.Id).Count,
+                ["num"] = Data.CommentsOn(ContentArticle, a.Id).Count,
                 ["istoday"] = time.Date == Now.Date,
                 ["pubtime"] = Millis(time),
                 ["pageviews"] = a.Views,
@@ -439,20 +439,36 @@ namespace StandIn
             };
         }
 
-        /// <summary>Badge counters of a user; all zero for a guest.</summary>
+        /// <summary>
+        /// Badge counters of a user: what the user has not seen of what others made on or to their content (likes, comments, posts
+        /// that @ them, tips, fans, answers and replies), of the posts of the users they follow and of their messages; all zero for
+        /// a guest.
+        /// </summary>
         JsonObject NoticeCounters(User u)
         {
-            UserCounters c = u?.Counters ?? new UserCounters();
+            int likes = 0, comments = 0, fans = 0, followed = 0, news = 0, answers = 0, replies = 0, toMe = 0, tips = 0;
+            if (u != null)
+            {
+                likes = Data.Posts.Where(p => p.UserId == u.Id).Sum(p => NewLikers(p).Count());
+                comments = CommentsTo(u).Count(c => !u.Seen.Comments.Contains(c.Id));
+                fans = Data.Users.Count(f => f.Follows.Contains(u.Id) && !u.Seen.Fans.Contains(f.Id));
+                followed = Data.Posts.Count(p => u.Follows.Contains(p.UserId) && !u.Seen.Followed.Contains(p.Id));
+                news = Data.NewsCategories.Sum(c => MessagesOf(u, c.Id).Count(m => !m.ReadBy.Contains(u.Id)));
+                answers = Data.Questions.Where(q => q.UserId == u.Id).Sum(NewAnswers);
+                replies = Data.Questions.Sum(q => q.Answers.Where(a => a.UserId == u.Id && a.ReplyTo == 0).Sum(a => NewReplies(q, a)));
+                toMe = Data.Posts.Count(p => Mentions(p, u) && !u.Seen.ToMe.Contains(p.Id));
+                tips = TipsTo(u).Count(t => !u.Seen.Tips.Contains(t.Id));
+            }
             JsonObject msg = Msg(46);
-            msg["pintnum"] = c.Likes;
-            msg["commentnum"] = c.Comments;
-            msg["attentionnum"] = c.NewFans;
-            msg["aucnum"] = c.NewFans;
-            msg["informNum"] = c.News;
-            msg["answernum"] = c.Answers;
-            msg["replynum"] = c.Replies;
-            msg["newpointnum"] = c.ToMe;
-            msg["dashangme"] = c.Dashang;
+            msg["pintnum"] = likes;
+            msg["commentnum"] = comments;
+            msg["attentionnum"] = fans;
+            msg["aucnum"] = followed;
+            msg["informNum"] = news;
+            msg["answernum"] = answers;
+            msg["replynum"] = replies;
+            msg["newpointnum"] = toMe;
+            msg["dashangme"] = tips;
             msg["live"] = Data.App.Live;
             return msg;
         }

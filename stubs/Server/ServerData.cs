@@ -155,20 +155,22 @@ namespace StandIn
         public bool Popular { get; set; }
         public List<int> Options { get; set; } = new List<int>();
         public List<int> Follows { get; set; } = new List<int>();
-        public UserCounters Counters { get; set; } = new UserCounters();
+        /// <summary>What the user has seen in the lists behind the badges; the rest counts as new (PK_SC_NoticeMessage).</summary>
+        [JsonIgnore]
+        public SeenItems Seen { get; } = new SeenItems();
     }
 
-    /// <summary>Unseen-item badges of a user (PK_SC_NoticeMessage).</summary>
-    public class UserCounters
+    /// <summary>
+    /// The items a user's lists held when the user last opened them: the comments received, the posts that @ the user, the tips
+    /// to the user's content, the fans (their user ids) and the posts of the users followed.
+    /// </summary>
+    public class SeenItems
     {
-        public int Likes { get; set; }
-        public int Comments { get; set; }
-        public int NewFans { get; set; }
-        public int News { get; set; }
-        public int Answers { get; set; }
-        public int Replies { get; set; }
-        public int ToMe { get; set; }
-        public int Dashang { get; set; }
+        public HashSet<int> Comments { get; } = new HashSet<int>();
+        public HashSet<int> ToMe { get; } = new HashSet<int>();
+        public HashSet<int> Tips { get; } = new HashSet<int>();
+        public HashSet<int> Fans { get; } = new HashSet<int>();
+        public HashSet<int> Followed { get; } = new HashSet<int>();
     }
 
     /// <summary>Banner, start-page activity, splash ad or small ad (EActivity).</summary>
@@ -202,7 +204,6 @@ namespace StandIn
         public string Source { get; set; }
         public string Description { get; set; }
         public int MinutesAgo { get; set; }
-        public int Comments { get; set; }
         public int Views { get; set; }
         public string Image { get; set; } = string.Empty;
         public int AuthorId { get; set; }
@@ -223,7 +224,6 @@ namespace StandIn
         public string Label { get; set; } = string.Empty;
         public int MinutesAgo { get; set; }
         public int Likes { get; set; }
-        public int Comments { get; set; }
         public int Reads { get; set; }
         public bool Top { get; set; }
         public List<string> Pictures { get; set; } = new List<string>();
@@ -274,7 +274,6 @@ namespace StandIn
         public int MinutesAgo { get; set; }
         public string BigImage { get; set; } = string.Empty;
         public string SmallImage { get; set; } = string.Empty;
-        public int Comments { get; set; }
         public int Views { get; set; }
         public int Hb { get; set; }
     }

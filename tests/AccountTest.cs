@@ -206,10 +206,12 @@ namespace E.Tests
         {
             using (AppRun run = new AppRun(data =>
             {
-                UserCounters counters = data.Users.First(u => u.Dl > 0 && u.Answerer && u.Renzheng == 2).Counters;
-                counters.Answers = 1;
-                counters.Replies = 2;
-                counters.NewFans = 1;
+                User v = data.Users.First(u => u.Dl > 0 && u.Answerer && u.Renzheng == 2);
+                data.Questions.Add(new Question { Id = 6100, UserId = v.Id, Content = "新问题", Answers = { new Answer { Id = 7100, UserId = data.Users[0].Id, Content = "新回答" } } });
+                Question answered = data.Questions.First(q => q.Answers.Any(a => a.UserId == v.Id));
+                int answer = answered.Answers.First(a => a.UserId == v.Id).Id;
+                answered.Answers.Add(new Answer { Id = 7101, UserId = data.Users[0].Id, Content = "回复一", ReplyTo = answer });
+                answered.Answers.Add(new Answer { Id = 7102, UserId = data.Users[1].Id, Content = "回复二", ReplyTo = answer });
             }))
             {
                 User user = run.Server.Data.Users.First(u => u.Dl > 0 && u.Answerer && u.Renzheng == 2);
@@ -223,7 +225,7 @@ namespace E.Tests
                 Assert.Contains(Label("FansNumLabel", run.Server.Data.Users.Count(u => u.Follows.Contains(user.Id)).ToString()), screen);
                 Assert.Contains("  myanswer Transform", screen);
                 Assert.Contains("  FansTishiSprite GameObject", screen);
-                Assert.Contains("  MyAskNum UIViewMainTagTishi\n    TishiLabel UILabel \"" + user.Counters.Answers + "\"\n  MyAnswerNum UIViewMainTagTishi\n    TishiLabel UILabel \"" + user.Counters.Replies + "\"", screen);
+                Assert.Contains("  MyAskNum UIViewMainTagTishi\n    TishiLabel UILabel \"1\"\n  MyAnswerNum UIViewMainTagTishi\n    TishiLabel UILabel \"2\"", screen);
             }
         }
 
@@ -427,7 +429,7 @@ namespace E.Tests
             {
                 User user = run.Server.Data.Users[1];
                 User[] fans = run.Server.Data.Users.Where(u => u.Follows.Contains(user.Id)).ToArray();
-                run.Login(user);
+                Assert.Contains("  FansTishiSprite GameObject", run.Login(user));
                 run.Run("tap UIViewUserInfo.OnFansListClickHandler");
                 string screen = run.Run("show");
                 Assert.Contains(Label("TitleLabel", "粉丝") + "\n" + Label("AttentionNumLabel", "共有" + fans.Length + "粉丝"), screen);
@@ -446,10 +448,17 @@ namespace E.Tests
                 Assert.DoesNotContain(fan.Id, user.Follows);
 
                 run.Run("back");
+                Assert.DoesNotContain("FansTishiSprite", run.Run("show"));
                 run.Run("tap UIViewUserInfo.OnAttentionListClickHandler");
                 screen = run.Run("show");
                 Assert.Contains(Label("TitleLabel", "关注") + "\n" + Label("AttentionNumLabel", "共关注" + user.Follows.Count + "人"), screen);
                 Assert.Contains(Label("NameLabel", run.Server.Data.UserById(user.Follows[0]).Name), screen);
+                run.Run("tap UIViewItemUserInfo#1.OnCancelGuanzhuClickHandler");
+                run.Run("tap UIViewCommonTips.OnSureClick");
+                run.Run("drag UIViewUserAttentionList.ScrollView down");
+                Assert.Contains(Label("AttentionNumLabel", "共关注" + user.Follows.Count + "人"), run.Run("show"));
+                run.Run("back");
+                Assert.Contains(Label("AttentionNumLabel", user.Follows.Count), View(run.Run("show"), "UIViewUserInfo#1"));
             }
         }
 

@@ -115,6 +115,7 @@ namespace E.Tests
 
                 run.Run("press UIViewGoodsMarket.MinDealGraph");
                 Assert.Matches("  GraphDataGo GameObject\n  TimeLabel UILabel \"\\d+:\\d+\"\n  GraphPriceLabel UILabel \"" + goods.Open + "\"", run.Run("show"));
+                Assert.Equal(System.Math.Round((goods.Open - goods.YdClose) / goods.YdClose * 100, 2) + "%", Text(run.Run("show"), "UIViewGoodsMarket#1", "GraphTopDownLabel"));
 
                 run.Run("release");
                 string released = run.Run("show");

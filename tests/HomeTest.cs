@@ -45,9 +45,13 @@ namespace E.Tests
         [Fact]
         public void RememberedLoginStartsOnSelfOptionWithTheUnreadCount()
         {
-            using (AppRun run = new AppRun())
+            using (AppRun run = new AppRun(data =>
             {
-                User user = run.Server.Data.Users.First(u => u.Options.Count > 0 && u.Counters.Likes > 0);
+                AppRun.Newcomer(data).Options.Add(data.Goods.First(g => g.Type == 0).Id);
+                data.Users[0].Follows.Add(AppRun.Newcomer(data).Id);
+            }))
+            {
+                User user = AppRun.Newcomer(run.Server.Data);
                 run.Login(user);
                 run.Restart();
                 string screen = run.Run("show");
@@ -55,9 +59,7 @@ namespace E.Tests
                 Assert.Contains("UIViewSelfOption#1", screen);
                 Assert.DoesNotContain("UIViewMarketIndexPanel#1", screen);
                 Assert.Contains("  SelfOptionButton UIButton \"disabled\"", screen);
-                UserCounters c = user.Counters;
-                int unread = c.Answers + c.Replies + c.ToMe + c.Comments + c.Likes + c.Dashang + c.NewFans;
-                Assert.Contains("  myInfoNumber UIViewMainTagTishi\n    TishiLabel UILabel \"" + unread + "\"", screen);
+                Assert.Contains("  myInfoNumber UIViewMainTagTishi\n    TishiLabel UILabel \"" + run.Server.Data.Users.Count(u => u.Follows.Contains(user.Id)) + "\"", screen);
             }
         }
 
@@ -356,7 +358,7 @@ namespace E.Tests
                 Assert.Equal(articles.Take(15).Select(a => a.Title), RowsAfter(screen, "UIViewInvestmentReferencePanel#1"));
                 string first = View(screen.Substring(screen.IndexOf("UIViewInvestmentReferencePanel#1")), "UIViewItemDataCollection#2");
                 Assert.Contains(Label("TimeLabel", "今天 " + run.Server.Now.TimeOfDay), first);
-                Assert.Contains(Label("CommentLabel", articles[0].Comments), first);
+                Assert.Contains(Label("CommentLabel", run.Server.Data.CommentsOn(1, articles[0].Id).Count), first);
                 Assert.Contains(Label("pageViews", articles[0].Views), first);
                 Assert.Contains(Label("bName", articles[0].Source), first);
                 Assert.Contains("image UITexture \"" + run.Server.BaseUrl + articles[0].Image + "\"", first);
@@ -406,7 +408,7 @@ namespace E.Tests
                 run.Run("page sendcomment comment=看好福娃");
                 run.Run("tap UIViewMarketAnalysisPanel.OnRerutnHandler");
                 run.Run("tap UIViewMarketIndexPanel.OnClickAnalysisMore");
-                Assert.Contains(Label("Commentlabel", post.Comments + 1), View(run.Run("show"), "UIViewItemVDongtaiList#" + row));
+                Assert.Contains(Label("Commentlabel", run.Server.Data.CommentsOn(post.Type, post.Id).Count), View(run.Run("show"), "UIViewItemVDongtaiList#" + row));
 
                 run.Run("tap UIViewItemVDongtaiList#" + row + ".OnShareClickHandler");
                 Assert.Contains("ShareSheet content=\"" + post.Content + "\"", run.Run("show"));

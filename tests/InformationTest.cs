@@ -61,7 +61,7 @@ namespace E.Tests
                 string screen = run.Run("show");
                 Topic first = run.Server.Data.Topics.OrderBy(t => t.Order).First();
                 string row = View(screen, "UIViewItemTopicList#1");
-                Assert.Contains(Label("CommentLabel", first.Comments), row);
+                Assert.Contains(Label("CommentLabel", run.Server.Data.CommentsOn(1, first.Id).Count), row);
                 Assert.Contains(Label("bName", run.Server.Data.UserById(first.UserId).Name), row);
                 Assert.Contains(Label("reward", first.Hb), row);
 
@@ -205,6 +205,16 @@ namespace E.Tests
                 string reader = View(run.Run("show"), "UIViewInformationArticle#1");
                 Assert.Contains("likeImage UISprite", reader);
                 Assert.Contains(Label("likeNum", likes + 1), reader);
+
+                run.Run("tap UIViewInformationArticle.OnPingLunClickHandler");
+                run.Run("tap UIViewSubItemComment#2.OnLikeClickHandler");
+                run.Run("back");
+                run.Run("back");
+                TapBanner(run, EActivityType.Article);
+                run.Run("tap UIViewInformationArticle.OnPingLunClickHandler");
+                string comments = run.Run("show");
+                Assert.Contains("    PingLunLabel UILabel \"精彩评论\"", comments);
+                Assert.Equal(run.Server.Data.CommentsOn(1, article.Id)[1].Content, Labels(comments, "UIViewSubItemComment", "ContentLabel").Last());
             }
         }
 

@@ -137,6 +137,8 @@ namespace E.Tests
                 User user = data.Users[0];
                 run.Login(user);
                 run.Run("tap UIViewMainTag.OnHangqingClickHandler");
+                int unread = data.NewsMessages.Count(m => (m.UserId == 0 || m.UserId == user.Id) && !m.ReadBy.Contains(user.Id));
+                Assert.Contains("  mynewTip UIViewMainTagTishi\n    TishiLabel UILabel \"" + unread + "\"", run.Run("show"));
                 run.Run("tap UIViewMarketIndexPanel.OnClickMyNewsButton");
                 int category = data.NewsCategories[0].Id;
                 run.Run("tap UIViewItemMyNews#" + (data.NewsCategories.OrderBy(c => c.Order).ToList().FindIndex(c => c.Id == category) + 1));
@@ -159,24 +161,42 @@ namespace E.Tests
             return "  " + field + " UIViewMainTagTishi";
         }
 
+        static void LogOut(AppRun run)
+        {
+            run.Run("tap UIViewMainTag.OnMyClickHandler");
+            run.Run("tap UIViewUserInfo.OnSettingClickHandler");
+            run.Run("tap UIViewSetting.OnLogout");
+        }
+
         [Fact]
         public void RelatedToMeShowsTheUnreadCountsAndOpeningAListClearsItsCount()
         {
-            using (AppRun run = new AppRun(data =>
+            using (AppRun run = new AppRun())
             {
-                UserCounters c = data.Users[0].Counters;
-                c.ToMe = 1;
-                c.Comments = 2;
-                c.Likes = 3;
-            }))
-            {
-                User user = run.Server.Data.Users[0];
+                User user = AppRun.Newcomer(run.Server.Data);
+                run.Login(user);
+                run.Run("tap UIViewMainTag.OnMessageClickHandler");
+                run.Run("tap UIViewDongtaiManager.OnChangeAddDongtaiPanel");
+                run.Run("type UIViewAddDongtaiPanel.CommentInput 第一次发动态");
+                run.Run("tap UIViewAddDongtaiPanel.OnSendClickHandler");
+                LogOut(run);
+                run.Login(run.Server.Data.Users[0]);
+                run.Run("tap UIViewMainTag.OnMessageClickHandler");
+                run.Run("tap UIViewItemDongtaiList#1.OnOpenContentUrlUser");
+                run.Run("tap UIViewDongtaiArticle.OnLikeClickHandler");
+                run.Run("tap UIViewDongtaiArticle.OnCommentClickHandler");
+                run.Run("page sendcomment comment=欢迎新人");
+                run.Run("tap UIViewDongtaiArticle.OnReturnClickHandler");
+                run.Run("tap UIViewDongtaiManager.OnChangeAddDongtaiPanel");
+                run.Run("type UIViewAddDongtaiPanel.CommentInput [url=" + user.Id + "]@" + user.Name + "[/url] 欢迎");
+                run.Run("tap UIViewAddDongtaiPanel.OnSendClickHandler");
+                LogOut(run);
                 run.Login(user);
                 run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
                 string screen = run.Run("show");
                 Assert.Contains(Tishi("tomeNum") + "\n    TishiLabel UILabel \"1\"", screen);
-                Assert.Contains(Tishi("commentNum") + "\n    TishiLabel UILabel \"2\"", screen);
-                Assert.Contains(Tishi("likeMeNum") + "\n    TishiLabel UILabel \"3\"", screen);
+                Assert.Contains(Tishi("commentNum") + "\n    TishiLabel UILabel \"1\"", screen);
+                Assert.Contains(Tishi("likeMeNum") + "\n    TishiLabel UILabel \"1\"", screen);
                 Assert.DoesNotContain("dashangMeTrans", screen);
 
                 run.Run("tap UIViewRelatedToMePanel.OnClickRelatedTome");
@@ -192,7 +212,6 @@ namespace E.Tests
                 run.Run("tap UIViewRelatedToMePanel.OnClickLikeMeHandler");
                 Assert.Contains("UIViewLikeMePanel#1", run.Run("show"));
                 Assert.DoesNotContain(Tishi("likeMeNum"), run.Run("show"));
-                Assert.Equal(0, user.Counters.ToMe + user.Counters.Comments + user.Counters.Likes);
             }
         }
 
@@ -366,18 +385,18 @@ namespace E.Tests
         [Fact]
         public void TipsToMeShowTheTipperAndTheContentAndMyTipsTheAuthor()
         {
-            using (AppRun run = new AppRun(data => TippedV(data).Counters.Dashang = 2))
+            using (AppRun run = new AppRun())
             {
                 ServerData data = run.Server.Data;
                 User user = TippedV(data);
+                List<Tip> tips = data.Tips.Where(t => Tipped(data, t).Author == user.Id).OrderBy(t => t.MinutesAgo).ToList();
                 run.Login(user);
                 run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
                 string screen = run.Run("show");
                 Assert.Contains("  dashangMeTrans Transform", screen);
-                Assert.Contains(Tishi("dashangMeNum") + "\n    TishiLabel UILabel \"2\"", screen);
+                Assert.Contains(Tishi("dashangMeNum") + "\n    TishiLabel UILabel \"" + tips.Count + "\"", screen);
 
                 run.Run("tap UIViewRelatedToMePanel.OnClickDashangMeHandler");
-                List<Tip> tips = data.Tips.Where(t => Tipped(data, t).Author == user.Id).OrderBy(t => t.MinutesAgo).ToList();
                 screen = run.Run("show");
                 Assert.Contains(Label("topname", "打赏我的"), screen);
                 Assert.Equal(tips.Select(t => data.UserById(t.UserId).Name), Labels(screen, "UIViewItemDaShangList", "NameLabel"));
@@ -414,10 +433,10 @@ namespace E.Tests
                 List<Post> posts = user.CollectedPosts.Select(id => data.Posts.Find(p => p.Id == id)).ToList();
                 string screen = run.Run("show");
                 Assert.Equal(articles.Select(a => a.Title), Labels(screen, "UIViewItemInformationListItem", "TitleLabel"));
-                Assert.Equal(articles.Select(a => a.Comments.ToString()), Labels(screen, "UIViewItemInformationListItem", "CommentLabel"));
+                Assert.Equal(articles.Select(a => data.CommentsOn(1, a.Id).Count.ToString()), Labels(screen, "UIViewItemInformationListItem", "CommentLabel"));
                 Assert.Equal(posts.Select(p => data.UserById(p.UserId).Name), Labels(screen, "UIViewItemVList", "NameLabel"));
                 Assert.Equal(posts.Select(p => p.Content), Labels(screen, "UIViewItemVList", "ContentLabel"));
-                Assert.Equal(posts.Select(p => p.Comments.ToString()), Labels(screen, "UIViewItemVList", "CommentLabel"));
+                Assert.Equal(posts.Select(p => data.CommentsOn(p.Type, p.Id).Count.ToString()), Labels(screen, "UIViewItemVList", "CommentLabel"));
 
                 run.Run("tap UIViewItemInformationListItem#1");
                 Assert.Contains("UIViewInformationArticle#1", run.Run("show"));

@@ -20,10 +20,10 @@ namespace E.Tests
             return posts.OrderBy(p => p.MinutesAgo).ThenByDescending(p => p.Id);
         }
 
-        /// <summary>A post's comments: the seeded count and those stored.</summary>
+        /// <summary>A post's comments: those the server holds.</summary>
         static int Comments(ServerData data, Post p)
         {
-            return p.Comments + data.CommentsOn(p.Type, p.Id).Count;
+            return data.CommentsOn(p.Type, p.Id).Count;
         }
 
         static IEnumerable<Post> Hottest(ServerData data, IEnumerable<Post> posts)
@@ -121,6 +121,13 @@ namespace E.Tests
                 List<Post> aboutGoods = Newest(run.Server.Data.Posts.Where(p => p.LinkType == (int)EContentType.Goods && user.Options.Contains(p.LinkId))).ToList();
                 Assert.NotEmpty(aboutGoods);
                 Assert.Equal(Titles(aboutGoods), Labels(screen.Substring(screen.IndexOf("UIViewLikeDongtaiPanel#1")), "UIViewItemDongtaiList", "ContentLabel"));
+                Assert.DoesNotContain("GuanzhuSign", View(run.Run("show"), "UIViewDongtaiIndexPanel#1"));
+                lock (run.Server.Data)
+                {
+                    run.Server.Data.Posts.Add(new Post { Id = 9200, UserId = user.Follows[0], Type = 5, Title = "新帖", Content = string.Empty });
+                }
+                run.Run("wait 4");
+                Assert.Contains("  GuanzhuSign UISprite", View(run.Run("show"), "UIViewDongtaiIndexPanel#1"));
             }
         }
 
@@ -257,12 +264,28 @@ namespace E.Tests
                 run.Run("tap UIViewDongtaiArticle.OnMainLinkClickHandler");
                 Assert.Contains("UIViewGoodsMarket#1", run.Run("show"));
             }
+            using (AppRun run = new AppRun())
+            {
+                ServerData data = run.Server.Data;
+                Post post = data.Posts.First(p => p.LinkType == (int)EContentType.Answer);
+                Question question = data.Questions.Single(q => q.Answers.Any(a => a.Id == post.LinkId));
+                Assert.Contains(Label("linkName", question.Answers.Single(a => a.Id == post.LinkId).Content), View(OpenPost(run, post), "UIViewDongtaiArticle#1").Replace("\\n", string.Empty));
+                run.Run("tap UIViewDongtaiArticle.OnLinkClickHandler");
+                Assert.Contains(question.Content, View(run.Run("show"), "UIViewInterlocutionArticle#1"));
+            }
+            using (AppRun run = new AppRun())
+            {
+                Post post = run.Server.Data.Posts.First(p => p.LinkType == (int)EContentType.Topic);
+                Assert.Contains(Label("linkName", run.Server.Data.Topics.Single(t => t.Id == post.LinkId).Title), View(OpenPost(run, post), "UIViewDongtaiArticle#1").Replace("\\n", string.Empty));
+                run.Run("tap UIViewDongtaiArticle.OnLinkClickHandler");
+                Assert.Contains("WebView \"" + run.Server.BaseUrl + "/gabitj?ad=" + post.LinkId + "&", run.Run("show"));
+            }
         }
 
-        /// <summary>The first post nobody liked or commented on.</summary>
+        /// <summary>The first post nobody liked.</summary>
         static Post Quiet(ServerData data)
         {
-            return data.Posts.First(p => p.Type == (int)EContentType.Dongtai && p.Comments == 0 && p.Likes == 0 && p.LikedBy.Count == 0);
+            return data.Posts.First(p => p.Type == (int)EContentType.Dongtai && p.Likes == 0 && p.LikedBy.Count == 0);
         }
 
         [Fact]

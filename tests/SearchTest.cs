@@ -230,7 +230,8 @@ namespace E.Tests
                 Assert.DoesNotContain("noneLabel", panel);
                 string row = View(screen, "UIViewItemDongtaiList#1");
                 Assert.Contains(Label("NameLabel", run.Server.Data.UserById(post.UserId).Name), row);
-                Assert.Contains(Label("CommentLabel", post.Comments), row);
+                int comments = run.Server.Data.CommentsOn(post.Type, post.Id).Count;
+                Assert.Contains(Label("CommentLabel", comments == 0 ? "评论" : comments.ToString()), row);
                 Assert.DoesNotContain("UIViewItemDongtaiList#2", screen);
 
                 run.Run("tap UIViewSearchDongtaiPanel.OnReturnClickHandler");

@@ -125,9 +125,12 @@ namespace E.Tests
                 run.Run("press UIViewGoodsMarket.FiveMinGraph");
                 Assert.Contains("    GraphTimeLabel UILabel \"9:30\"", run.Run("show"));
                 run.Run("release");
+                Assert.DoesNotContain("GraphTimeLabel", run.Run("show"));
                 run.Run("tap UIViewGoodsMarket.OnDailyDataClickHandler");
                 run.Run("press UIViewGoodsMarket.KDealGraph");
                 Assert.Matches("    GraphTimeLabel UILabel \"\\d{8}\"", run.Run("show"));
+                run.Run("release");
+                Assert.DoesNotContain("GraphTimeLabel", run.Run("show"));
             }
         }
 

@@ -208,6 +208,11 @@ namespace E.Tests
                 Assert.Matches("  GraphDataGo GameObject\n  TimeLabel UILabel \"\\d+:\\d+\"\n  GraphPriceLabel UILabel \"" + goods.Open + "\"", run.Run("show"));
                 run.Run("release");
                 Assert.DoesNotContain("GraphDataGo", run.Run("show"));
+                run.Run("tap UIViewGoodsMarketMagnifier.OnDailyDataClickHandler");
+                run.Run("press UIViewGoodsMarketMagnifier.KDealGraph");
+                Assert.Matches("    GraphTimeLabel UILabel \"\\d{8}\"", run.Run("show"));
+                run.Run("release");
+                Assert.DoesNotContain("GraphTimeLabel", run.Run("show"));
                 run.Run("tap UIViewGoodsMarketMagnifier.OnReturnMagnifier");
                 Assert.Equal(goods.Name, Text(run.Run("show"), "UIViewGoodsMarket#1", "NameLabel"));
             }

@@ -71,10 +71,12 @@ namespace E.Tests
                 run.Run("tap UIViewCommonTips.OnSureClick");
                 Assert.Equal(stored, run.Server.Data.Comments.Count);
 
+                System.DateTime sent = System.DateTime.Now;
                 run.Run("page sendcomment comment=庚申猴 值得关注");
                 Assert.DoesNotContain("UIViewUniWebView", run.Run("show"));
                 Comment comment = Assert.Single(run.Server.Data.Comments.Skip(stored));
                 Assert.Equal(new object[] { post.Type, post.Id, user.Id, "庚申猴 值得关注" }, new object[] { comment.Type, comment.ContentId, comment.UserId, comment.Content });
+                Assert.InRange(run.Server.Now.AddMinutes(-comment.MinutesAgo), sent, System.DateTime.Now);
             }
         }
 

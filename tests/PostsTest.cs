@@ -446,7 +446,9 @@ namespace E.Tests
                 run.Run("tap UIViewAddDongtaiPanel.OnSendClickHandler");
                 Assert.Contains(Label("TipsLabel", "内容不能为空"), run.Run("show"));
                 run.Run("type UIViewAddDongtaiPanel.CommentInput 今天入了一版生肖鸡");
+                System.DateTime sent = System.DateTime.Now;
                 run.Run("tap UIViewAddDongtaiPanel.OnSendClickHandler");
+                Assert.InRange(run.Server.Now.AddMinutes(-run.Server.Data.Posts.Last().MinutesAgo), sent, System.DateTime.Now);
                 string screen = run.Run("show");
                 Assert.Contains(Label("TipsLabel", "发表成功"), screen);
                 Assert.DoesNotContain("UIViewAddDongtaiPanel#1", screen);

@@ -53,6 +53,7 @@ namespace StandIn
                 ContentId = r.Int("orderid"),
                 UserId = r.User.Id,
                 Content = Uri.UnescapeDataString(r.Str("content")),
+                MinutesAgo = MinutesAgoNow(),
             };
             Comment replied = r.Bool("answer") && comment.Type == CommentType ? Data.Comments.Find(c => c.Id == comment.ContentId) : null;
             if (replied != null)

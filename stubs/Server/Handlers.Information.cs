@@ -35,7 +35,7 @@ namespace StandIn
             public string Topic;
             public string Image;
             public int AuthorId;
-            public int MinutesAgo;
+            public double MinutesAgo;
             public int Views;
             public bool NoTip;
         }

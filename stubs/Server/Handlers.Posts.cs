@@ -259,6 +259,7 @@ namespace StandIn
                 Type = ContentPost,
                 Title = text,
                 Content = text,
+                MinutesAgo = MinutesAgoNow(),
             });
             return Common(AddDongtaiSuccess);
         }

@@ -91,7 +91,7 @@ namespace StandIn
             return SearchRow(p.Id, p.Title, Data.BarById(p.BarId)?.Name, p.MinutesAgo, p.DzpId, p.Content, p.Type, Data.CommentsOn(p.Type, p.Id).Count);
         }
 
-        JsonObject SearchRow(int id, string title, string source, int minutesAgo, int dzpid, string description, int classify, int comments)
+        JsonObject SearchRow(int id, string title, string source, double minutesAgo, int dzpid, string description, int classify, int comments)
         {
             return new JsonObject
             {

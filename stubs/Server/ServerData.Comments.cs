@@ -23,7 +23,7 @@ namespace StandIn
         public int ContentId { get; set; }
         public int UserId { get; set; }
         public string Content { get; set; }
-        public int MinutesAgo { get; set; }
+        public double MinutesAgo { get; set; }
         public int Likes { get; set; }
         /// <summary>In 问答, the writer of the comment a reply answers (listed with that comment's content), 0 for none.</summary>
         public int UpUserId { get; set; }

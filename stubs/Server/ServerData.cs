@@ -222,7 +222,7 @@ namespace StandIn
         public string Title { get; set; }
         public string Content { get; set; }
         public string Label { get; set; } = string.Empty;
-        public int MinutesAgo { get; set; }
+        public double MinutesAgo { get; set; }
         public int Likes { get; set; }
         public int Reads { get; set; }
         public bool Top { get; set; }

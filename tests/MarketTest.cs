@@ -292,9 +292,14 @@ namespace E.Tests
                 run.Run("tap UIViewLargeSinglePanel.OnClickCountSort");
                 Assert.Equal(Count(screen, "UIViewItemLargeSingleList"), Count(run.Run("show"), "UIViewItemLargeSingleList"));
 
+                run.Run("tap UIViewLargeSinglePanel.OnClickTimeSort");
+                run.Run("drag UIViewLargeSinglePanel.ScrollView up");
+                run.Run("drag UIViewLargeSinglePanel.ScrollView up");
                 run.Run("tap UIViewLargeSinglePanel.ONClickShowListButton");
                 run.Run("tap UIViewLargeSinglePanel.showListObj/volume/5000");
                 screen = run.Run("show");
+                int trades = int.Parse(Text(screen, "UIViewLargeSinglePanel#1", "buyLabel").Substring(3)) + int.Parse(Text(screen, "UIViewLargeSinglePanel#1", "sellLabel").Substring(3));
+                Assert.Equal(trades, Count(screen, "UIViewItemLargeSingleList"));
                 Assert.Equal("成交量≥5000", Text(screen, "UIViewLargeSinglePanel#1", "ShowListTitle"));
                 Assert.DoesNotContain("  showListObj GameObject", screen);
                 Assert.All(Regex.Matches(screen, "countLabel UILabel \"(\\d+)\""), m => Assert.True(int.Parse(m.Groups[1].Value) >= 5000));

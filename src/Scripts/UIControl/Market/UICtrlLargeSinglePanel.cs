@@ -219,6 +219,7 @@ namespace E
 
         public void SendRequest(int count)
         {
+            ismove = false;
             AppManager.Instance.MarketData.SendGetLargeSingle((MarketManager.Instance.Goodsid), count, RequestCallBack);
         }
         public void RequestCallBack()

@@ -190,6 +190,15 @@ namespace E.Tests
                 run.Run("tap UIViewItemPreWarning#" + mine + ".OnDeleteClickHandler");
                 Assert.DoesNotContain(run.Server.Data.Warnings, w => w.Id == warning.Id);
                 Assert.Equal(mine - 1, Count(run.Run("show"), "UIViewItemPreWarning"));
+
+                run.Run("tap UIViewPrewarningPanel.OnFinishClickHandler");
+                run.Run("tap UIViewPrewarningPanel.OnReturnClickHandler");
+                run.Run("tap UIViewUserInfo.OnPreWarningHandler");
+                string screen = run.Run("show");
+                Assert.Contains("  EditButton UIButton", View(screen, "UIViewPrewarningPanel#1"));
+                Assert.DoesNotContain("FinishButton", View(screen, "UIViewPrewarningPanel#1"));
+                Assert.Equal(mine - 1, Count(screen, "UIViewItemPreWarning"));
+                Assert.DoesNotContain("DeleteButton", screen);
             }
         }
 

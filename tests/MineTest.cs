@@ -180,7 +180,12 @@ namespace E.Tests
                 run.Run("type UIViewAddDongtaiPanel.CommentInput 第一次发动态");
                 run.Run("tap UIViewAddDongtaiPanel.OnSendClickHandler");
                 LogOut(run);
-                run.Login(run.Server.Data.Users[0]);
+                User other = run.Server.Data.Users[0];
+                Assert.Contains(run.Server.Data.Tips, t => Tipped(run.Server.Data, t).Author == other.Id && other.Dl == 0);
+                run.Login(other);
+                run.Run("tap UIViewUserInfo.OnGetMessageClickHandler");
+                Assert.DoesNotContain(Tishi("dashangMeNum"), run.Run("show"));
+                run.Run("tap UIViewRelatedToMePanel.OnReturnHandler");
                 run.Run("tap UIViewMainTag.OnMessageClickHandler");
                 run.Run("tap UIViewItemDongtaiList#1.OnOpenContentUrlUser");
                 run.Run("tap UIViewDongtaiArticle.OnLikeClickHandler");

@@ -108,7 +108,8 @@ namespace StandIn
             return msg;
         }
 
-        /// <summary>gum: a user as the requesting user sees them; the requesting user's own account info comes with their own.</summary>
+        /// <summary>gum: a user as the requesting user sees them; the requesting user's own account info comes with their own, less the
+        /// price alerts, which change only on login, an add or a delete.</summary>
         JsonNode GetUserInfo(Request r)
         {
             User user = Data.UserById(r.Int("ui"));
@@ -116,7 +117,7 @@ namespace StandIn
             {
                 return Common(ResultCode.OperateFailed);
             }
-            return user == r.User ? LoginMessages(r, user, false) : UserInfoMessage(r, user);
+            return user == r.User ? LoginMessages(r, user, false, false) : UserInfoMessage(r, user);
         }
 
         /// <summary>aoc: follow (1) or unfollow (2) a user; the user's and the follower's new counts, then whether they are followed now.</summary>

@@ -442,7 +442,7 @@ namespace StandIn
         /// <summary>
         /// Badge counters of a user: what the user has not seen of what others made on or to their content (likes, comments, posts
         /// that @ them, tips, fans, answers and replies), of the posts of the users they follow and of their messages; all zero for
-        /// a guest.
+        /// a guest. Tips count only for a V user, who alone has the 打赏我的 list that clears them.
         /// </summary>
         JsonObject NoticeCounters(User u)
         {
@@ -457,7 +457,7 @@ namespace StandIn
                 answers = Data.Questions.Where(q => q.UserId == u.Id).Sum(NewAnswers);
                 replies = Data.Questions.Sum(q => q.Answers.Where(a => a.UserId == u.Id && a.ReplyTo == 0).Sum(a => NewReplies(q, a)));
                 toMe = Data.Posts.Count(p => Mentions(p, u) && !u.Seen.ToMe.Contains(p.Id));
-                tips = TipsTo(u).Count(t => !u.Seen.Tips.Contains(t.Id));
+                tips = u.Dl > 0 ? TipsTo(u).Count(t => !u.Seen.Tips.Contains(t.Id)) : 0;
             }
             JsonObject msg = Msg(46);
             msg["pintnum"] = likes;
@@ -473,9 +473,9 @@ namespace StandIn
             return msg;
         }
 
-        /// <summary>What a client gets on logging in: its user, V images, self-option goods, price alerts, board order, collected
-        /// articles and posts, badges and its user info.</summary>
-        JsonArray LoginMessages(Request r, User u, bool closeLogin)
+        /// <summary>What a client gets on logging in: its user, V images, self-option goods, price alerts (unless left out), board
+        /// order, collected articles and posts, badges and its user info.</summary>
+        JsonArray LoginMessages(Request r, User u, bool closeLogin, bool warnings = true)
         {
             JsonObject info = Msg(3);
             info["username"] = u.Name;
@@ -507,7 +507,10 @@ namespace StandIn
                 reply.Add(dav);
             }
             reply.Add(SelfOptionList(u));
-            reply.Add(WarningList(u));
+            if (warnings)
+            {
+                reply.Add(WarningList(u));
+            }
             reply.Add(DzpOrderMessage(u.DzpOrder));
             reply.Add(CollectedArticles(r, u));
             reply.Add(CollectedPosts(r, u));

@@ -278,6 +278,11 @@ namespace E.Tests
                     Assert.Contains(page[1] + "#1", run.Run("show"));
                     run.Run("tap " + page[1] + "." + page[2]);
                     Assert.Contains("UIViewUserInfo#1", run.Run("show"));
+                    run.Run("tap UIViewUserInfo." + page[0]);
+                    run.Run("swipe right");
+                    string screen = run.Run("show");
+                    Assert.DoesNotContain(page[1] + "#1", screen);
+                    Assert.Contains("UIViewUserInfo#1", screen);
                 }
                 string[][] frontPages =
                 {

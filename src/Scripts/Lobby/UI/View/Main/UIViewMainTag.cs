@@ -109,4 +109,16 @@ public class UIViewMainTag : UIViewBase
     {
         uictrl.OnMyClickHandler();
     }
+
+    private void OnSwipe(SwipeGesture gesture)
+    {
+        if (gesture.Direction == FingerGestures.SwipeDirection.Right)
+        {
+            Messenger.Broadcast("SwipeRightEvent");
+        }
+        else if (gesture.Direction == FingerGestures.SwipeDirection.Left)
+        {
+            Messenger.Broadcast("SwipeLeftEvent");
+        }
+    }
 }

@@ -365,7 +365,7 @@ namespace E.Tests
             using (AppRun run = new AppRun())
             {
                 ServerData data = run.Server.Data;
-                User me = data.Users.First(u => data.Questions.Any(q => q.UserId == u.Id));
+                User me = data.Users.First(u => data.Questions.Count(q => q.UserId == u.Id) == 1);
                 run.Login(me);
                 run.Run("tap UIViewUserInfo.OnMyAskClickHandler");
                 Question q = Newest(data).First(x => x.UserId == me.Id);

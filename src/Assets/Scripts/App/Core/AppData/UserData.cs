@@ -800,7 +800,7 @@ namespace E
 
 		public void UpdateMyQuestionList(PK_SC_GetMyQuestionList msg)
 		{
-			if (msg.list == null || msg.list.Count == 0)
+			if (msg.list == null)
 			{
 				return;
 			}
@@ -809,7 +809,7 @@ namespace E
 				_interlocutionDic.Add(AskType.MyAsk, new List<EInterlocutionInfo>());
 			}
 			List<EInterlocutionInfo> list = _interlocutionDic[AskType.MyAsk];
-			if (msg.upOrDown && msg.list.Count > 0 && msg.list[0] != null)
+			if (msg.upOrDown)
 			{
 				list.Clear();
 			}

@@ -225,6 +225,8 @@ namespace E.Tests
 
                 run.Run("tap UIViewInformationArticle.OnPingLunClickHandler");
                 run.Run("tap UIViewSubItemComment#2.OnLikeClickHandler");
+                int liked = run.Server.Data.LikeCount(ServerData.ContentComment, run.Server.Data.CommentsOn(1, article.Id)[1].Id);
+                Assert.Equal(liked.ToString(), Text(run.Run("show"), "UIViewSubItemComment#2", "LikeNumLabel"));
                 run.Run("back");
                 run.Run("back");
                 TapBanner(run, EActivityType.Article);

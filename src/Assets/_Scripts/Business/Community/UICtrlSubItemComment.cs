@@ -78,6 +78,7 @@ namespace E
         {
             if (_data != null && _data.id == id && _uiTrans.gameObject.activeSelf)
             {
+                _data = AppManager.Instance.CommentData.GetCommentByID(id) ?? _data;
                 UpdateItem();
             }
         }

@@ -47,6 +47,17 @@ namespace E.Tests
             return run.Run("show");
         }
 
+        /// <summary>A drag up on a feed's panel brings its 21st post, a pull its first again.</summary>
+        static void DragsToTheNextPageAndBack(AppRun run, string panel, List<string> titles)
+        {
+            run.Run("drag " + panel + ".ScrollView up");
+            string screen = run.Run("show");
+            Assert.Contains(titles[20], Labels(screen.Substring(screen.IndexOf(panel + "#1")), "UIViewItemDongtaiList", "ContentLabel"));
+            run.Run("drag " + panel + ".ScrollView down");
+            screen = run.Run("show");
+            Assert.Contains(titles[0], Labels(screen.Substring(screen.IndexOf(panel + "#1")), "UIViewItemDongtaiList", "ContentLabel"));
+        }
+
         [Fact]
         public void FeedShowsTheNewestPostsWithTheAdPullRefreshesAndLoadsMore()
         {
@@ -109,12 +120,7 @@ namespace E.Tests
                 List<string> followed = Titles(Newest(run.Server.Data.Posts.Where(p => user.Follows.Contains(p.UserId))));
                 Assert.Equal(followed.Take(20), Labels(screen.Substring(screen.IndexOf("UIViewLikeDongtaiPanel#1")), "UIViewItemDongtaiList", "ContentLabel"));
                 Assert.Contains("PublishButton UIButton", View(screen, "UIViewDongtaiIndexPanel#1"));
-                run.Run("drag UIViewLikeDongtaiPanel.ScrollView up");
-                screen = run.Run("show");
-                Assert.Contains(followed[20], Labels(screen.Substring(screen.IndexOf("UIViewLikeDongtaiPanel#1")), "UIViewItemDongtaiList", "ContentLabel"));
-                run.Run("drag UIViewLikeDongtaiPanel.ScrollView down");
-                screen = run.Run("show");
-                Assert.Contains(followed[0], Labels(screen.Substring(screen.IndexOf("UIViewLikeDongtaiPanel#1")), "UIViewItemDongtaiList", "ContentLabel"));
+                DragsToTheNextPageAndBack(run, "UIViewLikeDongtaiPanel", followed);
 
                 run.Run("tap UIViewLikeDongtaiPanel.OnClickSelfButton");
                 screen = run.Run("show");
@@ -169,12 +175,7 @@ namespace E.Tests
                 hot = screen.Substring(screen.IndexOf("UIViewHotDongtaiPanel#1"));
                 List<string> week = Titles(Hottest(data, data.Posts.Where(p => p.MinutesAgo < 7 * 24 * 60)));
                 Assert.Equal(week.Take(20), Labels(hot, "UIViewItemDongtaiList", "ContentLabel"));
-                run.Run("drag UIViewHotDongtaiPanel.ScrollView up");
-                screen = run.Run("show");
-                Assert.Contains(week[20], Labels(screen.Substring(screen.IndexOf("UIViewHotDongtaiPanel#1")), "UIViewItemDongtaiList", "ContentLabel"));
-                run.Run("drag UIViewHotDongtaiPanel.ScrollView down");
-                screen = run.Run("show");
-                Assert.Contains(week[0], Labels(screen.Substring(screen.IndexOf("UIViewHotDongtaiPanel#1")), "UIViewItemDongtaiList", "ContentLabel"));
+                DragsToTheNextPageAndBack(run, "UIViewHotDongtaiPanel", week);
 
                 run.Run("tap UIViewDongtaiIndexPanel.OnInterlocutionClickHandler");
                 screen = run.Run("show");

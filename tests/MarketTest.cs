@@ -125,6 +125,14 @@ namespace E.Tests
                 Assert.NotEqual(Text(screen, "UIViewGoodsMarket#1", "infllowLabel"), Text(nextScreen, "UIViewGoodsMarket#1", "infllowLabel"));
                 Assert.Equal(60, Count(nextScreen, "UIViewItemKLine"));
                 Assert.NotEqual(candle, Regex.Match(nextScreen, "UIViewItemKLine#60\n(  .*\n)*?  Date string \"(.*)\"").Groups[2].Value);
+                Assert.Contains("  norIndexButton GameObject", View(nextScreen, "UIViewGoodsMarket#1"));
+
+                run.Run("tap UIViewGoodsMarket.OnBeforeHangqingClickHandler");
+                run.Run("tap UIViewGoodsMarket.OnBeforeHangqingClickHandler");
+                string index = View(run.Run("show"), "UIViewGoodsMarket#1");
+                Assert.Contains(Label("NameLabel", run.Server.Data.Goods.Where(g => g.DzpId == goods.DzpId).OrderBy(g => g.Code, System.StringComparer.Ordinal).First().Name), index);
+                Assert.Contains("  indexButton GameObject", index);
+                Assert.DoesNotContain("norIndexButton", index);
             }
         }
 

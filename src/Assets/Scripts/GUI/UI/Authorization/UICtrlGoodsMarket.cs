@@ -738,13 +738,35 @@ namespace E
         }
 
         /// <summary>
-        /// 打开前/后一个商品: 重新打开界面(三档、资金异动、评论按新商品请求),Open 按横屏界面记下的图表再选回当前的图表
+        /// 打开前/后一个商品: 重新打开界面(三档、资金异动、评论按新商品请求),再选回当前的图表
         /// </summary>
         private void OpenNearGoods(int goodsId)
         {
-            UICtrlGoodsMarketMagnifier.Instance.CurDealData = this._curDealData;
+            EKDealData kind = this._curDealData;
             GUIFrontUIManager.Instance.CloseUI<UICtrlGoodsMarket>(true);
             MarketManager.Instance.OpenGoodsPanel(goodsId);
+            switch (kind)
+            {
+                case EKDealData.Min:
+                    this.OnMinDataClickHandler();
+                    break;
+
+                case EKDealData.Daily:
+                    this.OnDailyDataClickHandler();
+                    break;
+
+                case EKDealData.Week:
+                    this.OnWeekDataClickHandler();
+                    break;
+
+                case EKDealData.Month:
+                    this.OnMonthDataClickHandler();
+                    break;
+
+                case EKDealData.FiveMin:
+                    this.OnFiveMinDataClickHandler();
+                    break;
+            }
         }
 
         private void OnSelfOptionGoodsUpdate()

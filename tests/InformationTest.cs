@@ -226,7 +226,15 @@ namespace E.Tests
                 run.Run("tap UIViewInformationArticle.OnPingLunClickHandler");
                 run.Run("tap UIViewSubItemComment#2.OnLikeClickHandler");
                 int liked = run.Server.Data.LikeCount(ServerData.ContentComment, run.Server.Data.CommentsOn(1, article.Id)[1].Id);
-                Assert.Equal(liked.ToString(), Text(run.Run("show"), "UIViewSubItemComment#2", "LikeNumLabel"));
+                string row = View(run.Run("show"), "UIViewSubItemComment#2");
+                Assert.Contains(Label("LikeNumLabel", liked), row);
+                Assert.Contains("  LikeButton ", row);
+                Assert.DoesNotContain("NormalLikeButton", row);
+                run.Run("tap UIViewSubItemComment#2.OnUnLikeClickHandler");
+                row = View(run.Run("show"), "UIViewSubItemComment#2");
+                Assert.Contains("  NormalLikeButton ", row);
+                Assert.DoesNotContain("  LikeButton ", row);
+                run.Run("tap UIViewSubItemComment#2.OnLikeClickHandler");
                 run.Run("back");
                 run.Run("back");
                 TapBanner(run, EActivityType.Article);

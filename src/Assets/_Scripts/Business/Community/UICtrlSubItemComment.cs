@@ -122,7 +122,8 @@ namespace E
 
         private void UpdateLikeButtonState()
         {
-
+            _cachedView.LikeButton.gameObject.SetActive(_data.ispoint);
+            _cachedView.NormalLikeButton.gameObject.SetActive(!_data.ispoint);
         }
         #endregion
 

@@ -231,7 +231,6 @@ namespace E
                         }
                     }
                 }
-                if (reallist.Count > list3.Count)
                 {
                     for (int num8 = 0; num8 < reallist.Count; num8++)
                     {
@@ -254,7 +253,6 @@ namespace E
                         }
                     }
                 }
-                else
                 {
                     for (int num10 = 0; num10 < list3.Count; num10++)
                     {

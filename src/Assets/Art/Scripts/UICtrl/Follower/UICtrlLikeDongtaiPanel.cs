@@ -258,7 +258,7 @@ namespace E
             upState = true;
             var act = _guanZhuDongtaiItemPool.GetUnItem(_guanZhuDongtaiItemPool.Count - 1) as UICtrlItemDongtaiList;
             var item = _guanZhuDongtaiItemPool.GetItem(0) as UICtrlItemDongtaiList;
-            if (itemlist.IndexOf(item.Data) == 0)
+            if (itemlist.IndexOf(item.Data) <= 0)
             {
                 upState = false;
                 return;

@@ -290,7 +290,7 @@ namespace E
 
             UICtrlItemDongtaiList down = _dongtaiItemPool.GetUnItem(_dongtaiItemPool.Count - 1);
             UICtrlItemDongtaiList up = _dongtaiItemPool.GetUnItem(0);
-            if (itemlist.IndexOf(up.Data) == 0 )
+            if (itemlist.IndexOf(up.Data) <= 0 )
             {
                 upState = false;
                 return;

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text;
 using UnityEngine;
 
@@ -60,10 +61,10 @@ namespace E
             if (!string.IsNullOrEmpty(temp))
             {
                 string[] tmp = temp.Split(',');
-                float x_one = (float)double.Parse(tmp[0]);
-                float y_one = (float)double.Parse(tmp[1]);
-                float x_two = (float)double.Parse(tmp[2]);
-                float y_two = (float)double.Parse(tmp[3]);
+                float x_one = (float)double.Parse(tmp[0], CultureInfo.InvariantCulture);
+                float y_one = (float)double.Parse(tmp[1], CultureInfo.InvariantCulture);
+                float x_two = (float)double.Parse(tmp[2], CultureInfo.InvariantCulture);
+                float y_two = (float)double.Parse(tmp[3], CultureInfo.InvariantCulture);
 
                 _cachedView.scrollView.transform.localPosition = new Vector2(x_one, y_one);
                 _cachedView.scrollView.GetComponent<UIPanel>().clipOffset = new Vector2(x_two, y_two);
@@ -83,7 +84,7 @@ namespace E
             float y_one = _cachedView.scrollView.transform.localPosition.y;
             float x_two = _cachedView.scrollView.GetComponent<UIPanel>().clipOffset.x;
             float y_two = _cachedView.scrollView.GetComponent<UIPanel>().clipOffset.y;
-            sb.AppendFormat("{0},{1},{2},{3}", x_one, y_one, x_two, y_two);
+            sb.AppendFormat(CultureInfo.InvariantCulture, "{0},{1},{2},{3}", x_one, y_one, x_two, y_two);
             PlayerPrefs.SetString("ButtonPos", sb.ToString());
             PlayerPrefs.Save();
 

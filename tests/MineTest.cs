@@ -59,6 +59,14 @@ namespace E.Tests
                 Assert.Contains(Label("TipsLabel", "删除成功"), screen);
                 Assert.Equal(before.Skip(1), Labels(screen, "UIViewItemMyMemoList", "contentLabel"));
                 Assert.Equal(before.Skip(1), MemoContents(data, user));
+
+                // the next user who logs in sees only their own memos
+                run.Run("tap UIViewGetMyMemoPanel.OnReturnClickHandler");
+                LogOut(run);
+                User other = data.Users.First(u => u.Id != user.Id && data.Memos.Any(m => m.UserId == u.Id));
+                run.Login(other);
+                run.Run("tap UIViewUserInfo.OnMemoClickHandler");
+                Assert.Equal(MemoContents(data, other), Labels(run.Run("show"), "UIViewItemMyMemoList", "contentLabel"));
             }
         }
 

@@ -586,6 +586,13 @@ namespace E
 			_davInfo = null;
 			_coinNum = 0;
 			_isAnswer = false;
+			_userid = 0;
+			_likeMeInfoList.Clear();
+			_myMessageInfoList.Clear();
+			_myMemoInfoList.Clear();
+			_myCoinDetailList.Clear();
+			_hbGoodsDic.Remove(HBGoodsType.AddressList);
+			_dashangDic.Clear();
 			ClearUserInterlocution();
 			ClearAllDongtai();
 		}

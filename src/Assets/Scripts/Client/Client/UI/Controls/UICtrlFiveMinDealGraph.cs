@@ -56,6 +56,7 @@ namespace E
         private float _countFactor;
         private bool _showline;
         private float _lastShowLineTime = 0f;
+        private bool _isRotateChecking;
 
         private Dictionary<EMinDataType, UIItemPool<UICtrlItemMinLine>> _itemPool = new Dictionary<EMinDataType, UIItemPool<UICtrlItemMinLine>>();
         private Dictionary<EMinDataType, UIItemPool<UICtrlItemMinLine>> _meanItemPool = new Dictionary<EMinDataType, UIItemPool<UICtrlItemMinLine>>();
@@ -172,6 +173,7 @@ namespace E
             _points.Clear();
             _item.SetActive(false);
             _meanItem.SetActive(false);
+            _Counttem.SetActive(false);
 
             for (int i = 0; i < datas.Count; i++)
             {
@@ -298,10 +300,18 @@ namespace E
             _cachedCamera = GUIManager.Instance.CachedUIRoot.UIRootCamera;
         }
 
+        private void OnDisable()
+        {
+            _isRotateChecking = false;
+        }
+
         private void Update()
         {
             if (_showline)
                 UpdateLinePos();
+            if (_isRotateChecking)
+                return;
+            _isRotateChecking = true;
             if (UICtrlGoodsMarketMagnifier.Instance.isCanSetPointInterval)
             {
                 StartCoroutine("RotateLandMagnifier");
@@ -494,6 +504,7 @@ namespace E
         IEnumerator RotateLandMagnifier()
         {
             yield return new WaitForSeconds(1.0f);
+            _isRotateChecking = false;
             if (UnityEngine.Input.acceleration.x > 0.85f)
             {
                 UICtrlGoodsMarketMagnifier.Instance.OnReturnMagnifier();
@@ -502,6 +513,7 @@ namespace E
         IEnumerator RotateLand()
         {
             yield return new WaitForSeconds(1.0f);
+            _isRotateChecking = false;
             if (UnityEngine.Input.acceleration.x < -0.85f && UICtrlGoodsMarket.Instance.IsCanLandProfit)
             {
                 UICtrlGoodsMarket.Instance.OnClickMagnifier();

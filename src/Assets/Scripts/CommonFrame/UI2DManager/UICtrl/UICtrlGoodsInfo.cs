@@ -247,6 +247,10 @@ namespace E
                 if (i < itemList.Count)
                 {
                     UICtrlItemGoodsInfo element = itemList[i];
+                    if (isreset)
+                    {
+                        element.UITrans.localPosition = new Vector3(0, -i * 116);
+                    }
                     element.Data = goodsInfo[startIndex];
                     element.Visible = true;
                 }

@@ -196,7 +196,7 @@ namespace E
                     num++;
                     if (num >= ARTICLE_NUM)
                     {
-                        return;
+                        break;
                     }
                     list.AddRange(values);
                 }

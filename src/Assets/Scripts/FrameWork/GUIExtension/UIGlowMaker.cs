@@ -255,8 +255,8 @@ public class UIGlowMaker : MonoBehaviour
 
         Graphics.Blit(texture, rt0, _modifyAlphaMat);
 
-        Graphics.Blit(rt0, rt1);
-        Graphics.Blit(rt1, rt1, _modifyAlphaMat);
+        Graphics.Blit(rt0, rt2);
+        Graphics.Blit(rt2, rt1, _modifyAlphaMat);
 
         for (int i = 0; i < BlitTime; i++)
         {

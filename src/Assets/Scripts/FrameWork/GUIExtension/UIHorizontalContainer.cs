@@ -70,6 +70,10 @@ public class UIHorizontalContainer : UILayoutContainer
         Vector3 totalOffset = E.GUITools.MakePixelPerfect(new Vector3(-pivotOffset.x * totalBounds.size.x, 0, 0), false);
         for (int i = 0; i < this._childrenList.Count; i++)
         {
+            if (this._childrenList[i] == null)
+            {
+                continue;
+            }
             this._childrenList[i].localPosition += totalOffset;
             this._childrenList[i].localPosition = E.GUITools.MakePixelPerfect(this._childrenList[i].localPosition, false);
         }

@@ -28,7 +28,7 @@ public class UIVerticalContainer : UILayoutContainer
             else
             {
                 UIWidget[] widgets = tran.GetComponentsInChildren<UIWidget>();
-                if (widgets != null)
+                if (widgets != null && widgets.Length > 0)
                 {
                     for (int j = 0; j < widgets.Length; j++)
                     {
@@ -80,6 +80,11 @@ public class UIVerticalContainer : UILayoutContainer
         Vector3 totalOffset = E.GUITools.MakePixelPerfect(new Vector3(0, (1f - pivotOffset.y) * totalBounds.size.y, 0), false);
         for (int i = 0; i < this._childrenList.Count; i++)
         {
+            if (this._childrenList[i] == null)
+            {
+                continue;
+            }
+
             this._childrenList[i].localPosition += totalOffset;
             this._childrenList[i].localPosition = E.GUITools.MakePixelPerfect(this._childrenList[i].localPosition, false);
         }

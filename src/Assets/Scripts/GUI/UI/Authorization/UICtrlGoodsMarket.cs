@@ -914,6 +914,10 @@ namespace E
             }
             List<MinDeal> points = new List<MinDeal>();
             GoodsInfo info = AppManager.Instance.MarketData.GetGoodsInfoByGoodsID(this.Goodsid);
+            if (info == null)
+            {
+                return;
+            }
             List<MinDeal> minlineList = info.GetMinDealList(type);
             int num = AppManager.Instance.MarketData.Num / 30;
             if (num == 0)
@@ -1012,7 +1016,7 @@ namespace E
             if (info != null)
             {
                 DzpConfig config = AppConfig.Instance.GetDzpConfigByDzpId(info.Dzp);
-                if (!config.threeLevel && !config.fiveLevel)
+                if ((config == null) || (!config.threeLevel && !config.fiveLevel))
                 {
                     this._cachedView.MinDealGraph.NotShowFiveOrThreeInfo();
                     return;
@@ -1218,9 +1222,9 @@ namespace E
 
         public override void SwipeLeftEvent()
         {
-            if (UICamera.lastHit.collider.gameObject.name != "UICtrlItemF10Texture")
+            if ((UICamera.lastHit.collider == null) || (UICamera.lastHit.collider.gameObject.name != "UICtrlItemF10Texture"))
             {
-                if (UICamera.lastHit.collider.gameObject.name != "TexureBG")
+                if ((UICamera.lastHit.collider == null) || (UICamera.lastHit.collider.gameObject.name != "TexureBG"))
                 {
                     if (this._isOpen && (this._cachedView.MinDealGraph.IsCanReturn || this._cachedView.KDealGraph.IsCanReturn || this._cachedView.FiveMinGraph.IsCanReturn) && this.isCanReturn)
                     {

@@ -223,7 +223,7 @@ namespace E
             upState = true;
             var downItem = _dongtaiItemPool.GetUnItem(_dongtaiItemPool.Count - 1);
             var upItem = _dongtaiItemPool.GetUnItem(0);
-            if (itemlist.IndexOf(upItem.Data) == 0)
+            if (itemlist.IndexOf(upItem.Data) <= 0)
             {
                 upState = false;
                 return;

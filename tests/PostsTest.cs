@@ -531,6 +531,14 @@ namespace E.Tests
                 Assert.Equal(bars.Take(10), Labels(screen, "UIViewItemBarPosts", "NameLabel"));
                 run.Run("drag UIViewGoToBarPanel.ScrollView up");
                 Assert.Contains(bars[10], Labels(run.Run("show"), "UIViewItemBarPosts", "NameLabel"));
+                // a second pull asks again
+                run.Run("drag UIViewGoToBarPanel.ScrollView down");
+                lock (data)
+                {
+                    data.Bars.Add(new Bar { Id = 7200, Name = "刚开的大吧", Followers = data.Users.Select(u => u.Id).ToList() });
+                }
+                run.Run("drag UIViewGoToBarPanel.ScrollView down");
+                Assert.Equal("刚开的大吧", Labels(run.Run("show"), "UIViewItemBarPosts", "NameLabel")[0]);
 
                 run.Run("tap UIViewVelleNoPostBarManager.OnClickBarSquare");
                 screen = run.Run("show");

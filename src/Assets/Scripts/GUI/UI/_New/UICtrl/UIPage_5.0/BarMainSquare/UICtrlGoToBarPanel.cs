@@ -368,9 +368,9 @@ namespace E
         public void DragRefresh()
         {
             if (_type == BarPosts.FollowBar)
-                AppManager.Instance.BarPosysData.SendGetNewestBarDongtaiList(BarPosts.FollowBar, 1, 0, StopGetMoreLoad);
+                AppManager.Instance.BarPosysData.SendGetNewestBarDongtaiList(BarPosts.FollowBar, 1, 0, StopLoad);
             else
-                AppManager.Instance.BarPosysData.SendGetNewestBarDongtaiList(BarPosts.RecomHotBar, 1, 0, StopGetMoreLoad);
+                AppManager.Instance.BarPosysData.SendGetNewestBarDongtaiList(BarPosts.RecomHotBar, 1, 0, StopLoad);
             _cachedView.ScrollView.DragToRefresh.DragToRefresh("_barpostslist");
         }
 

@@ -177,7 +177,7 @@ namespace E
             upState = true;
             var lastItem = _dongtaiItemPool.GetUnItem(_dongtaiItemPool.Count - 1);
             var firstItem = _dongtaiItemPool.GetItem(0);
-            if (dongtaiList.IndexOf(firstItem.Data) == 0)
+            if (dongtaiList.IndexOf(firstItem.Data) <= 0)
             {
                 upState = false;
                 return;

@@ -403,7 +403,7 @@ namespace E
             if (!_isInit || !_isOpen || list == null)
                 return;
             MarketManager.Instance.Interlocution.isFinish = true;
-            for(int i=0;i<list.Count;i++)
+            for(int i=0;i<list.Count && i<_interlocutionItemPool.Count;i++)
             {
                 UICtrlItemNewQuestionList item = _interlocutionItemPool.GetItem(i);
                 item.AcceptAnswer(qid);
@@ -441,7 +441,7 @@ namespace E
                 }
             }
 
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < list.Count && i < _interlocutionItemPool.Count; i++)
             {
                 UICtrlItemNewQuestionList item = _interlocutionItemPool.GetItem(i);
                 item.AddCoinSuccess(AppManager.Instance.UserData.AddCoinId);

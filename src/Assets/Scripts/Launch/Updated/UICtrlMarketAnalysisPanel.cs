@@ -165,6 +165,11 @@ namespace E
             itemlist = AppManager.Instance.DongtaiData.GetDongtaiListByType(_curDtType);
             int startIndex = 0;
             UnityEngine.Vector3 pos = UnityEngine.Vector3.zero;
+            if (itemList.Count > 0 && itemList[itemList.Count - 1].UITrans != null)
+            {
+                UICtrlItemVDongtaiList lastItem = itemList[itemList.Count - 1];
+                pos = lastItem.UITrans.localPosition + UnityEngine.Vector3.down * lastItem.Height;
+            }
             _dongtaiItemPool.SetActive(false);
             for (int i = 0; i < itemList.Count; i++)
             {

@@ -131,7 +131,7 @@ namespace E
             upState = true;
             UICtrlItemTopicList itemVDongtai = _ItemPool.GetUnItem(_ItemPool.Count - 1);//底部的item
             UICtrlItemTopicList itemU = _ItemPool.GetUnItem(0);//顶部的item;
-            if (itemlist.IndexOf(itemU.Data) == 0)
+            if (itemlist.IndexOf(itemU.Data) <= 0)
             {
                 //没有上一个了
                 upState = false;

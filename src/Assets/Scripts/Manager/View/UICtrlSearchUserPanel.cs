@@ -148,7 +148,7 @@ namespace E
 
             if(lastReply.Data == null || itemlist.IndexOf(lastReply.Data) == itemlist.Count -1)
             {
-                if(AppManager.Instance.TopicData.HasMore)
+                if(AppManager.Instance.SearchData.UserMore)
                 {
                     downState = false;
                     return;

@@ -284,6 +284,7 @@ public class UICtrlMinDealGraph : MonoBehaviour
     public void UpdateDetailDataInfo(List<DetailDataInfo> dataList)
     {
         _detailItemPool.SetActive(false);
+        _detailItemMagnifierPool.SetActive(false);
         detailDataList = dataList;
         DetailDataScrollView.DragToRefresh.gameObject.SetActive(false);
         if (dataList != null)

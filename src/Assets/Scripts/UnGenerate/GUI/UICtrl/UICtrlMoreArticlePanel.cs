@@ -290,13 +290,14 @@ namespace E
         private void Reset()
         {
             page = 0;
+            downState = false;
             _itemPool.SetActive(false);
             AppManager.Instance.SearchData.ClearArticleInfo();
         }
 
         public void StopGetMoreLoad()
         {
-            if (UICtrlSearchPanel.Instance.SearchText == AppManager.Instance.SearchData.SearchedText)
+            if (UICtrlSearchPanel.Instance.SearchText == AppManager.Instance.SearchData.SearchedText || !_isOpen)
             {
                 canRequest = true;
             }

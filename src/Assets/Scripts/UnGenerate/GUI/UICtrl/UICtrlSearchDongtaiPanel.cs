@@ -323,6 +323,10 @@ namespace E
                 AppManager.Instance.SearchData.SendSearchRequest(UICtrlSearchPanel.Instance.SearchText, page, UICtrlSearchPanel.num, SearchType.Dongtai, StopGetMoreLoad);
                 page++;
             }
+            else
+            {
+                canRequest = true;
+            }
             _cachedView.ScrollView.CallBackAfterRecvGetMoreData();
         }
 

@@ -131,6 +131,7 @@ namespace E
                     downState = false;
                     return;
                 }
+                downState = false;
                 return;
             }
             goodsItemPool.Remove(move);
@@ -266,10 +267,15 @@ namespace E
             else if(UICtrlSearchPanel.Instance.SearchText != AppManager.Instance.SearchData.SearchedText&&_isOpen) {
                 Reset();
                 if(UICtrlSearchPanel.Instance.SearchText == string.Empty) {
+                    canRequest = true;
+                    _cachedView.ScrollView.CallBackAfterRecvGetMoreData();
                     return;
                 }
                 AppManager.Instance.SearchData.SendSearchRequest(UICtrlSearchPanel.Instance.SearchText, page, UICtrlSearchPanel.num, SearchType.Goods, StopGetMoreLoad);
                 page++;
+            }
+            else {
+                canRequest = true;
             }
             _cachedView.ScrollView.CallBackAfterRecvGetMoreData();
         }

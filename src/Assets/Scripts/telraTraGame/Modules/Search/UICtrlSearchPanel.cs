@@ -281,9 +281,11 @@ namespace E
         public string ChangeSearchTextColor(string text)
         {
             char[] searchChar = AppManager.Instance.SearchData.SearchedText.ToCharArray();
-            for(int i = 0; i < searchChar.Length; i++) {
-                text = text.Replace(searchChar[i].ToString(), "[ff0000]" + searchChar[i] + "[-]");
+            string result = string.Empty;
+            for(int i = 0; i < text.Length; i++) {
+                result += Array.IndexOf(searchChar, text[i]) >= 0 ? "[ff0000]" + text[i] + "[-]" : text[i].ToString();
             }
+            text = result;
             return "[858585]"+text;
 
         }

@@ -287,6 +287,7 @@ namespace E
             }
            
             _cachedView.RecentVisitTrans.gameObject.SetActive(i1 != goodslist.Count);
+            yPosition = i1 * 116;
             if (i1 != goodslist.Count)
             {
                 yPosition = yPosition + 80;

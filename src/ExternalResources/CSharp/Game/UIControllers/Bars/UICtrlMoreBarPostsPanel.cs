@@ -123,6 +123,7 @@ namespace E
                     downState = false;
                     return;
                 }
+                downState = false;
                 return;
             }
             _itemPool.Remove(source);
@@ -283,6 +284,10 @@ namespace E
                 }
                 AppManager.Instance.SearchData.SendSearchRequest(UICtrlSearchPanel.Instance.SearchText, page, UICtrlSearchPanel.num, SearchType.BarPosts, StopGetMoreLoad);
                 page++;
+            }
+            else
+            {
+                canRequest = true;
             }
             _cachedView.ScrollView.CallBackAfterRecvGetMoreData();
         }

@@ -83,6 +83,8 @@ public class JobScheduler : MonoBehaviour
     public static void Clear()
     {
         _clearFlag = true;
+        _tempJobToAddList.Clear();
+        _tempJobToRemoveList.Clear();
     }
 
     // 初始化
@@ -167,6 +169,12 @@ public class JobScheduler : MonoBehaviour
         }
         _lastRealTime = realTime;
 
+        if (_clearFlag)
+        {
+            _clearFlag = false;
+            _jobDict.Clear();
+        }
+
         // 安全删除
         if (_tempJobToRemoveList.Count > 0)
         {
@@ -198,13 +206,6 @@ public class JobScheduler : MonoBehaviour
             _tempJobToAddList.Clear();
         }
 
-        if (_clearFlag)
-        {
-            _clearFlag = false;
-            _jobDict.Clear();
-            _tempJobToAddList.Clear();
-            _tempJobToRemoveList.Clear();
-        }
     }
 
     // 作业数据

@@ -321,6 +321,7 @@ namespace E
                 }
                 IsUnUp = false;
                 IsUnDown = false;
+                downState = false;
                 UpdateHasMore();
             }
             else

@@ -167,11 +167,11 @@ public class UIAnim : MonoBehaviour
                     _currentTime = 0;
                     break;
                 case EPlayType.OnceDisappear:
-                    _currentTime = 0;
+                    _currentTime = _totalTime;
                     _playState = EPlayState.Stop;
                     break;
                 case EPlayType.OnceStayEnd:
-                    _currentTime = 0;
+                    _currentTime = _totalTime;
                     _playState = EPlayState.Stop;
                     break;
                 case EPlayType.PingPong:

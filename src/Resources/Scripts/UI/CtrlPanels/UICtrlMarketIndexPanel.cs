@@ -259,7 +259,7 @@ namespace E
             }
             UICtrlItemTopicList ic1 = _topicPool1.GetItem(0, _cachedView.topicRoot1, Vector3.zero);
             ic1.IsUnLine = true;
-            ic1.Data = TopicList1[dog];
+            ic1.Data = TopicList1[dog % TopicList1.Count];
             dog++;
             if (dog >= 6)
             {
@@ -296,7 +296,7 @@ namespace E
                     ic.IsUnLine = (i == 2) ? true : false;
                     ic.Data = articleIndex < list.Count ? list[articleIndex] : list[list.Count - 1];
                     articleIndex++;
-                    if (articleIndex == todayIndex)
+                    if ((todayIndex > 0 && articleIndex >= todayIndex) || articleIndex >= list.Count)
                     {
                         articleIndex = 0;
                     }
@@ -348,8 +348,8 @@ namespace E
 
             List<EInterlocutionInfo> hotQuestion = AppManager.Instance.MarketData.GetQuestionListByType(EQueType.Hots);
             hotQuestion = hotQuestion.Count >= 3 ? hotQuestion.GetRange(0, 3) : hotQuestion;
-            _cachedView.indexHotAnswer.Data = hotQuestion.Count > 0 ? hotQuestion[hotindx++] : null;
-            if (hotindx == hotQuestion.Count)
+            _cachedView.indexHotAnswer.Data = hotQuestion.Count > 0 ? hotQuestion[hotindx++ % hotQuestion.Count] : null;
+            if (hotindx >= hotQuestion.Count)
             {
                 hotindx = 0;
             }
@@ -366,7 +366,7 @@ namespace E
             if (data.Count > 0)
             {
                 UICtrlItemDataCollection ic = _dataCollectionPool.GetItem(0, _cachedView.dataCollectionRoot, new Vector3(0, 0, 0));
-                ic.Data = data[dataindex];
+                ic.Data = data[dataindex % data.Count];
                 dataindex++;
                 if (dataindex >= data.Count)
                 { dataindex = 0; }

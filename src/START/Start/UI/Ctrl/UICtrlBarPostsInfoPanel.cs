@@ -280,7 +280,7 @@ namespace E
             upState = true;
             UICtrlItemBarDongtaiList lastitem = _dongtaiItemPool.GetUnItem(_dongtaiItemPool.Count - 1);
             UICtrlItemBarDongtaiList firstitem = _dongtaiItemPool.GetUnItem(0);
-            if (itemlist.IndexOf(firstitem.Data) == 0)
+            if (itemlist.IndexOf(firstitem.Data) <= 0)
             {
                 upState = false;
                 return;

@@ -206,7 +206,7 @@ namespace E
         {
             UICtrlItemLargeSingleList item = _itemPools.GetUnItem(0);
             UICtrlItemLargeSingleList item0 = _itemPools.GetUnItem(_itemPools.Count - 1);
-            if (list.Count == 0 || list.IndexOf(item0.Data) == list.Count - 1)
+            if (list.Count == 0 || list.IndexOf(item0.Data) < 0 || list.IndexOf(item0.Data) == list.Count - 1)
             {
                 return;
             }

@@ -190,7 +190,7 @@ namespace E
             {
                 return;
             }
-            var item1 = _askItemPool.GetUnItem(_askItemPool.Count - 1);
+            var item1 = _askItemPool.GetItem(_askItemPool.Count - 1);
             var item2 = _askItemPool.GetUnItem(0);
 
             if (itemlist.IndexOf(item2.Data) == 0)

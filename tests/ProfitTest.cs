@@ -199,6 +199,12 @@ namespace E.Tests
                 run.Run("drag UIViewGoodsProfitChangeInfo.calendar/ddScrollView/ddScrollView" + (31 - days) + " up");
                 run.Run("tap UIViewGoodsProfitChangeInfo.OnClickCalendar");
                 Assert.Equal(date, Texts(From(run.Run("show"), "UIViewGoodsProfitChangeInfo"), "time")[0]);
+                // the price field still holds its prompt: no trade at price 0
+                run.Run("type UIViewGoodsProfitChangeInfo.inputCount 300");
+                run.Run("tap UIViewGoodsProfitChangeInfo.OnClickOKButton");
+                Assert.Equal("请输入正确价格", Texts(From(run.Run("show"), "UIViewGoodsProfitChangeInfo"), "tipsLabel")[0]);
+                Assert.Empty(data.TradesOf(me.Id, goods.Id));
+                run.Run("tap UIViewGoodsProfitChangeInfo.OnClickTipsButton");
                 run.Run("type UIViewGoodsProfitChangeInfo.inputPrice 9.5");
                 run.Run("type UIViewGoodsProfitChangeInfo.inputCount 300");
                 run.Run("tap UIViewGoodsProfitChangeInfo.OnClickOKButton");

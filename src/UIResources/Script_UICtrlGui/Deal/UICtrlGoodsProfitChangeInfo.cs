@@ -191,7 +191,7 @@ namespace E
             {
                 _profiType = ProfitType.Sale;
             }
-            if (string.IsNullOrEmpty(_cachedView.inputPrice.value))
+            if (string.IsNullOrEmpty(_cachedView.inputPrice.value) || !float.TryParse(price, out realprice))
             {
                 _cachedView.tips.SetActive(true);
                 _cachedView.tipsLabel.text = "请输入正确价格";

@@ -120,13 +120,10 @@ public class UIViewDragToReferesh : MonoBehaviour {
 
 	public void ChangeWhenGetMoreReturn()
 	{
-		if(E.UICtrlGetMyMessagepanel.Instance != null)
+		if(E.UICtrlGetMyMessagepanel.Instance != null && E.UICtrlGetMyMessagepanel.Instance.refreshResvers)
 		{
-			if(E.UICtrlGetMyMessagepanel.Instance.refreshResvers)
-			{
-				getMoreLabel.text = "下拉刷新";
-				getMoreUpAndDown.rotation = Quaternion.Lerp(getMoreUpAndDown.rotation,Quaternion.Euler(new Vector3(0, 0, 0)),10*Time.deltaTime);
-			}
+			getMoreLabel.text = "下拉刷新";
+			getMoreUpAndDown.rotation = Quaternion.Lerp(getMoreUpAndDown.rotation,Quaternion.Euler(new Vector3(0, 0, 0)),10*Time.deltaTime);
 		}
 		else
 		{

@@ -216,7 +216,8 @@ namespace E
                 {
                     return;
                 }
-                AppManager.Instance.SearchData.SendSearchRequest(_searchText, page - 1, 15, SearchType.Goods, StopGetMoreLoad);
+                AppManager.Instance.SearchData.SendSearchRequest(_searchText, 0, 15, SearchType.Goods, StopGetMoreLoad);
+                page = 1;
             }
             UpdateHasMore();
             _cachedView.scrollView.CallBackAfterRecvGetMoreData();

@@ -243,7 +243,6 @@ namespace E
 
                 editListCanAddItem = true;
 
-                if (list.Count > editlist.Count)
                 {
                     for (int i = 0; i < list.Count; i++)
                     {
@@ -266,7 +265,6 @@ namespace E
                         }
                     }
                 }
-                else
                 {
                     for (int i = 0; i < editlist.Count; i++)
                     {

@@ -122,7 +122,7 @@ namespace E
             }
             itemsinfo = AppManager.Instance.InformationData.DataCollection;
             int startIndex = 0;
-            Vector3 pos = Vector3.zero;
+            Vector3 pos = itemList.Count > 0 ? itemList[itemList.Count - 1].UITrans.localPosition + Vector3.down * 220 : Vector3.zero;
 
             ItemPool.SetActive(false);
 

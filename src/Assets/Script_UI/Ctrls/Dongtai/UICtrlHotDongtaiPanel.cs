@@ -198,7 +198,7 @@ namespace E
             var last = _hotDongtaiItemPool.GetUnItem(_hotDongtaiItemPool.Count - 1);
             var first = _hotDongtaiItemPool.GetUnItem(0);
 
-            if (itemlist.IndexOf(first.Data) == 0) { upState = false; return; }
+            if (itemlist.IndexOf(first.Data) <= 0) { upState = false; return; }
             _hotDongtaiItemPool.Remove(last);
             _hotDongtaiItemPool.Insert(0, last);
             pos += Vector3.up * last.Height;//pos中的值是下一个item的y值

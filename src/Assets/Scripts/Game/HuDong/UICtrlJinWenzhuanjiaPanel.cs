@@ -246,7 +246,7 @@ namespace E
 
             #region 检查数据下标
             int index = itemlist.IndexOf(item.Data);
-            if (index == 0)
+            if (index <= 0)
             {
                 upState = false;
                 return;

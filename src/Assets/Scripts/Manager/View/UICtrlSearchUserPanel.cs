@@ -113,7 +113,7 @@ namespace E
             UICtrlUserInfoItem lastReply = userItemPool.GetUnItem(userItemPool.Count-1);
             UICtrlUserInfoItem firstReply = userItemPool.GetUnItem(0);
 
-            if(itemlist.IndexOf(firstReply.Data) == 0)
+            if(itemlist.IndexOf(firstReply.Data) <= 0)
             {
                 upState = false;
                 return;

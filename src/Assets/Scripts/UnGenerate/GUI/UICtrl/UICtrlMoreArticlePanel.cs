@@ -108,7 +108,7 @@ namespace E
             UICtrlSearchArticleItem changeItem = _itemPool.GetUnItem(_itemPool.Count - 1);
 
             UICtrlSearchArticleItem oldItem = _itemPool.GetUnItem(0);
-            if (itemList.IndexOf(oldItem.Data) == 0)
+            if (itemList.IndexOf(oldItem.Data) <= 0)
             {
                 upState = false;
                 return;

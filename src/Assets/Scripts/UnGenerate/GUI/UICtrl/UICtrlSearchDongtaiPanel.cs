@@ -127,7 +127,7 @@ namespace E
             upState = true;
             UICtrlItemDongtaiList changeItem = dongtaiItemPool.GetUnItem(dongtaiItemPool.Count - 1);
             UICtrlItemDongtaiList oldItem = dongtaiItemPool.GetItem(0);
-            if (dongtaiList.IndexOf(oldItem.Data) == 0)
+            if (dongtaiList.IndexOf(oldItem.Data) <= 0)
             {
                 upState = false;
                 return;

@@ -206,7 +206,7 @@ namespace E
 
             UICtrlItemBarDongtaiList temp = _dongtaiItemPool.GetUnItem(_dongtaiItemPool.Count - 1);
             UICtrlItemBarDongtaiList source = _dongtaiItemPool.GetUnItem(0);
-            if (itemlist.IndexOf(source.Data) == 0)
+            if (itemlist.IndexOf(source.Data) <= 0)
             {
                 upState = false;
                 return;

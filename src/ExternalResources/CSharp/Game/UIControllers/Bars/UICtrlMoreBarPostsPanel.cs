@@ -86,7 +86,7 @@ namespace E
 
             UICtrlItemBarPosts temp = _itemPool.GetUnItem(_itemPool.Count - 1);
             UICtrlItemBarPosts source = _itemPool.GetUnItem(0);
-            if (itemList.IndexOf(source.Data) == 0)
+            if (itemList.IndexOf(source.Data) <= 0)
             {
                 upState = false;
                 return;

@@ -241,7 +241,7 @@ namespace E
             upState = true;
             var downItem = _barPostsItemPool.GetUnItem(_barPostsItemPool.Count - 1);
             var upItem = _barPostsItemPool.GetUnItem(0);
-            if (itemlist.IndexOf(upItem.Data) == 0)
+            if (itemlist.IndexOf(upItem.Data) <= 0)
             {
                 upState = false;
                 return;

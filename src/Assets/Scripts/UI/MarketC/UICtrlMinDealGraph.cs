@@ -555,6 +555,13 @@ public class UICtrlMinDealGraph : MonoBehaviour
     {
         DetailDataScrollView.ResetPosition();
     }
+    private bool _isRotateChecking;
+
+    private void OnDisable()
+    {
+        _isRotateChecking = false;
+    }
+
     void Update()
     {
 
@@ -568,6 +575,9 @@ public class UICtrlMinDealGraph : MonoBehaviour
             UpdatePoint();
         }
 
+        if (_isRotateChecking)
+            return;
+        _isRotateChecking = true;
         if (UICtrlGoodsMarketMagnifier.Instance.isCanSetPointInterval)
         {
             StartCoroutine("RotateLandMagnifier");
@@ -1032,6 +1042,7 @@ public class UICtrlMinDealGraph : MonoBehaviour
     private IEnumerator RotateLandMagnifier()
     {
         yield return new WaitForSeconds(1);
+        _isRotateChecking = false;
         if (Input.acceleration.x > 0.85f)
         {
             UICtrlGoodsMarketMagnifier.Instance.OnReturnMagnifier();
@@ -1041,6 +1052,7 @@ public class UICtrlMinDealGraph : MonoBehaviour
     private IEnumerator RotateLand()
     {
         yield return new WaitForSeconds(1);
+        _isRotateChecking = false;
         if (Input.acceleration.x < -0.85f && UICtrlGoodsMarket.Instance.IsCanLandProfit)
         {
             UICtrlGoodsMarket.Instance.OnClickMagnifier();

@@ -106,19 +106,30 @@ namespace E
             oldMaxPoint = MaxPoint;
         }
 
+        private bool _isRotateChecking;
+
+        private void OnDisable()
+        {
+            _isRotateChecking = false;
+        }
+
         void Update()
         {
             if (_showline && ispress)
             {
                 UpdateLinePos();
             }
-            if (UICtrlGoodsMarketMagnifier.Instance.isCanSetPointInterval)
+            if (!_isRotateChecking)
             {
-                StartCoroutine("RotateLandMagnifier");
-            }
-            else
-            {
-                StartCoroutine("RotateLand");
+                _isRotateChecking = true;
+                if (UICtrlGoodsMarketMagnifier.Instance.isCanSetPointInterval)
+                {
+                    StartCoroutine("RotateLandMagnifier");
+                }
+                else
+                {
+                    StartCoroutine("RotateLand");
+                }
             }
             // 如果此时触摸数<2（一个手指或没有手指触碰了屏幕），以下禁用缩放
             if (Input.touchCount < 2)
@@ -606,6 +617,7 @@ namespace E
         IEnumerator RotateLandMagnifier()
         {
             yield return new WaitForSeconds(1f);
+            _isRotateChecking = false;
             if (Input.acceleration.x > 0.85f)
             {
                 UICtrlGoodsMarketMagnifier.Instance.OnReturnMagnifier();
@@ -615,6 +627,7 @@ namespace E
         IEnumerator RotateLand()
         {
             yield return new WaitForSeconds(1f);
+            _isRotateChecking = false;
             if (Input.acceleration.x < -0.85f && UICtrlGoodsMarket.Instance.IsCanLandProfit)
             {
                 UICtrlGoodsMarket.Instance.OnClickMagnifier();

@@ -727,7 +727,7 @@ namespace E
             if(goodsInfo != null)
             {
                 DzpConfig dzpConfig = AppConfig.Instance.GetDzpConfigByDzpId(goodsInfo.Dzp);
-                if (!dzpConfig.threeLevel && !dzpConfig.fiveLevel)
+                if (dzpConfig == null || (!dzpConfig.threeLevel && !dzpConfig.fiveLevel))
                     _cachedView.MinDealGraph.NotShowFiveOrThreeInfo();
                 else if (dzpConfig.fiveLevel)
                     _cachedView.MinDealGraph.ShowFiveInfo();

@@ -153,6 +153,7 @@ namespace E
                     downState = false;
                     return;
                 }
+                downState = false;
                 return;
             }
 
@@ -310,6 +311,10 @@ namespace E
                     return;
                 AppManager.Instance.SearchData.SendSearchRequest(UICtrlSearchPanel.Instance.SearchText, page, UICtrlSearchPanel.num, SearchType.User, StopGetMoreLoad);
                 page++;
+            }
+            else
+            {
+                canRequest = true;
             }
             _cachedView.ScrollView.CallBackAfterRecvGetMoreData();
         }

@@ -82,9 +82,9 @@ namespace E
         double greenRate = 0;
         float countPercent;
         float turnoverPercent;
-        bool rate = false;
-        bool leftdog = false;
-        bool mindog = false;
+        bool ratePointerTurning = false;
+        bool countPointerTurning = false;
+        bool turnoverPointerTurning = false;
         bool ismove = false;
 
         public override void Update()
@@ -98,7 +98,7 @@ namespace E
 
             OnMoveUpdate();
 
-            if (rate)
+            if (ratePointerTurning)
             {
                 _cachedView.rightPointer.Rotate(0, 0, -360 * Time.fixedDeltaTime);
                 if (_cachedView.sprite.fillAmount > greenRate)
@@ -108,7 +108,7 @@ namespace E
                     {
                         _cachedView.sprite.fillAmount = (float)greenRate;
                         _cachedView.rightPointer.localRotation = Quaternion.Euler(new Vector3(0, 0, 180 + 360 * (1 - _cachedView.sprite.fillAmount)));
-                        rate = false;
+                        ratePointerTurning = false;
                     }
                 }
                 else
@@ -118,11 +118,11 @@ namespace E
                     {
                         _cachedView.sprite.fillAmount = (float)greenRate;
                         _cachedView.rightPointer.localRotation = Quaternion.Euler(new Vector3(0, 0, 180 + 360 * (1 - _cachedView.sprite.fillAmount)));
-                        rate = false;
+                        ratePointerTurning = false;
                     }
                 }
             }
-            if (leftdog)
+            if (countPointerTurning)
             {
                 _cachedView.leftPointer.Rotate(0, 0, -360 * Time.fixedDeltaTime);
                 if (_cachedView.countSprite.fillAmount > countPercent)
@@ -132,7 +132,7 @@ namespace E
                     {
                         _cachedView.countSprite.fillAmount = countPercent;
                         _cachedView.leftPointer.localRotation = Quaternion.Euler(new Vector3(0, 0, 180 + 360 * (1 - _cachedView.countSprite.fillAmount)));
-                        leftdog = false;
+                        countPointerTurning = false;
                     }
                 }
                 else
@@ -142,11 +142,11 @@ namespace E
                     {
                         _cachedView.countSprite.fillAmount = countPercent;
                         _cachedView.leftPointer.localRotation = Quaternion.Euler(new Vector3(0, 0, 180 + 360 * (1 - _cachedView.countSprite.fillAmount)));
-                        leftdog = false;
+                        countPointerTurning = false;
                     }
                 }
             }
-            if (mindog)
+            if (turnoverPointerTurning)
             {
                 _cachedView.minPointer.Rotate(0, 0, -360 * Time.fixedDeltaTime);
                 if (_cachedView.turnoverSprite.fillAmount > turnoverPercent)
@@ -156,7 +156,7 @@ namespace E
                     {
                         _cachedView.turnoverSprite.fillAmount = turnoverPercent;
                         _cachedView.minPointer.localRotation = Quaternion.Euler(new Vector3(0, 0, 180 + 360 * (1 - _cachedView.turnoverSprite.fillAmount)));
-                        mindog = false;
+                        turnoverPointerTurning = false;
                     }
                 }
                 else
@@ -166,7 +166,7 @@ namespace E
                     {
                         _cachedView.turnoverSprite.fillAmount = turnoverPercent;
                         _cachedView.minPointer.localRotation = Quaternion.Euler(new Vector3(0, 0, 180 + 360 * (1 - _cachedView.turnoverSprite.fillAmount)));
-                        mindog = false;
+                        turnoverPointerTurning = false;
                     }
                 }
             }
@@ -232,9 +232,9 @@ namespace E
 
             _cachedView.turnoverSprite.fillAmount = 0;
             _cachedView.minPointer.localRotation = Quaternion.Euler(new Vector3(0, 0, 180));
-            rate = true;
-            leftdog = true;
-            mindog = true;
+            ratePointerTurning = true;
+            countPointerTurning = true;
+            turnoverPointerTurning = true;
         }
 
         List<ELargeSingle> list = new List<ELargeSingle>();

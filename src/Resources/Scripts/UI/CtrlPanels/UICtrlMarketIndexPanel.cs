@@ -52,7 +52,7 @@ namespace E
 
         private Vector3 topPos = Vector3.zero;
 
-        private int dog = 0;
+        private int topicRound = 0;
 
         #region 方法
 
@@ -249,7 +249,7 @@ namespace E
             List<PopularTopicInfo> TopicList = AppManager.Instance.TopicData.TopTopicList;
             List<PopularTopicInfo> TopicList1 = AppManager.Instance.TopicData.TopTopicList;
             if (TopicList.Count < 3) return;
-            TopicList = dog % 2 == 0 ? TopicList.GetRange(0, 3) : TopicList.GetRange(3, TopicList1.Count - 3);
+            TopicList = topicRound % 2 == 0 ? TopicList.GetRange(0, 3) : TopicList.GetRange(3, TopicList1.Count - 3);
             Vector3 pos = Vector3.zero;
             for (int i = 0; i < TopicList.Count; i++)
             {
@@ -259,11 +259,11 @@ namespace E
             }
             UICtrlItemTopicList ic1 = _topicPool1.GetItem(0, _cachedView.topicRoot1, Vector3.zero);
             ic1.IsUnLine = true;
-            ic1.Data = TopicList1[dog % TopicList1.Count];
-            dog++;
-            if (dog >= 6)
+            ic1.Data = TopicList1[topicRound % TopicList1.Count];
+            topicRound++;
+            if (topicRound >= 6)
             {
-                dog = 0;
+                topicRound = 0;
             }
         }
 

@@ -285,8 +285,7 @@ namespace E
             for(int i = 0; i < text.Length; i++) {
                 result += Array.IndexOf(searchChar, text[i]) >= 0 ? "[ff0000]" + text[i] + "[-]" : text[i].ToString();
             }
-            text = result;
-            return "[858585]"+text;
+            return "[858585]"+result;
 
         }
 

@@ -304,6 +304,12 @@ namespace E.Tests
                 string screen = run.Run("show");
                 Assert.DoesNotContain("UIViewExchangeDetailsPanel", screen);
                 Assert.Contains("UIViewMyCoinPanel#1", screen);
+
+                run.Server.Data.ShopOrders.Remove(order);
+                run.Run("drag UIViewExchangeHistoryPanel.ScrollView down");
+                screen = run.Run("show");
+                Assert.Contains("  nullTrans Transform", screen);
+                Assert.DoesNotContain("UIViewExchangeHistoryList#1", screen);
             }
         }
 

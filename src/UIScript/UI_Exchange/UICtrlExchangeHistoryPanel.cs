@@ -47,6 +47,7 @@ namespace E
 			}
 
 			// Update New Data
+			_historyItemPool.SetActive(false);
 			var hbGoodsList = AppManager.Instance.UserData.GetHBGoodsByType(HBGoodsType.HistoryList);
 			if(hbGoodsList.Count < 1){
 				_cachedView.nullTrans.gameObject.SetActive(true);

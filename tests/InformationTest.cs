@@ -48,6 +48,11 @@ namespace E.Tests
 
                 run.Run("tap UIViewSpecialTopicPanel.ClickLatestAnnouncement");
                 Assert.Contains("UIViewInformationIndexPanel#1", run.Run("show"));
+
+                banners[banners.Count - 1].EndDays = -1;
+                run.Run("tap UIViewMainTag.OnHangqingClickHandler");
+                run.Run("tap UIViewMainTag.OnZixunClickHandler");
+                Assert.Equal(banners.Count - 1, Count(run.Run("show"), "UIViewItemSpecialBanner"));
             }
         }
 

@@ -65,6 +65,7 @@ namespace E
 
             UnityEngine.Vector3 locaPos = Vector3.zero;
             List<EActivity> entityList = AppManager.Instance.MarketData.SpecialActivityInfo;
+            _itemPools.SetActive(false);
             for (int i = 0; i < entityList.Count; i++)
             {
                 UICtrlItemSpecialBanner uiCtrl = _itemPools.GetItem(i, _cachedView.root, locaPos);

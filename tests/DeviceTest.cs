@@ -31,6 +31,16 @@ namespace E.Tests
                 run.Run("tap UIViewCommonTips.OnSureClick");
                 Assert.Contains(webView, run.Run("show"));
 
+                run.Run("page tips");
+                Assert.Contains(Label("TipsLabel", "未知错误"), run.Run("show"));
+                run.Run("tap UIViewCommonTips.OnSureClick");
+                run.Run("page loginTips");
+                screen = run.Run("show");
+                Assert.Contains(NotLoggedIn, screen);
+                Assert.DoesNotContain(webView, screen);
+                run.Run("tap UIViewCommonTips.OnCancelClick");
+                Assert.Contains(webView, run.Run("show"));
+
                 run.Run("page share title=" + banner.Title + " content=快来报名 image=img.example/s.png url=e.example/hw");
                 Assert.Contains("ShareSheet content=\"快来报名\" image=\"http://img.example/s.png\" title=\"" + banner.Title + "\" type=\"2\" url=\"http://e.example/hw\"", run.Run("show"));
 

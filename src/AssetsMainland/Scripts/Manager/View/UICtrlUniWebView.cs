@@ -49,7 +49,6 @@ namespace E
 		{
             _cachedView.TitleLabel.text = string.Empty;
 			_webView = _uiTrans.gameObject.GetComponent<UniWebView>();
-			AppManager.Instance.WebView = _webView;
             if (_webView != null)
             {
                 _webView.InsetsForScreenOreitation -= InsetsForScreenOreitation;
@@ -61,6 +60,7 @@ namespace E
             {
 				_webView = _uiTrans.gameObject.AddComponent<UniWebView>();
             }
+			AppManager.Instance.WebView = _webView;
 			_webView.backButtonEnable = true;
 			_webView.OnReceivedKeyCode += OnReceivedKeyCode;
 			_webView.InsetsForScreenOreitation += InsetsForScreenOreitation;
@@ -138,6 +138,7 @@ namespace E
 				if (message.args.Count == 0)
 				{
 					UITipsManager.Instance.ShowMsg("未知错误");
+					break;
 				}
                 if (message.args.Count > 1)
                 {

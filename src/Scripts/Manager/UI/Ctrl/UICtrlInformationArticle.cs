@@ -151,7 +151,6 @@ namespace E
             _cachedView.TitleLabel.text = _title;
 
             _webView = _uiTrans.gameObject.GetComponent<UniWebView>();
-            AppManager.Instance.WebView=_webView;
             if (_webView != null)
             {
                 _webView.InsetsForScreenOreitation -= InsetsForScreenOreitation;
@@ -165,6 +164,7 @@ namespace E
             {
                 _webView = _uiTrans.gameObject.AddComponent<UniWebView>();
             }
+            AppManager.Instance.WebView=_webView;
             if (type == EContentType.Artical)
             {
                 _webView.url = AppManager.Instance.GameIP + "/gabitj?ad=" + InformationManager.Instance.ArticleId+"&title=1";
@@ -190,7 +190,6 @@ namespace E
             _cachedView.TitleLabel.text = _title;
 
             _webView= _uiTrans.gameObject.GetComponent<UniWebView>();
-            AppManager.Instance.WebView=_webView;
             if (_webView != null)
             {
                 _webView.InsetsForScreenOreitation -= InsetsForScreenOreitation;
@@ -204,6 +203,7 @@ namespace E
             {
                 _webView = _uiTrans.gameObject.AddComponent<UniWebView>();
             }
+            AppManager.Instance.WebView=_webView;
             if (type == EContentType.Artical)
             {
                 _webView.url = AppManager.Instance.GameIP + "/gabitj?ad=" + InformationManager.Instance.ArticleId;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
@@ -15,6 +16,11 @@ namespace E
         private const string CACHE_FOLDER = "ImageCache";
 
         private static AsyncImageDownload _instance;
+
+        /// <summary>
+        /// 每个图片控件最后请求的地址: 列表条目复用时,先发出的下载晚到也不覆盖新图片
+        /// </summary>
+        private Dictionary<UITexture, string> _lastUrl = new Dictionary<UITexture, string>();
 
         public static AsyncImageDownload Instance
         {
@@ -109,6 +115,10 @@ namespace E
         {
             string file = GetCacheFile(url);
             Texture loaded = null;
+            if (texture != null)
+            {
+                _lastUrl[texture] = url;
+            }
 
             if (File.Exists(file))
             {
@@ -138,6 +148,10 @@ namespace E
                 yield break;
             }
             loaded.name = url;
+            if (texture != null && _lastUrl[texture] != url)
+            {
+                yield break;
+            }
             if (texture != null)
             {
                 texture.mainTexture = loaded;

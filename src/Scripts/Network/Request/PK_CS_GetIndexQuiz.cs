@@ -12,6 +12,10 @@ namespace E
 			action = "egetbettinginfolist";
 		}
 		
-		
+		public override void Encode ()
+		{
+			AddFormDic ("id", id.ToString ());
+			AddFormDic ("num", num.ToString ());
+		}
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace E
 {
-    public class UIViewItemDongtaiTitle : MonoBehaviour
+    public class UIViewDongtaiTitle : MonoBehaviour
     {
         /// <summary>
         /// 标题
